@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using NXOpen;
+using NXOpen.CAM;
+using NXOpen.UF;
+using NXOpen.Utilities;
+
+public partial class 后处理程式单FORNX11
+{
+    public int update_cb(NXOpen.BlockStyler.UIBlock block)
+    {
+        try
+        {
+            {
+                bool tag_2 = block == objectSelector;
+                if (tag_2) // 接收selop的block
+                {
+                    {
+                        // Each selection change rebuilds every collection from the current
+                        // selection, so the old results are cleared first.
+                        ClearNcGroups(selobjs);
+                        selopers.Clear();
+                        ClearNcGroups(selgroups);
+                        selgroupdic.Clear();
+
+                        NXOpen.TaggedObject[] objs = this.objectSelector.GetSelectedObjects();
+                        foreach (NXOpen.TaggedObject obj in objs)
+                        {
+                            // The cast throws for any selected object that is not an NCGroup, and
+                            // the catch below reports it.
+                            selobjs.Add((NXOpen.CAM.NCGroup)obj);
+                        }
+
+                        foreach (NXOpen.CAM.NCGroup selobj in selobjs)
+                        {
+                            // Only objects whose name differs from LookupString(1928) are
+                            // processed; objects with that name are skipped.
+                            if (!AreStringsNotEqual(GetObjectName(selobj), LookupString(1928)))
+                            {
+                                continue;
+                            }
+                            // selgroups also receives sub-groups of earlier owners, so a selection
+                            // already gathered that way is skipped rather than collected twice.
+                            if (selgroups.Contains(selobj))
+                            {
+                                continue;
+                            }
+                            selgroups.Add(selobj);
+
+                            NXOpen.CAM.NCGroup owner = null;
+                            bool found = false;
+                            NXOpen.CAM.NCGroup parent = (NXOpen.CAM.NCGroup)GetNcGroupParent(selobj);
+                            // The walk stops at a parent named LookupString(1928) or after 9
+                            // steps, whichever comes first.
+                            for (int depth = 0; AreStringsNotEqual(GetObjectName(parent), LookupString(1928)) && depth < 9; depth++)
+                            {
+                                // A selected ancestor becomes the owner, so the operations are
+                                // gathered once at the higher group.
+                                if (selobjs.Contains(parent))
+                                {
+                                    owner = parent;
+                                    selgroups.Add(parent);
+                                    found = true;
+                                }
+                            }
+                            // With no selected ancestor, the selection itself is the owner.
+                            if (!found)
+                            {
+                                owner = selobj;
+                            }
+                            // Each owner enters selgroupdic at most once, because a second entry
+                            // with the same key would throw.
+                            if (selgroupdic.ContainsKey(owner))
+                            {
+                                continue;
+                            }
+
+                            CAMObject[] opers;
+                            NXOpen.CAM.NCGroup[] grs;
+                            CycNcMembers((CAMObject)owner, out opers, out grs);
+                            // Owners without operations get no selopers entry and no dictionary
+                            // entry, so they do not count toward enabling output.
+                            if (opers.Length == 0)
+                            {
+                                continue;
+                            }
+                            // selopers gets one array per accepted owner, added in the same order
+                            // as the selgroupdic entries.
+                            selopers.Add(opers);
+                            List<NXOpen.CAM.NCGroup> operGroups = new List<NXOpen.CAM.NCGroup>();
+                            foreach (NXOpen.CAM.NCGroup gr in grs)
+                            {
+                                selgroups.Add(gr);
+                                // Every sub-group is marked as seen, but only those holding
+                                // operations are stored for the owner.
+                                if (HaveOper(gr))
+                                {
+                                    operGroups.Add(gr);
+                                }
+                            }
+                            selgroupdic.Add(owner, (NXOpen.CAM.NCGroup[])ToNcGroupArray(operGroups));
+                        }
+
+                        // postpath stays null when nothing was collected, so the header is filled
+                        // from null.
+                        string postpath = null;
+                        if (GetDictionaryCount(selgroupdic) > 0)
+                        {
+                            postpath = GetPostNcPath();
+                            // Group output needs at least two groups. With reverse on, the enabled
+                            // state is left as it is.
+                            if (selgroups.Count < 2)
+                            {
+                                SetBlockEnabled(GroupOutputToggle, false);
+                            }
+                            else if (!GetToggleValue(ReverseToggle))
+                            {
+                                SetBlockEnabled(GroupOutputToggle, true);
+                            }
+                            // Both print toggles are usable only while group output is enabled and
+                            // checked.
+                            if (IsBlockEnabled(GroupOutputToggle) && GroupOutputToggle.Value)
+                            {
+                                SetBlockEnabled(PrintToggle, true);
+                                SetBlockEnabled(GroupPrintToggle, true);
+                            }
+                            else
+                            {
+                                SetBlockEnabled(PrintToggle, false);
+                                SetBlockEnabled(GroupPrintToggle, false);
+                            }
+                        }
+                        SetStringBlockValue(HeaderText, postpath);
+                    }
+                }
+
+                bool tag_3 = block == ReverseToggle;
+                if (tag_3)
+                {
+                    {
+                        NXOpen.TaggedObject[] objs = this.objectSelector.GetSelectedObjects();
+
+                        // Reverse mode turns off every output toggle and shows the reverse-order
+                        // option instead.
+                        if (GetToggleValue(ReverseToggle))
+                        {
+                            SetBlockEnabled(GroupOutputToggle, false);
+                            SetBlockEnabled(PrintToggle, false);
+                            ((NXOpen.BlockStyler.UIBlock)GroupPrintToggle).Enable = false;
+                            SetBlockShown(ReverseOrderToggle, true);
+                        }
+                        else if (objs.Length > 0)
+                        {
+                            SetBlockShown(ReverseOrderToggle, false);
+                            NXOpen.CAM.NCGroup ringGr;
+                            ringGr = ((NXOpen.CAM.NCGroup)(objs[0]));
+                            CAMObject[] opers;
+                            NXOpen.CAM.NCGroup[] grs;
+                            // Only the first selected object decides whether group output is
+                            // possible here.
+                            CycNcMembers((CAMObject)objs[0], out opers, out grs);
+                            // As at selection time, fewer than two groups disables group output
+                            // and both print toggles.
+                            if (grs.Length < 2)
+                            {
+                                ((NXOpen.BlockStyler.UIBlock)this.GroupOutputToggle).Enable = false;
+                                SetBlockEnabled(PrintToggle, false);
+                                SetBlockEnabled(GroupPrintToggle, false);
+                            }
+                            else
+                            {
+                                SetBlockEnabled(GroupOutputToggle, true);
+                                if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(GroupOutputToggle))
+                                {
+                                    SetBlockEnabled(PrintToggle, true);
+                                    ((NXOpen.BlockStyler.UIBlock)GroupPrintToggle).Enable = true;
+                                }
+                                else
+                                {
+                                    SetBlockEnabled(PrintToggle, false);
+                                    SetBlockEnabled(GroupPrintToggle, false);
+                                }
+                            }
+                        }
+                    }
+                }
+
+                bool tag_7 = block == GroupOutputToggle;
+                if (tag_7) // 输出控制
+                {
+                    {
+                        // The print toggles follow group output, so they stay in step with the
+                        // rules above.
+                        if (IsBlockEnabled(GroupOutputToggle) && GroupOutputToggle.Value)
+                        {
+                            ((NXOpen.BlockStyler.UIBlock)PrintToggle).Enable = true;
+                            SetBlockEnabled(GroupPrintToggle, true);
+                        }
+                        else
+                        {
+                            SetBlockEnabled(PrintToggle, false);
+                            SetBlockEnabled(GroupPrintToggle, false);
+                        }
+                    }
+                }
+
+                bool tag_4 = block == SortMode;
+                if (tag_4) // 格式发生变化
+                {
+                    {
+                        // The chosen sort mode is kept in style for the later export.
+                        style = (string)GetEnumerationValue(SortMode);
+                    }
+                }
+                bool tag_5 = block == ActionButton;
+                if (tag_5)
+                {
+                    {
+                        Sheel2D();
+                    }
+                }
+            }
+        }
+        catch (Exception ex)
+        {
+            // Any error, including a failed cast, is shown to the user. The callback always
+            // returns 0.
+            nxUi.NXMessageBox.Show("Block Styler", NXMessageBox.DialogType.Error, ex.ToString());
+        }
+        return 0;
+    }
+}

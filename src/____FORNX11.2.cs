@@ -1,0 +1,833 @@
+using NXOpen;
+using NXOpen.CAM;
+using NXOpen.BlockStyler;
+using NXOpen.UF;
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+public partial class 刀轨编缉FORNX11
+{
+    //------------------------------------------------------------------------------
+    //Represents the callback method for updating the block
+    //------------------------------------------------------------------------------
+    public int update_cb(NXOpen.BlockStyler.UIBlock block)
+    {
+        // Every failure in this callback is caught and shown in an error message box, so an
+        // exception never reaches BlockStyler; the callback always returns 0.
+        try
+        {
+            if (block == selectObject)
+            {
+                // Nothing is rebuilt when the selection is empty, so clearing the operation
+                // selection keeps the previously loaded path, tool and curves.
+                Boolean flag = ((Array)GetSelectedObjects2(selectObject)).Length != 0;
+                if (flag)
+                {
+                    // State from the previously picked operation is cleared before loading a new
+                    // one, so loops, event lines and helper curves from two operations never mix.
+                    loopCuts.Clear();
+                    eventLines.Clear();
+                    DeletCurve(createdCurves);
+                    createdCurves.Clear();
+                    // Only the first selected object is used; anything other than an Operation, or
+                    // an operation without a generated path, leaves the cleared state empty.
+                    TaggedObject c = selectObject.GetSelectedObjects()[0];
+                    Operation e = c as Operation;
+                    if (e != null)
+                    {
+                        Boolean flag2 = ((CAMObject)e).AskPathExists();
+                        if (flag2)
+                        {
+                            Path o = (Path)GetPath2(e);
+                            Tool s;
+                            GetOperTool(e, out s);
+                            // The path, tool, operation and orient geometry are cached in fields
+                            // because the button handler later edits this same path and needs the
+                            // MCS of the same operation.
+                            path = o;
+                            tool = s;
+                            operation = e;
+                            OrientGeometry u;
+                            ResolveMcs(e, out u);
+                            orientGeometry = u;
+                            ShowPath(u, s, o);
+                            ShowToolPath2(GetPathDisplay(GetCamSession(session)), e);
+                            // The tree is built after the path is shown, because the loops and
+                            // event lines it lists come from the displayed path.
+                            CreatTree();
+                        }
+                    }
+                }
+            }
+            else if (block == curveCollector)
+            {
+                TaggedObject[] x = (TaggedObject[])GetCurveSelection(curveCollector);
+                // Every curve selection change rebuilds the derived selection from scratch, so
+                // previous chains, regions and per-lead groups never accumulate.
+                ClearCurveLists(CurveChains);
+                SelectedRegions.Clear();
+                EventLinesById.Clear();
+                areaLeas.Clear();
+                ClearEventLineMap(endEventLines);
+                string y = (string)GetValueAsString(ModeEnumeration);
+                if (x.Length != 0)
+                {
+                    // Selecting at least as many curves as were created counts as selecting
+                    // everything. Every event line and every region is taken, and all created
+                    // curves form one chain, so names are not parsed one by one.
+                    if (x.Length >= GetCurveCount(createdCurves))
+                    {
+                        foreach (KeyValuePair<int, EVENTLINE> ea in eventLines)
+                        {
+                            EventLinesById.Add(ea.Key, ea.Value);
+                        }
+                        SelectedRegions.AddRange(RegionsById.Values.ToArray());
+                        List<Curve> by = new List<Curve>();
+                        by.AddRange((IEnumerable<Curve>)ToCurveArray(createdCurves));
+                        CurveChains.Add(by);
+                    }
+                    else
+                    {
+                        // In this mode a picked curve stands for its whole region. The curve name
+                        // must match the pattern, and the number parsed from it is the key into
+                        // eventLines.
+                        if (AreStringsEqual(y, GetObjectByTag(2818)))
+                        {
+                            Regex gd = new Regex((string)GetObjectByTag(2826));
+                            foreach (TaggedObject item in x)
+                            {
+                                string go = (string)GetName((NXObject)item);
+                                if (IsMatchSuccess(MatchPattern(gd, go)))
+                                {
+                                    // The parsed number is used directly as a dictionary key, so a
+                                    // curve whose name matches but has no entry in eventLines
+                                    // throws, and the error box shows.
+                                    int gq = ParseInt(go);
+                                    LoopArea gr = eventLines[gq].Lead.area;
+                                    // Several curves can belong to one region, so regions are
+                                    // added only once.
+                                    if (!SelectedRegions.Contains(gr))
+                                    {
+                                        SelectedRegions.Add(gr);
+                                    }
+                                }
+                            }
+                        }
+                        else if (AreStringsEqual(y, GetObjectByTag(2836)))
+                        {
+                            // In this mode picked curves are grouped by area. Each area collects
+                            // the distinct leads whose curves were picked.
+                            Regex gu = new Regex((string)GetObjectByTag(2826));
+                            foreach (TaggedObject item in x)
+                            {
+                                string gy = (string)GetName((NXObject)item);
+                                if (IsMatchSuccess(MatchPattern(gu, gy)))
+                                {
+                                    AreaFinder ha = new AreaFinder();
+                                    int hb = ParseInt(gy);
+                                    LoopLea hc = eventLines[hb].Lead;
+                                    ha.TargetArea = eventLines[hb].Lead.area;
+                                    // Exists and Find use two different match methods of
+                                    // AreaFinder. The grouping stays consistent only if both test
+                                    // the same area.
+                                    if (!areaLeas.Exists(ha.MatchesArea))
+                                    {
+                                        AreaLea he = new AreaLea();
+                                        he.Area = ha.TargetArea;
+                                        he.leas = new List<LoopLea>();
+                                        he.leas.Add(hc);
+                                        areaLeas.Add(he);
+                                    }
+                                    else
+                                    {
+                                        AreaLea hf = areaLeas.Find(ha.MatchesAreaIdentity);
+                                        if (!hf.leas.Contains(hc))
+                                        {
+                                            hf.leas.Add(hc);
+                                        }
+                                    }
+                                }
+                            }
+                        }
+
+                        // The selected regions are mirrored into the tree selection and the tree
+                        // scrolls to the first one, so the user sees what will be edited.
+                        List<Node> eb = new List<Node>();
+                        foreach (LoopArea hi in SelectedRegions)
+                        {
+                            eb.Add(hi.node);
+                        }
+                        if (SelectedRegions.Count > 0)
+                        {
+                            SelectNodes2(loopTree, ToNodeArray(eb), true, true);
+                            ScrollTo2(eb[0], 0, (Node.Scroll)0);
+                        }
+
+                        foreach (AreaLea hl in areaLeas)
+                        {
+                            List<Curve> hm = new List<Curve>();
+                            // For a small group of leads (fewer than five), missing cut curves are
+                            // created first, so the chain built below also shows the cut moves.
+                            if (GetLoopLeaCount(hl.leas) < 5)
+                            {
+                                Dictionary<int, EVENTLINE> ho = new Dictionary<int, EVENTLINE>();
+                                foreach (LoopLea hq in hl.leas)
+                                {
+                                    foreach (EVENTLINE hs in hq.cuts)
+                                    {
+                                        if (hs.curve == null)
+                                        {
+                                            // Only event lines without a curve are passed on, so
+                                            // existing curves are not created twice. Duplicate
+                                            // nums throw from Dictionary.Add.
+                                            ho.Add(hs.num, hs);
+                                        }
+                                    }
+                                }
+                                CreateCut(orientGeometry, ho);
+                            }
+                            foreach (LoopLea hv in hl.leas)
+                            {
+                                foreach (EVENTLINE hx in hv.leaevens)
+                                {
+                                    if (hx.curve != null)
+                                    {
+                                        hm.Add(hx.curve);
+                                    }
+                                }
+                            }
+                            CurveChains.Add(hm);
+                        }
+
+                        // Every chain is highlighted and redisplayed so the picked set is visible
+                        // before a button is pressed.
+                        foreach (List<Curve> ia in CurveChains)
+                        {
+                            foreach (Curve ic in ia)
+                            {
+                                Highlight2(ic);
+                                Redisplay(ic);
+                            }
+                        }
+                    }
+                }
+            }
+            else if (block == ModeEnumeration)
+            {
+                // Switching mode makes the current selection meaningless, since regions and lead
+                // groups are read differently. All derived state is cleared, along with the
+                // collector.
+                ClearCurveLists(CurveChains);
+                EventLinesById.Clear();
+                ClearEventLineMap(endEventLines);
+                SelectedRegions.Clear();
+                ClearAreaLeaList(areaLeas);
+                TaggedObject[] ie = new TaggedObject[0];
+                SetSelectedObjects2(curveCollector, ie);
+            }
+            else if (block == optionEnum)
+            {
+                // The distance and count inputs are only shown for the option that splits the
+                // path.
+                Boolean flag = AreStringsEqual(GetValueAsString(optionEnum), GetObjectByTag(2742));
+                SetBlockVisible(distanceBlock, flag);
+                SetBlockVisible(countBlock, flag);
+            }
+            else if (block == firstButton)
+            {
+                string ii = optionEnum.ValueAsString;
+                // The MCS matrix is computed once here and passed to every edit, so reversed or
+                // raised moves are expressed in the operation's own coordinate system.
+                MillOrientGeomBuilder ij = (MillOrientGeomBuilder)CreateMillOrientGeomBuilder2(GetCamGroups(camSetup), orientGeometry);
+                CoordinateSystem ik = ((OrientGeomBuilder)ij).Mcs;
+                Matrix4x4 il = (Matrix4x4)GetMatrixCsToAbs(ik);
+
+                // Alternate reversal: each region's even-indexed leads (0, 2, 4, ...) always get a
+                // plain Reverse. Odd-indexed leads may get Reverse01 instead.
+                if (ii == Resources2.StringTable.GetString(2842))
+                {
+                    List<Node> io = new List<Node>();
+                    foreach (LoopArea iq in SelectedRegions)
+                    {
+                        List<LoopLea> ir = iq.leas;
+                        for (int @is = 0; @is < GetLoopLeaCount(ir); @is++)
+                        {
+                            if (@is % 2 == 0)
+                            {
+                                Reverse(il, ir[@is], path);
+                                continue;
+                            }
+
+                            // iv stays true unless the lead is open. An open lead has more than
+                            // one cut, and its first cut start and last cut end are at least 1
+                            // unit apart in XY. A lead whose ends meet within 1 unit is treated as
+                            // closed and always gets Reverse.
+                            bool iv = true;
+                            int iw = GetEventLineCount(ir[@is].cuts);
+                            if (iw > 1)
+                            {
+                                Point3d iy = default(Point3d);
+                                Point3d iz = default(Point3d);
+                                foreach (EVENTLINE jc in ir[@is].cuts)
+                                {
+                                    // Motions of the type excluded here are skipped from the
+                                    // front, and a different type from the back, so lead-in and
+                                    // lead-out moves don't decide whether the lead is closed.
+                                    if (jc.linepoi.type != (CamPathMotionType)2)
+                                    {
+                                        iy = jc.linepoi.starpoint;
+                                        break;
+                                    }
+                                }
+                                for (int je = iw - 1; je >= 0; je--)
+                                {
+                                    if (ir[@is].cuts[je].linepoi.type != (CamPathMotionType)4)
+                                    {
+                                        iz = ir[@is].cuts[je].linepoi.endpoint;
+                                        break;
+                                    }
+                                }
+                                double ja = GetTwoDLength(iy, iz);
+                                if (ja < 1d)
+                                {
+                                    iv = false;
+                                }
+                            }
+
+                            // Odd indices start at 1, so the @is - 1 look-back always stays in
+                            // range. Reverse01 is used only for an open lead where the previous
+                            // lead's side is false or this lead's side is true.
+                            bool ji = iv && (!ir[@is - 1].side || ir[@is].side);
+                            if (ji)
+                            {
+                                Reverse01(il, ir[@is], path);
+                            }
+                            else
+                            {
+                                Reverse(il, ir[@is], path);
+                            }
+                        }
+                        io.Add(iq.node);
+                    }
+
+                    // The curves shown for the edited chains are now out of date. They are dropped
+                    // from createdCurves and hidden, and kept in curveArrays rather than deleted.
+                    foreach (List<Curve> jl in CurveChains)
+                    {
+                        foreach (Curve jn in jl)
+                        {
+                            createdCurves.Remove(jn);
+                        }
+                        HideCurve(jl);
+                        curveArrays.Add((Curve[])ToCurveArray(jl));
+                    }
+                    // New cut lines are drawn only for the event lines of the edited selection.
+                    CreateCutLine(orientGeometry, EventLinesById);
+                    loopTree.SelectNodes((Node[])ToNodeArray(io), false, true);
+                }
+                else if (ii == Resources2.StringTable.GetString(2852))
+                {
+                    // Nearest-neighbour reordering: the starting cut moves to index 0, and then
+                    // each next cut is the closest unvisited start point to the previous one.
+                    CutListHolder jp = new CutListHolder();
+                    double jq = double.MaxValue;
+                    double jr = double.MinValue;
+                    int js = 0;
+                    for (int jv = 0; jv < loopCuts.Count; jv++)
+                    {
+                        if (loopCuts[jv].stapoi.X < jq)
+                        {
+                            jq = loopCuts[jv].stapoi.X;
+                            // jr starts at double.MinValue, so this Y test can never pass and js
+                            // stays 0. In practice the existing first cut is kept as the start.
+                            if (jr > loopCuts[jv].stapoi.Y)
+                            {
+                                jr = loopCuts[jv].stapoi.Y;
+                                js = jv;
+                            }
+                        }
+                    }
+                    if (js != 0)
+                    {
+                        Loopcut ka = loopCuts[js];
+                        loopCuts.RemoveAt(js);
+                        loopCuts.Insert(0, ka);
+                    }
+
+                    List<int> jt = new List<int>();
+                    jt.Add(0);
+                    // The list has n entries in total: index 0, then n - 1 greedy picks. Each pick
+                    // scans all cuts and skips any already in jt, so the cost is O(n²). With an
+                    // empty loopCuts, jt still holds index 0, and reading loopCuts[0] below
+                    // throws.
+                    for (int kb = 0; kb < GetLoopcutCount(loopCuts) - 1; kb++)
+                    {
+                        double kc = double.MaxValue;
+                        int kd = 0;
+                        IndexCursor ke = new IndexCursor();
+                        ke.TargetIndex = 0;
+                        while (ke.TargetIndex < loopCuts.Count)
+                        {
+                            if (!jt.Exists(ke.MatchesIndex))
+                            {
+                                double kg = GetLen_PoiToPoi(loopCuts[jt[kb]].stapoi, loopCuts[ke.TargetIndex].stapoi);
+                                if (kg < kc)
+                                {
+                                    kc = kg;
+                                    kd = ke.TargetIndex;
+                                }
+                            }
+                            ke.TargetIndex++;
+                        }
+                        jt.Add(kd);
+                    }
+
+                    jp.LoopCuts = new List<Loopcut>();
+                    foreach (int km in jt)
+                    {
+                        jp.LoopCuts.Add(loopCuts[km]);
+                    }
+
+                    // The reversal check only runs for more than three cuts. It compares the unit
+                    // directions of consecutive hops, and a dot product below -0.7 (an angle above
+                    // about 134°) marks a sharp backtrack.
+                    if (GetLoopcutCount(jp.LoopCuts) > 3)
+                    {
+                        Vector3d? ko = null;
+                        List<int> kp = new List<int>();
+                        for (int kq = 0; kq < jp.LoopCuts.Count; kq++)
+                        {
+                            int kr = kq + 1;
+                            if (kr < jp.LoopCuts.Count)
+                            {
+                                Vector3d kt = GetVectorBetween(jp.LoopCuts[kq].stapoi, jp.LoopCuts[kr].stapoi);
+                                kt = GetStandardVector(kt);
+                                if (ko.HasValue)
+                                {
+                                    double kv = Get_multiply(kt, ko.Value);
+                                    if (kv < -0.7)
+                                    {
+                                        double kx = double.MinValue;
+                                        int? ky = null;
+                                        for (int kz = kq - 1; kz >= 0; kz--)
+                                        {
+                                            Vector3d la = GetVectorBetween(jp.LoopCuts[kq].stapoi, jp.LoopCuts[kz].stapoi);
+                                            double lb = MultiplyVectors(kt, la);
+                                            if (lb > kv)
+                                            {
+                                                ky = kz;
+                                                break;
+                                            }
+                                            if (lb > kx)
+                                            {
+                                                kx = lb;
+                                            }
+                                        }
+                                    }
+                                }
+                                ko = kt;
+                            }
+                        }
+
+                        // kp is never filled above, so this loop body never runs.
+                        foreach (int index in kp)
+                        {
+                            CutMover lh = new CutMover();
+                            lh.CutHolder = jp;
+                            lh.CutIndex = index;
+                            Loopcut li = lh.CutHolder.LoopCuts[lh.CutIndex];
+                            int lj = lh.CutHolder.LoopCuts.FindIndex(lh.MatchesCut);
+                            if (lh.CutIndex < lj)
+                            {
+                                lh.CutHolder.LoopCuts.Insert(lj, li);
+                                RemoveLoopcutAt(lh.CutHolder.LoopCuts, lh.CutIndex);
+                            }
+                            else
+                            {
+                                RemoveLoopcutAt(lh.CutHolder.LoopCuts, lh.CutIndex);
+                                lh.CutHolder.LoopCuts.Insert(lj, li);
+                            }
+                        }
+                    }
+
+                    // The path events are gathered in the new cut order, and each one is moved
+                    // after its predecessor only if it isn't already next. If the path is already
+                    // in this order, nothing moves.
+                    List<PathEvent> ju = new List<PathEvent>();
+                    foreach (Loopcut lm in jp.LoopCuts)
+                    {
+                        foreach (LoopArea lo in lm.areas)
+                        {
+                            foreach (LoopLea lq in lo.leas)
+                            {
+                                foreach (EVENTLINE ls in lq.leaevens)
+                                {
+                                    ju.Add(ls.pathevent);
+                                }
+                            }
+                        }
+                    }
+                    for (int lt = 0; lt < GetPathEventCount(ju) - 1; lt++)
+                    {
+                        PathEvent lu = (PathEvent)GetNextEvent(ju[lt]);
+                        if (IsDifferentHandle(GetHandle(lu), ((TransientObject)ju[lt + 1]).Handle))
+                        {
+                            // Events are relocated one by one from the front, so every earlier
+                            // event is already in its final place when the next one is placed.
+                            MoveEvent2(path, ju[lt + 1], (CamPathToolpathEventLocation)1, ju[lt]);
+                        }
+                    }
+                    HideCurve(createdCurves);
+                    RefreshViews(((BasePart)workPart).Views);
+                    curveArrays.Add((Curve[])ToCurveArray(createdCurves));
+                }
+                else if (AreStringsEqual(ii, Resources2.StringTable.GetString(2860)))
+                {
+                    // lz and ly collect the event lines whose retract moves were rewritten, filled
+                    // by SetLeaEndMoveHei and SetLeaStrMoveHei. They are drawn again at the end.
+                    Dictionary<int, EVENTLINE> ly = new Dictionary<int, EVENTLINE>();
+                    Dictionary<int, EVENTLINE> lz = new Dictionary<int, EVENTLINE>();
+                    // The selected regions are grouped by their loop cut, so a cut whose regions
+                    // are all selected is removed as a whole instead of region by region.
+                    Dictionary<Loopcut, List<LoopArea>> ma = new Dictionary<Loopcut, List<LoopArea>>();
+                    foreach (LoopArea me in SelectedRegions)
+                    {
+                        if (!ma.ContainsKey(me.loopcut))
+                        {
+                            List<LoopArea> mg = new List<LoopArea>();
+                            mg.Add(me);
+                            ma.Add(me.loopcut, mg);
+                        }
+                        else
+                        {
+                            ma[me.loopcut].Add(me);
+                        }
+                    }
+
+                    foreach (KeyValuePair<Loopcut, List<LoopArea>> mi in ma)
+                    {
+                        Loopcut mj = mi.Key;
+                        if (mi.Value.Count == GetLoopAreaCount(mi.Key.areas))
+                        {
+                            LoopArea ml = mj.areas[0];
+                            LoopArea mm = mj.areas[GetLoopAreaCount(mj.areas) - 1];
+                            LoopLea mn = GetBeforLea(mj);
+                            LoopLea mo = GetFistLea(ml);
+                            LoopLea mp = GetLastLea(mm);
+                            LoopLea mq = GetAfterLea(mj);
+                            LoopLea[] mr = new LoopLea[4];
+                            mr[0] = mn;
+                            mr[1] = mo;
+                            mr[2] = mp;
+                            mr[3] = mq;
+                            // The retract height comes from the leads before, first, last and
+                            // after the removed block, so the joining move clears all of them.
+                            double ms = GetLeaMoveHei(mr);
+                            // If the lead before the cut belongs to its first area, there is no
+                            // outside lead to raise. It is reconnected straight to the start of
+                            // the following lead.
+                            if (!ml.leas.Contains(mn))
+                            {
+                                SetLeaEndMoveHei(mn, ms, il, ref lz, ref ly);
+                            }
+                            else
+                            {
+                                mn.endpoi = mq.stapoi;
+                            }
+                            if (!mm.leas.Contains(mq))
+                            {
+                                SetLeaStrMoveHei(mq, mn, ms, il, ref lz, ref ly);
+                            }
+                            foreach (LoopArea mw in mj.areas)
+                            {
+                                RegionsById.Remove(mw.key);
+                                DeleteNode2(loopTree, mw.node);
+                            }
+                            loopCuts.Remove(mj);
+                        }
+                        else
+                        {
+                            Dictionary<int, LoopArea> mx = new Dictionary<int, LoopArea>();
+                            foreach (LoopArea mz in mi.Value)
+                            {
+                                int na = mj.areas.IndexOf(mz);
+                                mx.Add(na, mz);
+                            }
+                            // Regions are handled in index order so their before and after leads
+                            // are looked up in the order they appear along the cut.
+                            Sort(ref mx);
+                            foreach (LoopArea nc in mx.Values)
+                            {
+                                LoopLea nd = GetBeforLea(nc);
+                                LoopLea ne = GetFistLea(nc);
+                                LoopLea nf = GetLastLea(nc);
+                                LoopLea ng = GetAfterLea(nc);
+                                LoopLea[] nh = new LoopLea[4];
+                                nh[0] = nd;
+                                nh[1] = ne;
+                                nh[2] = nf;
+                                nh[3] = ng;
+                                double ni = GetLeaMoveHei(nh);
+                                if (!nc.leas.Contains(nd))
+                                {
+                                    SetLeaEndMoveHei(nd, ni, il, ref lz, ref ly);
+                                }
+                                else
+                                {
+                                    nd.endpoi = ng.stapoi;
+                                }
+                                if (!nc.leas.Contains(ng))
+                                {
+                                    SetLeaStrMoveHei(ng, nd, ni, il, ref lz, ref ly);
+                                }
+                                // A loop cut that loses its last area is dropped from loopCuts, so
+                                // later reordering never sees an empty cut.
+                                nc.loopcut.areas.Remove(nc);
+                                if (nc.loopcut.areas.Count == 0)
+                                {
+                                    loopCuts.Remove(nc.loopcut);
+                                }
+                                RegionsById.Remove(nc.key);
+                                DeleteNode2(loopTree, nc.node);
+                            }
+                        }
+                    }
+
+                    // Deleting leads: each area's picked leads are sorted by position and split
+                    // into runs of consecutive indices. For example, indices 2, 3, 4, 7 give the
+                    // groups [2..4] and [7]. Each run is bridged by one raised move.
+                    foreach (AreaLea nn in areaLeas)
+                    {
+                        LoopArea no = nn.Area;
+                        List<LeaGroup> np = new List<LeaGroup>();
+                        Dictionary<int, LoopLea> nq = new Dictionary<int, LoopLea>();
+                        foreach (LoopLea nv in nn.leas)
+                        {
+                            // IndexOf returns -1 for a lead not in the area. Two such leads would
+                            // collide, and Dictionary.Add would throw.
+                            nq.Add(no.leas.IndexOf(nv), nv);
+                        }
+                        Sort(ref nq);
+                        bool nr = false;
+                        int ns = 0;
+                        int nt = 0;
+                        foreach (KeyValuePair<int, LoopLea> nx in nq)
+                        {
+                            if (!nr)
+                            {
+                                LeaGroup nz = new LeaGroup { stritm = nx.Key, enditm = nx.Key, leas = new List<LoopLea>() };
+                                nz.leas.Add(nx.Value);
+                                np.Add(nz);
+                                ns = nx.Key;
+                                nr = true;
+                            }
+                            else if (nx.Key - ns == 1)
+                            {
+                                np[nt].leas.Add(nx.Value);
+                                np[nt].enditm = nx.Key;
+                                ns = nx.Key;
+                            }
+                            else
+                            {
+                                LeaGroup ob = new LeaGroup { stritm = nx.Key, enditm = nx.Key, leas = new List<LoopLea>() };
+                                ob.leas.Add(nx.Value);
+                                np.Add(ob);
+                                ns = nx.Key;
+                                nt++;
+                            }
+                        }
+
+                        foreach (LeaGroup od in np)
+                        {
+                            LoopLea oe = od.leas[0];
+                            LoopLea of = od.leas[od.leas.Count - 1];
+                            LoopLea og = GetBeforLea(oe);
+                            LoopLea oh = GetAfterLea(of);
+                            LoopLea[] oi = new LoopLea[4];
+                            oi[0] = og;
+                            oi[1] = oe;
+                            oi[2] = of;
+                            oi[3] = oh;
+                            double oj = GetLeaMoveHei(oi);
+                            // When the lead before the run is its own first lead, its end point
+                            // becomes the next lead's start in XY at the computed height.
+                            if (og != oe)
+                            {
+                                SetLeaEndMoveHei(og, oj, il, ref lz, ref ly);
+                            }
+                            else
+                            {
+                                Point3d oo = default(Point3d);
+                                oo.X = oh.stapoi.X;
+                                oo.Y = oh.stapoi.Y;
+                                oo.Z = oj;
+                                og.endpoi = oo;
+                            }
+                            SetLeaStrMoveHei(oh, og, oj, il, ref lz, ref ly);
+
+                            // Entries that belong to leads about to be deleted are removed from lz
+                            // and ly, so no cut lines are drawn for moves that no longer exist.
+                            List<int> ok = new List<int>();
+                            foreach (KeyValuePair<int, EVENTLINE> oq in lz)
+                            {
+                                if (od.leas.Contains(oq.Value.Lead))
+                                {
+                                    ok.Add(oq.Key);
+                                }
+                            }
+                            foreach (int ot in ok)
+                            {
+                                lz.Remove(ot);
+                            }
+
+                            List<int> ol = new List<int>();
+                            foreach (KeyValuePair<int, EVENTLINE> ov in ly)
+                            {
+                                if (od.leas.Contains(ov.Value.Lead))
+                                {
+                                    ol.Add(ov.Key);
+                                }
+                            }
+                            foreach (int oy in ol)
+                            {
+                                ly.Remove(oy);
+                            }
+
+                            foreach (LoopLea pa in od.leas)
+                            {
+                                foreach (EVENTLINE pc in pa.leaevens)
+                                {
+                                    // Only events of type 0 are deleted from the path. linepoi is
+                                    // cleared so later code sees the event line as having no
+                                    // motion.
+                                    if (path.GetToolpathEventType(pc.pathevent) == (CamPathToolpathEventType)0)
+                                    {
+                                        path.DeleteOneEvent(pc.pathevent);
+                                        pc.linepoi = null;
+                                    }
+                                }
+                            }
+                            foreach (LoopLea pg in od.leas)
+                            {
+                                no.leas.Remove(pg);
+                            }
+                        }
+
+                        // An area left with no leads leaves the tree and its loop cut. An emptied
+                        // loop cut leaves loopCuts.
+                        if (GetLoopLeaCount(no.leas) == 0)
+                        {
+                            DeleteNode2(loopTree, no.node);
+                            no.loopcut.areas.Remove(no);
+                        }
+                        if (GetLoopAreaCount(no.loopcut.areas) == 0)
+                        {
+                            loopCuts.Remove(no.loopcut);
+                        }
+                    }
+
+                    List<Curve> mb = new List<Curve>();
+                    List<int> mc = new List<int>();
+                    // A rewritten line outside the selected regions and not also in ly has its old
+                    // curve deleted, so CreateCutLine can redraw it. Lines that are in ly or
+                    // inside selected regions are left out of lz so they aren't drawn twice or
+                    // drawn for deleted regions.
+                    foreach (KeyValuePair<int, EVENTLINE> pk in lz)
+                    {
+                        if (!SelectedRegions.Contains(pk.Value.Lead.area))
+                        {
+                            if (!ly.ContainsKey(pk.Key))
+                            {
+                                if (pk.Value.curve != null)
+                                {
+                                    mb.Add(pk.Value.curve);
+                                    createdCurves.Remove(pk.Value.curve);
+                                    pk.Value.curve = null;
+                                }
+                            }
+                            else
+                            {
+                                mc.Add(pk.Key);
+                            }
+                        }
+                        else
+                        {
+                            mc.Add(pk.Key);
+                        }
+                    }
+                    foreach (int pp in mc)
+                    {
+                        lz.Remove(pp);
+                    }
+                    DeletCurve(mb);
+
+                    // Event lines in selected regions are deleted together with their path events
+                    // and forgotten in eventLines, so the curve names no longer resolve to them.
+                    foreach (KeyValuePair<int, EVENTLINE> rd in ly)
+                    {
+                        if (SelectedRegions.Contains(rd.Value.Lead.area))
+                        {
+                            EventLinesById.Add(rd.Value.num, rd.Value);
+                        }
+                    }
+                    foreach (KeyValuePair<int, EVENTLINE> se in EventLinesById)
+                    {
+                        if (GetToolpathEventType2(path, se.Value.pathevent) == (CamPathToolpathEventType)0)
+                        {
+                            DeleteOneEvent2(path, se.Value.pathevent);
+                            se.Value.linepoi = null;
+                            se.Value.curve = null;
+                            eventLines.Remove(se.Key);
+                        }
+                    }
+                    foreach (List<Curve> qq in CurveChains)
+                    {
+                        foreach (Curve tk in qq)
+                        {
+                            createdCurves.Remove(tk);
+                        }
+                        DeletCurve(qq);
+                    }
+                    CreateCutLine(orientGeometry, lz);
+                    CreateCutLine(orientGeometry, ly);
+                    // After a delete, all selection state is reset, because the regions and leads
+                    // it referred to have been removed.
+                    ClearLoopAreaList(SelectedRegions);
+                    ClearEventLineMap(EventLinesById);
+                    areaLeas.Clear();
+                }
+                else if (ii == (string)GetObjectByTag(2742))
+                {
+                    // The split distance must be greater than 2. Otherwise a warning is shown and
+                    // the path is left as it is.
+                    if (GetDoubleValue(distanceBlock) > 2d)
+                    {
+                        DivideNEW(operation, il, distanceBlock.Value, countBlock.Value);
+                    }
+                    else
+                    {
+                        ShowMessage(GetMessageBox(UserInterface), GetObjectByTag(2868), NXMessageBox.DialogType.Warning, GetObjectByTag(2880));
+                    }
+                }
+
+                // After any action the collector is emptied and the path redisplayed, so a stale
+                // selection can't be applied again to the edited path.
+                TaggedObject[] im = new TaggedObject[0];
+                SetSelectedObjects2(curveCollector, im);
+                ShowToolPath2(((CAMSession)GetCamSession(session)).PathDisplay, operation);
+            }
+            else if (block == secondButton)
+            {
+                // This button only sets the isReady flag; nothing else happens in this callback.
+                isReady = true;
+            }
+        }
+        catch (Exception ex)
+        {
+            ShowMessage(GetMessageBox(UserInterface), GetObjectByTag(716), NXMessageBox.DialogType.Error, ex.ToString());
+        }
+        return 0;
+    }
+}

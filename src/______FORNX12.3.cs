@@ -1,0 +1,296 @@
+using System;
+using System.Collections.Generic;
+using NXOpen;
+using NXOpen.BlockStyler;
+using NXOpen.CAM;
+
+public partial class 后处理程式单FORNX12
+{
+    /// <summary>
+    /// Shows a warning when more than two part orientations are collected, but still builds the
+    /// sheets. Returns 0 on success and 1 when sheet building throws.
+    /// </summary>
+    public int apply(DialogData iof)
+    {
+        int errorCode = 0;
+
+        try
+        {
+            if (seeldic.Count > 2)
+            {
+                H6Hm9qFurs.NXMessageBox.Show("警告", NXMessageBox.DialogType.Warning, "最多允许2个部件倾角");
+            }
+
+            sheel(iof);
+        }
+        catch (Exception ex)
+        {
+            // The exception is shown to the user and reported as error code 1 instead of
+            // propagating to the dialog.
+            errorCode = 1;
+            H6Hm9qFurs.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
+        }
+
+        return errorCode;
+    }
+
+    /// <summary>
+    /// Handles a change on any dialog block. Always returns 0; exceptions are caught and shown in a
+    /// message box.
+    /// </summary>
+    public int update_cb(NXOpen.BlockStyler.UIBlock block)
+    {
+        try
+        {
+            if (block == PageList)
+            {
+
+            }
+            else if (block == GeometrySelector)
+            {
+                // Each new selection rebuilds every collection from scratch, so earlier picks
+                // never survive a change of selection.
+                selobjs.Clear();
+                selopers.Clear();
+                selgroups.Clear();
+                selgroupdic.Clear();
+                TaggedObject[] objs = (TaggedObject[])GeometrySelector.GetSelectedObjects();
+
+                int num = objs.Length;
+                for (int i = 0; i < num; i++)
+                {
+                    // The cast throws if anything other than an NCGroup is selected; the catch
+                    // below reports it.
+                    NCGroup op = (NCGroup)objs[i];
+                    selobjs.Add(op);
+                }
+
+                foreach (NCGroup op in selobjs)
+                {
+                    if (!CQnRIkbflQJHaoPZL6vY(op.Name, Resources2.StringTable.cCl7oumwfb(1928)))
+                    {
+                        continue;
+                    }
+                    // Skips a group that was already added as the parent or member of an earlier
+                    // pick, so it is not processed twice.
+                    if (selgroups.Contains(op))
+                    {
+                        continue;
+                    }
+                    selgroups.Add(op);
+
+                    NCGroup keygroup = null;
+                    bool found = false;
+                    NCGroup parent = (NCGroup)YaQ94DbfV1QMyjdJAulD(op);
+                    // The parent is never reassigned inside this loop, so the same group is tested
+                    // on every pass. The level counter caps it at 9 passes.
+                    for (int level = 0; CQnRIkbflQJHaoPZL6vY(parent.Name, Resources2.StringTable.cCl7oumwfb(1928)) && level < 9; level++)
+                    {
+                        if (selobjs.Contains(parent))
+                        {
+                            keygroup = parent;
+                            selgroups.Add(parent);
+                            found = true;
+                        }
+                    }
+                    // Without a selected ancestor, the picked group becomes the key for its own
+                    // sheet.
+                    if (!found)
+                    {
+                        keygroup = op;
+                    }
+
+                    // One dictionary entry per key group; a second pick under the same key adds
+                    // nothing.
+                    if (selgroupdic.ContainsKey(keygroup))
+                    {
+                        continue;
+                    }
+
+                    CycNcMembers(keygroup, out CAMObject[] keyobjoper, out NCGroup[] keymembers);
+                    // Groups with no operations get no dictionary entry, so they add no sheet.
+                    if (keyobjoper.Length == 0)
+                    {
+                        continue;
+                    }
+                    selopers.Add(keyobjoper);
+
+                    List<NCGroup> pathgroups = new List<NCGroup>();
+                    for (int j = 0; j < keymembers.Length; j++)
+                    {
+                        NCGroup npath = keymembers[j];
+                        selgroups.Add(npath);
+                        // Only members that hold operations are kept as paths for the key group.
+                        // Every member is still marked in selgroups, so it is skipped as a later
+                        // pick.
+                        if (HaveOper(npath))
+                        {
+                            pathgroups.Add(npath);
+                        }
+                    }
+                    selgroupdic.Add(keygroup, pathgroups.ToArray());
+                }
+
+                string filePath = null;
+                if (selgroupdic.Count > 0)
+                {
+                    filePath = GetPostNcPath();
+                    // The cycle-name switch is turned on only when at least two groups are
+                    // involved, and only if geometry names are off; the two are kept mutually
+                    // exclusive.
+                    if (selgroups.Count < 2)
+                    {
+                        UseCycleNames.Value = false;
+                    }
+                    else if (!UseGeometryNames.Value)
+                    {
+                        UseCycleNames.Value = true;
+                    }
+
+                    if (vhD94Dbf0RTlHQk1NUgO(UseCycleNames) && UseCycleNames.Value)
+                    {
+                        ((NXOpen.BlockStyler.UIBlock)UseDrawingNames).Enable = true;
+                        UseSpindleNames.Value = true;
+                    }
+                    else
+                    {
+                        ((NXOpen.BlockStyler.UIBlock)UseDrawingNames).Enable = false;
+                        ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = false;
+                    }
+                }
+                // Gets null when no usable group is selected, so the title never shows a stale
+                // path.
+                TitleText.Value = filePath;
+            }
+            else if (block == TitleText)
+            {
+
+            }
+            else if (block == NoteText)
+            {
+
+            }
+            else if (block == funmNFheGn)
+            {
+
+            }
+            else if (block == ljhmeiGURC)
+            {
+
+            }
+            else if (block == OutputFolder)
+            {
+
+            }
+            else if (block == UseOperatorNames)
+            {
+
+            }
+            else if (block == UseToolNames)
+            {
+
+            }
+            else if (block == UseMachineNames)
+            {
+
+            }
+            else if (block == UseGeometryNames)
+            {
+                // Reads the current selection because the switch depends on the first selected
+                // group.
+                TaggedObject[] objs = GeometrySelector.GetSelectedObjects();
+                if (UseGeometryNames.Value)
+                {
+                    UseCycleNames.Value = false;
+                    UseDrawingNames.Value = false;
+                    ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = false;
+                    FHhRt9bWSt8G04bfMh06(UseProgramNames, true);
+                }
+                else if (objs.Length > 0)
+                {
+                    FHhRt9bWSt8G04bfMh06(UseProgramNames, false);
+                    // Only the first selected group decides whether cycle names apply; two or more
+                    // member groups turn them on.
+                    CycNcMembers((NCGroup)objs[0], out CAMObject[] keyobjoper, out NCGroup[] keymembers);
+                    if (keymembers.Length < 2)
+                    {
+                        UseCycleNames.Value = false;
+                        ((NXOpen.BlockStyler.UIBlock)UseDrawingNames).Enable = false;
+                        ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = false;
+                    }
+                    else
+                    {
+                        UseCycleNames.Value = true;
+                        if (vhD94Dbf0RTlHQk1NUgO(UseCycleNames) && UseCycleNames.Value)
+                        {
+                            UseDrawingNames.Value = true;
+                            ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = true;
+                        }
+                        else
+                        {
+                            UseDrawingNames.Value = false;
+                            UseSpindleNames.Value = false;
+                        }
+                    }
+                }
+            }
+            else if (block == UseWorkpieceNames)
+            {
+
+            }
+            else if (block == UseCycleNames)
+            {
+                // The drawing and spindle switches follow the cycle-name switch, both on or both
+                // off.
+                if (vhD94Dbf0RTlHQk1NUgO(UseCycleNames) && UseCycleNames.Value)
+                {
+                    UseDrawingNames.Value = true;
+                    UseSpindleNames.Value = true;
+                }
+                else
+                {
+                    UseDrawingNames.Value = false;
+                    UseSpindleNames.Value = false;
+                }
+            }
+            else if (block == UseCoolantNames)
+            {
+
+            }
+            else if (block == UseFeedRates)
+            {
+
+            }
+            else if (block == UnitsChoice)
+            {
+                style = UnitsChoice.ValueAsString;
+            }
+            else if (block == RunButton)
+            {
+                Sheel2D();
+            }
+            else if (block == PageNumberInput)
+            {
+
+            }
+            else if (block == SheetChoice)
+            {
+
+            }
+            else if (block == FooterText)
+            {
+
+            }
+            else if (block == HeaderText)
+            {
+
+            }
+        }
+        catch (Exception ex)
+        {
+            H6Hm9qFurs.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
+        }
+
+        return 0;
+    }
+}

@@ -1,0 +1,296 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Management;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using NXOpen;
+using NXOpen.BlockStyler;
+using NXOpen.CAM;
+using NXOpen.UF;
+using NXOpen.Utilities;
+using NXOpen.Annotations;
+using Point = NXOpen.Point;
+using NXOpen.GeometricUtilities;
+using System.IO;
+using Resources2;
+
+//------------------------------------------------------------------------------
+//NX 1980 后处理程式单
+//------------------------------------------------------------------------------
+public partial class 后处理程式单FORNX1980
+{
+    /// <summary>
+    /// Fills seeldic with the selected group's machining data keyed by its orientation geometry.
+    /// Returns 0 on success or when nothing is selected, and 1 on any validation failure or
+    /// exception.
+    /// </summary>
+    public int getsels()
+    {
+        int returns = 0;
+        try
+        {
+            NXOpen.TaggedObject[] cAMObject = objectSelector.GetSelectedObjects();
+            // Cleared first so a failed or empty selection leaves no data from a previous run.
+            seeldic.Clear();
+            List<MachiningGroup> rtn = new List<MachiningGroup>();
+            if (cAMObject.Length == 0)
+            { return returns; }
+            // Only the first selected object is used; any further selections are ignored.
+            CAMObject group = (CAMObject)cAMObject[0];
+            CAMObject[] bNcMembers;
+            CAMObject[] bOptionals;
+            CycNcMembers(group, out bNcMembers, out bOptionals);
+            NXOpen.CAM.OrientGeometry mc;
+            bool goodncname = Getmcs(bNcMembers, out mc);
+            // The question box lets the user reject a name check failure; answer 2 turns it into
+            // the error path below.
+            if (goodncname && !CheckNcName(bOptionals))
+            {
+                int answer = userInterface.NXMessageBox.Show(StringTable.GetString(8094), NXOpen.NXMessageBox.DialogType.Question, StringTable.GetString(7702));
+                if (answer == 2)
+                    goodncname = false;
+            }
+            if (!goodncname)
+            {
+                userInterface.NXMessageBox.Show(StringTable.GetString(7962), NXOpen.NXMessageBox.DialogType.Error, StringTable.GetString(8006));
+                // Even on failure the orientation maps to an empty list, so callers find the key
+                // but no groups.
+                seeldic.Add(mc, rtn);
+                return returns;
+            }
+
+            double pspeed;
+            double pfeed;
+            double? pminz;
+            double? pps;
+            double? pfs;
+            double ptime;
+            string pmethodname;
+            bool pcutcom;
+            string popernote;
+            int pfeanum;
+            string pcujin;
+            int pToolnumber;
+            int pcutcomnum;
+            // With sub groups, a head entry holding only the parent group comes first, followed by
+            // one entry per sub group that has operations.
+            if (bOptionals.Length != 0)
+            {
+                MachiningGroup head = new MachiningGroup();
+                head.group = group;
+                rtn.Add(head);
+                for (int i = 0; i < bOptionals.Length; i++)
+                {
+                    CAMObject fanNcMember = bOptionals[i];
+                    CAMObject[] pOperations;
+                    CAMObject[] machine_Codes;
+                    CycNcMembers(fanNcMember, out pOperations, out machine_Codes);
+                    // The toggle selects between two ways of gathering the cutting data; both fill
+                    // the same out values.
+                    if (autoToggle.Value)
+                        goodncname = CheckNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
+                    else
+                        goodncname = CycNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
+                    if (!goodncname)
+                    { return 1; }
+
+                    // A sub group may hold operations or nested members, but not both at once.
+                    if (pOperations.Length != 0 && machine_Codes.Length != 0)
+                    {
+                        userInterface.NXMessageBox.Show(StringTable.GetString(5628), NXOpen.NXMessageBox.DialogType.Error, StringTable.GetString(7742) + fanNcMember.Name);
+                        return 1;
+                    }
+
+                    var mG = new MachiningGroup();
+                    mG.group = fanNcMember;
+                    mG.opers = pOperations;
+                    mG.speed = pspeed;
+                    mG.feed = pfeed;
+                    mG.minz = pminz;
+                    mG.ps = pps;
+                    mG.fs = pfs;
+                    mG.time = ptime;
+                    mG.methodname = pmethodname;
+                    mG.cutcom = pcutcom;
+                    mG.opernote = popernote;
+                    mG.feanum = pfeanum;
+                    mG.cujin = pcujin;
+                    NXOpen.CAM.Tool[] pTool;
+                    CycTools(fanNcMember, out pTool);
+                    goodncname = CheckNcOpertools(pOperations);
+                    if (!goodncname)
+                    { return 1; }
+                    if (pTool.Length != 0)
+                    {
+                        mG.tool = pTool[0];
+                        mG.cutcomnum = pcutcomnum;
+                        mG.toolnumber = pToolnumber;
+                    }
+                    // Every tool in the sub group must equal the first one; a second distinct tool
+                    // aborts the whole collection.
+                    foreach (NXOpen.CAM.Tool item in pTool)
+                    {
+                        if (!item.Equals(pTool[0]))
+                        {
+                            userInterface.NXMessageBox.Show(StringTable.GetString(7764), NXOpen.NXMessageBox.DialogType.Error, StringTable.GetString(7778) + fanNcMember.Name);
+                            return 1;
+                        }
+                    }
+                    // Sub groups without operations are dropped, yet they were still validated
+                    // above.
+                    if (mG.opers.Length != 0)
+                        rtn.Add(mG);
+                }
+            }
+            else
+            {
+                CAMObject[] pOperations;
+                CAMObject[] machine_Codes;
+                CycNcMembers(group, out pOperations, out machine_Codes);
+                if (autoToggle.Value)
+                    goodncname = CheckNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
+                else
+                    goodncname = CycNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
+                if (!goodncname)
+                { return 1; }
+
+                var mG = new MachiningGroup();
+                mG.group = group;
+                // When the group has no members, the entry is still added, with only the group
+                // set.
+                if (bNcMembers.Length != 0)
+                {
+                    mG.opers = bNcMembers;
+                    NXOpen.CAM.Tool[] pTool;
+                    CycTools(group, out pTool);
+                    goodncname = CheckNcOpertools(bNcMembers);
+                    if (!goodncname)
+                    { return 1; }
+                    // Fields are reassigned from the first tool on each pass; the loop matters
+                    // only for the check that all tools are the same.
+                    foreach (NXOpen.CAM.Tool item in pTool)
+                    {
+                        mG.tool = pTool[0];
+                        mG.toolnumber = pToolnumber;
+                        mG.cutcomnum = pcutcomnum;
+                        mG.speed = pspeed;
+                        mG.feed = pfeed;
+                        mG.minz = pminz;
+                        mG.ps = pps;
+                        mG.fs = pfs;
+                        mG.time = ptime;
+                        mG.methodname = pmethodname;
+                        mG.cutcom = pcutcom;
+                        mG.opernote = popernote;
+                        mG.feanum = pfeanum;
+                        mG.cujin = pcujin;
+                        if (!item.Equals(pTool[0]))
+                        {
+                            userInterface.NXMessageBox.Show(StringTable.GetString(7764), NXOpen.NXMessageBox.DialogType.Error, StringTable.GetString(7778) + group.Name);
+                            return 1;
+                        }
+                    }
+                }
+                rtn.Add(mG);
+            }
+            seeldic.Add(mc, rtn);
+        }
+        catch (Exception ex)
+        {
+            returns = 1;
+            userInterface.NXMessageBox.Show(StringTable.GetString(716), NXOpen.NXMessageBox.DialogType.Error, ex.ToString());
+        }
+        return returns;
+    }
+
+    /// <summary>
+    /// Returns true when the drive prefix matched in name is a removable drive, or a fixed-type
+    /// drive whose letter appears in GetListDisk; false when the prefix pattern does not match at
+    /// all.
+    /// </summary>
+    public bool IsUdrive(string name)
+    {
+        bool result = false;
+        Match match = Regex.Match(name, StringTable.GetString(10240));
+        if (!match.Success)
+            return false;
+
+        string nd = match.Value;
+
+        System.IO.DriveInfo[] allDrives = System.IO.DriveInfo.GetDrives();
+        for (int i = 0; i < allDrives.Length; i++)
+        {
+            // A non-removable entry still counts if its letter is listed by GetListDisk. The same
+            // list is fetched again for every such drive, and the break only leaves the inner
+            // loop, so a later drive can never turn result back to false.
+            if (allDrives[i].DriveType != System.IO.DriveType.Removable)
+            {
+                var allDiska = GetListDisk();
+                foreach (var items in allDiska)
+                {
+                    if (items == nd)
+                    {
+                        result = true;
+                        break;
+                    }
+                }
+                continue;
+            }
+            // Contains is used because DriveInfo.Name carries a trailing separator after the
+            // letter, so an exact comparison with the matched prefix would not succeed.
+            if (allDrives[i].Name.Contains(nd))
+            {
+                result = true;
+
+                break;
+            }
+
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Walks disk drive instances whose filtered property equals the wanted value, then follows two
+    /// association hops down to logical disks and collects one property from each. Returns an empty
+    /// list when no drive passes the filter.
+    /// </summary>
+    public static List<string> GetListDisk()
+    {
+        List<string> GetListDisk = new List<string>();
+        ManagementClass driveMap = new ManagementClass(StringTable.GetString(10262));
+
+        ManagementObjectCollection onlyMap = driveMap.GetInstances();
+        foreach (ManagementObject driver in onlyMap)
+        {
+            // Instances with a null value for the filter property are skipped before ToString is
+            // called on it.
+            if (driver.Properties[StringTable.GetString(10296)].Value == null
+                || driver.Properties[StringTable.GetString(10296)].Value.ToString() != StringTable.GetString(10318))
+            {
+                continue;
+            }
+
+            foreach (ManagementObject disks in driver.GetRelated(StringTable.GetString(10370)))
+            {
+                foreach (ManagementObject diskPs in disks.GetRelated(StringTable.GetString(10412)))
+                {
+                    GetListDisk.Add(diskPs.Properties[StringTable.GetString(10450)].Value.ToString());
+                }
+            }
+        }
+        return GetListDisk;
+    }
+
+    /// <summary>
+    /// value is null whenever GetSetValue reports that the setting was not found.
+    /// </summary>
+    public void Get_set(string filename, string toolname, out string value)
+    {
+        bool foolers;
+        GetSetValue(filename, toolname, out foolers, out value);
+        if (!foolers)
+            value = null;
+    }
+
+}

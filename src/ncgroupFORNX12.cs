@@ -1,0 +1,220 @@
+using NXOpen;
+using NXOpen.BlockStyler;
+using NXOpen.CAM;
+using NXOpen.UF;
+using NXOpen.Utilities;
+using System;
+using System.Management;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Text.RegularExpressions;
+using System.Runtime.InteropServices;
+public partial class 后处理程式单FORNX12
+{
+    /// <summary>
+    /// The entry point is a C++ mangled export name, so it must match the library's export exactly.
+    /// The path is marshalled as a narrow ANSI string with cdecl calling, as that signature
+    /// requires.
+    /// </summary>
+    [DllImport("libugui.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?MACRO_playback_from_usertool@@YAXPEBD@Z")]
+    private static extern void MacroPlaybackFromUsertool(string macroPath);
+
+    /// <summary>
+    /// The finally block disposes the dialog even when Show throws. If the constructor throws,
+    /// dialog stays null and nothing is disposed.
+    /// </summary>
+    public static void Main()
+    {
+        后处理程式单FORNX12 dialog = null;
+        try
+        {
+            dialog = new 后处理程式单FORNX12();
+            dialog.Show();
+        }
+        catch (Exception ex)
+        {
+            theUI.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
+        }
+        finally
+        {
+            if (dialog != null)
+                dialog.Dispose();
+            dialog = null;
+        }
+    }
+
+    /// <summary>
+    /// Immediate unloading means static fields such as the session and UI handles do not survive
+    /// from one run to the next.
+    /// </summary>
+    public static int GetUnloadOption(string arg)
+    {
+        //Unloads the image immediately after execution within NX
+        return (int)NXOpen.Session.LibraryUnloadOption.Immediately;
+    }
+
+    public static void UnloadLibrary(string arg)
+    {
+        try
+        {
+        }
+        catch (Exception ex)
+        {
+            theUI.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
+        }
+    }
+
+    private static NXOpen.Session NxSession;
+    private static UFSession UfSession;
+    private static NXOpen.Part workPart;
+    private static NXOpen.CAM.CAMSetup CamSetup;
+
+    private static UI theUI;
+    private static ListingWindow ListingWindow;
+    string OutputText = null;
+    Dictionary<String, double> ColumnWidths = null;
+    public List<NXOpen.CAM.NCGroup> selobjs;
+    public List<NXOpen.CAM.CAMObject[]> selopers;
+    public List<NXOpen.CAM.NCGroup> selgroups;
+    public NXOpen.CAM.CAMObject keygroup;
+    public bool togg08value = false;
+    public bool passed = false;
+    public Dictionary<OrientGeometry, List<ToolpathGroup>> seeldic = null;
+    public Dictionary<NXOpen.CAM.NCGroup, NXOpen.CAM.NCGroup[]> selgroupdic = null;
+    string lastFilterText = null;
+    string ConfigPath = null;
+    bool isSheetSelected = false;
+    public bool mydone = false;
+    public string style = null;
+    public double PageYmin = 0;
+    private static 后处理程式单FORNX12 instance;
+    private NXOpen.BlockStyler.BlockDialog BlockDialog;
+    private NXOpen.BlockStyler.Group MainGroup;
+    private NXOpen.BlockStyler.ListBox PageList;
+    private NXOpen.BlockStyler.Group OptionsGroup;
+    private NXOpen.BlockStyler.SelectObject GeometrySelector;
+    private NXOpen.BlockStyler.StringBlock TitleText;
+    private NXOpen.BlockStyler.StringBlock NoteText;
+    private NXOpen.BlockStyler.Separator instructionSeparator;
+    private NXOpen.BlockStyler.Separator mainSeparator;
+    private NXOpen.BlockStyler.Group OutputGroup;
+    private NXOpen.BlockStyler.FolderSelection OutputFolder;
+    private NXOpen.BlockStyler.Group AdvancedGroup;
+    private NXOpen.BlockStyler.Toggle UseOperatorNames;
+    private NXOpen.BlockStyler.Toggle UseToolNames;
+    private NXOpen.BlockStyler.Toggle UseMachineNames;
+    private NXOpen.BlockStyler.Toggle UseGeometryNames;
+    private NXOpen.BlockStyler.Toggle UseProgramNames;
+    private NXOpen.BlockStyler.Toggle UseWorkpieceNames;
+    private NXOpen.BlockStyler.Toggle UseSequenceNumbers;
+    private NXOpen.BlockStyler.Toggle UseCycleNames;
+    private NXOpen.BlockStyler.Toggle UseCoolantNames;
+    private NXOpen.BlockStyler.Toggle UseFeedRates;
+    private NXOpen.BlockStyler.Enumeration UnitsChoice;
+    private NXOpen.BlockStyler.Button RunButton;
+    private NXOpen.BlockStyler.Toggle UseStepNames;
+    private NXOpen.BlockStyler.Toggle UseDrawingNames;
+    private NXOpen.BlockStyler.Toggle UseSpindleNames;
+    private NXOpen.BlockStyler.Toggle UseHeightNames;
+    private NXOpen.BlockStyler.IntegerBlock PageNumberInput;
+    private NXOpen.BlockStyler.Enumeration SheetChoice;
+    private NXOpen.BlockStyler.StringBlock FooterText;
+    private NXOpen.BlockStyler.StringBlock HeaderText;
+
+    /// <summary>
+    /// Exceptions from the dialog are shown here and not rethrown, so the catch in Main only sees
+    /// failures from construction.
+    /// </summary>
+    public NXOpen.UIStyler.DialogResponse Show()
+    {
+        try
+        {
+            BlockDialog.Show();
+        }
+        catch (Exception ex)
+        {
+            theUI.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Nulling the field after disposal makes a second Dispose call do nothing.
+    /// </summary>
+    public void Dispose()
+    {
+        if (BlockDialog != null)
+        {
+            BlockDialog.Dispose();
+            BlockDialog = null;
+        }
+    }
+
+    /// <summary>
+    /// The listing window is opened on first use, so callers can print without opening it
+    /// themselves.
+    /// </summary>
+    public void Print(string nxString)
+    {
+        if (!ListingWindow.IsOpen)
+            ListingWindow.Open();
+        ListingWindow.WriteLine(nxString);
+    }
+
+    //=============================================回调
+    public void initialize_cb()
+    {
+
+        try
+        {
+
+            // Each ID must match a block ID in the dialog layout exactly. An unknown ID returns
+            // null and the cast still succeeds, so the mistake only shows when that field is first
+            // used. A block of the wrong type throws InvalidCastException, which the catch below
+            // reports.
+            MainGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group04");
+            PageList = (NXOpen.BlockStyler.ListBox)BlockDialog.TopBlock.FindBlock("list_box1");
+            OptionsGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group05");
+            GeometrySelector = (NXOpen.BlockStyler.SelectObject)BlockDialog.TopBlock.FindBlock("selectedNCgroup");
+            TitleText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String2");
+            NoteText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String00");
+            instructionSeparator = (NXOpen.BlockStyler.Separator)BlockDialog.TopBlock.FindBlock("INSTRUCTIONSDA@1");
+            mainSeparator = (NXOpen.BlockStyler.Separator)BlockDialog.TopBlock.FindBlock("SEPARATORDA");
+            // Field names do not follow the block IDs, so this list is the only mapping between
+            // them. Keep both sides in step when the layout changes.
+            UseGeometryNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("SPITHREESDA@1");
+            UseProgramNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda");
+            UseOperatorNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETIAL");
+            OutputFolder = (NXOpen.BlockStyler.FolderSelection)BlockDialog.TopBlock.FindBlock("CURRENTNCDADARECTORYDALL");
+            AdvancedGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("updaAgusdadadaodgroup");
+            UseToolNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("updagdadagdasdsstop");
+            UseWorkpieceNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("posteexelsadmin");
+            OutputGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group1");
+            UseMachineNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("multiple_excute");
+            UseCycleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPT");
+            UseSequenceNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("exelcellpostFOROPER");
+            UseCoolantNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMTOPAUSE");
+            UseFeedRates = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTDAGE");
+            UnitsChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTSEEEDMODE");
+            RunButton = (NXOpen.BlockStyler.Button)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTBtDA");
+            UseStepNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPTOP");
+            UseDrawingNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETAIDA");
+            UseSpindleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda11");
+            UseHeightNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("createandpostNCgroupSELDA@1");
+            PageNumberInput = (NXOpen.BlockStyler.IntegerBlock)BlockDialog.TopBlock.FindBlock("NCGROUPDAMAXSEL");
+            SheetChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTTABENCODEDAD");
+            FooterText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeD");
+            HeaderText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeDaaa");
+            // The filter is added after all lookups, so a missing selector block fails here with a
+            // NullReferenceException rather than earlier. The numeric arguments are passed as they
+            // stand.
+            GeometrySelector.AddFilter(121, 160, -1);
+        }
+        catch (Exception ex)
+        {
+            // A failure part-way through this method leaves every field after the failing lookup
+            // unassigned. Later callbacks cannot rely on those fields being set.
+            theUI.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
+        }
+    }
+}
