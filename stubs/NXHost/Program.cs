@@ -52,14 +52,14 @@ actions (the dialog user's, in order):
             }
             catch (TargetInvocationException e)
             {
-                Console.WriteLine("Main ended with " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+                Host.Out.WriteLine("Main ended with " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
                 Exception inner = e.InnerException;
-                while (inner.InnerException != null) { inner = inner.InnerException; Console.WriteLine("  caused by " + inner.GetType().Name + ": " + inner.Message); }
+                while (inner.InnerException != null) { inner = inner.InnerException; Host.Out.WriteLine("  caused by " + inner.GetType().Name + ": " + inner.Message); }
                 return 1;
             }
             finally
             {
-                if (save) { work.Save(); Console.WriteLine("saved " + work.FullPath); }
+                if (save) { work.Save(); Host.Out.WriteLine("saved " + work.FullPath); }
             }
             return 0;
         }

@@ -31,6 +31,7 @@ namespace NXOpen
         public static void Reset()
         {
             Actions.Clear();
+            NavigatorSelection.Clear();
             Model.Reset();
             Session.Reset();
         }

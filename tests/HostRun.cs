@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Xml.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs a tool as a user does: through the host runner, on a copy of a sample part.</summary>
+public static class HostRun
+{
+    public static string Dir { get { return AppDomain.CurrentDomain.BaseDirectory; } }
+
+    /// <summary>A fresh copy of samples/name in a new temporary folder; returns its path.</summary>
+    public static string CopySample(string name)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "camtools-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string path = Path.Combine(dir, name);
+        File.Copy(Path.Combine(Dir, "samples", name), path);
+        return path;
+    }
+
+    /// <summary>Runs NXHost with these arguments after the plug-in and part; returns what it printed.</summary>
+    public static string Run(string part, string className, params string[] rest)
+    {
+        NXOpen.Host.Reset();
+        var output = new StringWriter();
+        NXOpen.Host.Out = output;
+        var args = new string[rest.Length + 3];
+        args[0] = Path.Combine(Dir, "CamTools.dll");
+        args[1] = part;
+        args[2] = className;
+        rest.CopyTo(args, 3);
+        try { NXHost.Program.Main(args); }
+        finally { NXOpen.Host.Out = Console.Out; }
+        return output.ToString();
+    }
+
+    public static XDocument Saved(string part) { return XDocument.Load(part); }
+}
