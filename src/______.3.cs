@@ -60,7 +60,7 @@ public partial class 后处理程式单FORNX12
             var c = objs[i];
 
             OrientGeometry[] orientGeomAry = null;
-            GetOrientGeometries(c, out orientGeomAry);
+            CycMcs(c, out orientGeomAry);
 
             bool isOrientTo = orientGeomAry != null;
             if (!isOrientTo)

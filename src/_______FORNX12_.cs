@@ -26,9 +26,9 @@ public partial class 后处理程式单FORNX12 {
             }
             this.GeometrySelector.SetSelectedObjects(this.selobjs.ToArray());
             foreach (NCGroup group in this.selobjs) {
-                // Only groups whose name equals this table string are processed; all other
-                // selected groups are still passed to GeometrySelector above.
-                if (group.Name != Resources2.StringTable.cCl7oumwfb(1928)) {
+                // The group named by this table string is skipped; all selected groups are still
+                // passed to GeometrySelector above.
+                if (group.Name == Resources2.StringTable.cCl7oumwfb(1928)) {
                     continue;
                 }
                 if (this.selgroups.Contains(group)) {
@@ -38,10 +38,10 @@ public partial class 后处理程式单FORNX12 {
                 NCGroup topGroup = null;
                 bool foundParent = false;
                 NCGroup parent = (NCGroup)group.GetParent();
-                // The loop only climbs while the parent's name matches the same string as the
-                // group filter, and at most 9 times; parent is never reassigned, so every pass
-                // tests the same parent, and the last match found becomes topGroup.
-                for (int k = 0; (parent.Name == Resources2.StringTable.cCl7oumwfb(1928)) && (k < 9); k++) {
+                // The loop only runs while the parent is not the group named by the same string,
+                // and at most 9 times; parent is never reassigned, so every pass tests the same
+                // parent, and the last match found becomes topGroup.
+                for (int k = 0; (parent.Name != Resources2.StringTable.cCl7oumwfb(1928)) && (k < 9); k++) {
                     if (this.selobjs.Contains(parent)) {
                         topGroup = parent;
                         this.selgroups.Add(parent);

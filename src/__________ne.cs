@@ -1035,14 +1035,9 @@ public partial class 后处理程式单FORNX12
                     seeldic[allcsyss[i]].AddRange(groups);
                 }
             }
-            // When feed rates are on, apply runs with the current dialog style after all
-            // coordinate systems are done.
-            if (UseFeedRates.Value)
-            {
-                DialogData data = default(DialogData);
-                data.style = style;
-                apply(data);
-            }
+            // Set only when every coordinate system was handled; with feed rates on, Main then
+            // makes the sheet with the job info.
+            mydone = true;
         }
         catch (Exception ex)
         {

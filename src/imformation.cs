@@ -145,7 +145,7 @@ public class imformation {
         return ((NXOpen.NXMessageBox)a).Show((string)b, c, (string)e);
     }
 
-    static NXOpen.Selection.Response ShowBlockDialog(object a)
+    static NXOpen.BlockStyler.BlockDialog.DialogResponse ShowBlockDialog(object a)
     {
         return ((NXOpen.BlockStyler.BlockDialog)a).Show();
     }

@@ -30,6 +30,19 @@ public partial class 后处理程式单FORNX12
         {
             dialog = new 后处理程式单FORNX12();
             dialog.Show();
+            // As in the other versions, the job-info dialog comes after the program-sheet dialog
+            // closes, and only for a finished run with the sheet option on; its answers and the
+            // chosen style then make the sheet.
+            if (dialog.passed && dialog.mydone && dialog.togg08value)
+            {
+                DialogData data = default(DialogData);
+                if (dialog.style != Resources2.StringTable.GetString(6160))
+                {
+                    imformation.Show_SubDialog(ref data);
+                }
+                data.style = dialog.style;
+                dialog.apply(data);
+            }
         }
         catch (Exception ex)
         {
@@ -120,6 +133,50 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Enumeration SheetChoice;
     private NXOpen.BlockStyler.StringBlock FooterText;
     private NXOpen.BlockStyler.StringBlock HeaderText;
+
+    public 后处理程式单FORNX12()
+    {
+        try
+        {
+            NxSession = NXOpen.Session.GetSession();
+            UfSession = UFSession.GetUFSession();
+            workPart = NxSession.Parts.Work;
+            CamSetup = workPart.CAMSetup;
+            theUI = UI.GetUI();
+            ListingWindow = NxSession.ListingWindow;
+
+            seeldic = new Dictionary<OrientGeometry, List<ToolpathGroup>>();
+
+            BlockDialog = theUI.CreateDialog("后处理程式单FORNX12.dlx");
+            // Every callback is registered before Show, which runs them.
+            BlockDialog.AddApplyHandler(new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
+            BlockDialog.AddOkHandler(new NXOpen.BlockStyler.BlockDialog.Ok(OkCallback));
+            BlockDialog.AddUpdateHandler(new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
+            BlockDialog.AddFilterHandler(new NXOpen.BlockStyler.BlockDialog.Filter(filter_cb));
+            BlockDialog.AddInitializeHandler(new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));
+            BlockDialog.AddDialogShownHandler(new NXOpen.BlockStyler.BlockDialog.DialogShown(dialogShown_cb));
+
+            ColumnWidths = new Dictionary<string, double>();
+            selobjs = new List<NXOpen.CAM.NCGroup>();
+            selopers = new List<NXOpen.CAM.CAMObject[]>();
+            selgroups = new List<NXOpen.CAM.NCGroup>();
+            selgroupdic = new Dictionary<NXOpen.CAM.NCGroup, NXOpen.CAM.NCGroup[]>();
+
+            // The work files of the NC repeat and join and the settings file sit under one
+            // environment folder, as in the job-info dialog.
+            string rootPath = NxSession.GetEnvironmentVariableValue(Resources2.StringTable.GetString(652));
+            lastFilterText = rootPath + Resources2.StringTable.GetString(1670);
+            ConfigPath = rootPath + Resources2.StringTable.GetString(678);
+            mydone = false;
+            Get_set(ConfigPath, Resources2.StringTable.GetString(5684), out style);
+            passed = true;
+            PageYmin = 0;
+        }
+        catch (Exception ex)
+        {
+            throw ex;
+        }
+    }
 
     /// <summary>
     /// Exceptions from the dialog are shown here and not rethrown, so the catch in Main only sees
