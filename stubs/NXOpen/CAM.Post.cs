@@ -1,0 +1,363 @@
+// Stand-in for NX Open's CAM output: the postprocessor (NC text made from the operations' paths),
+// the CLSF writer, tool paths as motions, operation parameters by UF index, feeds and notes.
+// Part-file schema added here (see CAM.cs for <cam>, <program>, <tool>, <operation>):
+//   <operation name= tool= geometry= method= rpm="3000" feed="1200" time="2.5" type= subtype=>
+//     <param index="1038" value="3"/>      a UF parameter by index (int or double, from the text);
+//                                          one not on the operation is looked for on its tool,
+//                                          then its method; missing everywhere, the ask throws
+//     <note>first line</note>...           the operation's notes (ObjectNotes)
+//     <path>                               the generated tool path (no <path>: none generated)
+//       <motion type="Rapid|Engage|Cut|Stepover|Departure|Retract|..." shape="Linear|Circular|Helix"
+//               x= y= z=  [feed=]  [cx= cy= cz= dir="Clockwise|CounterClockwise"] [i= j= k=]/>
+//       <event type="LevelMarker|Ude|Cycle|System" name=/>   a non-motion event
+//     </path>
+//   </operation>
+//   <tool name= number="1" diameter="10" .../>
+// rpm, feed and time default to 0; a motion's feed defaults to the operation's feed (rapids: none).
+// NC text (PostprocessWithSetting): "%", "O0001 (<first object's name>)", "(POST <post name>)",
+// then per operation "(<operation> <tool>)", "T<n> M06", "S<rpm> M03", a block per motion
+// ("G0/G1/G2/G3 X.. Y.. Z.. [I.. J..] [F..]"), "M05", and at the end "M30", "%".
+// CLSF text (OutputClsf): "TOOL PATH/<operation>,TOOL,<tool>", "LOADTL/<n>", "FEDRAT/MMPM,<feed>",
+// "RAPID" before a rapid motion, a "GOTO/x,y,z,i,j,k" line per motion followed by a
+// "$$ X: x Y: y Z: z" comment line, and "END-OF-PATH".
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+
+namespace NXOpen
+{
+    /// <summary>Builders keep their values; Commit makes or changes the object.</summary>
+    public partial class Builder : TaggedObject
+    {
+        public virtual NXObject Commit() { return null; }
+        public void Destroy() { }
+    }
+}
+
+namespace NXOpen.CAM
+{
+    public enum CamPathMotionType { Undefined = 0, Rapid, Engage, Cut, Stepover, Departure, Return, Traversal, Approach, Retract, FirstCut }
+    public enum CamPathMotionShapeType { Undefined = 0, Linear, Circular, Helix }
+    public enum CamPathDir { Clockwise, CounterClockwise }
+    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System }
+
+    public partial class CAMSetup
+    {
+        public enum OutputUnits { Metric, English, PostDefined }
+        public enum PostprocessSettingsOutputWarning { False, True, PostDefined }
+        public enum PostprocessSettingsReviewTool { False, True, PostDefined }
+
+        /// <summary>Whether NC points are the ball's centre; kept, the stand-in's tool tip and centre coincide.</summary>
+        public bool OutputBallCenter { get; set; }
+
+        /// <summary>
+        /// Posts the objects (groups: their operations in program order) with the named postprocessor
+        /// into outputFile: a block per motion of each operation's path.
+        /// </summary>
+        public void PostprocessWithSetting(CAMObject[] objects, string postName, string outputFile, OutputUnits units,
+            PostprocessSettingsOutputWarning outputWarning, PostprocessSettingsReviewTool reviewTool)
+        {
+            List<Operation> opers = OperationsOf(objects);
+            if (opers.Count == 0) throw new NXException(3515016, "No operations to postprocess");
+            var nc = new StringBuilder();
+            nc.AppendLine("%");
+            nc.AppendLine("O0001 (" + objects[0].Name + ")");
+            nc.AppendLine("(POST " + postName + ")");
+            foreach (Operation op in opers)
+            {
+                if (!op.AskPathExists()) throw new NXException(3515017, "Operation " + op.Name + " has no tool path");
+                NCGroup tool = op.GetParent(View.MachineTool);
+                nc.AppendLine("(" + op.Name + " " + (tool == null ? "" : tool.Name) + ")");
+                nc.AppendLine("T" + op.ToolNumber + " M06");
+                nc.AppendLine("S" + F(op.GetDouble("rpm")) + " M03");
+                string lastFeed = null;
+                foreach (PathMotion m in op.GetPath().Motions)
+                {
+                    string g = m.Type == CamPathMotionType.Rapid ? "G0" : m.Shape == CamPathMotionShapeType.Linear ? "G1" : m.Direction == CamPathDir.Clockwise ? "G2" : "G3";
+                    string line = g + " X" + F(m.EndPoint.X) + " Y" + F(m.EndPoint.Y) + " Z" + F(m.EndPoint.Z);
+                    if (m.Shape != CamPathMotionShapeType.Linear) line += " I" + F(m.ArcCenter.X - m.StartPoint.X) + " J" + F(m.ArcCenter.Y - m.StartPoint.Y);
+                    if (m.Type != CamPathMotionType.Rapid && F(m.Feed) != lastFeed) { lastFeed = F(m.Feed); line += " F" + lastFeed; }
+                    nc.AppendLine(line);
+                }
+                nc.AppendLine("M05");
+            }
+            nc.AppendLine("M30");
+            nc.AppendLine("%");
+            File.WriteAllText(outputFile, nc.ToString(), Encoding.Default);
+        }
+
+        /// <summary>Writes the objects' paths as CLSF text into fileName.</summary>
+        public void OutputClsf(CAMObject[] objects, string format, string fileName, OutputUnits units)
+        {
+            var cl = new StringBuilder();
+            foreach (Operation op in OperationsOf(objects))
+            {
+                if (!op.AskPathExists()) continue;
+                NCGroup tool = op.GetParent(View.MachineTool);
+                cl.AppendLine("TOOL PATH/" + op.Name + ",TOOL," + (tool == null ? "" : tool.Name));
+                cl.AppendLine("LOADTL/" + op.ToolNumber);
+                cl.AppendLine("FEDRAT/MMPM," + F(op.GetDouble("feed")));
+                foreach (PathMotion m in op.GetPath().Motions)
+                {
+                    if (m.Type == CamPathMotionType.Rapid) cl.AppendLine("RAPID");
+                    Point3d p = m.EndPoint;
+                    cl.AppendLine("GOTO/" + F(p.X) + "," + F(p.Y) + "," + F(p.Z) + ",0.0000000,0.0000000,1.0000000");
+                    cl.AppendLine("$$ X: " + F(p.X) + " Y: " + F(p.Y) + " Z: " + F(p.Z));
+                }
+                cl.AppendLine("END-OF-PATH");
+            }
+            File.WriteAllText(fileName, cl.ToString());
+        }
+
+        /// <summary>Operations of the objects: a group gives all operations under it, in program order.</summary>
+        internal static List<Operation> OperationsOf(IEnumerable<CAMObject> objects)
+        {
+            var list = new List<Operation>();
+            foreach (CAMObject o in objects)
+            {
+                if (o is Operation) list.Add((Operation)o);
+                else if (o != null) list.AddRange(o.Element.Descendants("operation").Select(e => (Operation)Model.Wrap(e)));
+            }
+            return list;
+        }
+
+        static string F(double d) { return d.ToString("0.0###", CultureInfo.InvariantCulture); }
+
+        public ObjectsFeedsBuilder CreateFeedsBuilder(CAMObject[] objects) { return new ObjectsFeedsBuilder(objects); }
+        public ObjectNotes CreateObjectNotes(CAMObject camObject) { return new ObjectNotes(camObject); }
+    }
+
+    public partial class CAMObject
+    {
+        public bool AskPathExists() { return Element.Element("path") != null; }
+
+        /// <summary>The generated path; throws when none was generated, as NX does.</summary>
+        public Path GetPath()
+        {
+            if (!AskPathExists()) throw new NXException(3515017, "No tool path for " + Name);
+            return new Path(this, Element.Element("path"));
+        }
+
+        /// <summary>A UF parameter: on the object, else on its tool, then its method.</summary>
+        internal string ParamText(int index)
+        {
+            string key = index.ToString(CultureInfo.InvariantCulture);
+            foreach (XElement holder in ParamHolders())
+            {
+                XElement p = holder.Elements("param").FirstOrDefault(x => (string)x.Attribute("index") == key);
+                if (p != null) return (string)p.Attribute("value");
+            }
+            return null;
+        }
+
+        IEnumerable<XElement> ParamHolders()
+        {
+            yield return Element;
+            Operation op = this as Operation;
+            if (op == null) yield break;
+            NCGroup tool = op.GetParent(CAMSetup.View.MachineTool);
+            if (tool != null) yield return tool.Element;
+            NCGroup method = op.GetParent(CAMSetup.View.MachineMethod);
+            if (method != null) yield return method.Element;
+        }
+    }
+
+    public partial class Operation
+    {
+        /// <summary>Machining time in minutes, as the part file records it.</summary>
+        public double GetToolpathTime() { return GetDouble("time"); }
+
+        internal int ToolNumber
+        {
+            get
+            {
+                string t = ParamText(1038);
+                NCGroup tool = GetParent(CAMSetup.View.MachineTool);
+                return t != null ? (int)Model.D(t) : tool == null ? 0 : tool.GetInt("number");
+            }
+        }
+    }
+
+    public partial class PathEvent
+    {
+        internal readonly Path Path;
+        internal readonly int Index;
+        internal PathEvent(Path path, int index) { Path = path; Index = index; }
+
+        public PathEvent GetNext() { return Index + 1 < Path.Events.Count ? Path.Events[Index + 1] : null; }
+        public PathEvent GetPrevious() { return Index > 0 ? Path.Events[Index - 1] : null; }
+        internal XElement Element { get { return Path.Elements[Index]; } }
+    }
+
+    /// <summary>One motion of a path: read from its <motion> element.</summary>
+    public partial class PathMotion
+    {
+        internal readonly XElement Element;
+        internal readonly Point3d StartPoint;
+        internal PathMotion(XElement e, Point3d start, double defaultFeed)
+        {
+            Element = e;
+            StartPoint = start;
+            CamPathMotionType type;
+            MotionType = Enum.TryParse((string)e.Attribute("type") ?? "Cut", true, out type) ? type : CamPathMotionType.Cut;
+            CamPathMotionShapeType shape;
+            Shape = Enum.TryParse((string)e.Attribute("shape") ?? "Linear", true, out shape) ? shape : CamPathMotionShapeType.Linear;
+            EndPoint = new Point3d(D(e, "x"), D(e, "y"), D(e, "z"));
+            ArcCenter = new Point3d(D(e, "cx"), D(e, "cy"), D(e, "cz"));
+            ArcAxis = new Vector3d(D(e, "i"), D(e, "j"), e.Attribute("k") == null ? 1 : D(e, "k"));
+            Direction = string.Equals((string)e.Attribute("dir"), "Clockwise", StringComparison.OrdinalIgnoreCase) ? CamPathDir.Clockwise : CamPathDir.CounterClockwise;
+            Feed = e.Attribute("feed") != null ? D(e, "feed") : MotionType == CamPathMotionType.Rapid ? 0 : defaultFeed;
+        }
+
+        static double D(XElement e, string n) { XAttribute a = e.Attribute(n); return a == null ? 0 : Model.D(a.Value); }
+
+        internal CamPathMotionType Type { get { return MotionType; } }
+        internal CamPathMotionShapeType Shape { get; private set; }
+        public CamPathMotionType MotionType { get; private set; }
+        public Point3d EndPoint { get; private set; }
+        public Point3d ArcCenter { get; private set; }
+        public Vector3d ArcAxis { get; private set; }
+        public CamPathDir Direction { get; private set; }
+        public double Feed { get; private set; }
+        public bool IsCustomFeedrate { get { return Element.Attribute("feed") != null; } }
+    }
+
+    public partial class PathLinearMotion : PathMotion { internal PathLinearMotion(XElement e, Point3d s, double f) : base(e, s, f) { } }
+    public partial class PathCircularMotion : PathMotion { internal PathCircularMotion(XElement e, Point3d s, double f) : base(e, s, f) { } }
+    public partial class PathHelixMotion : PathMotion { internal PathHelixMotion(XElement e, Point3d s, double f) : base(e, s, f) { } }
+
+    /// <summary>An operation's tool path: its events in order (motions and markers).</summary>
+    public partial class Path
+    {
+        internal readonly CAMObject Owner;
+        internal readonly List<XElement> Elements;
+        internal readonly List<PathEvent> Events = new List<PathEvent>();
+        readonly Dictionary<XElement, PathMotion> motions = new Dictionary<XElement, PathMotion>();
+
+        internal Path(CAMObject owner, XElement path)
+        {
+            Owner = owner;
+            Elements = path.Elements().Where(e => e.Name == "motion" || e.Name == "event").ToList();
+            Point3d at = new Point3d();
+            double feed = owner.GetDouble("feed");
+            for (int i = 0; i < Elements.Count; i++)
+            {
+                Events.Add(new PathEvent(this, i));
+                if (Elements[i].Name != "motion") continue;
+                PathMotion m = MakeMotion(Elements[i], at, feed);
+                motions[Elements[i]] = m;
+                at = m.EndPoint;
+            }
+        }
+
+        static PathMotion MakeMotion(XElement e, Point3d start, double feed)
+        {
+            string shape = ((string)e.Attribute("shape") ?? "Linear").ToLowerInvariant();
+            if (shape == "circular") return new PathCircularMotion(e, start, feed);
+            if (shape == "helix") return new PathHelixMotion(e, start, feed);
+            return new PathLinearMotion(e, start, feed);
+        }
+
+        internal IEnumerable<PathMotion> Motions { get { return Elements.Where(e => e.Name == "motion").Select(e => motions[e]); } }
+
+        /// <summary>The first event; null for an empty path.</summary>
+        public PathEvent GetFirstEvent() { return Events.Count == 0 ? null : Events[0]; }
+        public bool IsLastEvent(PathEvent e) { return e.Index == Events.Count - 1; }
+
+        public CamPathToolpathEventType GetToolpathEventType(PathEvent e)
+        {
+            if (e.Element.Name == "motion") return CamPathToolpathEventType.Motion;
+            CamPathToolpathEventType t;
+            return Enum.TryParse((string)e.Element.Attribute("type") ?? "", true, out t) ? t : CamPathToolpathEventType.System;
+        }
+
+        public bool IsToolpathEventAMotion(PathEvent e, ref CamPathMotionType motionType, ref CamPathMotionShapeType shapeType)
+        {
+            PathMotion m;
+            if (!motions.TryGetValue(e.Element, out m)) return false;
+            motionType = m.MotionType;
+            shapeType = m.Shape;
+            return true;
+        }
+
+        PathMotion Motion(PathEvent e)
+        {
+            PathMotion m;
+            if (!motions.TryGetValue(e.Element, out m)) throw new NXException(3515018, "The event is not a motion");
+            return m;
+        }
+
+        public PathLinearMotion GetLinearMotion(PathEvent e) { return (PathLinearMotion)Motion(e); }
+        public PathCircularMotion GetCircularMotion(PathEvent e) { return (PathCircularMotion)Motion(e); }
+        public PathHelixMotion GetHelixMotion(PathEvent e) { return (PathHelixMotion)Motion(e); }
+    }
+
+    /// <summary>Feeds and speeds of objects: the first object's rpm and feed attributes.</summary>
+    public partial class ObjectsFeedsBuilder : Builder
+    {
+        internal ObjectsFeedsBuilder(CAMObject[] objects)
+        {
+            CAMObject first = objects.FirstOrDefault();
+            FeedsBuilder = new FeedsBuilder(first);
+        }
+
+        public FeedsBuilder FeedsBuilder { get; private set; }
+    }
+
+    public partial class FeedsBuilder
+    {
+        internal FeedsBuilder(CAMObject owner)
+        {
+            SpindleRpmBuilder = new InheritableDoubleBuilder { Value = owner == null ? 0 : owner.GetDouble("rpm") };
+            FeedCutBuilder = new InheritableFeedBuilder { Value = owner == null ? 0 : owner.GetDouble("feed") };
+            FeedRapidBuilder = new InheritableFeedBuilder { Value = owner == null ? 0 : owner.GetDouble("rapid") };
+        }
+
+        public InheritableDoubleBuilder SpindleRpmBuilder { get; private set; }
+        public InheritableFeedBuilder FeedCutBuilder { get; private set; }
+        public InheritableFeedBuilder FeedRapidBuilder { get; private set; }
+    }
+
+    public partial class InheritableDoubleBuilder { public double Value { get; set; } }
+    public partial class InheritableFeedBuilder { public double Value { get; set; } }
+
+    /// <summary>An object's notes: its <note> elements.</summary>
+    public partial class ObjectNotes : Builder
+    {
+        internal ObjectNotes(CAMObject owner) { Notes = new Notes(owner); }
+        public Notes Notes { get; private set; }
+    }
+
+    public partial class Notes
+    {
+        readonly CAMObject owner;
+        internal Notes(CAMObject owner) { this.owner = owner; }
+        public string[] GetText() { return owner.Element.Elements("note").Select(e => e.Value).ToArray(); }
+        public void SetText(string[] lines)
+        {
+            owner.Element.Elements("note").Remove();
+            foreach (string l in lines) owner.Element.Add(new XElement("note", l));
+        }
+    }
+}
+
+namespace NXOpen.UF
+{
+    public partial class UFParam
+    {
+        static string Text(Tag tag, int index)
+        {
+            NXOpen.CAM.CAMObject o = Model.Get(tag) as NXOpen.CAM.CAMObject;
+            string t = o == null ? null : o.ParamText(index);
+            if (t == null) throw new NXException(515001, "Parameter " + index + " is not defined for this object");
+            return t;
+        }
+
+        public void AskIntValue(Tag tag, int index, out int value) { value = (int)Model.D(Text(tag, index)); }
+        public void AskDoubleValue(Tag tag, int index, out double value) { value = Model.D(Text(tag, index)); }
+    }
+}
