@@ -191,6 +191,8 @@ namespace NXOpen.BlockStyler
                 case "SelectObject": return new SelectObject(d, e);
                 case "FolderSelection": return new FolderSelection(d, e);
                 case "ListBox": return new ListBox(d, e);
+                case "FileSelection": return new FileSelection(d, e);
+                case "MultilineString": return new MultilineString(d, e);
                 default: return new UIBlock(d, e);
             }
         }
@@ -269,5 +271,19 @@ namespace NXOpen.BlockStyler
         public void SetListItems(string[] items) { GetProperties().SetStrings("ListItems", items); }
         public string[] GetSelectedItemStrings() { return GetProperties().GetStrings("SelectedItems"); }
         public void SetSelectedItemStrings(string[] items) { GetProperties().SetStrings("SelectedItems", items); }
+    }
+
+    public partial class FileSelection : UIBlock
+    {
+        internal FileSelection(BlockDialog d, XElement e) : base(d, e) { }
+        public string Path { get { return GetProperties().GetString("Path"); } set { GetProperties().SetString("Path", value); } }
+    }
+
+    /// <summary>Lines of text; a host action gives them separated by '|'.</summary>
+    public partial class MultilineString : UIBlock
+    {
+        internal MultilineString(BlockDialog d, XElement e) : base(d, e) { }
+        public string[] GetValue() { return GetProperties().GetStrings("Value"); }
+        public void SetValue(string[] lines) { GetProperties().SetStrings("Value", lines); }
     }
 }

@@ -160,6 +160,15 @@ namespace NXOpen
         public void RedisplayObject() { }
     }
 
+    /// <summary>A builder keeps what callers set; Commit creates or changes the object.</summary>
+    public partial class Builder : IDisposable
+    {
+        public NXObject Commit() { return CommitObject(); }
+        protected virtual NXObject CommitObject() { return null; }
+        public void Destroy() { }
+        public void Dispose() { }
+    }
+
     public struct Point3d
     {
         public double X, Y, Z;
