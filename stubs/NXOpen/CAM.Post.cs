@@ -28,16 +28,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 
-namespace NXOpen
-{
-    /// <summary>Builders keep their values; Commit makes or changes the object.</summary>
-    public partial class Builder : TaggedObject
-    {
-        public virtual NXObject Commit() { return null; }
-        public void Destroy() { }
-    }
-}
-
 namespace NXOpen.CAM
 {
     public enum CamPathMotionType { Undefined = 0, Rapid, Engage, Cut, Stepover, Departure, Return, Traversal, Approach, Retract, FirstCut }
