@@ -45,8 +45,8 @@ public partial class 后处理程式单FORNX12
 
         // Tool number and compensation number come from the first object only, even when several
         // objects are checked.
-        UfSession.Param.AskIntValue(objs[0].Tag, 1038, ref toolnumber);
-        UfSession.Param.AskIntValue(objs[0].Tag, 1041, ref comnum);
+        UfSession.Param.AskIntValue(objs[0].Tag, 1038, out toolnumber);
+        UfSession.Param.AskIntValue(objs[0].Tag, 1041, out comnum);
 
         GetSetValue(ConfigPath, StringTable.Get(7484), out bool hasSwitch, out string switchValue);
         GetSetValues(ConfigPath, StringTable.Get(8456), out bool ISRSETA, out List<string> C1, out List<string> C2);
@@ -88,15 +88,15 @@ public partial class 后处理程式单FORNX12
             bool timeComputed = false;
             NXOpen.CAM.Path fklmpath = null;
 
-            if (!oper.HasToolpath())
+            if (!oper.AskPathExists())
             {
                 UI.GetUI().NXMessageBox.Show(StringTable.Get(4882), NXMessageBox.DialogType.Error, StringTable.Get(8490) + oper.Name);
                 return false;
             }
 
             fklmpath = oper.GetPath();
-            NXOpen.CAM.ObjectNotes ObjNote1 = workPart.CAMSetup.GetObjectNotes(oper);
-            object[] noteValues = (object[])ObjNote1.Notes.GetValue();
+            NXOpen.CAM.ObjectNotes ObjNote1 = workPart.CAMSetup.CreateObjectNotes(oper);
+            object[] noteValues = ObjNote1.Notes.GetText();
             if (noteValues.Length != 0)
             {
                 // Only the first note is kept; if there are no notes, opernote stays empty.
@@ -170,7 +170,7 @@ public partial class 后处理程式单FORNX12
                     break;
                 }
 
-                go = go.GetNextEvent();
+                go = go.GetNext();
             }
 
             if (oper == null)
@@ -382,7 +382,7 @@ public partial class 后处理程式单FORNX12
 
                 // Feed and speed limits are checked only while both the checkbox and
                 // isSheetSelected are on.
-                if (UseWorkpieceNames.Checked && isSheetSelected)
+                if (UseWorkpieceNames.Value && isSheetSelected)
                 {
                     string partMaterial = CamSetup.GetPartMaterial();
                     string maxSpeed = "";

@@ -7,6 +7,9 @@ using System.Text;
 using System.Text.RegularExpressions;
 using NXOpen;
 using NXOpen.CAM;
+using NXOpen.Annotations;
+using NXOpen.Drafting;
+using NXOpen.GeometricUtilities;
 
 /// <summary>
 /// The job-info values the imformation dialog hands back; style is the sheet layout chosen in the
@@ -162,6 +165,52 @@ public partial class 后处理程式单FORNX12
         }
     }
 
+    /// <summary>The 4-argument form: every value of toolname's entries, as the other versions read it.</summary>
+    public static void GetSetValues(string file, string toolname, out bool have, out List<string> values)
+    {
+        have = false;
+        values = new List<string>();
+        if (!File.Exists(file))
+        {
+            H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.GetString(4882), NXMessageBox.DialogType.Warning, Resources2.StringTable.GetString(4894) + file);
+            return;
+        }
+        StreamReader sr = new StreamReader(file, Encoding.Default);
+        Regex Regex1 = new Regex(Resources2.StringTable.GetString(4494));
+        string a = sr.ReadLine();
+        if (a != Resources2.StringTable.GetString(1600))
+        {
+            sr.Close();
+            sr = new StreamReader(file, Encoding.Unicode);
+            a = sr.ReadLine();
+            if (a != Resources2.StringTable.GetString(1600))
+            {
+                sr.Close();
+                sr = new StreamReader(file, Encoding.UTF8);
+                a = sr.ReadLine();
+            }
+        }
+        Match m;
+        while (a != null)
+        {
+            m = Regex1.Match(a);
+            bool b = m.Success; string c;
+            if (b)
+            {
+                c = m.Groups[Resources2.StringTable.GetString(1626)].Value;
+                bool e = (c == toolname);
+                if (e)
+                {
+                    values.Add(m.Groups[Resources2.StringTable.GetString(1638)].Value);
+                    have = true;
+                }
+            }
+            a = sr.ReadLine();
+
+        }
+        sr.Close();
+    }
+
     /// <summary>
     /// The 6-argument form imformation uses: the values of toolname's entries whose key equals filt.
     /// </summary>
@@ -184,7 +233,7 @@ public partial class 后处理程式单FORNX12
     /// Reads one setting from the settings file; like GetSetValues, a file that fails the check is
     /// reported and nothing is read.
     /// </summary>
-    public static void GetSetValue(string file, string setname, out bool have, out string value)
+    public void GetSetValue(string file, string setname, out bool have, out string value)
     {
         have = false;
         value = "";
@@ -333,7 +382,7 @@ public partial class 后处理程式单FORNX12
     {
         min = null;
         max = null;
-        double[] absToCsys = Tan_MAT_ABS_To(csys);
+        double[] absToCsys = Tan_MAT_To_ABS(csys);
         foreach (Body body in workPart.Bodies)
         {
             double[] corner = new double[3];
@@ -356,75 +405,71 @@ public partial class 后处理程式单FORNX12
         }
     }
 
-    public static void PutSymbol(Point3d poi, NXOpen.Annotations.CustomSymbol name)
+/// <summary>
+    /// Moves a custom symbol in the work view by cutting it and pasting it with a point-to-point
+    /// move. The motion is restricted to the plane z = 0.
+    /// </summary>
+    public static void PutSymbol(Point3d poi, CustomSymbol name)
     {
-        NXOpen.Drafting.CutCopyPasteBuilder cutCopyPasteBuilder1;
-        cutCopyPasteBuilder1 = workPart.DraftingManager.CreateCutCopyPasteBuilder();
-        cutCopyPasteBuilder1.DestinationView = workPart.Views.WorkView;
-        cutCopyPasteBuilder1.CutCopyPasteLeader.View = workPart.Views.WorkView;
-        NXOpen.Point3d point1 = new NXOpen.Point3d(0.0, 0.0, 0.0);
-        cutCopyPasteBuilder1.SetPastePoint(point1);
-        // Originals are deleted, so the paste acts as a move of the symbol rather than a copy.
-        cutCopyPasteBuilder1.Originals = NXOpen.Drafting.CutCopyPasteBuilder.TypeOperation.Delete;
-        NXOpen.TaggedObject[] objects1 = new NXOpen.TaggedObject[1];
-        objects1[0] = name;
-        cutCopyPasteBuilder1.ObjectsToCopy.Add(objects1);
-        NXOpen.Point3d origin1 = new NXOpen.Point3d(0.0, 0.0, 0.0);
-        NXOpen.Vector3d normal1 = new NXOpen.Vector3d(0.0, 0.0, 1.0);
-        NXOpen.Plane plane1;
-        plane1 = workPart.Planes.CreatePlane(origin1, normal1, NXOpen.SmartObject.UpdateOption.AfterModeling);
-        cutCopyPasteBuilder1.Plane = plane1;
-        cutCopyPasteBuilder1.Transform.DistanceAngle.OrientXpress.AxisOption = NXOpen.GeometricUtilities.OrientXpressBuilder.Axis.Z;
-        cutCopyPasteBuilder1.Transform.DistanceAngle.OrientXpress.PlaneOption = NXOpen.GeometricUtilities.OrientXpressBuilder.Plane.Zx;
-        cutCopyPasteBuilder1.Transform.AlongCurveAngle.AlongCurve.IsPercentUsed = true;
-        cutCopyPasteBuilder1.Transform.AlongCurveAngle.AlongCurve.Expression.SetFormula("0");
-        cutCopyPasteBuilder1.Transform.AlongCurveAngle.AlongCurve.Expression.RightHandSide = "0";
-        cutCopyPasteBuilder1.Transform.OrientXpress.AxisOption = NXOpen.GeometricUtilities.OrientXpressBuilder.Axis.Z;
-        cutCopyPasteBuilder1.Transform.OrientXpress.PlaneOption = NXOpen.GeometricUtilities.OrientXpressBuilder.Plane.Zx;
-        cutCopyPasteBuilder1.Transform.Option = NXOpen.GeometricUtilities.ModlMotion.Options.PointToPoint;
-        cutCopyPasteBuilder1.TypeOfPaste = NXOpen.Drafting.CutCopyPasteBuilder.TypePaste.PositionOnly;
-        cutCopyPasteBuilder1.Transform.SetUpdateOption(NXOpen.SmartObject.UpdateOption.AfterModeling);
-        cutCopyPasteBuilder1.Transform.SetMotionToTwoDimensions(plane1);
-        cutCopyPasteBuilder1.UpdateTransform();
-        // Absolute motion with an identity matrix puts the symbol at the given translation without
-        // rotating it.
-        cutCopyPasteBuilder1.Motion.IsRelative = false;
-        NXOpen.Matrix3x3 matrix1 = new NXOpen.Matrix3x3();
-        matrix1.Xx = 1.0;
-        matrix1.Xy = 0.0;
-        matrix1.Xz = 0.0;
-        matrix1.Yx = 0.0;
-        matrix1.Yy = 1.0;
-        matrix1.Yz = 0.0;
-        matrix1.Zx = 0.0;
-        matrix1.Zy = 0.0;
-        matrix1.Zz = 1.0;
-        // Z is forced to 0 so the symbol stays on the drawing plane whatever Z poi carries; for
-        // example poi (50, 20, 7) places it at (50, 20).
-        NXOpen.Vector3d vector4 = new NXOpen.Vector3d(poi.X, poi.Y, 0.0);
-        cutCopyPasteBuilder1.Motion.SetMatrixAndTranslation(matrix1, vector4);
-
-        cutCopyPasteBuilder1.Commit();
-        cutCopyPasteBuilder1.Destroy();
-
-        // Runs after Destroy so the builder no longer holds the geometry being cleaned up.
+        CutCopyPasteBuilder cutCopyPasteBuilder2;
+        Point3d point3d;
+        TaggedObject[] objects;
+        Vector3d vector3d;
+        Vector3d zc;
+        Plane plane;
+        Point3d point3d3;
+        cutCopyPasteBuilder2 = (CutCopyPasteBuilder)workPart.DraftingManager.CreateCutCopyPasteBuilder();
+        cutCopyPasteBuilder2.DestinationView = workPart.Views.WorkView;
+        cutCopyPasteBuilder2.CutCopyPasteLeader.DestinationView = workPart.Views.WorkView;
+        point3d = new Point3d(0.0, 0.0, 0.0);
+        cutCopyPasteBuilder2.DefaultToPoint = point3d;
+        cutCopyPasteBuilder2.Originals = CutCopyPasteBuilder.TypeOperation.Cut;
+        objects = new TaggedObject[1];
+        objects[0] = name;
+        cutCopyPasteBuilder2.ObjectsToCopy.Add(objects);
+        point3d3 = new Point3d(0.0, 0.0, 0.0);
+        vector3d = new Vector3d(0.0, 0.0, 1.0);
+        // The plane passes through the origin with a +Z normal. Together with
+        // SetMotionToTwoDimensions, it keeps the paste in the XY drawing plane.
+        plane = workPart.Planes.CreatePlane(point3d3, vector3d, SmartObject.UpdateOption.AfterModeling);
+        cutCopyPasteBuilder2.PlaneToRestrictMotion = plane;
+        cutCopyPasteBuilder2.Transform.DistanceAngle.OrientXpress.AxisOption = OrientXpressBuilder.Axis.Passive;
+        cutCopyPasteBuilder2.Transform.DistanceAngle.OrientXpress.PlaneOption = OrientXpressBuilder.Plane.Passive;
+        cutCopyPasteBuilder2.Transform.AlongCurveAngle.AlongCurve.IsPercentUsed = true;
+        cutCopyPasteBuilder2.Transform.AlongCurveAngle.AlongCurve.Expression.Value = 0.0;
+        cutCopyPasteBuilder2.Transform.OrientXpress.AxisOption = OrientXpressBuilder.Axis.Passive;
+        cutCopyPasteBuilder2.Transform.OrientXpress.PlaneOption = OrientXpressBuilder.Plane.Passive;
+        cutCopyPasteBuilder2.Transform.Option = ModlMotion.Options.PointToPoint;
+        cutCopyPasteBuilder2.PasteType = CutCopyPasteBuilder.TypePaste.Move;
+        cutCopyPasteBuilder2.Transform.UpdateOption = SmartObject.UpdateOption.AfterModeling;
+        cutCopyPasteBuilder2.Transform.SetMotionToTwoDimensions(plane);
+        cutCopyPasteBuilder2.InitPaste();
+        cutCopyPasteBuilder2.CutCopyPasteLeader.IsLeaderSelection = false;
+        // Identity rotation, so the paste only translates and never turns the symbol.
+        Matrix3x3 r1x = new Matrix3x3 { Xx = 1.0, Xy = 0.0, Xz = 0.0, Yx = 0.0, Yy = 1.0, Yz = 0.0, Zx = 0.0, Zy = 0.0, Zz = 1.0 };
+        // Z is forced to 0, so only poi's X and Y are used. For example, poi (120, 45, 30) gives
+        // the move vector (120, 45, 0).
+        zc = new Vector3d(poi.X, poi.Y, 0.0);
+        cutCopyPasteBuilder2.CutCopyPasteLeader.SetMoveOnCommit(r1x, zc);
+        // The move given to SetMoveOnCommit is applied here. The builder must be destroyed after
+        // this, or it stays allocated in the session.
+        cutCopyPasteBuilder2.Commit();
+        cutCopyPasteBuilder2.Destroy();
         NxSession.CleanUpFacetedFacesAndEdges();
         return;
     }
 
-    public void Smart(NXOpen.Annotations.CustomSymbol name)
+    /// <summary>
+    /// Replaces the symbol with its plain drawing objects, placed at the symbol's own annotation
+    /// origin in the work view.
+    /// </summary>
+    public void Smart(CustomSymbol name)
     {
-        NXOpen.Annotations.SmashCustomSymbolBuilder smashCustomSymbolBuilder1 = null;
-        smashCustomSymbolBuilder1 = workPart.Annotations.SmashCustomSymbol.CreateSmasher();
-
-        // The symbol's own annotation origin is used, so the smashed geometry stays where the
-        // symbol was.
-        smashCustomSymbolBuilder1.Symbols.CreateSmashAss(
-            name,
-            workPart.Views.WorkView,
-            ((NXOpen.Annotations.Annotation)name).AnnotationOrigin);
-        smashCustomSymbolBuilder1.Commit();
-        smashCustomSymbolBuilder1.Destroy();
+        SmashCustomSymbolBuilder smashCustomSymbolBuilder;
+        smashCustomSymbolBuilder = workPart.Annotations.CustomSymbols.CreateSmashCustomSymbolBuilder();
+        smashCustomSymbolBuilder.SmashSymbol.Add(name, workPart.Views.WorkView, name.AnnotationOrigin);
+        smashCustomSymbolBuilder.Commit();
+        smashCustomSymbolBuilder.Destroy();
         return;
     }
 
