@@ -47,6 +47,23 @@ public class PRINTPDF
         LicenseManager.Validate(typeof(PRINTPDF));
     }
 
+    public PRINTPDF()
+    {
+        theSession = Session.GetSession();
+        theUI = UI.GetUI();
+        theUfSession = UFSession.GetUFSession();
+        Work = theSession.Parts.Work;
+        path = theSession.GetEnvironmentVariableValue("UGII_TMP_DIR");
+        configFile = theSession.GetEnvironmentVariableValue(GetResourceString(652)) + GetResourceString(678);
+
+        theDialog = theUI.CreateDialog("PRINTPDF.dlx");
+        theDialog.AddApplyHandler(new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
+        theDialog.AddOkHandler(new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));
+        theDialog.AddUpdateHandler(new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
+        theDialog.AddInitializeHandler(new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));
+        theDialog.AddDialogShownHandler(new NXOpen.BlockStyler.BlockDialog.DialogShown(dialogShown_cb));
+    }
+
     public static void Main()
     {
         PRINTPDF thePRINTPDF = null;
@@ -57,8 +74,8 @@ public class PRINTPDF
         }
         catch (System.Exception ex)
         {
-            // theUI is static and is never assigned in this class. If it is still null here, this
-            // call throws instead of showing the message.
+            // theUI is set by the constructor. If it is still null here, this call throws instead
+            // of showing the message.
             theUI.NXMessageBox.Show("错误：", NXMessageBox.DialogType.Error, ex.ToString());
         }
         finally

@@ -25,6 +25,14 @@ public class 打开部件文件夹
     [DllImport("user32.dll")]
     static extern bool IsIconic(IntPtr hWnd);
 
+    public 打开部件文件夹()
+    {
+        theSession = NXOpen.Session.GetSession();
+        theUI = NXOpen.UI.GetUI();
+        workPart = theSession.Parts.Work;
+        filepath = System.IO.Path.GetDirectoryName(workPart.FullPath);
+    }
+
     public void Opendoc()
     {
         // Creates the Shell's ShellWindows collection, which enumerates the open shell windows so
