@@ -1,7 +1,8 @@
 // Stand-in for NX Open: drawing sheets, sheet templates, views, annotations (notes, custom symbols)
 // and the drafting builders the program sheets call. Part file schema (under the part root):
-//   <drawing current="SHEET">                          the drafting section, made on first use
-//     <sheet name="SHEET" template="file">             a drawing sheet (SheetTemplates.Create adds one)
+//   <drawing>                                          the drafting section, made on first use
+//     <sheet name="SHT1" current="1" template="file">  a drawing sheet (SheetTemplates.Create adds one);
+//                                                      current="1" marks the current one (else the first)
 //       <note name="" text="line|line" origin="x y z" size="" font="" color="" layer=""/>
 //       <draftingview kind="base|projected" origin="x y z" scale=""/>
 //       <symbol name="" origin="x y z"/>               a custom symbol placed or pasted on the sheet
@@ -86,20 +87,24 @@ namespace NXOpen
 
         internal IEnumerable<XElement> ModelingViewElements() { return Document.Root.Elements("view"); }
 
-        /// <summary>The current sheet's element; made (as a sheet named SHT1) when make is set and there is none.</summary>
+        /// <summary>The current sheet's element (marked current="1", else the first); made (SHT1) when make is set and there is none.</summary>
         internal XElement CurrentSheetElement(bool make)
         {
-            XElement drawing = Document.Root.Element("drawing");
-            if (drawing == null && !make) return null;
-            drawing = Section("drawing");
-            string current = (string)drawing.Attribute("current");
-            XElement sheet = drawing.Elements("sheet").FirstOrDefault(s => (string)s.Attribute("name") == current) ?? drawing.Elements("sheet").LastOrDefault();
+            List<XElement> sheets = Document.Root.Descendants("sheet").ToList();
+            XElement sheet = sheets.FirstOrDefault(s => (string)s.Attribute("current") == "1") ?? sheets.FirstOrDefault();
             if (sheet == null && make)
             {
-                sheet = new XElement("sheet", new XAttribute("name", "SHT1"));
-                drawing.Add(sheet);
+                sheet = new XElement("sheet", new XAttribute("name", "SHT1"), new XAttribute("current", "1"));
+                Section("drawing").Add(sheet);
             }
             return sheet;
+        }
+
+        /// <summary>Makes this sheet the current one.</summary>
+        internal void MakeCurrentSheet(XElement sheet)
+        {
+            foreach (XElement s in Document.Root.Descendants("sheet")) s.SetAttributeValue("current", null);
+            sheet.SetAttributeValue("current", "1");
         }
 
         /// <summary>Adds an element to the current sheet (drafting objects live there).</summary>
@@ -125,13 +130,10 @@ namespace NXOpen
         public NXOpen.Drafting.DraftingApplicationManager DraftingManager { get { return draftingManager ?? (draftingManager = new NXOpen.Drafting.DraftingApplicationManager(this)); } }
     }
 
-    /// <summary>Base of the builders: Commit makes the object, Destroy lets the builder go.</summary>
-    public partial class Builder : TaggedObject
+    public partial class Builder
     {
-        public virtual NXObject Commit() { return null; }
         public NXObject GetCommittedObject() { return committed; }
         internal NXObject committed;
-        public void Destroy() { }
     }
 
     public partial class FontCollection
@@ -222,7 +224,7 @@ namespace NXOpen.Drawings
     public partial class DrawingSheet : DisplayableObject
     {
         public DrawingSheet(XElement e) : base(e) { }
-        public void Open() { OwningPart.Section("drawing").SetAttributeValue("current", Name); }
+        public void Open() { OwningPart.MakeCurrentSheet(Element); }
     }
 
     public partial class DraftingDrawingSheet : DrawingSheet { public DraftingDrawingSheet(XElement e) : base(e) { } }
@@ -237,11 +239,11 @@ namespace NXOpen.Drawings
         {
             if (!System.IO.File.Exists(templateFile)) throw new NXException(1020001, "File not found: " + templateFile);
             XElement drawing = part.Section("drawing");
-            XElement sheet = new XElement("sheet", new XAttribute("name", "SHT" + (drawing.Elements("sheet").Count() + 1)), new XAttribute("template", templateFile));
+            XElement sheet = new XElement("sheet", new XAttribute("name", "SHT" + (part.Document.Root.Descendants("sheet").Count() + 1)), new XAttribute("template", templateFile));
             XElement tpl = XDocument.Load(templateFile).Root;
             sheet.Add(tpl.Elements());
             drawing.Add(sheet);
-            drawing.SetAttributeValue("current", (string)sheet.Attribute("name"));
+            part.MakeCurrentSheet(sheet);
             return Model.WrapAs(sheet, x => new DraftingDrawingSheet(x));
         }
     }
@@ -262,8 +264,7 @@ namespace NXOpen.Drawings
 
         public IEnumerator<DraftingDrawingSheet> GetEnumerator()
         {
-            XElement d = part.Document.Root.Element("drawing");
-            return (d == null ? Enumerable.Empty<XElement>() : d.Elements("sheet").ToList()).Select(e => Model.WrapAs(e, x => new DraftingDrawingSheet(x))).GetEnumerator();
+            return part.Document.Root.Descendants("sheet").ToList().Select(e => Model.WrapAs(e, x => new DraftingDrawingSheet(x))).GetEnumerator();
         }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -376,7 +377,7 @@ namespace NXOpen.Drawings
         public DraftingComponentSelectionBuilder SecondaryComponents { get; } = new DraftingComponentSelectionBuilder();
         protected abstract string Kind { get; }
 
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             Point3d p = Placement.Placement.PickPoint;
              XElement e = part.AddToSheet(new XElement("draftingview", new XAttribute("kind", Kind), new XAttribute("origin", Model.Text(new[] { p.X, p.Y, p.Z })),
@@ -505,7 +506,7 @@ namespace NXOpen.Annotations
         public StyleBuilder Style { get; } = new StyleBuilder();
         public TextWithEditControlsBuilder Text { get; } = new TextWithEditControlsBuilder();
 
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             Note n = note ?? new Note(part.AddToSheet(new XElement("note")));
             n.SetText(Text.TextBlock.Text);
@@ -546,7 +547,7 @@ namespace NXOpen.Annotations
         public string SymbolName { get; private set; }
         public void SelectPartSymbol(string partName, string symbolName) { SymbolName = symbolName; }
 
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             CustomSymbol s = new CustomSymbol(part.AddToSheet(new XElement("symbol", new XAttribute("name", SymbolName ?? ""))));
             s.AnnotationOrigin = Origin.Origin.PickPoint;

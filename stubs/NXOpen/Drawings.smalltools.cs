@@ -6,14 +6,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NXOpen.Drawings;
 
-namespace NXOpen.Drawings
-{
-    public partial class DraftingDrawingSheet : DisplayableObject
-    {
-        public DraftingDrawingSheet(XElement e) : base(e) { }
-    }
-}
-
 namespace NXOpen
 {
     public partial class Session

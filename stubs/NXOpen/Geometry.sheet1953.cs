@@ -189,7 +189,7 @@ namespace NXOpen.Drafting
         public void SetDefaultToPoint(Point3d p) { DefaultToPoint = p; }
         public void InitPaste() { }
 
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             NXObject last = null;
             Vector3d t = CutCopyPasteLeader.Translation;
