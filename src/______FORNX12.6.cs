@@ -215,7 +215,7 @@ public partial class 后处理程式单FORNX12
             {
                 Directory.CreateDirectory(clsfPath);
             }
-            clsfPath = Path.Combine(clsfPath, StringTable.cCl7oumwfb(8502));
+            clsfPath = System.IO.Path.Combine(clsfPath, StringTable.cCl7oumwfb(8502));
 
             // The file is created, or truncated to empty, before output, so the Z search never
             // reads a previous operation's toolpath.

@@ -93,7 +93,7 @@ namespace NXOpen.CAM
     }
 
     /// <summary>An operation's settings as its element records them (feeds, stocks, cutter compensation, cycle).</summary>
-    public partial class OperationBuilder
+    public partial class OperationBuilder : Builder
     {
         internal CAMObject Operation;
         internal OperationBuilder(CAMObject operation)
@@ -108,6 +108,7 @@ namespace NXOpen.CAM
         public OperationGeometry Geometry { get; private set; }
     }
 
+    public partial class NcmPlanarBuilder { public enum CutcomTypes { None } }
     public partial class NonCuttingBuilder { public NcmPlanarBuilder.CutcomTypes CutcomType { get; set; } }
 
     public partial class OperationGeometry { public GeometrySetList GeometryList { get; } = new GeometrySetList(new GeometrySet[] { new GeometrySet() }); }
@@ -174,7 +175,7 @@ namespace NXOpen.CAM
     public partial class CycleBuilder { public AxialStepoverBuilder AxialStepover { get; internal set; } }
 
     /// <summary>Hole operations: their cycle, cut parameters and the hole features of their geometry.</summary>
-    public partial class HoleMachiningBuilder
+    public partial class HoleMachiningBuilder : OperationBuilder
     {
         internal HoleMachiningBuilder(CAMObject o) : base(o)
         {

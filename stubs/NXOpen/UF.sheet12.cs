@@ -104,6 +104,7 @@ namespace NXOpen.UF
 
     public partial class UFUi
     {
+        public struct MotionCbData { public Tag view_tag; }
         public delegate void MotionFnT(double[] screenPos, ref MotionCbData motionCbData, IntPtr clientData);
 
         /// <summary>
