@@ -107,7 +107,7 @@ namespace Licensing
                 // license at the end.
                 if (license.IsDirty2)
                 {
-                    qwighONB2n = ColorCodec.ComputeHardwareId();
+                    primaryFingerprint = ColorCodec.ComputeHardwareId();
                     secondaryFingerprint = ColorCodec.BuildSegmentedKeyA(license.HasFooter, license.IsExpanded, license.HasHeader, license.IsCompressed);
                     tertiaryFingerprint = ColorCodec.BuildSegmentedKeyB(license.HasFooter, license.IsExpanded, license.HasHeader, license.IsCompressed);
                     fourthFingerprint = ColorCodec.BuildSegmentedKeyC(license.HasFooter, license.IsExpanded, license.HasHeader, license.IsCompressed);
@@ -130,7 +130,7 @@ namespace Licensing
                         {
                             // Rejects only when IsValidKey fails and FooterText equals none of the
                             // nine fingerprints. A match with any one of them is enough to accept.
-                            if (!ColorCodec.IsValidKey(license.FooterText, license.HasFooter, license.IsExpanded, license.HasHeader, license.IsCompressed) && qwighONB2n.ToString() != license.FooterText.ToString() && secondaryFingerprint.ToString() != license.FooterText.ToString() && tertiaryFingerprint.ToString() != license.FooterText.ToString() && fourthFingerprint.ToString() != license.FooterText.ToString() && fifthFingerprint.ToString() != license.FooterText.ToString() && sixthFingerprint.ToString() != license.FooterText.ToString() && seventhFingerprint.ToString() != license.FooterText.ToString() && eighthFingerprint.ToString() != license.FooterText.ToString() && ninthFingerprint.ToString() != license.FooterText.ToString())
+                            if (!ColorCodec.IsValidKey(license.FooterText, license.HasFooter, license.IsExpanded, license.HasHeader, license.IsCompressed) && primaryFingerprint.ToString() != license.FooterText.ToString() && secondaryFingerprint.ToString() != license.FooterText.ToString() && tertiaryFingerprint.ToString() != license.FooterText.ToString() && fourthFingerprint.ToString() != license.FooterText.ToString() && fifthFingerprint.ToString() != license.FooterText.ToString() && sixthFingerprint.ToString() != license.FooterText.ToString() && seventhFingerprint.ToString() != license.FooterText.ToString() && eighthFingerprint.ToString() != license.FooterText.ToString() && ninthFingerprint.ToString() != license.FooterText.ToString())
                             {
                                 license.ClearKeyHolder();
                                 return false;
@@ -159,7 +159,7 @@ namespace Licensing
                     // report comparison.
                     if (((string)license.FooterText).Length > 0)
                     {
-                        if (!ColorCodec.IsValidKey(license.FooterText, license.HasFooter, license.IsExpanded, license.HasHeader, license.IsCompressed) && qwighONB2n.ToString() != license.FooterText.ToString() && secondaryFingerprint.ToString() != license.FooterText.ToString() && tertiaryFingerprint.ToString() != license.FooterText.ToString() && fourthFingerprint.ToString() != license.FooterText.ToString() && fifthFingerprint.ToString() != license.FooterText.ToString() && sixthFingerprint.ToString() != license.FooterText.ToString() && seventhFingerprint.ToString() != license.FooterText.ToString() && eighthFingerprint.ToString() != license.FooterText.ToString() && ninthFingerprint.ToString() != license.FooterText.ToString())
+                        if (!ColorCodec.IsValidKey(license.FooterText, license.HasFooter, license.IsExpanded, license.HasHeader, license.IsCompressed) && primaryFingerprint.ToString() != license.FooterText.ToString() && secondaryFingerprint.ToString() != license.FooterText.ToString() && tertiaryFingerprint.ToString() != license.FooterText.ToString() && fourthFingerprint.ToString() != license.FooterText.ToString() && fifthFingerprint.ToString() != license.FooterText.ToString() && sixthFingerprint.ToString() != license.FooterText.ToString() && seventhFingerprint.ToString() != license.FooterText.ToString() && eighthFingerprint.ToString() != license.FooterText.ToString() && ninthFingerprint.ToString() != license.FooterText.ToString())
                         {
                             license.ClearKeyHolder();
                             return false;

@@ -102,7 +102,7 @@ namespace Licensing
                         // accepted at once.
                         if (candidate.IsDirty2)
                         {
-                            qwighONB2n = ColorCodec.ComputeHardwareId();
+                            primaryFingerprint = ColorCodec.ComputeHardwareId();
                             secondaryFingerprint = ColorCodec.BuildSegmentedKeyA(candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed);
                             tertiaryFingerprint = ColorCodec.BuildSegmentedKeyB(candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed);
                             fourthFingerprint = ColorCodec.BuildSegmentedKeyC(candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed);
@@ -121,7 +121,7 @@ namespace Licensing
                                     // The footer text is accepted if the codec validates it, or if
                                     // it equals any one of the nine fingerprints. One match is
                                     // enough.
-                                    if (ColorCodec.IsValidKey((string)candidate.FooterText, candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed) || qwighONB2n.ToString() == ((string)candidate.FooterText).ToString() || secondaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || tertiaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fourthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fifthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || sixthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || seventhFingerprint.ToString() == ((string)candidate.FooterText).ToString() || eighthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || ninthFingerprint.ToString() == ((string)candidate.FooterText).ToString())
+                                    if (ColorCodec.IsValidKey((string)candidate.FooterText, candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed) || primaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || secondaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || tertiaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fourthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fifthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || sixthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || seventhFingerprint.ToString() == ((string)candidate.FooterText).ToString() || eighthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || ninthFingerprint.ToString() == ((string)candidate.FooterText).ToString())
                                     {
                                         // The previous licence's key material is cleared before it
                                         // is replaced, so only the accepted candidate keeps a live
@@ -151,7 +151,7 @@ namespace Licensing
                                 {
                                     // There is a saved hardware list, but a non-empty footer still
                                     // takes the fingerprint path and the list is not consulted.
-                                    if (ColorCodec.IsValidKey((string)candidate.FooterText, candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed) || qwighONB2n.ToString() == ((string)candidate.FooterText).ToString() || secondaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || tertiaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fourthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fifthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || sixthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || seventhFingerprint.ToString() == ((string)candidate.FooterText).ToString() || eighthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || ninthFingerprint.ToString() == ((string)candidate.FooterText).ToString())
+                                    if (ColorCodec.IsValidKey((string)candidate.FooterText, candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed) || primaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || secondaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || tertiaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fourthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fifthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || sixthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || seventhFingerprint.ToString() == ((string)candidate.FooterText).ToString() || eighthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || ninthFingerprint.ToString() == ((string)candidate.FooterText).ToString())
                                     {
                                         if (currentLicense != null) ((AppSettings)currentLicense).ClearKeyHolder();
                                         currentLicense = candidate;
@@ -276,7 +276,7 @@ namespace Licensing
                     // with a matching key is accepted as it is.
                     if (candidate.IsDirty2)
                     {
-                        qwighONB2n = ColorCodec.ComputeHardwareId();
+                        primaryFingerprint = ColorCodec.ComputeHardwareId();
                         secondaryFingerprint = ColorCodec.BuildSegmentedKeyA(candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed);
                         tertiaryFingerprint = ColorCodec.BuildSegmentedKeyB(candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed);
                         fourthFingerprint = ColorCodec.BuildSegmentedKeyC(candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed);
@@ -292,7 +292,7 @@ namespace Licensing
                             {
                                 // The footer is accepted if the codec validates it, or if it
                                 // equals any one of the nine fingerprints.
-                                if (ColorCodec.IsValidKey((string)candidate.FooterText, candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed) || qwighONB2n.ToString() == ((string)candidate.FooterText).ToString() || secondaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || tertiaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fourthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fifthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || sixthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || seventhFingerprint.ToString() == ((string)candidate.FooterText).ToString() || eighthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || ninthFingerprint.ToString() == ((string)candidate.FooterText).ToString())
+                                if (ColorCodec.IsValidKey((string)candidate.FooterText, candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed) || primaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || secondaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || tertiaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fourthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fifthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || sixthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || seventhFingerprint.ToString() == ((string)candidate.FooterText).ToString() || eighthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || ninthFingerprint.ToString() == ((string)candidate.FooterText).ToString())
                                 {
                                     if (currentLicense != null) ((AppSettings)currentLicense).ClearKeyHolder();
                                     currentLicense = candidate;
@@ -318,7 +318,7 @@ namespace Licensing
                         {
                             if (((string)candidate.FooterText).Length > 0)
                             {
-                                if (ColorCodec.IsValidKey((string)candidate.FooterText, candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed) || qwighONB2n.ToString() == ((string)candidate.FooterText).ToString() || secondaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || tertiaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fourthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fifthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || sixthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || seventhFingerprint.ToString() == ((string)candidate.FooterText).ToString() || eighthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || ninthFingerprint.ToString() == ((string)candidate.FooterText).ToString())
+                                if (ColorCodec.IsValidKey((string)candidate.FooterText, candidate.HasFooter, candidate.IsExpanded, candidate.HasHeader, candidate.IsCompressed) || primaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || secondaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || tertiaryFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fourthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || fifthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || sixthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || seventhFingerprint.ToString() == ((string)candidate.FooterText).ToString() || eighthFingerprint.ToString() == ((string)candidate.FooterText).ToString() || ninthFingerprint.ToString() == ((string)candidate.FooterText).ToString())
                                 {
                                     if (currentLicense != null) ((AppSettings)currentLicense).ClearKeyHolder();
                                     currentLicense = candidate;

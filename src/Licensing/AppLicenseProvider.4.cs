@@ -172,7 +172,7 @@ namespace Licensing
         }
         internal static void SetHardwareId(object value)
         {
-            LicenseState.License_HardwareID = value;
+            LicenseState.License_HardwareID = (string)value;
         }
         internal static object GetHardwareId()
         {
