@@ -191,6 +191,8 @@ namespace NXOpen.BlockStyler
                 case "SelectObject": return new SelectObject(d, e);
                 case "FolderSelection": return new FolderSelection(d, e);
                 case "ListBox": return new ListBox(d, e);
+                case "Tree": return new Tree(d, e);
+                case "CurveCollector": return new CurveCollector(d, e);
                 default: return new UIBlock(d, e);
             }
         }

@@ -1,0 +1,107 @@
+// Stand-in for NX Open's CAM layer: the orient geometry's MCS (from the <geometry class="mcs">
+// element's origin and matrix attributes), feeds (the operation's rpm attribute), copying an
+// operation by the transform builder (the copy is the operation's element cloned, named
+// NAME_COPY, NAME_COPY_1, ... and placed after it), moving and approving objects.
+using System;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace NXOpen.CAM
+{
+    public partial class OrientGeomBuilder : Builder
+    {
+        internal OrientGeomBuilder(NCGroup geometry) { Mcs = new CartesianCoordinateSystem(geometry.Element); }
+        public CartesianCoordinateSystem Mcs { get; private set; }
+    }
+
+    public partial class MillOrientGeomBuilder : OrientGeomBuilder
+    {
+        internal MillOrientGeomBuilder(NCGroup geometry) : base(geometry) { }
+    }
+
+    public partial class NCGroupCollection
+    {
+        public MillOrientGeomBuilder CreateMillOrientGeomBuilder(NCGroup geometry) { return new MillOrientGeomBuilder(geometry); }
+    }
+
+    public partial class NCGroup
+    {
+        /// <summary>The group above this one in its view; null at the top.</summary>
+        public NCGroup GetParent() { return Element.Parent == null || Element.Parent.Name == "view" ? null : Model.Wrap(Element.Parent) as NCGroup; }
+    }
+
+    public partial class ParamBuilder { public double Value { get; set; } }
+    public partial class FeedsBuilder { public ParamBuilder SpindleRpmBuilder { get; } = new ParamBuilder(); }
+
+    public partial class ObjectsFeedsBuilder : Builder
+    {
+        internal ObjectsFeedsBuilder(CAMObject[] objects)
+        {
+            FeedsBuilder = new FeedsBuilder();
+            FeedsBuilder.SpindleRpmBuilder.Value = objects.Length > 0 ? objects[0].GetDouble("rpm") : 0;
+        }
+        public FeedsBuilder FeedsBuilder { get; private set; }
+    }
+
+    public partial class OperationTransformBuilder : Builder
+    {
+        public enum Motion { Translate, Rotate, Mirror }
+        public enum Result { Move, Copy, Instance }
+
+        readonly CAMObject[] objects;
+        NXObject[] committed = new NXObject[0];
+        internal OperationTransformBuilder(CAMObject[] objects) { this.objects = objects; }
+
+        public Plane Plane { get; set; }
+        public double DeltaXc { get; set; }
+        public double DeltaYc { get; set; }
+        public double DeltaZc { get; set; }
+        public Motion MotionType { get; set; }
+        public Result MoveCopyInstance { get; set; }
+        public int NumOfCopyInstance { get; set; } = 1;
+
+        /// <summary>Copy: each operation is cloned NumOfCopyInstance times after itself (a zero translate keeps its path as it is).</summary>
+        public override NXObject Commit()
+        {
+            if (MoveCopyInstance != Result.Copy) return null;
+            var made = new System.Collections.Generic.List<NXObject>();
+            foreach (CAMObject o in objects)
+                for (int i = 0; i < NumOfCopyInstance; i++)
+                {
+                    XElement copy = new XElement(o.Element);
+                    XElement root = o.Element.Document != null ? o.Element.Document.Root : o.Element.AncestorsAndSelf().Last();
+                    string name = o.Name + "_COPY";
+                    for (int n = 1; root.Descendants().Any(x => (string)x.Attribute("name") == name); n++) name = o.Name + "_COPY_" + n;
+                    copy.SetAttributeValue("name", name);
+                    o.Element.AddAfterSelf(copy);
+                    made.Add(Model.Wrap(copy));
+                }
+            committed = made.ToArray();
+            return committed.FirstOrDefault();
+        }
+
+        public override NXObject[] GetCommittedObjects() { return committed; }
+    }
+
+    public partial class CAMSetup
+    {
+        public enum Paste { Before, After, Inside }
+
+        public ObjectsFeedsBuilder CreateObjectsFeedsBuilder(CAMObject[] objects) { return new ObjectsFeedsBuilder(objects); }
+        public OperationTransformBuilder CreateOperationTransformBuilder(CAMObject[] objects) { return new OperationTransformBuilder(objects); }
+
+        /// <summary>Moves the objects before, after or inside the group in the program view.</summary>
+        public void MoveObjects(View view, CAMObject[] objects, NCGroup group, Paste paste)
+        {
+            foreach (CAMObject o in objects.Reverse())
+            {
+                o.Element.Remove();
+                if (paste == Paste.Before) group.Element.AddBeforeSelf(o.Element);
+                else if (paste == Paste.After) group.Element.AddAfterSelf(o.Element);
+                else group.Element.AddFirst(o.Element);
+            }
+        }
+
+        public void ApproveObjects(CAMObject[] objects) { foreach (CAMObject o in objects) o.Set("approved", "1"); }
+    }
+}
