@@ -1,20 +1,24 @@
-// Stand-in for NX Open's CAM tool path: an operation's path kept as motions in the part file.
-// Part file: the operation holds its path and what NX would compute for it, e.g.
-//   <operation name="CAV" tool="D10" geometry="MCS" rpm="3000" time="2.5" gouges="0">
+// Stand-in for NX Open's CAM tool path: an operation's path kept as events in the part file, that
+// the tool path edit reads and edits and the postprocessor (CAM.Post.cs) writes out. Schema:
+//   <operation name="CAV" tool="D10" geometry="WORKPIECE" rpm="3000" feed="1200" time="2.5" gouges="0">
 //     <path>
-//       <motion shape="linear" type="Rapid" end="0 0 50" feed="0" unit="PerMinute" custom="0"/>
-//       <motion shape="circular" type="Cut" end="10 0 -5" center="5 0 -5" radius="5" axis="0 0 1"
-//               dir="Clockwise" feed="1200" unit="PerMinute" custom="0"/>
-//       <motion shape="helical" ... (as circular) revolutions="2"/>
-//       <ude name="coolant_on"/>
+//       <motion type="Rapid" shape="Linear" x="0" y="0" z="50"/>
+//       <motion type="Engage" shape="Linear" x="0" y="0" z="-5" feed="0.1" unit="PerRevolution"/>
+//       <motion type="Cut" shape="Circular" x="10" y="0" z="-5" cx="5" cy="0" cz="-5" i="0" j="0" k="1"
+//               dir="Clockwise" [radius="5"]/>
+//       <motion type="Cut" shape="Helix" ... (as Circular) revolutions="2"/>
+//       <event type="Ude" name="coolant_on"/>        a non-motion event (LevelMarker|Ude|Cycle|System)
 //     </path>
 //   </operation>
-// shape: linear|circular|helical; type: a CamPathMotionType name; end, center, axis in absolute
-// coordinates; feed with unit PerMinute|PerRevolution|None; custom="1" marks a custom feed rate.
-// Each child of <path> is one event, in path order; edits (add, delete, move, append) change the
-// element list, so Part.Save writes the edited path. rpm is the spindle speed of the operation's
-// feeds, time its tool path time (SetToolpathTime writes it), gouges the number of gouges the gouge
-// check finds (stored data: no geometry kernel); the check's Commit sets gougechecked="1".
+// type: a CamPathMotionType name; x y z the end point, cx cy cz the arc centre, i j k its axis
+// (default 0 0 1), radius defaults to the centre's distance to the end, revolutions to 1. feed on
+// a motion is its own (custom) feed rate, with unit PerMinute (default) or PerRevolution; without
+// feed a motion takes the operation's feed, rapids none (unit None). Each child of <path> is one
+// event in path order; adding, deleting, moving and appending change the element list (an event
+// keeps its element, so it stays the same event when moved), and Part.Save writes the edited path.
+// On the operation: rpm is its spindle speed, time its tool path time (SetToolpathTime writes it),
+// gouges the number of gouges its gouge check finds (stored data, no geometry kernel; the check's
+// Commit marks it gougechecked="1").
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +37,7 @@ namespace NXOpen
 
 namespace NXOpen.CAM
 {
+    /// <summary>Numbered as the callers' casts read them ((CamPathMotionType)6 is an approach, 8 a departure, 10 a traversal).</summary>
     public enum CamPathMotionType
     {
         Undefined = 0, Rapid = 1, Engage = 2, Cut = 3, Retract = 4, FirstCut = 5, Approach = 6, Stepover = 7,
@@ -40,13 +45,13 @@ namespace NXOpen.CAM
         RAPID = Rapid, CUT = Cut, RETRACT = Retract, APPROACH = Approach, DEPARTED = Departure, ONTRAVERSAL = Traversal
     }
 
-    public enum CamPathMotionShapeType { Linear = 0, Circular = 1, Helical = 2, Line = Linear, Arc = Circular, Spiral = Helical }
-    public enum CamPathDir { Clockwise = 0, CounterClockwise = 1, FORWARD = CounterClockwise }
-    public enum CamPathToolpathEventType { Motion = 0, Ude = 1, Other = 2 }
+    public enum CamPathMotionShapeType { Undefined = 0, Linear = 1, Circular = 2, Helix = 3, Helical = Helix, Line = Linear, Arc = Circular, Spiral = Helix }
+    public enum CamPathDir { Clockwise, CounterClockwise, FORWARD = CounterClockwise }
+    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System }
     public enum CamPathToolpathEventLocation { Before = 0, After = 1, AtPrevious = Before, AtNext = After }
     public enum CamPathFeedUnitType { None = 0, PerMinute = 1, PerRevolution = 2 }
 
-    /// <summary>One event of a path: a child element of the operation's &lt;path&gt;.</summary>
+    /// <summary>One event of a path: a &lt;motion&gt; or &lt;event&gt; element of the operation's &lt;path&gt;.</summary>
     public partial class PathEvent : TransientObject
     {
         internal XElement Element;
@@ -72,75 +77,67 @@ namespace NXOpen.CAM
         public PathEvent GetPrevious() { return Of(Element.Parent == null ? before : Element.ElementsBeforeSelf().LastOrDefault()); }
     }
 
-    /// <summary>A linear motion's data, read from an event or made new; the path changes only when it is added.</summary>
-    public partial class PathLinearMotion : TransientObject
+    /// <summary>A motion's data, read from its event (StartPoint: the previous motion's end) or made new; the path changes only when it is added.</summary>
+    public partial class PathMotion : TransientObject
     {
-        public Point3d EndPoint;
-        public CamPathMotionType MotionType = CamPathMotionType.Cut;
-        public bool IsCustomFeedrate;
-        internal double FeedValue;
-        internal CamPathFeedUnitType FeedUnit;
+        internal Point3d StartPoint;
+        public Point3d EndPoint { get; set; }
+        public CamPathMotionType MotionType { get; set; } = CamPathMotionType.Cut;
+        public bool IsCustomFeedrate { get; set; }
+        internal double Feed;
+        internal CamPathFeedUnitType FeedUnit = CamPathFeedUnitType.PerMinute;
+        public Point3d ArcCenter { get; set; }
+        public Vector3d ArcAxis { get; set; } = new Vector3d(0, 0, 1);
+        public double ArcRadius { get; set; }
+        public CamPathDir Direction { get; set; } = CamPathDir.CounterClockwise;
+        public double NumberOfRevolutions { get; set; } = 1;
 
-        public void GetFeedrate(out double value, out CamPathFeedUnitType unit) { value = FeedValue; unit = FeedUnit; }
+        internal CamPathMotionType Type { get { return MotionType; } }
+        internal CamPathMotionShapeType Shape { get { return this is PathHelixMotion ? CamPathMotionShapeType.Helix : this is PathCircularMotion ? CamPathMotionShapeType.Circular : CamPathMotionShapeType.Linear; } }
 
-        internal virtual string Shape { get { return "linear"; } }
+        public void GetFeedrate(out double value, out CamPathFeedUnitType unit) { value = Feed; unit = FeedUnit; }
 
-        internal virtual void Read(XElement e)
+        static readonly string[] typeNames = { "Undefined", "Rapid", "Engage", "Cut", "Retract", "FirstCut", "Approach", "Stepover", "Departure", "Return", "Traversal" };
+        static double D(XElement e, string n, double fallback = 0) { XAttribute a = e.Attribute(n); return a == null ? fallback : Model.D(a.Value); }
+
+        internal static PathMotion Read(XElement e, Point3d start, double operationFeed)
         {
-            double[] p = Model.Doubles((string)e.Attribute("end"));
-            EndPoint = new Point3d(p[0], p[1], p[2]);
-            MotionType = (CamPathMotionType)Enum.Parse(typeof(CamPathMotionType), (string)e.Attribute("type") ?? "Cut");
-            IsCustomFeedrate = (string)e.Attribute("custom") == "1";
-            FeedValue = e.Attribute("feed") == null ? 0 : Model.D((string)e.Attribute("feed"));
-            FeedUnit = (CamPathFeedUnitType)Enum.Parse(typeof(CamPathFeedUnitType), (string)e.Attribute("unit") ?? "None");
+            string shape = ((string)e.Attribute("shape") ?? "Linear").ToLowerInvariant();
+            PathMotion m = shape == "helix" ? new PathHelixMotion() : shape == "circular" ? new PathCircularMotion() : new PathLinearMotion();
+            CamPathMotionType type;
+            m.MotionType = Enum.TryParse((string)e.Attribute("type") ?? "Cut", true, out type) ? type : CamPathMotionType.Cut;
+            m.StartPoint = start;
+            m.EndPoint = new Point3d(D(e, "x"), D(e, "y"), D(e, "z"));
+            m.ArcCenter = new Point3d(D(e, "cx"), D(e, "cy"), D(e, "cz"));
+            m.ArcAxis = new Vector3d(D(e, "i"), D(e, "j"), D(e, "k", 1));
+            Vector3d r = new Vector3d(m.EndPoint.X - m.ArcCenter.X, m.EndPoint.Y - m.ArcCenter.Y, m.EndPoint.Z - m.ArcCenter.Z);
+            m.ArcRadius = D(e, "radius", Math.Sqrt(r.X * r.X + r.Y * r.Y + r.Z * r.Z));
+            m.Direction = string.Equals((string)e.Attribute("dir"), "Clockwise", StringComparison.OrdinalIgnoreCase) ? CamPathDir.Clockwise : CamPathDir.CounterClockwise;
+            m.NumberOfRevolutions = D(e, "revolutions", 1);
+            m.IsCustomFeedrate = e.Attribute("feed") != null;
+            m.Feed = e.Attribute("feed") != null ? D(e, "feed") : m.MotionType == CamPathMotionType.Rapid ? 0 : operationFeed;
+            CamPathFeedUnitType unit;
+            m.FeedUnit = Enum.TryParse((string)e.Attribute("unit") ?? "", true, out unit) ? unit : m.Feed == 0 ? CamPathFeedUnitType.None : CamPathFeedUnitType.PerMinute;
+            return m;
         }
 
-        internal virtual XElement Write()
+        internal XElement Write()
         {
-            return new XElement("motion", new XAttribute("shape", Shape), new XAttribute("type", MotionType.ToString()),
-                new XAttribute("end", Model.Text(new[] { EndPoint.X, EndPoint.Y, EndPoint.Z })), new XAttribute("feed", Model.S(FeedValue)),
-                new XAttribute("unit", FeedUnit.ToString()), new XAttribute("custom", IsCustomFeedrate ? "1" : "0"));
-        }
-    }
-
-    public partial class PathCircularMotion : PathLinearMotion
-    {
-        public Point3d ArcCenter;
-        public double ArcRadius;
-        public Vector3d ArcAxis;
-        public CamPathDir Direction;
-
-        internal override string Shape { get { return "circular"; } }
-
-        internal override void Read(XElement e)
-        {
-            base.Read(e);
-            double[] c = Model.Doubles((string)e.Attribute("center")), a = Model.Doubles((string)e.Attribute("axis") ?? "0 0 1");
-            ArcCenter = new Point3d(c[0], c[1], c[2]);
-            ArcAxis = new Vector3d(a[0], a[1], a[2]);
-            ArcRadius = Model.D((string)e.Attribute("radius"));
-            Direction = (CamPathDir)Enum.Parse(typeof(CamPathDir), (string)e.Attribute("dir") ?? "CounterClockwise");
-        }
-
-        internal override XElement Write()
-        {
-            XElement e = base.Write();
-            e.Add(new XAttribute("center", Model.Text(new[] { ArcCenter.X, ArcCenter.Y, ArcCenter.Z })), new XAttribute("radius", Model.S(ArcRadius)),
-                new XAttribute("axis", Model.Text(new[] { ArcAxis.X, ArcAxis.Y, ArcAxis.Z })), new XAttribute("dir", Direction == CamPathDir.Clockwise ? "Clockwise" : "CounterClockwise"));
+            XElement e = new XElement("motion", new XAttribute("type", typeNames[(int)MotionType]), new XAttribute("shape", Shape == CamPathMotionShapeType.Helix ? "Helix" : Shape == CamPathMotionShapeType.Circular ? "Circular" : "Linear"),
+                new XAttribute("x", Model.S(EndPoint.X)), new XAttribute("y", Model.S(EndPoint.Y)), new XAttribute("z", Model.S(EndPoint.Z)));
+            if (IsCustomFeedrate) e.Add(new XAttribute("feed", Model.S(Feed)), new XAttribute("unit", FeedUnit.ToString()));
+            if (Shape == CamPathMotionShapeType.Linear) return e;
+            e.Add(new XAttribute("cx", Model.S(ArcCenter.X)), new XAttribute("cy", Model.S(ArcCenter.Y)), new XAttribute("cz", Model.S(ArcCenter.Z)),
+                new XAttribute("i", Model.S(ArcAxis.X)), new XAttribute("j", Model.S(ArcAxis.Y)), new XAttribute("k", Model.S(ArcAxis.Z)),
+                new XAttribute("dir", Direction == CamPathDir.Clockwise ? "Clockwise" : "CounterClockwise"), new XAttribute("radius", Model.S(ArcRadius)));
+            if (Shape == CamPathMotionShapeType.Helix) e.Add(new XAttribute("revolutions", Model.S(NumberOfRevolutions)));
             return e;
         }
     }
 
-    public partial class PathHelixMotion : PathCircularMotion
-    {
-        public double NumberOfRevolutions;
-
-        internal override string Shape { get { return "helical"; } }
-
-        internal override void Read(XElement e) { base.Read(e); NumberOfRevolutions = Model.D((string)e.Attribute("revolutions") ?? "1"); }
-
-        internal override XElement Write() { XElement e = base.Write(); e.Add(new XAttribute("revolutions", Model.S(NumberOfRevolutions))); return e; }
-    }
+    public partial class PathLinearMotion : PathMotion { }
+    public partial class PathCircularMotion : PathLinearMotion { }
+    public partial class PathHelixMotion : PathCircularMotion { }
 
     public partial class Ude : TransientObject
     {
@@ -150,45 +147,72 @@ namespace NXOpen.CAM
     /// <summary>An operation's tool path: the events under its &lt;path&gt; element.</summary>
     public partial class Path : TransientObject
     {
+        readonly CAMObject owner;
         readonly XElement element;
-        internal Path(XElement pathElement) { element = pathElement; }
+        Path(CAMObject owner, XElement pathElement) { this.owner = owner; element = pathElement; }
 
-        List<XElement> Events { get { return element.Elements().ToList(); } }
+        /// <summary>The one Path of a &lt;path&gt; element.</summary>
+        internal static Path Of(CAMObject owner, XElement pathElement)
+        {
+            Path p = pathElement.Annotation<Path>();
+            if (p == null) { p = new Path(owner, pathElement); pathElement.AddAnnotation(p); }
+            return p;
+        }
+
+        IEnumerable<XElement> EventElements { get { return element.Elements().Where(e => e.Name == "motion" || e.Name == "event"); } }
+
+        /// <summary>The motions in path order, each starting where the one before ended.</summary>
+        internal IEnumerable<PathMotion> Motions
+        {
+            get
+            {
+                Point3d at = new Point3d();
+                foreach (XElement e in EventElements.Where(x => x.Name == "motion").ToList())
+                {
+                    PathMotion m = PathMotion.Read(e, at, owner.GetDouble("feed"));
+                    at = m.EndPoint;
+                    yield return m;
+                }
+            }
+        }
 
         /// <summary>The index of the last event: callers visit events 0 through this number.</summary>
-        public int NumberOfToolpathEvents { get { return element.Elements().Count() - 1; } }
+        public int NumberOfToolpathEvents { get { return EventElements.Count() - 1; } }
 
-        public PathEvent GetFirstEvent() { return PathEvent.Of(element.Elements().FirstOrDefault()); }
-        public PathEvent GetLastEvent() { return PathEvent.Of(element.Elements().LastOrDefault()); }
+        /// <summary>The first event; null for an empty path.</summary>
+        public PathEvent GetFirstEvent() { return PathEvent.Of(EventElements.FirstOrDefault()); }
+        public PathEvent GetLastEvent() { return PathEvent.Of(EventElements.LastOrDefault()); }
+        public bool IsLastEvent(PathEvent e) { return e.Element == EventElements.LastOrDefault(); }
 
         public CamPathToolpathEventType GetToolpathEventType(PathEvent e)
         {
-            string kind = e.Element.Name.LocalName;
-            return kind == "motion" ? CamPathToolpathEventType.Motion : kind == "ude" ? CamPathToolpathEventType.Ude : CamPathToolpathEventType.Other;
+            if (e.Element.Name == "motion") return CamPathToolpathEventType.Motion;
+            CamPathToolpathEventType t;
+            return Enum.TryParse((string)e.Element.Attribute("type") ?? "", true, out t) ? t : CamPathToolpathEventType.System;
         }
 
-        public bool IsToolpathEventAMotion(PathEvent e, out CamPathMotionType type, out CamPathMotionShapeType shape)
+        public bool IsToolpathEventAMotion(PathEvent e, out CamPathMotionType motionType, out CamPathMotionShapeType shapeType)
         {
-            type = CamPathMotionType.Undefined;
-            shape = CamPathMotionShapeType.Linear;
-            if (GetToolpathEventType(e) != CamPathToolpathEventType.Motion) return false;
-            type = (CamPathMotionType)Enum.Parse(typeof(CamPathMotionType), (string)e.Element.Attribute("type") ?? "Cut");
-            string s = (string)e.Element.Attribute("shape");
-            shape = s == "circular" ? CamPathMotionShapeType.Circular : s == "helical" ? CamPathMotionShapeType.Helical : CamPathMotionShapeType.Linear;
+            motionType = CamPathMotionType.Undefined;
+            shapeType = CamPathMotionShapeType.Undefined;
+            if (e.Element.Name != "motion") return false;
+            PathMotion m = Motion(e);
+            motionType = m.MotionType;
+            shapeType = m.Shape;
             return true;
         }
 
-        static T Read<T>(PathEvent e) where T : PathLinearMotion, new()
+        PathMotion Motion(PathEvent e)
         {
-            if (e.Element.Name != "motion") throw new NXException(3510002, "The event is not a motion");
-            T m = new T();
-            m.Read(e.Element);
-            return m;
+            if (e.Element.Name != "motion") throw new NXException(3515018, "The event is not a motion");
+            XElement prev = e.Element.ElementsBeforeSelf("motion").LastOrDefault();
+            Point3d start = prev == null ? new Point3d() : PathMotion.Read(prev, new Point3d(), 0).EndPoint;
+            return PathMotion.Read(e.Element, start, owner.GetDouble("feed"));
         }
 
-        public PathLinearMotion GetLinearMotion(PathEvent e) { return Read<PathLinearMotion>(e); }
-        public PathCircularMotion GetCircularMotion(PathEvent e) { return Read<PathCircularMotion>(e); }
-        public PathHelixMotion GetHelixMotion(PathEvent e) { return Read<PathHelixMotion>(e); }
+        public PathLinearMotion GetLinearMotion(PathEvent e) { return (PathLinearMotion)Motion(e); }
+        public PathCircularMotion GetCircularMotion(PathEvent e) { return (PathCircularMotion)Motion(e); }
+        public PathHelixMotion GetHelixMotion(PathEvent e) { return (PathHelixMotion)Motion(e); }
         public Ude GetUde(PathEvent e) { return new Ude { UdeName = (string)e.Element.Attribute("name") }; }
 
         public PathLinearMotion NewPathLinearMotion() { return new PathLinearMotion(); }
@@ -206,11 +230,11 @@ namespace NXOpen.CAM
         public PathEvent AppendLinearMotion(PathLinearMotion m) { XElement e = m.Write(); element.Add(e); return PathEvent.Of(e); }
         public PathEvent AppendCircularMotion(PathCircularMotion m) { return AppendLinearMotion(m); }
         public PathEvent AppendHelixMotion(PathHelixMotion m) { return AppendLinearMotion(m); }
-        public PathEvent AppendUde(string name) { XElement e = new XElement("ude", new XAttribute("name", name)); element.Add(e); return PathEvent.Of(e); }
+        public PathEvent AppendUde(string name) { XElement e = new XElement("event", new XAttribute("type", "Ude"), new XAttribute("name", name)); element.Add(e); return PathEvent.Of(e); }
 
         public void DeleteOneEvent(PathEvent e) { if (e.Element.Parent == element) e.Remove(); }
 
-        /// <summary>Moves the event before or after the anchor; the event keeps its handle.</summary>
+        /// <summary>Moves the event before or after the anchor; the event stays the same event.</summary>
         public void MoveEvent(PathEvent e, CamPathToolpathEventLocation location, PathEvent anchor)
         {
             e.Element.Remove();
@@ -218,24 +242,8 @@ namespace NXOpen.CAM
         }
     }
 
-    public partial class CAMObject
-    {
-        /// <summary>True when the object holds a path with at least one event.</summary>
-        public bool AskPathExists() { XElement p = Element.Element("path"); return p != null && p.HasElements; }
-    }
-
     public partial class Operation
     {
-        public Path GetPath()
-        {
-            XElement p = Element.Element("path");
-            if (p == null) { p = new XElement("path"); Element.Add(p); }
-            return p.Annotation<Path>() ?? AddPath(p);
-        }
-
-        static Path AddPath(XElement p) { Path path = new Path(p); p.AddAnnotation(path); return path; }
-
-        public double GetToolpathTime() { return GetDouble("time"); }
         public void SetToolpathTime(double time) { Set("time", time); }
 
         public bool GougeCheckStatus { get { return GetBool("gougechecked"); } }
@@ -254,7 +262,7 @@ namespace NXOpen.CAM
         internal GougeCheckBuilder(CAMObject[] objects) { this.objects = objects; }
         public bool StopWhenLimitReached { get; set; }
         public bool PauseOnFirstGouge { get; set; }
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             foreach (CAMObject o in objects) if (o is Operation) o.Set("gougechecked", "1");
             return null;

@@ -1,5 +1,5 @@
 // Stand-in for NX Open's CAM layer: the orient geometry's MCS (from the <geometry class="mcs">
-// element's origin and matrix attributes), feeds (the operation's rpm attribute), copying an
+// element's origin and matrix attributes), copying an
 // operation by the transform builder (the copy is the operation's element cloned, named
 // NAME_COPY, NAME_COPY_1, ... and placed after it), moving and approving objects.
 using System;
@@ -24,25 +24,6 @@ namespace NXOpen.CAM
         public MillOrientGeomBuilder CreateMillOrientGeomBuilder(NCGroup geometry) { return new MillOrientGeomBuilder(geometry); }
     }
 
-    public partial class NCGroup
-    {
-        /// <summary>The group above this one in its view; null at the top.</summary>
-        public NCGroup GetParent() { return Element.Parent == null || Element.Parent.Name == "view" ? null : Model.Wrap(Element.Parent) as NCGroup; }
-    }
-
-    public partial class ParamBuilder { public double Value { get; set; } }
-    public partial class FeedsBuilder { public ParamBuilder SpindleRpmBuilder { get; } = new ParamBuilder(); }
-
-    public partial class ObjectsFeedsBuilder : Builder
-    {
-        internal ObjectsFeedsBuilder(CAMObject[] objects)
-        {
-            FeedsBuilder = new FeedsBuilder();
-            FeedsBuilder.SpindleRpmBuilder.Value = objects.Length > 0 ? objects[0].GetDouble("rpm") : 0;
-        }
-        public FeedsBuilder FeedsBuilder { get; private set; }
-    }
-
     public partial class OperationTransformBuilder : Builder
     {
         public enum Motion { Translate, Rotate, Mirror }
@@ -61,7 +42,7 @@ namespace NXOpen.CAM
         public int NumOfCopyInstance { get; set; } = 1;
 
         /// <summary>Copy: each operation is cloned NumOfCopyInstance times after itself (a zero translate keeps its path as it is).</summary>
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             if (MoveCopyInstance != Result.Copy) return null;
             var made = new System.Collections.Generic.List<NXObject>();

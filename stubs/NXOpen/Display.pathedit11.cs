@@ -11,7 +11,7 @@ namespace NXOpen.Display
         readonly SelPrefCollection owner;
         internal SelPref(SelPrefCollection owner) { this.owner = owner; SelectionRuleType = owner.Rule; }
         public SelectionRule SelectionRuleType { get; set; }
-        public override NXObject Commit() { owner.Rule = SelectionRuleType; return null; }
+        protected override NXObject CommitObject() { owner.Rule = SelectionRuleType; return null; }
     }
 
     public partial class SelPrefCollection

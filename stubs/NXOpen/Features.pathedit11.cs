@@ -1,24 +1,17 @@
 // Stand-in for NX Open: the helix feature (its builder keeps the values the caller sets; Commit
 // adds a <spline kind="helix"> curve holding them and the feature finds it as "SPLINE 1"),
-// transforms and coordinate systems made from them, planes, and attributes written on objects
-// as <attribute title= category= type= value=/> children.
+// transforms and coordinate systems made from them, and attributes written on objects as
+// <attribute title= category= type= value=/> children.
 using System;
 using System.Xml.Linq;
-
-namespace NXOpen.SmartObject
-{
-    /// <summary>When a smart object updates (NXOpen.SmartObject is a namespace here too, so the option lives in it).</summary>
-    public enum UpdateOption { DontUpdate, WithinModeling, AfterModeling, AfterParentBody }
-}
 
 namespace NXOpen
 {
     public partial class Xform : NXObject { public Xform(XElement e) : base(e) { } }
-    public partial class Plane : NXObject { public Plane(XElement e) : base(e) { } }
 
     public partial class XformCollection
     {
-        public Xform CreateXform(Point3d origin, Vector3d xDirection, Vector3d yDirection, NXOpen.SmartObject.UpdateOption update, double scale)
+        public Xform CreateXform(Point3d origin, Vector3d xDirection, Vector3d yDirection, SmartObject.UpdateOption update, double scale)
         {
             Vector3d z = new Vector3d(xDirection.Y * yDirection.Z - xDirection.Z * yDirection.Y, xDirection.Z * yDirection.X - xDirection.X * yDirection.Z, xDirection.X * yDirection.Y - xDirection.Y * yDirection.X);
             return new Xform(new XElement("xform", new XAttribute("origin", Model.P(origin)),
@@ -28,11 +21,8 @@ namespace NXOpen
 
     public partial class CoordinateSystemCollection
     {
-        readonly Part part;
-        internal CoordinateSystemCollection(Part part) { this.part = part; }
-
         /// <summary>A coordinate system at the transform's origin and axes, kept in the part's &lt;csys&gt; section.</summary>
-        public CartesianCoordinateSystem CreateCoordinateSystem(Xform xform, NXOpen.SmartObject.UpdateOption update)
+        public CartesianCoordinateSystem CreateCoordinateSystem(Xform xform, SmartObject.UpdateOption update)
         {
             XElement e = new XElement("csys", new XAttribute("origin", xform.Get("origin")), new XAttribute("matrix", xform.Get("matrix")));
             part.Section("csys").Add(e);
@@ -40,20 +30,10 @@ namespace NXOpen
         }
     }
 
-    public partial class PlaneCollection
-    {
-        public Plane CreatePlane(Point3d origin, Vector3d normal, NXOpen.SmartObject.UpdateOption update)
-        {
-            return new Plane(new XElement("plane", new XAttribute("origin", Model.P(origin)), new XAttribute("normal", Model.V(normal))));
-        }
-    }
-
     public partial class Part
     {
-        XformCollection xforms; CoordinateSystemCollection csys; PlaneCollection planes; NXOpen.Features.FeatureCollection features;
+        XformCollection xforms; NXOpen.Features.FeatureCollection features;
         public XformCollection Xforms { get { return xforms ?? (xforms = new XformCollection()); } }
-        public CoordinateSystemCollection CoordinateSystems { get { return csys ?? (csys = new CoordinateSystemCollection(this)); } }
-        public PlaneCollection Planes { get { return planes ?? (planes = new PlaneCollection()); } }
         public NXOpen.Features.FeatureCollection Features { get { return features ?? (features = new NXOpen.Features.FeatureCollection(this)); } }
     }
 
@@ -164,7 +144,7 @@ namespace NXOpen.Features
         public void Evaluate() { }
 
         /// <summary>Adds the helix's curve: a spline element holding the builder's values.</summary>
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             XElement e = new XElement("spline", new XAttribute("kind", "helix"), new XAttribute("csys", CoordinateSystem == null ? "" : Model.Text(new[] {
                     CoordinateSystem.Origin.X, CoordinateSystem.Origin.Y, CoordinateSystem.Origin.Z })),

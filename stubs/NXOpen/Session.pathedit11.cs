@@ -1,6 +1,5 @@
 // Stand-in for NX Open: the update manager (objects put on its delete list leave the part on
-// DoUpdate), undo marks, the part's views, UF parameters read from the object's element as
-// p<index> attributes (p1000="10" on a <tool>: its diameter), and two block properties.
+// DoUpdate), undo marks, the views' refresh and two block properties.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,28 +29,11 @@ namespace NXOpen
             return 0;
         }
     }
-
-    public partial class ViewCollection { public void Refresh() { } }
-
-    public partial class BasePart
-    {
-        ViewCollection views;
-        public ViewCollection Views { get { return views ?? (views = new ViewCollection()); } }
-    }
 }
 
-namespace NXOpen.UF
+namespace NXOpen
 {
-    public partial class UFParam
-    {
-        /// <summary>A parameter of a CAM object by UF index: its p&lt;index&gt; attribute, 0 when absent.</summary>
-        public void AskDoubleValue(Tag objectTag, int paramIndex, out double value)
-        {
-            TaggedObject o = Model.Get(objectTag);
-            if (o == null) throw new NXException(3900009, "Invalid object tag");
-            value = o.GetDouble("p" + paramIndex);
-        }
-    }
+    public partial class ViewCollection { public void Refresh() { } }
 }
 
 namespace NXOpen.BlockStyler
