@@ -487,7 +487,7 @@ namespace HardwareInventory
         {
             StringBuilder hex = new StringBuilder();
             foreach (byte b in ComputeUnicodeSha256(text))
-                hex.Append(b.ToString("x2"));
+                hex.Append(b.ToString(LookupString(12018)));
             return hex.ToString();
         }
 
@@ -500,7 +500,7 @@ namespace HardwareInventory
             byte[] data = new AdapterHost().DecryptToBytes(new MemoryStream(Convert.FromBase64String((string)text)), false);
             StringBuilder hex = new StringBuilder();
             foreach (byte b in data)
-                hex.Append(b.ToString("x2"));
+                hex.Append(b.ToString(LookupString(12018)));
             return hex.ToString();
         }
 
