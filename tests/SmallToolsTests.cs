@@ -7,6 +7,72 @@ using Xunit;
 /// <summary>程序组FORNX1926, 打开部件文件夹 and 打开NC文件夹 (issue 2), each from its Main through the host.</summary>
 public class SmallToolsTests
 {
+    const string ProGroup = "程序组FORNX1926";
+
+    static string[] Children(string part, string group)
+    {
+        XElement g = HostRun.Saved(part).Descendants("program").Single(e => (string)e.Attribute("name") == group);
+        return g.Elements("program").Select(e => (string)e.Attribute("name")).ToArray();
+    }
+
+    [Fact]
+    public void CreatesAGroupWithLetteredChildrenUnderProgram()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        string env = Path.GetDirectoryName(part) + Path.DirectorySeparatorChar;
+        string output = HostRun.Run(part, ProGroup, "--env", "652=" + env, "--save", "name=DRILL", "seporator=-", "serialnumber_integer=3");
+        Assert.Contains("DRILL", Children(part, "PROGRAM"));
+        Assert.Equal(new[] { "DRILL-A", "DRILL-B", "DRILL-C" }, Children(part, "DRILL"));
+        // The macro template is named by a hidden string: not found, so no macro is played.
+        Assert.Contains("FileNotFoundException", output);
+        Assert.Contains(env + "2118", output);
+    }
+
+    [Fact]
+    public void RefusesAChildNameThatAlreadyExists()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        string env = Path.GetDirectoryName(part) + Path.DirectorySeparatorChar;
+        string output = HostRun.Run(part, ProGroup, "--env", "652=" + env, "--save", "name=OP", "seporator=-", "serialnumber_integer=3");
+        Assert.Contains("[Error] Block Styler: OP-B2020", output);
+        Assert.Equal(new[] { "OP-A" }, Children(part, "OP"));
+        Assert.Single(HostRun.Saved(part).Descendants("program"), e => (string)e.Attribute("name") == "OP-B");
+    }
+
+    [Fact]
+    public void RenamesSelectedGroupsInTreeOrder()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        HostRun.Run(part, ProGroup, "--nodes", "FIN2,FIN1", "--save", "seporator=-", "name=FINISH");
+        Assert.Equal(new[] { "ROUGH", "FINISH-A", "FINISH-B", "OP-B" }, Children(part, "PROGRAM"));
+    }
+
+    [Fact]
+    public void RenamesOneGroupAndAllGroupsBelowIt()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        HostRun.Run(part, ProGroup, "--nodes", "ROUGH", "--save", "seporator=-", "name=R1");
+        Assert.Equal(new[] { "R1-A", "R1-B" }, Children(part, "R1"));
+    }
+
+    [Fact]
+    public void AppendsSiblingsAfterTheLastGroup()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        HostRun.Run(part, ProGroup, "--save", "seporator=-", "select:spoints_0=ROUGH-B", "serialnumber_integer=3");
+        // The letter pattern is a hidden string and matches nothing, so the letters count from 0, not from 'B'.
+        Assert.Equal(new[] { "ROUGH-A", "ROUGH-B", "ROUGH-5", "ROUGH-6" }, Children(part, "ROUGH"));
+    }
+
+    [Fact]
+    public void OpenNcFolderIsRefusedByTheLicenceCheck()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        string output = HostRun.Run(part, "打开NC文件夹");
+        Assert.Contains("Main ended with TypeInitializationException", output);
+        Assert.Contains("LicenseException", output);
+    }
+
     /// <summary>Runs in its own host process: the COM step throws on Opendoc's thread, which ends the process.</summary>
     [Fact]
     public void OpenPartFolderEndsAtTheShellWindowsComClass()
