@@ -1,6 +1,5 @@
 // Stand-in for NX Open: drawing sheets, PDF printing and the object manager (PRINTPDF's calls).
-// Part file: <sheet name="SHT1" current="1"/> elements (anywhere under the part root) are the
-// drawing sheets; the one marked current="1" (else the first) is the current drawing.
+// Drawing sheets are the <sheet> elements of Drawings.cs; AskCurrentDrawing gives the current one.
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -71,10 +70,8 @@ namespace NXOpen.UF
         /// <summary>The work part's sheet marked current="1", else its first sheet, else Tag.Null.</summary>
         public void AskCurrentDrawing(out Tag drawing)
         {
-            if (!Model.Kinds.ContainsKey("sheet")) Model.Kinds["sheet"] = x => new NXOpen.Drawings.DraftingDrawingSheet(x);
-            var sheets = Session.GetSession().Parts.Work.Document.Root.Descendants("sheet").ToList();
-            XElement e = sheets.FirstOrDefault(s => (string)s.Attribute("current") == "1") ?? sheets.FirstOrDefault();
-            drawing = e == null ? Tag.Null : Model.Wrap(e).Tag;
+            XElement e = Session.GetSession().Parts.Work.CurrentSheetElement(false);
+            drawing = e == null ? Tag.Null : Model.WrapAs(e, x => new NXOpen.Drawings.DraftingDrawingSheet(x)).Tag;
         }
     }
 }
