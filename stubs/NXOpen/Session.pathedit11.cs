@@ -1,0 +1,43 @@
+// Stand-in for NX Open: the update manager (objects put on its delete list leave the part on
+// DoUpdate), undo marks, the views' refresh and two block properties.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NXOpen
+{
+    public partial class Session
+    {
+        public struct UndoMarkId { internal int Value; }
+
+        UpdateManager updateManager;
+        public UpdateManager UpdateManager { get { return updateManager ?? (updateManager = new UpdateManager()); } }
+        public UndoMarkId NewestVisibleUndoMark { get { return new UndoMarkId { Value = nextMark }; } }
+    }
+
+    public partial class UpdateManager
+    {
+        readonly List<TaggedObject> toDelete = new List<TaggedObject>();
+        public void ClearErrorList() { }
+        public void AddObjectsToDeleteList(TaggedObject[] objects) { toDelete.AddRange(objects); }
+
+        /// <summary>Deletes the listed objects: their elements leave the part file.</summary>
+        public int DoUpdate(Session.UndoMarkId mark)
+        {
+            foreach (TaggedObject o in toDelete) if (o.Element != null && o.Element.Parent != null) o.Element.Remove();
+            toDelete.Clear();
+            return 0;
+        }
+    }
+}
+
+namespace NXOpen
+{
+    public partial class ViewCollection { public void Refresh() { } }
+}
+
+namespace NXOpen.BlockStyler
+{
+    public partial class Toggle { public bool RetainValue { get; set; } }
+    public partial class CurveCollector { public string DefaultCurveRulesAsString { get; set; } }
+}
