@@ -114,7 +114,7 @@ public partial class 后处理程式单FORNX12
                 CamPathToolpathEventType eventType = fklmpath.GetToolpathEventType(go);
                 if (eventType == CamPathToolpathEventType.Motion)
                 {
-                    fklmpath.IsToolpathEventAMotion(go, ref motionType, ref shapeType);
+                    fklmpath.IsToolpathEventAMotion(go, out motionType, out shapeType);
                     if (shapeType == CamPathMotionShapeType.Linear)
                     {
                         PathLinearMotion linearMotion = fklmpath.GetLinearMotion(go);

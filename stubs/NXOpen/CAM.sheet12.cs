@@ -1,10 +1,9 @@
 // Stand-in for NX Open's CAM builders as the FORNX12 program sheet calls them: orient geometry
-// (MCS and fixture offset), operation builders (feeds, stocks, cutter compensation, drill cycle and
-// hole features), gouge check, post names and the part material.
+// (fixture offset), operation builders (feeds, stocks, cutter compensation, drill cycle and
+// hole features), post names and the part material.
 // Part-file schema added here:
-//   <geometry class="mcs" name= fixture="1"> <csys origin="x y z" xdir="x y z" ydir="x y z"/> ...
-//       the MCS of an orient geometry (no <csys>: the absolute one); fixture is its offset number
-//   <operation ... partstock= floorstock= wallstock= cutcom="0|1" stepover= gouges="0" ...>
+//   <geometry class="mcs" name= fixture="1" ...>   fixture is the MCS's fixture offset number
+//   <operation ... partstock= floorstock= wallstock= cutcom="0|1" stepover= ...>
 //       <hole depth= normal="x y z"/>...   the hole features of a drilling operation
 //   <cam material= posts="MILL_3_AXIS|...">  the part material and the postprocessors installed
 using System;
@@ -17,56 +16,14 @@ namespace NXOpen.CAM
     public partial class CAMSetup
     {
         public string GetPartMaterial() { return Get("material") ?? ""; }
-        public ObjectsFeedsBuilder CreateObjectsFeedsBuilder(CAMObject[] objects) { return CreateFeedsBuilder(objects); }
-        public GougeCheckBuilder CreateGougeCheckBuilder(CAMObject[] objects) { return new GougeCheckBuilder(objects); }
     }
 
-    /// <summary>The gouge check: Commit marks each operation checked, with the gouges its part file records.</summary>
-    public partial class GougeCheckBuilder : Builder
+    /// <summary>The orient geometry's fixture offset (its fixture attribute); Commit writes it back.</summary>
+    public partial class MillOrientGeomBuilder
     {
-        readonly CAMObject[] objects;
-        internal GougeCheckBuilder(CAMObject[] objects) { this.objects = objects; }
-        public bool CheckXayBridge { get; set; }
-        public bool CheckGougeAssembly { get; set; }
-        protected override NXObject CommitObject()
-        {
-            foreach (Operation op in objects.OfType<Operation>()) op.Set("gougechecked", "1");
-            return null;
-        }
-    }
-
-    public partial class GougeCheckResults
-    {
-        internal GougeCheckResults(int gouges) { NumberGouges = gouges; }
-        public int NumberGouges { get; private set; }
-    }
-
-    public partial class Operation
-    {
-        public bool GougeCheckStatus { get { return GetBool("gougechecked"); } }
-        public GougeCheckResults GougeCheckResults { get { return new GougeCheckResults(GetInt("gouges")); } }
-    }
-
-    public partial class NCGroupCollection
-    {
-        public MillOrientGeomBuilder CreateMillOrientGeomBuilder(NCGroup orientGeometry) { return new MillOrientGeomBuilder((OrientGeometry)orientGeometry); }
-    }
-
-    /// <summary>An orient geometry's MCS and fixture offset; Commit writes the offset back.</summary>
-    public partial class MillOrientGeomBuilder : Builder
-    {
-        readonly OrientGeometry mcs;
-        internal MillOrientGeomBuilder(OrientGeometry mcs)
-        {
-            this.mcs = mcs;
-            XElement csys = mcs.Element.Element("csys");
-            if (csys == null) { csys = new XElement("csys", new XAttribute("origin", "0 0 0")); mcs.Element.Add(csys); }
-            Mcs = Model.Wrap<CartesianCoordinateSystem>(csys);
-            FixtureOffsetBuilder = new FixtureOffsetBuilder { Value = mcs.GetInt("fixture") };
-        }
-        public CartesianCoordinateSystem Mcs { get; private set; }
-        public FixtureOffsetBuilder FixtureOffsetBuilder { get; private set; }
-        protected override NXObject CommitObject() { mcs.Set("fixture", FixtureOffsetBuilder.Value); return mcs; }
+        FixtureOffsetBuilder fixture;
+        public FixtureOffsetBuilder FixtureOffsetBuilder { get { return fixture ?? (fixture = new FixtureOffsetBuilder { Value = Mcs.GetInt("fixture") }); } }
+        protected override NXObject CommitObject() { if (fixture != null) Mcs.Set("fixture", fixture.Value); return null; }
     }
 
     /// <summary>The fixture offset number; the releases call it Value or OffsetNumber.</summary>
