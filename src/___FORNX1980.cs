@@ -63,11 +63,13 @@ public class 改刀号FORNX1980
             workPart = theSession.Parts.Work;
             camSetup = workPart.CAMSetup;
             lw = theSession.ListingWindow;
+            savefilename = System.Environment.GetEnvironmentVariable("appdata") + GetString(3792);
 
             theDlxFileName = "改刀号FORNX1980.dlx";
             theDialog = theUI.CreateDialog(theDlxFileName);
             // Registration of callback functions
             theDialog.AddApplyHandler(new BlockDialog.Apply(apply_cb));
+            theDialog.AddOkHandler(new BlockDialog.Ok(ok_cb));
             theDialog.AddUpdateHandler(new BlockDialog.Update(update_cb));
             theDialog.AddInitializeHandler(new BlockDialog.Initialize(initialize_cb));
             theDialog.AddDialogShownHandler(new BlockDialog.DialogShown(dialogShown_cb));

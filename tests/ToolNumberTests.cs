@@ -1,0 +1,69 @@
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+/// <summary>程序组FORNX11 (program groups) and the three 改刀号 (tool numbers) versions, run through the host.</summary>
+public class ToolNumberTests
+{
+    static string[] ProgramNames(string part)
+    {
+        return HostRun.Saved(part).Descendants("program").Select(e => (string)e.Attribute("name")).ToArray();
+    }
+
+    [Fact]
+    public void CreatesGroupWithNumberedOrLetteredChildrenThenStopsAtTheMacroTemplate()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        string output = HostRun.Run(part, "程序组FORNX11", "--save", "direction=转到程序组", "tdc_text=NEWG", "tsc_text=_", "start=2");
+        XElement created = HostRun.Saved(part).Descendants("program").Single(e => (string)e.Attribute("name") == "NEWG");
+        Assert.Equal("NC_PROGRAM", (string)created.Parent.Attribute("name"));
+        Assert.Equal(new[] { "NEWG_A", "NEWG_B" }, created.Elements("program").Select(e => (string)e.Attribute("name")));
+        // The macro template is named by a hidden string, so it is not found here.
+        Assert.Contains("FileNotFoundException", output);
+    }
+
+    [Fact]
+    public void ExistingNameIsRefusedAndNothingIsCreated()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        string output = HostRun.Run(part, "程序组FORNX11", "--save", "direction=转到程序组", "tdc_text=ROUGH", "start=2");
+        Assert.Contains("[Error] Message: ROUGH2020", output);
+        Assert.Equal(1, ProgramNames(part).Count(n => n == "ROUGH"));
+    }
+
+    [Fact]
+    public void RenamesSelectedGroupsInTreeOrderNotPickOrder()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        HostRun.Run(part, "程序组FORNX11", "--save", "select:group1=FINISH_B,FINISH_A", "direction=根据被选择点的顺序排列", "tdc_text=FIN", "tsc_text=_");
+        string[] names = ProgramNames(part);
+        Assert.Equal(new[] { "FIN_A", "FIN_B" }, names.Where(n => n.StartsWith("FIN")));
+        Assert.DoesNotContain("FINISH_A", names);
+    }
+
+    [Fact]
+    public void RenameRefusesANameUsedOutsideTheSelection()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        string output = HostRun.Run(part, "程序组FORNX11", "--save", "select:group1=ROUGH", "direction=根据被选择点的顺序排列", "tdc_text=FINISH_A");
+        Assert.Contains("FINISH_A2020", output);
+        Assert.Contains("ROUGH", ProgramNames(part));
+    }
+
+    [Fact]
+    public void AppendsSiblingGroupsBesideTheSelectedGroup()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        HostRun.Run(part, "程序组FORNX11", "--save", "select:group1=ROUGH_2", "direction=根据孔加工数量由多到少排列", "tsc_text=_", "start=2");
+        XElement rough = HostRun.Saved(part).Descendants("program").Single(e => (string)e.Attribute("name") == "ROUGH");
+        Assert.Equal(3, rough.Elements("program").Count());
+    }
+
+    [Fact]
+    public void ToolNumberVersionsAreLockedByTheLicenceCheck()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        foreach (string tool in new[] { "改刀号FORNX12", "改刀号FORNX1953", "改刀号FORNX1980" })
+            Assert.Contains("Main ended with TypeInitializationException", HostRun.Run(part, tool));
+    }
+}
