@@ -13,7 +13,7 @@ public class ToolNumberTests
     [Fact]
     public void CreatesGroupWithNumberedOrLetteredChildrenThenStopsAtTheMacroTemplate()
     {
-        string part = HostRun.CopySample("progroup.prt.xml");
+        string part = HostRun.CopySample("progroup11.prt.xml");
         string output = HostRun.Run(part, "程序组FORNX11", "--save", "direction=转到程序组", "tdc_text=NEWG", "tsc_text=_", "start=2");
         XElement created = HostRun.Saved(part).Descendants("program").Single(e => (string)e.Attribute("name") == "NEWG");
         Assert.Equal("NC_PROGRAM", (string)created.Parent.Attribute("name"));
@@ -25,7 +25,7 @@ public class ToolNumberTests
     [Fact]
     public void ExistingNameIsRefusedAndNothingIsCreated()
     {
-        string part = HostRun.CopySample("progroup.prt.xml");
+        string part = HostRun.CopySample("progroup11.prt.xml");
         string output = HostRun.Run(part, "程序组FORNX11", "--save", "direction=转到程序组", "tdc_text=ROUGH", "start=2");
         Assert.Contains("[Error] Message: ROUGH2020", output);
         Assert.Equal(1, ProgramNames(part).Count(n => n == "ROUGH"));
@@ -34,7 +34,7 @@ public class ToolNumberTests
     [Fact]
     public void RenamesSelectedGroupsInTreeOrderNotPickOrder()
     {
-        string part = HostRun.CopySample("progroup.prt.xml");
+        string part = HostRun.CopySample("progroup11.prt.xml");
         HostRun.Run(part, "程序组FORNX11", "--save", "select:group1=FINISH_B,FINISH_A", "direction=根据被选择点的顺序排列", "tdc_text=FIN", "tsc_text=_");
         string[] names = ProgramNames(part);
         Assert.Equal(new[] { "FIN_A", "FIN_B" }, names.Where(n => n.StartsWith("FIN")));
@@ -44,7 +44,7 @@ public class ToolNumberTests
     [Fact]
     public void RenameRefusesANameUsedOutsideTheSelection()
     {
-        string part = HostRun.CopySample("progroup.prt.xml");
+        string part = HostRun.CopySample("progroup11.prt.xml");
         string output = HostRun.Run(part, "程序组FORNX11", "--save", "select:group1=ROUGH", "direction=根据被选择点的顺序排列", "tdc_text=FINISH_A");
         Assert.Contains("FINISH_A2020", output);
         Assert.Contains("ROUGH", ProgramNames(part));
@@ -53,7 +53,7 @@ public class ToolNumberTests
     [Fact]
     public void AppendsSiblingGroupsBesideTheSelectedGroup()
     {
-        string part = HostRun.CopySample("progroup.prt.xml");
+        string part = HostRun.CopySample("progroup11.prt.xml");
         HostRun.Run(part, "程序组FORNX11", "--save", "select:group1=ROUGH_2", "direction=根据孔加工数量由多到少排列", "tsc_text=_", "start=2");
         XElement rough = HostRun.Saved(part).Descendants("program").Single(e => (string)e.Attribute("name") == "ROUGH");
         Assert.Equal(3, rough.Elements("program").Count());
@@ -62,7 +62,7 @@ public class ToolNumberTests
     [Fact]
     public void ToolNumberVersionsAreLockedByTheLicenceCheck()
     {
-        string part = HostRun.CopySample("progroup.prt.xml");
+        string part = HostRun.CopySample("progroup11.prt.xml");
         foreach (string tool in new[] { "改刀号FORNX12", "改刀号FORNX1953", "改刀号FORNX1980" })
             Assert.Contains("Main ended with TypeInitializationException", HostRun.Run(part, tool));
     }
