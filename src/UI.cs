@@ -1,5 +1,7 @@
 using NXOpen;
 using NXOpen.Assemblies;
+using Preferences = NXOpen.Preferences;
+using SmartObject = NXOpen.SmartObject;
 using NXOpen.BlockStyler;
 using NXOpen.Drawings;
 using NXOpen.UF;

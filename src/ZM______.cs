@@ -5,6 +5,8 @@ using NXOpen.Drawings;
 using NXOpen.Utilities;
 using NXOpen.UF;
 using NXOpen.Assemblies;
+using Preferences = NXOpen.Preferences;
+using SmartObject = NXOpen.SmartObject;
 
 public partial class 后处理程式单FORNX12
 {

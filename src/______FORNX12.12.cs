@@ -10,6 +10,7 @@ using NXOpen.CAM;
 using NXOpen.Annotations;
 using NXOpen.Drafting;
 using NXOpen.GeometricUtilities;
+using SmartObject = NXOpen.SmartObject;
 
 /// <summary>
 /// The job-info values the imformation dialog hands back; style is the sheet layout chosen in the

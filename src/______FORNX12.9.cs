@@ -8,6 +8,7 @@ using NXOpen.Utilities;
 using System;
 using NXOpen.Preferences;
 using System.Windows.Forms;
+using SmartObject = NXOpen.SmartObject;
 public partial class 后处理程式单FORNX12
 {
     /// <summary>

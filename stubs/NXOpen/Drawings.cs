@@ -296,7 +296,7 @@ namespace NXOpen.Drawings
 
     public partial class ViewPlacementBuilder : TaggedObject
     {
-        public enum Method { None, Horizontally, Vertically, PerpendicularToLine, Overlay, Infer }
+        public enum Method { None, Horizontally, Vertically, PerpendicularToLine, Overlay, Infer, PerpendicularToHingeLine }
         public enum Option { ModelPoint, ViewCenter }
         public Method AlignmentMethod { get; set; }
         public Option AlignmentOption { get; set; }
@@ -415,10 +415,10 @@ namespace NXOpen.Assemblies
 namespace NXOpen.Annotations
 {
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
-    public enum LeaderSide { Default, Left, Right }
+    public enum LeaderSide { Default, Left, Right, Inferred }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol }
-    public enum OrdinateLineArrowDisplayOption { None, Arrow }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, WithAxisLabel }
+    public enum OrdinateLineArrowDisplayOption { None, Arrow, NoLineOrArrow }
     public enum NarrowDisplayOption { None, Leader }
 
     public partial class Annotation : DisplayableObject
@@ -453,7 +453,7 @@ namespace NXOpen.Annotations
 
     public partial class PlaneBuilder : TaggedObject
     {
-        public enum PlaneMethodType { InferFromContext, XyPlane, XzPlane, YzPlane, ModelView }
+        public enum PlaneMethodType { InferFromContext, XyPlane, XzPlane, YzPlane, ModelView, Drawing }
         public PlaneMethodType PlaneMethod { get; set; }
     }
 
@@ -521,7 +521,7 @@ namespace NXOpen.Annotations
 
     public partial class LeaderData : TaggedObject
     {
-        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, None }
+        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, None, Dot }
         public double StubSize { get; set; }
         public ArrowheadType Arrowhead { get; set; }
         public LeaderVerticalAttachment VerticalAttachment { get; set; }
