@@ -211,6 +211,18 @@ public partial class 工件摆正FORNX12
     {
         ((NXOpen.Session)session).CleanUpFacetedFacesAndEdges();
     }
+    internal static object LookupObject(int key)
+    {
+        return Resources2.StringTable.GetString(key);
+    }
+    internal static object CreateXformFromObject(object xforms, object obj, NXOpen.SmartObject.UpdateOption updateOption)
+    {
+        return ((NXOpen.XformCollection)xforms).CreateXform((NXOpen.NXObject)obj, updateOption);
+    }
+    internal static NXOpen.Matrix3x3 GetXformOrientation(object xform)
+    {
+        return ((NXOpen.Xform)xform).Orientation;
+    }
 }
 
 public static class DoubleExtensions2

@@ -197,4 +197,7 @@ public partial class 工件摆正FORNX11
         ufSession.Mtx4.Vec3Multiply(target, transform, result);
         return result;
     }
+
+    /// <summary>The class's name for the string-table lookup.</summary>
+    private static string GetStringById(int key) { return Resources2.StringTable.GetString(key); }
 }

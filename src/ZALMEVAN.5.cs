@@ -148,7 +148,7 @@ public partial class 工件摆正FORNX1872
             test = new 工件摆正FORNX1872();
             // Any exception thrown while building or showing the dialog goes to the catch below
             // and is shown as an NX error box instead of reaching the host.
-            ShowWorkpieceDialog(test);
+            test.Show();
         }
         catch(Exception ex)
         {

@@ -87,6 +87,23 @@ public partial class 工件摆正FORNX1953
 
     internal static 工件摆正FORNX1953 Instance;
 
+    public 工件摆正FORNX1953()
+    {
+        InitializeSession();
+        Session = (NXOpen.Session)GetNXSession();
+        UfSession = (NXOpen.UF.UFSession)GetUFSession();
+        SetJournalState6(GetUFPs(UfSession), 0);
+        UserInterface = NXOpen.UI.GetUI();
+        WorkPart = (NXOpen.Part)GetWorkPart(GetParts(Session));
+        partName = (string)GetHostObject(5318);
+        Dialog = UserInterface.CreateDialog(partName);
+        AddApplyHandler14(Dialog, new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
+        AddOkHandler12(Dialog, new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));
+        AddUpdateHandler11(Dialog, new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
+        AddInitializeHandler10(Dialog, new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));
+        AddDialogShownHandler13(Dialog, new NXOpen.BlockStyler.BlockDialog.DialogShown(dialogShown_cb));
+    }
+
     public static void Main()
     {
         // Declared outside the try so the finally block can dispose whatever was built, even when

@@ -4,6 +4,7 @@ using System.Management;
 using System.Windows.Forms;
 using NXOpen;
 using NXOpen.BlockStyler;
+using Button = NXOpen.BlockStyler.Button;
 using NXOpen.UF;
 using System.Xml; // 导入 System.Xml 命名空间
 
@@ -186,6 +187,24 @@ public partial class 工件摆正FORNX11
         }
 
         #endregion
+    }
+
+    //------------------------------------------------------------------------------
+    // Constructor: the dialog file is named after the class
+    //------------------------------------------------------------------------------
+    public 工件摆正FORNX11()
+    {
+        nxSession = Session.GetSession();
+        nxUi = UI.GetUI();
+        ufSession = UFSession.GetUFSession();
+        workPart = nxSession.Parts.Work;
+        workpieceLabel = "工件摆正FORNX11.dlx";
+        dialog = nxUi.CreateDialog(workpieceLabel);
+        dialog.AddApplyHandler(new BlockDialog.Apply(apply_cb));
+        dialog.AddOkHandler(new BlockDialog.Ok(ok_cb));
+        dialog.AddUpdateHandler(new BlockDialog.Update(update_cb));
+        dialog.AddInitializeHandler(new BlockDialog.Initialize(initialize_cb));
+        dialog.AddDialogShownHandler(new BlockDialog.DialogShown(dialogShown_cb));
     }
     #endregion
 

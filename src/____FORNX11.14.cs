@@ -95,7 +95,7 @@ public partial class 工件摆正FORNX11
 					faceCsys.GetDirections(out xDirection, out yDirection);
 					// The face normal is taken as Z. Every side face and edge below is tested
 					// against it.
-					Vector3d zDirection = CrossProduct(xDirection, yDirection);
+					Vector3d zDirection = GetVec_CrossProduct(xDirection, yDirection);
 					Face[] faces = body.GetFaces();
 					List<Face> sideFaces = new List<Face>();
 					foreach (Face bodyFace in faces)
@@ -107,7 +107,7 @@ public partial class 工件摆正FORNX11
 							Xform faceXform = workPart.Xforms.CreateXform(bodyFace, SmartObject.UpdateOption.WithinModeling);
 							Vector3d faceXDirection = new Vector3d(faceXform.Orientation.Xx, faceXform.Orientation.Xy, faceXform.Orientation.Xz);
 							double product = Get_multiply(faceXDirection, zDirection);
-							if (IsEqual(product, 0.0))
+							if (DoubleExtensions.Eq(product, 0.0))
 							{
 								sideFaces.Add(bodyFace);
 							}
@@ -131,7 +131,7 @@ public partial class 工件摆正FORNX11
 								edge.GetVertices(out edgeStart, out edgeEnd);
 								Vector3d edgeVector = GetVec_PoiToPoi(edgeStart, edgeEnd);
 								double edgeProduct = Get_multiply(edgeVector, zDirection);
-								if (LicenseChecker.IsApproximatelyEqual(edgeProduct, 0.0))
+								if (DoubleExtensions.Eq(edgeProduct, 0.0))
 								{
 									longestLength = edge.GetLength();
 									longestEdge = edge;
@@ -146,12 +146,12 @@ public partial class 工件摆正FORNX11
 						Point3d startPoint;
 						Point3d endPoint;
 						longestEdge.GetVertices(out startPoint, out endPoint);
-						Vector3d edgeDirection = GetPointDirection(startPoint, endPoint);
-						edgeDirection = GetUnitVector(edgeDirection);
+						Vector3d edgeDirection = GetVec_PoiToPoi(startPoint, endPoint);
+						edgeDirection = GetVec_standard(edgeDirection);
 						// An edge pointing exactly along absolute -X is flipped to +X, so an
 						// already-square body does not come out turned 180°. (-1,0,0) becomes
 						// (1,0,0).
-						if (IsEqual(edgeDirection.X, -1.0) && LicenseChecker.IsApproximatelyEqual(edgeDirection.Y, 0.0) && IsEqual(edgeDirection.Z, 0.0))
+						if (DoubleExtensions.Eq(edgeDirection.X, -1.0) && DoubleExtensions.Eq(edgeDirection.Y, 0.0) && DoubleExtensions.Eq(edgeDirection.Z, 0.0))
 						{
 							edgeDirection = GetVec_reverse(edgeDirection);
 						}
@@ -160,11 +160,11 @@ public partial class 工件摆正FORNX11
 						if (lengths[1] > lengths[0])
 						{
 							xDirection = GetVec_CrossProduct(zDirection, xDirection);
-							yDirection = CrossProduct(zDirection, yDirection);
+							yDirection = GetVec_CrossProduct(zDirection, yDirection);
 						}
 						// An edge direction that is not perpendicular to X replaces X. Y is
 						// rebuilt as Z×X so the axes stay right-handed and orthogonal.
-						if (!IsEqual(GetDotProduct(edgeDirection, xDirection), 0.0))
+						if (!DoubleExtensions.Eq(Get_multiply(edgeDirection, xDirection), 0.0))
 						{
 							xDirection = edgeDirection;
 							yDirection = GetVec_CrossProduct(zDirection, xDirection);
@@ -186,18 +186,18 @@ public partial class 工件摆正FORNX11
 					// If the new system already coincides with the absolute one within tolerance,
 					// nothing is moved. This avoids an empty transform on a body that is already
 					// placed.
-					bool needsTransform = !(IsEqual(faceCsys.Origin.X, 0.0)
-						&& IsEqual(faceCsys.Origin.Y, 0.0)
-						&& IsEqual(faceCsys.Origin.Z, 0.0)
-						&& IsEqual(faceCsys.Orientation.Element.Xx, 1.0)
-						&& IsEqual(faceCsys.Orientation.Element.Xy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(faceCsys.Orientation.Element.Xz, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(faceCsys.Orientation.Element.Yx, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(faceCsys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(faceCsys.Orientation.Element.Yz, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(faceCsys.Orientation.Element.Zx, 0.0)
-						&& IsEqual(faceCsys.Orientation.Element.Zy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(faceCsys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(faceCsys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(faceCsys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						// The body and any extra objects are moved with the same system, so they
@@ -222,7 +222,7 @@ public partial class 工件摆正FORNX11
 					foreach (Body partBody in bodies)
 					{
 						int layer = partBody.Layer;
-						if (workPart.Layers.GetState(layer) != Layer.State.Hidden && !partBody.IsBlanked)
+						if (workPart.Layers.GetState(layer) != NXOpen.Layer.State.Hidden && !partBody.IsBlanked)
 						{
 							visibleBodies.Add(partBody);
 						}
@@ -258,18 +258,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(LicenseChecker.IsApproximatelyEqual(csys.Origin.X, 0.0)
-						&& IsEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Xy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yy, 1.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Yz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -304,18 +304,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(IsEqual(csys.Origin.X, 0.0)
-						&& IsEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& IsEqual(csys.Orientation.Element.Xy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Xz, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Yx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yy, 1.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Yz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zx, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -349,18 +349,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(IsEqual(csys.Origin.X, 0.0)
-						&& IsEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& IsEqual(csys.Orientation.Element.Xy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Xz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yx, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(csys.Orientation.Element.Yz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -394,18 +394,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(IsEqual(csys.Origin.X, 0.0)
-						&& IsEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& IsEqual(csys.Orientation.Element.Xy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(csys.Orientation.Element.Yz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zx, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -439,18 +439,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(LicenseChecker.IsApproximatelyEqual(csys.Origin.X, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& IsEqual(csys.Orientation.Element.Xy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yx, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(csys.Orientation.Element.Yz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -484,18 +484,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(IsEqual(csys.Origin.X, 0.0)
-						&& IsEqual(csys.Origin.Y, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& IsEqual(csys.Orientation.Element.Xy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(csys.Orientation.Element.Yz, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zx, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -560,18 +560,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(IsEqual(csys.Origin.X, 0.0)
-						&& IsEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Xy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Xz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(csys.Orientation.Element.Yz, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zx, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -605,18 +605,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(IsEqual(csys.Origin.X, 0.0)
-						&& IsEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& IsEqual(csys.Orientation.Element.Xy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xz, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Yx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(csys.Orientation.Element.Yz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -650,18 +650,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(IsEqual(csys.Origin.X, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Xy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(csys.Orientation.Element.Yz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);
@@ -695,18 +695,18 @@ public partial class 工件摆正FORNX11
 					Matrix3x3 orientation = csys.Orientation.Element;
 					Xform alignedXform = workPart.Xforms.CreateXform(origin, orientation, SmartObject.UpdateOption.WithinModeling, 1.0);
 					csys = workPart.CoordinateSystems.CreateCoordinateSystem(alignedXform, SmartObject.UpdateOption.WithinModeling);
-					bool needsTransform = !(IsEqual(csys.Origin.X, 0.0)
-						&& IsEqual(csys.Origin.Y, 0.0)
-						&& IsEqual(csys.Origin.Z, 0.0)
-						&& IsEqual(csys.Orientation.Element.Xx, 1.0)
-						&& IsEqual(csys.Orientation.Element.Xy, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Xz, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yx, 0.0)
-						&& IsEqual(csys.Orientation.Element.Yy, 1.0)
-						&& IsEqual(csys.Orientation.Element.Yz, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zx, 0.0)
-						&& LicenseChecker.IsApproximatelyEqual(csys.Orientation.Element.Zy, 0.0)
-						&& IsEqual(csys.Orientation.Element.Zz, 1.0));
+					bool needsTransform = !(DoubleExtensions.Eq(csys.Origin.X, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Y, 0.0)
+						&& DoubleExtensions.Eq(csys.Origin.Z, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xx, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Xz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yy, 1.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Yz, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zx, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zy, 0.0)
+						&& DoubleExtensions.Eq(csys.Orientation.Element.Zz, 1.0));
 					if (needsTransform)
 					{
 						Transfrom((NXObject)targetBody, csys);

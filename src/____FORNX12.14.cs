@@ -127,9 +127,12 @@ public partial class 工件摆正FORNX12
         // The dialog is built from the .dlx file named in savedMessage, so that file must be
         // findable by NX when the dialog is constructed, or construction throws and Main reports
         // it.
-        theDialog = session.Parts.Work.BlockStyler.CreateBlockDialog(savedMessage);
-        theDialog.AddApplyHandler(new BlockDialog.ApplyHandler(apply_cb));
-        theDialog.AddInitializeHandler(new BlockDialog.InitializeHandler(initialize_cb));
+        workPart = session.Parts.Work;
+        theDialog = ui.CreateDialog(savedMessage);
+        theDialog.AddApplyHandler(new BlockDialog.Apply(apply_cb));
+        theDialog.AddOkHandler(new BlockDialog.Ok(OnOkPressed));
+        theDialog.AddUpdateHandler(new BlockDialog.Update(update_cb));
+        theDialog.AddInitializeHandler(new BlockDialog.Initialize(initialize_cb));
         theDialog.AddDialogShownHandler(new BlockDialog.DialogShown(dialogShown_cb));
     }
     public static int GetUnloadOption(string arg)

@@ -257,7 +257,7 @@ public partial class 工件摆正FORNX1872
                         // Only bodies on non-hidden layers that are not blanked are counted. The
                         // target is highlighted only when other visible bodies could be mistaken
                         // for it.
-                        if (workPart.Layers.GetState(body_temp.Layer) != Layer.State.Hidden && !body_temp.IsBlanked)
+                        if (workPart.Layers.GetState(body_temp.Layer) != NXOpen.Layer.State.Hidden && !body_temp.IsBlanked)
                         {
                             visibleBodies.Add(body_temp);
                         }

@@ -24,9 +24,9 @@ public partial class 工件摆正FORNX1872
         gridpoint[2] = (double)input.Z;
 
         double[] gridpoint1 = new double[3];
-        // Mtx4.Multiply takes the point as a 3-element array and writes the transformed point into
+        // Mtx4.Vec3Multiply takes the point as a 3-element array and writes the transformed point into
         // gridpoint1, so input is left unchanged.
-        ufSession.Mtx4.Multiply(gridpoint, transform, gridpoint1);
+        ufSession.Mtx4.Vec3Multiply(gridpoint, transform, gridpoint1);
 
         ret.X = gridpoint1[0];
         ret.Y = gridpoint1[1];

@@ -191,7 +191,7 @@ public partial class 工件摆正FORNX1953
                 List<Body> visibleBodies = new List<Body>();
                 foreach (Body partBody in WorkPart.Bodies.ToArray())
                 {
-                    if (WorkPart.Layers.GetState(partBody.Layer) != Layer.State.Hidden && !partBody.IsBlanked)
+                    if (WorkPart.Layers.GetState(partBody.Layer) != NXOpen.Layer.State.Hidden && !partBody.IsBlanked)
                     {
                         visibleBodies.Add(partBody);
                     }

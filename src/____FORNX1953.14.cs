@@ -280,6 +280,30 @@ public partial class 工件摆正FORNX1953
     {
         Resources2.StringTable.tmZ7eFaeQH();
     }
+    internal static void A3AgbJb5BxiTIfwnGDdd()
+    {
+        LicenseRuntime.ModuleLoader.kLjw4iIsCLsZtxc4lksN0j();
+    }
+    internal static RuntimeTypeHandle GetTypeHandle(int token)
+    {
+        return Constants.TokenResolver.BOH5nICkW3Rhd(token);
+    }
+    internal static void ValidateLicense(Type type)
+    {
+        System.ComponentModel.LicenseManager.Validate(type);
+    }
+    internal static void RunModuleInit()
+    {
+        ConfigurationHost.ModuleInitializer.igV5nIZzpluND();
+    }
+    internal static void CsysToCsysTransform(object mtx4, double[] fromOrigin, double[] fromXAxis, double[] fromYAxis, double[] toOrigin, double[] toXAxis, double[] toYAxis, double[] matrix)
+    {
+        ((UFMtx4)mtx4).CsysToCsys(fromOrigin, fromXAxis, fromYAxis, toOrigin, toXAxis, toYAxis, matrix);
+    }
+    internal static void AddUpdateHandler11(object dialog, object handler)
+    {
+        ((NXOpen.BlockStyler.BlockDialog)dialog).AddUpdateHandler((NXOpen.BlockStyler.BlockDialog.Update)handler);
+    }
     internal static object GetNXSession()
     {
         return NXOpen.Session.GetSession();
@@ -356,7 +380,7 @@ public partial class 工件摆正FORNX1953
         // A null value converts to 0 rather than throwing.
         return Convert.ToInt32(value);
     }
-    internal static NXOpen.Selection.Response ShowBlockDialog(object dialog)
+    internal static NXOpen.BlockStyler.BlockDialog.DialogResponse ShowBlockDialog(object dialog)
     {
         return ((NXOpen.BlockStyler.BlockDialog)dialog).Show();
     }

@@ -38,7 +38,7 @@ public partial class 工件摆正FORNX1872
         return System.Convert.ToInt32(value);
     }
 
-    internal static NXOpen.Selection.Response ShowBlockDialog(object dialog)
+    internal static NXOpen.BlockStyler.BlockDialog.DialogResponse ShowBlockDialog(object dialog)
     {
         return ((NXOpen.BlockStyler.BlockDialog)dialog).Show();
     }
@@ -148,6 +148,79 @@ public partial class 工件摆正FORNX1872
     internal static object GetObjectByTag(NXOpen.Tag tag)
     {
         return NXOpen.Utilities.NXObjectManager.Get(tag);
+    }
+
+    /// <summary>
+    /// The same name with a string id is the class's string-table lookup.
+    /// </summary>
+    internal static object GetObjectByTag(int key)
+    {
+        return Resources2.StringTable.GetString(key);
+    }
+
+    internal static void ClearSessionCache()
+    {
+        Resources2.StringTable.tmZ7eFaeQH();
+    }
+
+    internal static object GetNXSession()
+    {
+        return NXOpen.Session.GetSession();
+    }
+
+    internal static object GetUFSession()
+    {
+        return NXOpen.UF.UFSession.GetUFSession();
+    }
+
+    internal static object GetUFPs(object ufSession)
+    {
+        return ((NXOpen.UF.UFSession)ufSession).Ps;
+    }
+
+    internal static void SetJournalState5(object ufPs, int state)
+    {
+        ((NXOpen.UF.UFPs)ufPs).SetJournalState(state);
+    }
+
+    internal static object GetUI()
+    {
+        return NXOpen.UI.GetUI();
+    }
+
+    internal static object GetParts(object session)
+    {
+        return ((NXOpen.Session)session).Parts;
+    }
+
+    internal static object GetWorkPart(object parts)
+    {
+        return ((NXOpen.PartCollection)parts).Work;
+    }
+
+    internal static object CreateDialog13(object ui, object dialogName)
+    {
+        return ((NXOpen.UI)ui).CreateDialog((string)dialogName);
+    }
+
+    internal static void AddApplyHandler13(object dialog, object handler)
+    {
+        ((NXOpen.BlockStyler.BlockDialog)dialog).AddApplyHandler((NXOpen.BlockStyler.BlockDialog.Apply)handler);
+    }
+
+    internal static void AddUpdateHandler9(object dialog, object handler)
+    {
+        ((NXOpen.BlockStyler.BlockDialog)dialog).AddUpdateHandler((NXOpen.BlockStyler.BlockDialog.Update)handler);
+    }
+
+    internal static void AddInitializeHandler9(object dialog, object handler)
+    {
+        ((NXOpen.BlockStyler.BlockDialog)dialog).AddInitializeHandler((NXOpen.BlockStyler.BlockDialog.Initialize)handler);
+    }
+
+    internal static void AddDialogShownHandler12(object dialog, object handler)
+    {
+        ((NXOpen.BlockStyler.BlockDialog)dialog).AddDialogShownHandler((NXOpen.BlockStyler.BlockDialog.DialogShown)handler);
     }
 
     internal static object GetPartBodies(object part)

@@ -156,7 +156,7 @@ public partial class 工件摆正FORNX12
                 Matrix3x3 orientation = faceCsys.Orientation.Element;
                 Vector3d xDir, yDir;
                 faceCsys.GetDirections(out xDir, out yDir);
-                Vector3d zDir = CrossProduct(xDir, yDir);
+                Vector3d zDir = GetVec_CrossProduct(xDir, yDir);
 
                 List<Face> planarFaces = new List<Face>();
                 foreach (Face candidate in body.GetFaces())
@@ -170,7 +170,7 @@ public partial class 工件摆正FORNX12
                     Vector3d faceAxis = new Vector3d(candidateOrientation.Xx, candidateOrientation.Xy, candidateOrientation.Xz);
                     // Keeps planar faces whose first orientation row is perpendicular to the face
                     // normal, so their edges can lie in the picked face's plane.
-                    if (DoubleExtensions.Eq(Multiply(faceAxis, zDir), 0d))
+                    if (DoubleExtensions.Eq(Get_multiply(faceAxis, zDir), 0d))
                     {
                         planarFaces.Add(candidate);
                     }
@@ -186,7 +186,7 @@ public partial class 工件摆正FORNX12
                         {
                             Point3d start, end;
                             edge.GetVertices(out start, out end);
-                            Vector3d edgeDir = PoiToPoiVector(start, end);
+                            Vector3d edgeDir = GetVec_PoiToPoi(start, end);
                             // Only straight edges perpendicular to the normal count, so the chosen
                             // edge can serve as an in-plane X axis.
                             if (DoubleExtensions.Eq(Get_multiply(edgeDir, zDir), 0d))
@@ -202,26 +202,26 @@ public partial class 工件摆正FORNX12
                 {
                     Point3d start, end;
                     longestEdge.GetVertices(out start, out end);
-                    Vector3d edgeDir = Standardize(PoiToPoiVector(start, end));
+                    Vector3d edgeDir = GetVec_standard(GetVec_PoiToPoi(start, end));
                     // An edge pointing exactly along -X is flipped so the result does not rotate
                     // the part by half a turn.
                     if (DoubleExtensions.Eq(edgeDir.X, -1d) && DoubleExtensions.Eq(edgeDir.Y, 0d) && DoubleExtensions.Eq(edgeDir.Z, 0d))
                     {
-                        edgeDir = Reverse(edgeDir);
+                        edgeDir = GetVec_reverse(edgeDir);
                     }
                     // When the Y extent exceeds the X extent, the axes are turned in-plane so the
                     // longer side tends to lie along X.
                     if (lengths[1] > lengths[0])
                     {
                         xDir = GetVec_CrossProduct(zDir, xDir);
-                        yDir = CrossProduct(zDir, yDir);
+                        yDir = GetVec_CrossProduct(zDir, yDir);
                     }
                     // An edge perpendicular to the current X is not used. Otherwise the edge
                     // becomes X, and Y is rebuilt from Z and X to keep a right-handed frame.
-                    if (!DoubleExtensions.Eq(Multiply(edgeDir, xDir), 0d))
+                    if (!DoubleExtensions.Eq(Get_multiply(edgeDir, xDir), 0d))
                     {
                         xDir = edgeDir;
-                        yDir = CrossProduct(zDir, xDir);
+                        yDir = GetVec_CrossProduct(zDir, xDir);
                     }
                     orientation = new Matrix3x3
                     {

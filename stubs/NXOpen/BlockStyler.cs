@@ -191,6 +191,7 @@ namespace NXOpen.BlockStyler
                 case "SelectObject": return new SelectObject(d, e);
                 case "FolderSelection": return new FolderSelection(d, e);
                 case "ListBox": return new ListBox(d, e);
+                case "FaceCollector": return new FaceCollector(d, e);
                 default: return new UIBlock(d, e);
             }
         }

@@ -35,6 +35,7 @@ namespace NXOpen
             Kinds["geometry:mcs"] = e => new NXOpen.CAM.OrientGeometry(e);
             Kinds["tool"] = e => new NXOpen.CAM.Tool(e);
             Kinds["operation"] = e => new NXOpen.CAM.Operation(e);
+            RegisterGeometry();
         }
     }
 }
