@@ -8,10 +8,11 @@
 //     <face name type="planar|cylindrical|..." normal="x y z" [xdir="x y z"]>   outward normal
 //       <edge name type="linear|circular|..." start="x y z" end="x y z" [length]/>
 //   <feature name type="BLOCK|EXTRACT_FACE|...">       the part's features (workPart.Features)
-//   <point name xyz="x y z"/>, <line name start end/>, <csys name origin xdir ydir/>: other objects;
-//     a move rewrites every point attribute (start end xyz origin center) and every direction
-//     attribute (normal xdir ydir axis) of the moved element and of all elements inside it.
-//   <wcs origin xdir ydir/>                              the work coordinate system (else absolute)
+//   <point name xyz="x y z"/>, <line name start end/>, <csys name origin matrix/>: other objects;
+//     a move rewrites every point attribute (start end xyz origin center), every direction
+//     attribute (normal xdir ydir axis) and the rows of a matrix attribute ("xx xy xz yx yy yz zx zy zz")
+//     of the moved element and of all elements inside it.
+//   <csys>, <wcs>: see Geometry.sheet1953.cs (origin and matrix; the WCS is absolute when absent).
 //   <layer number state="Hidden|Visible|Selectable|WorkLayer"/>   layer states (else Selectable)
 //   <component name part="file.prt.xml">                 a child of the root component; its part
 //     <attribute title value/>                           file lies beside the work part's file
@@ -39,7 +40,6 @@ namespace NXOpen
             Kinds["point"] = e => new Point(e);
             Kinds["line"] = e => new Line(e);
             Kinds["csys"] = e => new CartesianCoordinateSystem(e);
-            Kinds["wcs"] = e => new CartesianCoordinateSystem(e);
             Kinds["feature"] = e => ((string)e.Attribute("type") ?? "") == "EXTRACT_FACE" ? new ExtractFace(e) : (NXObject)new Feature(e);
             Kinds["component"] = e => new NXOpen.Assemblies.Component(e);
         }
@@ -106,6 +106,9 @@ namespace NXOpen
                     if (x.Attribute(a) != null) x.SetAttributeValue(a, Model.Text(Apply(m, Model.Doubles((string)x.Attribute(a)), false)));
                 foreach (string a in DirectionAttributes)
                     if (x.Attribute(a) != null) x.SetAttributeValue(a, Model.Text(Apply(m, Model.Doubles((string)x.Attribute(a)), true)));
+                double[] rows = Model.Doubles((string)x.Attribute("matrix"));
+                if (rows.Length == 9)
+                    x.SetAttributeValue("matrix", Model.Text(Enumerable.Range(0, 3).SelectMany(i => Apply(m, new[] { rows[3 * i], rows[3 * i + 1], rows[3 * i + 2] }, true))));
             }
         }
 
@@ -137,17 +140,16 @@ namespace NXOpen
         public void Dispose() { }
     }
 
-    /// <summary>A class, as in NX (so "using NXOpen.SmartObject;" does not stand: write "using static").</summary>
+    /// <summary>A class, as in NX (so "using NXOpen.SmartObject;" does not stand: "using static NXOpen.SmartObject;" does).</summary>
     public partial class SmartObject : DisplayableObject
     {
         public SmartObject(XElement element) : base(element) { }
-        public enum UpdateOption { DontUpdate, WithinModeling, AfterModeling, AfterParentBody }
+        public enum UpdateOption { DontUpdate, WithinModeling, AfterModeling, AfterParentBody, Mixed }
     }
 
-    public partial class Point : SmartObject
+    public partial class Point
     {
         public Point(XElement element) : base(element) { }
-        public Point3d Coordinates { get { return Geom.P(GetDoubles("xyz")); } }
     }
 
     public partial class Line : DisplayableObject
@@ -211,45 +213,19 @@ namespace NXOpen
         }
     }
 
-    public partial class NXMatrix : NXObject
+
+    /// <summary>A frame as arrays: the rows of its matrix (X, Y, Z) and its origin.</summary>
+    public partial class CoordinateSystem
     {
-        public NXMatrix(Matrix3x3 element) : base(null) { Element = element; }
-        public new Matrix3x3 Element { get; private set; }
-    }
-
-    /// <summary>A frame: origin, xdir, ydir attributes of its element.</summary>
-    public partial class CoordinateSystem : SmartObject
-    {
-        public CoordinateSystem(XElement element) : base(element) { }
-
-        public Point3d Origin { get { return Geom.P(Get("origin") == null ? new double[3] : GetDoubles("origin")); } }
-        public NXMatrix Orientation { get { return new NXMatrix(Geom.Matrix(Rows())); } }
-
-        internal double[][] Rows()
-        {
-            return Geom.Frame(Get("xdir") == null ? new double[] { 1, 0, 0 } : GetDoubles("xdir"), Get("ydir") == null ? new double[] { 0, 1, 0 } : GetDoubles("ydir"));
-        }
-
+        internal double[][] Rows() { return Geom.Rows(Orientation.Element); }
         internal double[] OriginArray() { return Geom.Of(Origin); }
-    }
-
-    public partial class CartesianCoordinateSystem : CoordinateSystem
-    {
-        public CartesianCoordinateSystem(XElement element) : base(element) { }
-
-        public void GetDirections(out Vector3d xDirection, out Vector3d yDirection)
-        {
-            double[][] r = Rows();
-            xDirection = Geom.V(r[0]);
-            yDirection = Geom.V(r[1]);
-        }
     }
 
     public partial class Xform : SmartObject
     {
         public Xform(XElement element) : base(element) { }
         public Point3d Origin { get { return Geom.P(GetDoubles("origin")); } }
-        public Matrix3x3 Orientation { get { return Geom.Matrix(Geom.Frame(GetDoubles("xdir"), GetDoubles("ydir"))); } }
+        public Matrix3x3 Orientation { get { double[] d = GetDoubles("matrix"); return Geom.Matrix(new[] { new[] { d[0], d[1], d[2] }, new[] { d[3], d[4], d[5] }, new[] { d[6], d[7], d[8] } }); } }
         public double Scale { get { return GetDouble("scale", 1); } }
     }
 
@@ -262,8 +238,7 @@ namespace NXOpen
         {
             XElement e = Geom.Loose("xform");
             e.SetAttributeValue("origin", Model.Text(origin));
-            e.SetAttributeValue("xdir", Model.Text(rows[0]));
-            e.SetAttributeValue("ydir", Model.Text(rows[1]));
+            e.SetAttributeValue("matrix", Model.Text(rows.SelectMany(r => r)));
             e.SetAttributeValue("scale", Model.S(scale));
             return new Xform(e);
         }
@@ -271,13 +246,14 @@ namespace NXOpen
         /// <summary>An xform at the work coordinate system.</summary>
         public Xform CreateXform(SmartObject.UpdateOption updateOption, double scale)
         {
-            CartesianCoordinateSystem wcs = part.Wcs;
+            CartesianCoordinateSystem wcs = part.WCS.CoordinateSystem;
             return Make(wcs.OriginArray(), wcs.Rows(), scale);
         }
 
         public Xform CreateXform(Point3d origin, Matrix3x3 orientation, SmartObject.UpdateOption updateOption, double scale)
         {
-            return Make(Geom.Of(origin), Geom.Rows(orientation), scale);
+            double[][] r = Geom.Rows(orientation);
+            return Make(Geom.Of(origin), Geom.Frame(r[0], r[1]), scale);
         }
 
         /// <summary>
@@ -295,41 +271,22 @@ namespace NXOpen
             double[][] pts = Geom.Points(face.Element).ToArray();
             double[] origin = { pts.Average(p => p[0]), pts.Average(p => p[1]), pts.Average(p => p[2]) };
             double[] ux = Geom.Unit(x);
-            return Make(origin, new[] { ux, Geom.Cross(Geom.Unit(z), ux) }, 1.0);
+            return Make(origin, Geom.Frame(ux, Geom.Cross(Geom.Unit(z), ux)), 1.0);
         }
     }
 
     public partial class CoordinateSystemCollection
     {
-        internal CoordinateSystemCollection() { }
-
+        /// <summary>A smart coordinate system at an xform (kept in memory, not in the part file).</summary>
         public CartesianCoordinateSystem CreateCoordinateSystem(Xform xform, SmartObject.UpdateOption updateOption)
         {
             XElement e = Geom.Loose("csys");
-            foreach (string a in new[] { "origin", "xdir", "ydir" }) e.SetAttributeValue(a, xform.Get(a));
+            foreach (string a in new[] { "origin", "matrix" }) e.SetAttributeValue(a, xform.Get(a));
             return new CartesianCoordinateSystem(e);
         }
     }
 
-    public partial class Direction : SmartObject
-    {
-        public Direction(XElement element) : base(element) { }
-        public Point3d Origin { get { return Geom.P(GetDoubles("origin")); } }
-        public Vector3d Vector { get { return Geom.V(GetDoubles("axis")); } }
-    }
 
-    public partial class DirectionCollection
-    {
-        internal DirectionCollection() { }
-
-        public Direction CreateDirection(Point3d origin, Vector3d vector, SmartObject.UpdateOption updateOption)
-        {
-            XElement e = Geom.Loose("direction");
-            e.SetAttributeValue("origin", Model.Text(Geom.Of(origin)));
-            e.SetAttributeValue("axis", Model.Text(Geom.Of(vector)));
-            return new Direction(e);
-        }
-    }
 
     public partial class BodyCollection : IEnumerable<Body>
     {
@@ -340,9 +297,9 @@ namespace NXOpen
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public partial class View : NXObject
+
+    public partial class View
     {
-        public View(XElement element) : base(element) { }
         public enum Canned { Top, Front, Right, Back, Bottom, Left, Isometric, Trimetric, Unused }
         public enum ScaleAdjustment { Keep, Fit }
         public void Orient(Canned canned, ScaleAdjustment scaleAdjustment) { }
@@ -351,29 +308,15 @@ namespace NXOpen
 
     public partial class ModelingViewCollection
     {
-        internal ModelingViewCollection() { WorkView = new View(Geom.Loose("view")); }
-        public View WorkView { get; private set; }
+        public View WorkView { get { return part.Views.WorkView; } }
     }
 
     public partial class ViewCollection
     {
-        internal ViewCollection() { }
         public void Refresh() { }
     }
 
-    public partial class Expression : NXObject
-    {
-        public Expression() : base(Geom.Loose("expression")) { }
-        public string RightHandSide { get { return Get("rhs") ?? ""; } set { Set("rhs", value); } }
-        public void SetFormula(string formula) { RightHandSide = formula; }
-    }
 
-    public partial class Builder : TransientObject
-    {
-        /// <summary>Makes or changes the object the builder describes.</summary>
-        public virtual NXObject Commit() { return null; }
-        public void Destroy() { }
-    }
 
     public partial class SelectNXObjectList
     {
@@ -414,30 +357,16 @@ namespace NXOpen
         BodyCollection bodies;
         FeatureCollection features;
         BaseFeatureCollection baseFeatures;
-        ModelingViewCollection modelingViews;
         NXOpen.Assemblies.ComponentAssembly componentAssembly;
 
         public XformCollection Xforms { get { return xforms ?? (xforms = new XformCollection(this)); } }
-        public CoordinateSystemCollection CoordinateSystems { get; } = new CoordinateSystemCollection();
-        public DirectionCollection Directions { get; } = new DirectionCollection();
         public BodyCollection Bodies { get { return bodies ?? (bodies = new BodyCollection(this)); } }
         public FeatureCollection Features { get { return features ?? (features = new FeatureCollection(this)); } }
         public BaseFeatureCollection BaseFeatures { get { return baseFeatures ?? (baseFeatures = new BaseFeatureCollection(this)); } }
-        public ModelingViewCollection ModelingViews { get { return modelingViews ?? (modelingViews = new ModelingViewCollection()); } }
-        public ViewCollection Views { get; } = new ViewCollection();
         public NXOpen.Layer.LayerManager Layers { get { return new NXOpen.Layer.LayerManager(this); } }
         public ScRuleFactory ScRuleFactory { get; } = new ScRuleFactory();
         public NXOpen.Assemblies.ComponentAssembly ComponentAssembly { get { return componentAssembly ?? (componentAssembly = new NXOpen.Assemblies.ComponentAssembly(this)); } }
 
-        /// <summary>The work coordinate system: the part's &lt;wcs&gt; element, else absolute.</summary>
-        public CartesianCoordinateSystem Wcs
-        {
-            get
-            {
-                XElement w = Document.Root.Element("wcs");
-                return w != null ? Model.Wrap<CartesianCoordinateSystem>(w) : new CartesianCoordinateSystem(Geom.Loose("csys"));
-            }
-        }
     }
 }
 
@@ -548,7 +477,7 @@ namespace NXOpen.Features
         public NXOpen.GeometricUtilities.ModlMotion TransformMotion { get; private set; }
         public SelectNXObjectList ObjectToMoveObject { get; private set; }
 
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             NXOpen.GeometricUtilities.ModlMotion m = TransformMotion;
             if (m.Option != NXOpen.GeometricUtilities.ModlMotion.Options.CsysToCsys || m.FromCsys == null || m.ToCsys == null)
@@ -572,7 +501,7 @@ namespace NXOpen.Features
         public bool Associative { get; set; }
         public ExtractFaceBuilder ExtractFaceBuilder { get; private set; }
 
-        public override NXObject Commit()
+        protected override NXObject CommitObject()
         {
             XElement root = part.Document.Root;
             int n = root.Elements("feature").Count(f => (string)f.Attribute("type") == "EXTRACT_FACE") + 1;
@@ -613,43 +542,22 @@ namespace NXOpen.Features
 
 namespace NXOpen.GeometricUtilities
 {
-    public partial class OrientXpressBuilder
-    {
-        public enum Axis { Passive, X, Y, Z }
-        public enum Plane { Passive, XY, YZ, ZX }
-        public Axis AxisOption { get; set; }
-        public Plane PlaneOption { get; set; }
-    }
-
-    public partial class OnPathDimensionBuilder
-    {
-        public bool IsPercentUsed { get; set; }
-        public Expression Expression { get; } = new Expression();
-    }
-
     public partial class ModlDistanceAngle
     {
-        public OrientXpressBuilder OrientXpress { get; } = new OrientXpressBuilder();
         public Expression Distance { get; } = new Expression();
         public Expression Angle { get; } = new Expression();
     }
 
     public partial class ModlAlongCurveAngle
     {
-        public OnPathDimensionBuilder AlongCurve { get; } = new OnPathDimensionBuilder();
         public Expression AlongCurveAngle { get; } = new Expression();
     }
 
     public partial class ModlMotion
     {
-        public enum Options { Dynamic, Distance, Angle, DistanceBetweenPoints, RadialDistance, PointToPoint, RotateByThreePoints, AlignAxisVector, CsysToCsys, DistanceAngle, DeltaXyz, AlongCurveAngle, None }
         public enum Delta { ReferenceWcsWorkPart, ReferenceAcsWorkPart, ReferenceWcsDisplayPart, ReferenceAcsDisplayPart }
 
-        public Options Option { get; set; }
         public Delta DeltaEnum { get; set; }
-        public ModlDistanceAngle DistanceAngle { get; } = new ModlDistanceAngle();
-        public ModlAlongCurveAngle AlongCurveAngle { get; } = new ModlAlongCurveAngle();
-        public OrientXpressBuilder OrientXpress { get; } = new OrientXpressBuilder();
         public Expression DistanceValue { get; } = new Expression();
         public Expression DistanceBetweenPointsDistance { get; } = new Expression();
         public Expression RadialDistance { get; } = new Expression();
