@@ -6,10 +6,8 @@
 //                                          one not on the operation is looked for on its tool,
 //                                          then its method; missing everywhere, the ask throws
 //     <note>first line</note>...           the operation's notes (ObjectNotes)
-//     <path>                               the generated tool path (no <path>: none generated)
-//       <motion type="Rapid|Engage|Cut|Stepover|Departure|Retract|..." shape="Linear|Circular|Helix"
-//               x= y= z=  [feed=]  [cx= cy= cz= dir="Clockwise|CounterClockwise"] [i= j= k=]/>
-//       <event type="LevelMarker|Ude|Cycle|System" name=/>   a non-motion event
+//     <path>                               the generated tool path (no <path>: none generated),
+//       <motion type= shape= x= y= z= .../>  its motions and events: see CAM.Toolpath.cs
 //     </path>
 //   </operation>
 //   <tool name= number="1" diameter="10" .../>
@@ -30,11 +28,6 @@ using System.Xml.Linq;
 
 namespace NXOpen.CAM
 {
-    public enum CamPathMotionType { Undefined = 0, Rapid, Engage, Cut, Stepover, Departure, Return, Traversal, Approach, Retract, FirstCut }
-    public enum CamPathMotionShapeType { Undefined = 0, Linear, Circular, Helix }
-    public enum CamPathDir { Clockwise, CounterClockwise }
-    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System }
-
     public partial class CAMSetup
     {
         public enum OutputUnits { Metric, English, PostDefined }
@@ -129,7 +122,7 @@ namespace NXOpen.CAM
         public Path GetPath()
         {
             if (!AskPathExists()) throw new NXException(3515017, "No tool path for " + Name);
-            return new Path(this, Element.Element("path"));
+            return Path.Of(this, Element.Element("path"));
         }
 
         /// <summary>A UF parameter: on the object, else on its tool, then its method.</summary>
@@ -170,120 +163,6 @@ namespace NXOpen.CAM
                 return t != null ? (int)Model.D(t) : tool == null ? 0 : tool.GetInt("number");
             }
         }
-    }
-
-    public partial class PathEvent
-    {
-        internal readonly Path Path;
-        internal readonly int Index;
-        internal PathEvent(Path path, int index) { Path = path; Index = index; }
-
-        public PathEvent GetNext() { return Index + 1 < Path.Events.Count ? Path.Events[Index + 1] : null; }
-        public PathEvent GetPrevious() { return Index > 0 ? Path.Events[Index - 1] : null; }
-        internal XElement Element { get { return Path.Elements[Index]; } }
-    }
-
-    /// <summary>One motion of a path: read from its <motion> element.</summary>
-    public partial class PathMotion
-    {
-        internal readonly XElement Element;
-        internal readonly Point3d StartPoint;
-        internal PathMotion(XElement e, Point3d start, double defaultFeed)
-        {
-            Element = e;
-            StartPoint = start;
-            CamPathMotionType type;
-            MotionType = Enum.TryParse((string)e.Attribute("type") ?? "Cut", true, out type) ? type : CamPathMotionType.Cut;
-            CamPathMotionShapeType shape;
-            Shape = Enum.TryParse((string)e.Attribute("shape") ?? "Linear", true, out shape) ? shape : CamPathMotionShapeType.Linear;
-            EndPoint = new Point3d(D(e, "x"), D(e, "y"), D(e, "z"));
-            ArcCenter = new Point3d(D(e, "cx"), D(e, "cy"), D(e, "cz"));
-            ArcAxis = new Vector3d(D(e, "i"), D(e, "j"), e.Attribute("k") == null ? 1 : D(e, "k"));
-            Direction = string.Equals((string)e.Attribute("dir"), "Clockwise", StringComparison.OrdinalIgnoreCase) ? CamPathDir.Clockwise : CamPathDir.CounterClockwise;
-            Feed = e.Attribute("feed") != null ? D(e, "feed") : MotionType == CamPathMotionType.Rapid ? 0 : defaultFeed;
-        }
-
-        static double D(XElement e, string n) { XAttribute a = e.Attribute(n); return a == null ? 0 : Model.D(a.Value); }
-
-        internal CamPathMotionType Type { get { return MotionType; } }
-        internal CamPathMotionShapeType Shape { get; private set; }
-        public CamPathMotionType MotionType { get; private set; }
-        public Point3d EndPoint { get; private set; }
-        public Point3d ArcCenter { get; private set; }
-        public Vector3d ArcAxis { get; private set; }
-        public CamPathDir Direction { get; private set; }
-        public double Feed { get; private set; }
-        public bool IsCustomFeedrate { get { return Element.Attribute("feed") != null; } }
-    }
-
-    public partial class PathLinearMotion : PathMotion { internal PathLinearMotion(XElement e, Point3d s, double f) : base(e, s, f) { } }
-    public partial class PathCircularMotion : PathMotion { internal PathCircularMotion(XElement e, Point3d s, double f) : base(e, s, f) { } }
-    public partial class PathHelixMotion : PathMotion { internal PathHelixMotion(XElement e, Point3d s, double f) : base(e, s, f) { } }
-
-    /// <summary>An operation's tool path: its events in order (motions and markers).</summary>
-    public partial class Path
-    {
-        internal readonly CAMObject Owner;
-        internal readonly List<XElement> Elements;
-        internal readonly List<PathEvent> Events = new List<PathEvent>();
-        readonly Dictionary<XElement, PathMotion> motions = new Dictionary<XElement, PathMotion>();
-
-        internal Path(CAMObject owner, XElement path)
-        {
-            Owner = owner;
-            Elements = path.Elements().Where(e => e.Name == "motion" || e.Name == "event").ToList();
-            Point3d at = new Point3d();
-            double feed = owner.GetDouble("feed");
-            for (int i = 0; i < Elements.Count; i++)
-            {
-                Events.Add(new PathEvent(this, i));
-                if (Elements[i].Name != "motion") continue;
-                PathMotion m = MakeMotion(Elements[i], at, feed);
-                motions[Elements[i]] = m;
-                at = m.EndPoint;
-            }
-        }
-
-        static PathMotion MakeMotion(XElement e, Point3d start, double feed)
-        {
-            string shape = ((string)e.Attribute("shape") ?? "Linear").ToLowerInvariant();
-            if (shape == "circular") return new PathCircularMotion(e, start, feed);
-            if (shape == "helix") return new PathHelixMotion(e, start, feed);
-            return new PathLinearMotion(e, start, feed);
-        }
-
-        internal IEnumerable<PathMotion> Motions { get { return Elements.Where(e => e.Name == "motion").Select(e => motions[e]); } }
-
-        /// <summary>The first event; null for an empty path.</summary>
-        public PathEvent GetFirstEvent() { return Events.Count == 0 ? null : Events[0]; }
-        public bool IsLastEvent(PathEvent e) { return e.Index == Events.Count - 1; }
-
-        public CamPathToolpathEventType GetToolpathEventType(PathEvent e)
-        {
-            if (e.Element.Name == "motion") return CamPathToolpathEventType.Motion;
-            CamPathToolpathEventType t;
-            return Enum.TryParse((string)e.Element.Attribute("type") ?? "", true, out t) ? t : CamPathToolpathEventType.System;
-        }
-
-        public bool IsToolpathEventAMotion(PathEvent e, ref CamPathMotionType motionType, ref CamPathMotionShapeType shapeType)
-        {
-            PathMotion m;
-            if (!motions.TryGetValue(e.Element, out m)) return false;
-            motionType = m.MotionType;
-            shapeType = m.Shape;
-            return true;
-        }
-
-        PathMotion Motion(PathEvent e)
-        {
-            PathMotion m;
-            if (!motions.TryGetValue(e.Element, out m)) throw new NXException(3515018, "The event is not a motion");
-            return m;
-        }
-
-        public PathLinearMotion GetLinearMotion(PathEvent e) { return (PathLinearMotion)Motion(e); }
-        public PathCircularMotion GetCircularMotion(PathEvent e) { return (PathCircularMotion)Motion(e); }
-        public PathHelixMotion GetHelixMotion(PathEvent e) { return (PathHelixMotion)Motion(e); }
     }
 
     /// <summary>Feeds and speeds of objects: the first object's rpm and feed attributes.</summary>
