@@ -30,13 +30,6 @@ namespace NXOpen
         }
     }
 
-    public partial class Part
-    {
-        XformCollection xforms; NXOpen.Features.FeatureCollection features;
-        public XformCollection Xforms { get { return xforms ?? (xforms = new XformCollection()); } }
-        public NXOpen.Features.FeatureCollection Features { get { return features ?? (features = new NXOpen.Features.FeatureCollection(this)); } }
-    }
-
     public partial class Expression { public double Value { get; set; } }
 
     public partial class AttributePropertiesBaseBuilder : Builder

@@ -17,8 +17,8 @@
 //   <component name part="file.prt.xml">                 a child of the root component; its part
 //     <attribute title value/>                           file lies beside the work part's file
 //   <attribute title value/> under any object: its user attributes (GetUserAttributeAsString).
-// Objects made by smart collections (xforms, coordinate systems, directions) and builders' motion
-// data live on elements outside the part file, so saving writes only the geometry.
+// Xforms and builders' motion data live on elements outside the part file; coordinate systems made
+// from xforms are kept in the part's <csys> section (Features.pathedit11.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -135,11 +135,6 @@ namespace NXOpen
         }
     }
 
-    public partial class TransientObject : IDisposable
-    {
-        public void Dispose() { }
-    }
-
     /// <summary>A class, as in NX (so "using NXOpen.SmartObject;" does not stand: "using static NXOpen.SmartObject;" does).</summary>
     public partial class SmartObject : DisplayableObject
     {
@@ -150,13 +145,6 @@ namespace NXOpen
     public partial class Point
     {
         public Point(XElement element) : base(element) { }
-    }
-
-    public partial class Line : DisplayableObject
-    {
-        public Line(XElement element) : base(element) { }
-        public Point3d StartPoint { get { return Geom.P(GetDoubles("start")); } }
-        public Point3d EndPoint { get { return Geom.P(GetDoubles("end")); } }
     }
 
     public partial class Body : DisplayableObject
@@ -221,9 +209,8 @@ namespace NXOpen
         internal double[] OriginArray() { return Geom.Of(Origin); }
     }
 
-    public partial class Xform : SmartObject
+    public partial class Xform
     {
-        public Xform(XElement element) : base(element) { }
         public Point3d Origin { get { return Geom.P(GetDoubles("origin")); } }
         public Matrix3x3 Orientation { get { double[] d = GetDoubles("matrix"); return Geom.Matrix(new[] { new[] { d[0], d[1], d[2] }, new[] { d[3], d[4], d[5] }, new[] { d[6], d[7], d[8] } }); } }
         public double Scale { get { return GetDouble("scale", 1); } }
@@ -275,17 +262,6 @@ namespace NXOpen
         }
     }
 
-    public partial class CoordinateSystemCollection
-    {
-        /// <summary>A smart coordinate system at an xform (kept in memory, not in the part file).</summary>
-        public CartesianCoordinateSystem CreateCoordinateSystem(Xform xform, SmartObject.UpdateOption updateOption)
-        {
-            XElement e = Geom.Loose("csys");
-            foreach (string a in new[] { "origin", "matrix" }) e.SetAttributeValue(a, xform.Get(a));
-            return new CartesianCoordinateSystem(e);
-        }
-    }
-
 
 
     public partial class BodyCollection : IEnumerable<Body>
@@ -311,10 +287,6 @@ namespace NXOpen
         public View WorkView { get { return part.Views.WorkView; } }
     }
 
-    public partial class ViewCollection
-    {
-        public void Refresh() { }
-    }
 
 
 
@@ -361,7 +333,7 @@ namespace NXOpen
 
         public XformCollection Xforms { get { return xforms ?? (xforms = new XformCollection(this)); } }
         public BodyCollection Bodies { get { return bodies ?? (bodies = new BodyCollection(this)); } }
-        public FeatureCollection Features { get { return features ?? (features = new FeatureCollection(this)); } }
+        public FeatureCollection Features { get { return features ?? (features = new FeatureCollection((Part)this)); } }
         public BaseFeatureCollection BaseFeatures { get { return baseFeatures ?? (baseFeatures = new BaseFeatureCollection(this)); } }
         public NXOpen.Layer.LayerManager Layers { get { return new NXOpen.Layer.LayerManager(this); } }
         public ScRuleFactory ScRuleFactory { get; } = new ScRuleFactory();
@@ -425,9 +397,8 @@ namespace NXOpen.Assemblies
 
 namespace NXOpen.Features
 {
-    public partial class Feature : DisplayableObject
+    public partial class Feature
     {
-        public Feature(XElement element) : base(element) { }
         public string FeatureType { get { return Get("type") ?? ""; } }
     }
 
@@ -448,8 +419,6 @@ namespace NXOpen.Features
 
     public partial class FeatureCollection : IEnumerable<Feature>
     {
-        readonly BasePart part;
-        internal FeatureCollection(BasePart part) { this.part = part; }
         public Feature[] ToArray() { return part.Document.Root.Elements("feature").Select(Model.Wrap<Feature>).ToArray(); }
         public IEnumerator<Feature> GetEnumerator() { return ((IEnumerable<Feature>)ToArray()).GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
