@@ -1,3 +1,4 @@
+using SmartObject = NXOpen.SmartObject;
 using NXOpen;
 using NXOpen.Assemblies;
 using NXOpen.Drawings;

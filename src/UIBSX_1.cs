@@ -39,7 +39,7 @@ public partial class 后处理程式单FORNX11
             ConfirmToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock(Resources2.StringTable.GetString(5790));
             FolderGroup = (NXOpen.BlockStyler.Group)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock((string)LookupString(5810));
             ExtraToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), Resources2.StringTable.GetString(868));
-            iIRncLArea = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5826));
+            GroupOutputToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5826));
             SkipErrorsToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5846));
             AltToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5866));
             ColorToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5886));
@@ -47,7 +47,7 @@ public partial class 后处理程式单FORNX11
             ActionButton = (NXOpen.BlockStyler.Button)FindNamedBlock(GetTopBlock(blockDialog), LookupString(2690));
             ExportToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5906));
             PrintToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5926));
-            kpOhJurban = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5948));
+            GroupPrintToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5948));
             VerboseToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock((string)LookupString(5970));
             CountBlock = (NXOpen.BlockStyler.IntegerBlock)FindNamedBlock(blockDialog.TopBlock, LookupString(1878));
             FormatMode = (NXOpen.BlockStyler.Enumeration)FindNamedBlock(GetTopBlock(blockDialog), LookupString(1828));

@@ -76,7 +76,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle SkipErrorsToggle;
 
-    private NXOpen.BlockStyler.Toggle ImageToggle;
+    private NXOpen.BlockStyler.Toggle GroupOutputToggle;
 
     private NXOpen.BlockStyler.Toggle AltToggle;
 
@@ -90,7 +90,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle PrintToggle;
 
-    private NXOpen.BlockStyler.Toggle ExpandClassToggle;
+    private NXOpen.BlockStyler.Toggle GroupPrintToggle;
 
     private NXOpen.BlockStyler.Toggle VerboseToggle;
 
@@ -131,7 +131,7 @@ public partial class 后处理程式单FORNX11
 
             // Registration of callback functions
             blockDialog.AddApplyHandler(new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
-            blockDialog.AddOkHandler(new NXOpen.BlockStyler.BlockDialog.Ok(OnOk));
+            blockDialog.AddOkHandler(new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));
             blockDialog.AddUpdateHandler(new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
             blockDialog.AddFilterHandler(new NXOpen.BlockStyler.BlockDialog.Filter(filter_cb));
             blockDialog.AddInitializeHandler(new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));

@@ -1,3 +1,4 @@
+using Preferences = NXOpen.Preferences;
 using System;
 using NXOpen;
 using NXOpen.UF;

@@ -107,10 +107,10 @@ public partial class 后处理程式单FORNX11
 
           bool ncArea = false;
           // Joining programs into one area only applies when the block is enabled and ExtraToggle
-          // is on. Otherwise ncArea stays false whatever iIRncLArea holds.
-          if (IsBlockEnabled(iIRncLArea) && GetToggleValue(ExtraToggle))
+          // is on. Otherwise ncArea stays false whatever GroupOutputToggle holds.
+          if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(ExtraToggle))
           {
-            ncArea = GetToggleValue(iIRncLArea);
+            ncArea = GetToggleValue(GroupOutputToggle);
           }
           string postName;
           if (IsBlockEnabled(OutputList))
@@ -593,9 +593,9 @@ public partial class 后处理程式单FORNX11
           }
 
           bool ncArea = false;
-          if (IsBlockEnabled(iIRncLArea) && GetToggleValue(ExtraToggle))
+          if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(ExtraToggle))
           {
-            ncArea = GetToggleValue(iIRncLArea);
+            ncArea = GetToggleValue(GroupOutputToggle);
           }
           string postName;
           if (IsBlockEnabled(OutputList))
@@ -982,7 +982,7 @@ public partial class 后处理程式单FORNX11
                   }
                 }
               }
-              else if (DirectoryExists(outputDir) || CheckFilePath(outputDir))
+              else if (DirectoryExists(outputDir) || IsUrlReachable(outputDir))
               {
                 string partDir = (string)ConcatThreeStrings(outputDir, LookupString(996), GetObjectName(workPart));
                 if (GetToggleValue(VerboseToggle))

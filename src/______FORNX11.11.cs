@@ -1,3 +1,5 @@
+using Preferences = NXOpen.Preferences;
+using SmartObject = NXOpen.SmartObject;
 using System.Management;
 using System.Text;
 using System.Windows.Forms;

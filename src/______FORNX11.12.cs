@@ -1,3 +1,4 @@
+using SmartObject = NXOpen.SmartObject;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;

@@ -589,4 +589,137 @@ public partial class 后处理程式单FORNX11
     internal static void SetProjectedAlignEnabled(object projected, bool align) => ((NXOpen.Drawings.ViewStyleProjectedBuilder)projected).Align = align;
 
     internal static object GetViewStyleSectionConstraints(object style) => ((NXOpen.Drawings.ViewStyleBuilder)style).ViewStyleSectionConstraints;
+
+    // The string-table lookup and the small proxies this class calls, written as its sibling
+    // classes write theirs.
+    internal static string LookupString(int id) => Resources2.StringTable.GetString(id);
+
+    static 后处理程式单FORNX11 Instance = null;
+
+    internal static 后处理程式单FORNX11 GetInstance() => Instance;
+
+    internal static object GetMessageBox(object ui) => ((NXOpen.UI)ui).NXMessageBox;
+
+    internal static int ShowMessageBox(object messageBox, object title, NXOpen.NXMessageBox.DialogType type, object message) => ((NXOpen.NXMessageBox)messageBox).Show((string)title, type, (string)message);
+
+    internal static object GetTopBlock(object dialog) => ((NXOpen.BlockStyler.BlockDialog)dialog).TopBlock;
+
+    internal static object FindNamedBlock(object compositeBlock, object blockId) => ((NXOpen.BlockStyler.CompositeBlock)compositeBlock).FindBlock((string)blockId);
+
+    internal static bool GetToggleValue(object toggle) => ((NXOpen.BlockStyler.Toggle)toggle).Value;
+
+    internal static void SetBlockEnabled(object block, bool enabled) => ((NXOpen.BlockStyler.UIBlock)block).Enable = enabled;
+
+    internal static bool IsBlockEnabled(object block) => ((NXOpen.BlockStyler.UIBlock)block).Enable;
+
+    internal static void SetBlockShown(object block, bool value) => ((NXOpen.BlockStyler.UIBlock)block).Show = value;
+
+    internal static object GetStringBlockValue(object block) => ((NXOpen.BlockStyler.StringBlock)block).Value;
+
+    internal static void SetStringBlockValue(object block, object value) => ((NXOpen.BlockStyler.StringBlock)block).Value = (string)value;
+
+    internal static int GetIntegerBlockValue(object block) => ((NXOpen.BlockStyler.IntegerBlock)block).Value;
+
+    internal static object GetEnumerationValue(object enumeration) => ((NXOpen.BlockStyler.Enumeration)enumeration).ValueAsString;
+
+    internal static object GetListBoxItems(object listBox) => ((NXOpen.BlockStyler.ListBox)listBox).GetListItems();
+
+    internal static object GetSelectedItemString(object listBox) => ((NXOpen.BlockStyler.ListBox)listBox).SelectedItemString;
+
+    internal static object GetFolderPath(object folderSelection) => ((NXOpen.BlockStyler.FolderSelection)folderSelection).Path;
+
+    internal static object GetObjectName(object nxObject) => ((NXOpen.NXObject)nxObject).Name;
+
+    internal static NXOpen.Tag GetTag(object taggedObject) => ((NXOpen.TaggedObject)taggedObject).Tag;
+
+    internal static bool AreStringsEqual(object first, object second) => (string)first == (string)second;
+
+    internal static bool AreStringsNotEqual(object first, object second) => (string)first != (string)second;
+
+    internal static bool IsNullOrEmptyString(object text) => string.IsNullOrEmpty((string)text);
+
+    internal static object ConcatStrings(object first, object second) => string.Concat((string)first, (string)second);
+
+    internal static object ConcatThreeStrings(object first, object second, object third) => string.Concat((string)first, (string)second, (string)third);
+
+    internal static object ConcatStringArray(object values) => string.Concat((string[])values);
+
+    internal static object ToStringArray(object values) => ((List<string>)values).ToArray();
+
+    internal static object ToNcGroupArray(object groups) => ((List<NXOpen.CAM.NCGroup>)groups).ToArray();
+
+    internal static int GetCamObjectCount(object camObjects) => ((List<NXOpen.CAM.CAMObject>)camObjects).Count;
+
+    internal static void ClearNcGroups(object list) => ((List<NXOpen.CAM.NCGroup>)list).Clear();
+
+    internal static int GetDictionaryCount(object dictionary) => ((Dictionary<NXOpen.CAM.NCGroup, NXOpen.CAM.NCGroup[]>)dictionary).Count;
+
+    internal static int GetOrientGroupCount(object groups) => ((Dictionary<NXOpen.CAM.OrientGeometry, List<OperationGroup>>)groups).Count;
+
+    internal static void ClearOrientGroups(object groups) => ((Dictionary<NXOpen.CAM.OrientGeometry, List<OperationGroup>>)groups).Clear();
+
+    internal static object ReadLineFrom(object reader) => ((System.IO.TextReader)reader).ReadLine();
+
+    internal static object GetDefaultEncoding() => System.Text.Encoding.Default;
+
+    internal static bool DirectoryExists(object path) => System.IO.Directory.Exists((string)path);
+
+    internal static object GetFullPath(object part) => ((NXOpen.BasePart)part).FullPath;
+
+    internal static object SavePart(object part, NXOpen.BasePart.SaveComponents saveComponents, NXOpen.BasePart.CloseAfterSave closeAfterSave) => ((NXOpen.BasePart)part).Save(saveComponents, closeAfterSave);
+
+    internal static object GetCamSetup(object part) => ((NXOpen.Part)part).CAMSetup;
+
+    internal static void SetOutputBallCenter(object setup, bool outputBallCenter) => ((NXOpen.CAM.CAMSetup)setup).OutputBallCenter = outputBallCenter;
+
+    internal static void PostprocessWithSettings(object setup, object objects, object machineType, object outputFile, NXOpen.CAM.CAMSetup.OutputUnits units, NXOpen.CAM.CAMSetup.PostprocessSettingsOutputWarning outputWarning, NXOpen.CAM.CAMSetup.PostprocessSettingsReviewTool reviewTool) => ((NXOpen.CAM.CAMSetup)setup).PostprocessWithSetting((NXOpen.CAM.CAMObject[])objects, (string)machineType, (string)outputFile, units, outputWarning, reviewTool);
+
+    internal static object GetOperationParent(object operation, NXOpen.CAM.CAMSetup.View view) => ((NXOpen.CAM.Operation)operation).GetParent(view);
+
+    internal static object GetNcGroupParent(object group) => ((NXOpen.CAM.NCGroup)group).GetParent();
+
+    internal static object GetFeedsBuilder(object builder) => ((NXOpen.CAM.ObjectsFeedsBuilder)builder).FeedsBuilder;
+
+    internal static object GetUfObj(object session) => ((NXOpen.UF.UFSession)session).Obj;
+
+    internal static object GetFeatures(object part) => ((NXOpen.BasePart)part).Features;
+
+    internal static object ToFeatureArray(object features) => ((NXOpen.Features.FeatureCollection)features).ToArray();
+
+    internal static object GetFeatureType(object feature) => ((NXOpen.Features.Feature)feature).FeatureType;
+
+    internal static object CreateDatumCsys(object features, object feature) => ((NXOpen.Features.FeatureCollection)features).CreateDatumCsysBuilder((NXOpen.Features.Feature)feature);
+
+    internal static object GetCoordinateSystems(object part) => ((NXOpen.BasePart)part).CoordinateSystems;
+
+    internal static object ToCoordinateSystemArray(object coordinateSystems) => ((NXOpen.CoordinateSystemCollection)coordinateSystems).ToArray();
+
+    internal static bool IsObjectBlanked(object displayable) => ((NXOpen.DisplayableObject)displayable).IsBlanked;
+
+    internal static void BlankObject(object displayable) => ((NXOpen.DisplayableObject)displayable).Blank();
+
+    /// <summary>
+    /// The box of the work part's bodies in the coordinate system csys: min holds the lowest and
+    /// max the highest X, Y, Z found.
+    /// </summary>
+    public void AskBodyMax(out double[] min, out double[] max, NXOpen.CartesianCoordinateSystem csys)
+    {
+        min = new double[] { double.MaxValue, double.MaxValue, double.MaxValue };
+        max = new double[] { double.MinValue, double.MinValue, double.MinValue };
+        double[] toCsys = Tan_MAT_ABS_To(csys);
+        foreach (NXOpen.Body body in workPart.Bodies)
+        {
+            double[] box = new double[6];
+            ufSession.Modl.AskBoundingBox(body.Tag, box);
+            for (int k = 0; k < 8; k++)
+            {
+                double[] p = XFpoint(new double[] { box[(k & 1) == 0 ? 0 : 3], box[(k & 2) == 0 ? 1 : 4], box[(k & 4) == 0 ? 2 : 5] }, toCsys);
+                for (int i = 0; i < 3; i++)
+                {
+                    min[i] = Math.Min(min[i], p[i]);
+                    max[i] = Math.Max(max[i], p[i]);
+                }
+            }
+        }
+    }
 }

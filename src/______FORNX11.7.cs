@@ -20,9 +20,9 @@ public partial class 后处理程式单FORNX11
     public int ChuanChengXu(string file, string startnc, string endnc, int num, int min)
     {
         bool printOn = IsBlockEnabled(PrintToggle) ? PrintToggle.Value : false;
-        // optionOn is gated on PrintToggle being enabled, not OptionToggle, so when PrintToggle is
-        // disabled every optionOn branch below is skipped even if OptionToggle is set.
-        bool optionOn = IsBlockEnabled(PrintToggle) ? GetToggleValue(OptionToggle) : false;
+        // optionOn is gated on PrintToggle being enabled, not GroupPrintToggle, so when PrintToggle is
+        // disabled every optionOn branch below is skipped even if GroupPrintToggle is set.
+        bool optionOn = IsBlockEnabled(PrintToggle) ? GetToggleValue(GroupPrintToggle) : false;
 
         if (!string.IsNullOrEmpty(clsfPath) && !Directory.Exists(clsfPath))
         {
@@ -256,9 +256,9 @@ public partial class 后处理程式单FORNX11
                 }
                 else
                 {
-                    // Unlike the branches above, this reads OptionToggle directly rather than
+                    // Unlike the branches above, this reads GroupPrintToggle directly rather than
                     // optionOn, so it can apply even when PrintToggle is disabled.
-                    if (pass > 1 && GetToggleValue(OptionToggle))
+                    if (pass > 1 && GetToggleValue(GroupPrintToggle))
                     {
                         line = Regex.Replace(line, removePattern, "");
                     }
@@ -328,7 +328,7 @@ public partial class 后处理程式单FORNX11
                         }
                         else
                         {
-                            if (pass > 1 && GetToggleValue(OptionToggle))
+                            if (pass > 1 && GetToggleValue(GroupPrintToggle))
                             {
                                 line = Regex.Replace(line, removePattern, "");
                             }
@@ -394,7 +394,7 @@ public partial class 后处理程式单FORNX11
                         }
                         else
                         {
-                            if (pass > 1 && GetToggleValue(OptionToggle))
+                            if (pass > 1 && GetToggleValue(GroupPrintToggle))
                             {
                                 line = Regex.Replace(line, removePattern, "");
                             }

@@ -88,28 +88,28 @@ public partial class 后处理程式单FORNX11
 				// The area option needs at least two groups and the reverse toggle turned off.
 				if (selgroups.Count < 2 || ReverseToggle.Value)
 				{
-					iIRncLArea.Enable = false;
+					GroupOutputToggle.Enable = false;
 				}
 				else
 				{
-					iIRncLArea.Enable = true;
+					GroupOutputToggle.Enable = true;
 				}
-				// Print and kpOhJurban can be used only while the area option is both enabled and
+				// Print and GroupPrintToggle can be used only while the area option is both enabled and
 				// checked.
-				bool flag4 = iIRncLArea.Enable && iIRncLArea.Value;
+				bool flag4 = GroupOutputToggle.Enable && GroupOutputToggle.Value;
 				PrintToggle.Enable = flag4;
-				kpOhJurban.Enable = flag4;
+				GroupPrintToggle.Enable = flag4;
 			}
 			HeaderText.Value = value;
 			// This runs even when no group was collected, so the area enable state always follows
 			// the group count.
 			if (selgroups.Count < 2)
 			{
-				iIRncLArea.Enable = false;
+				GroupOutputToggle.Enable = false;
 			}
 			else if (!ReverseToggle.Value)
 			{
-				iIRncLArea.Enable = true;
+				GroupOutputToggle.Enable = true;
 			}
 			SortMode.Enable = false;
 			if (ExtraToggle.Value)

@@ -68,7 +68,7 @@ public partial class 后处理程式单FORNX11
         foreach (CAMObject camObject in objs)
         {
             OrientGeometry[] orientGeometries;
-            CollectOrientGeometries(camObject, out orientGeometries);
+            CycMcs(camObject, out orientGeometries);
             // Without orientation geometry there is no MCS to transform points or compare hole
             // axes against, so the whole check stops.
             if (orientGeometries == null)

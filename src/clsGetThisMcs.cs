@@ -28,7 +28,7 @@ public partial class 后处理程式单FORNX11
         {
             NXOpen.CAM.CAMObject camobject = opers[i];
             OrientGeometry[] array;
-            this.CollectOrientGeometries(camobject, out array);
+            this.CycMcs(camobject, out array);
             list.AddRange(array);
         }
         // Throws when no coordinate systems were collected, including an empty operation array.

@@ -9,6 +9,15 @@ using View = NXOpen.View;
 
 public partial class 后处理程式单FORNX11
 {
+    /// <summary>The job information the setup sheet prints (filled from the job-info dialog).</summary>
+    public struct Ioforstrings
+    {
+        public string style, kuhumingcheng, cailiao, moju, lingjian, zhimoshifu, ximo, zhengchang, jinjiagong, cuojiagong;
+        public int shulian, jiagong;
+        public double diangao;
+        public bool huqian, citai, suoban, mazai, dian;
+    }
+
     /// <summary>
     /// Lays out the setup sheet from seeldic, where each entry is one setup and its value holds
     /// that setup's operations. Does nothing when seeldic is empty.
