@@ -8,7 +8,7 @@ namespace NXOpen.CAM
 {
     public partial class Tool
     {
-        public enum Types { Mill, Drill, Barrel, T, MillForm, Turn, Groove, Thread, Laser, Other, Tcutter = T }
+        public enum Types { Mill, Drill, Barrel, T, MillForm, Turn, Groove, Thread, Laser, Form, Other, Tcutter = T }
         /// <summary>The releases name some subtypes differently: the other names stand for the same subtype.</summary>
         public enum Subtypes
         {

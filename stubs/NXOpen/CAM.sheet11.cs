@@ -4,11 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
-namespace NXOpen
-{
-    public partial class CartesianCoordinateSystem : DisplayableObject { public CartesianCoordinateSystem(XElement e) : base(e) { } }
-}
-
 namespace NXOpen.CAM
 {
     public enum CamPathToolpathEventType { Motion, Level }
@@ -16,17 +11,13 @@ namespace NXOpen.CAM
     public partial class CAMSetup
     {
         public enum OutputUnits { PostDefined, Metric, English }
-    }
-
-    public partial class Tool
-    {
-        public enum Types { Mill, Drill, Barrel, T, Form, MillForm }
+        public enum PostprocessSettingsOutputWarning { PostDefined, Yes, No }
+        public enum PostprocessSettingsReviewTool { PostDefined, Yes, No }
     }
 
     public partial class NcmHoleMachining { public enum CutcomTypes { None } }
     public partial class NcmPlanarBuilder { public enum CutcomTypes { None } }
 
-    public partial class ToolBuilder : Builder { }
     public partial class OperationBuilder : Builder { }
     public partial class HoleMachiningBuilder : OperationBuilder { }
 }
