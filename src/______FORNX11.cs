@@ -61,7 +61,7 @@ public partial class 后处理程式单FORNX11
 				{
 					continue;
 				}
-				CycNcMembers((CAMObject)key, out var objectsN, out var objectsM);
+				CycNcMembers((CAMObject)key, out var objectsN, out NCGroup[] objectsM);
 				// Groups that hold no operations add nothing to the operation list or the
 				// dictionary.
 				if (objectsN.Length == 0)

@@ -48,8 +48,8 @@ public partial class 后处理程式单FORNX11
         bool matchNames = false;
         toolnumber = 0;
         comnum = 0;
-        ((UFParam)GetUfParam(ufSession)).AskIntValue(GetTag(objs[0]), 1038, ref toolnumber);
-        ((UFParam)GetUfParam(ufSession)).AskIntValue(objs[0].Tag, 1041, ref comnum);
+        ((UFParam)GetUfParam(ufSession)).AskIntValue(GetTag(objs[0]), 1038, out toolnumber);
+        ((UFParam)GetUfParam(ufSession)).AskIntValue(objs[0].Tag, 1041, out comnum);
 
         bool nameCheckEnabled;
         string nameCheckValue;

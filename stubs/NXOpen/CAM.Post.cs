@@ -31,9 +31,9 @@ using System.Xml.Linq;
 namespace NXOpen.CAM
 {
     public enum CamPathMotionType { Undefined = 0, Rapid, Engage, Cut, Stepover, Departure, Return, Traversal, Approach, Retract, FirstCut }
-    public enum CamPathMotionShapeType { Undefined = 0, Linear, Circular, Helix }
+    public enum CamPathMotionShapeType { Undefined = 0, Linear, Circular, Helix, Helical = Helix }
     public enum CamPathDir { Clockwise, CounterClockwise }
-    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System }
+    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System, Level = LevelMarker }
 
     public partial class CAMSetup
     {

@@ -12,10 +12,10 @@ namespace NXOpen.CAM
         /// <summary>The releases name some subtypes differently: the other names stand for the same subtype.</summary>
         public enum Subtypes
         {
-            Generic, Standard, Bore, Spotdrill, Core, Reamer, Tap, ThreadMill, Ctsk, ChamferBoringBar, Other,
+            Generic, Standard, Bore, Spotdrill, Core, Reamer, Tap, ThreadMill, Ctsk, ChamferBoringBar, Other, CenterBell,
             Drill = Standard, DrillStd = Standard, SpotDrill = Spotdrill, DrillSpotdrill = Spotdrill, DrillCore = Core, DrillReam = Reamer,
             DrillTap = Tap, DrillThreadMill = ThreadMill, CSink = Ctsk, DrillCountersink = Ctsk, ChamferBar = ChamferBoringBar,
-            DrillChamferBoringBar = ChamferBoringBar, DrillBore = Bore
+            DrillChamferBoringBar = ChamferBoringBar, DrillBore = Bore, DrillSpot = Spotdrill, DrillCtsk = Ctsk, DrillCenterBell = CenterBell
         }
 
         public void GetTypeAndSubtype(out Types type, out Subtypes subtype)

@@ -168,6 +168,7 @@ namespace NXOpen
     {
         public Point(XElement e) : base(e) { }
         public Point3d Coordinates { get { double[] v = GetDoubles("at"); return new Point3d(v[0], v[1], v[2]); } }
+        public void RemoveViewDependency() { }
     }
 
     public partial class PointCollection
@@ -348,6 +349,7 @@ namespace NXOpen
         public DisplayableObject.ObjectWidth NewWidth { get; set; }
         public int NewColor { get; set; }
         public bool ApplyToAllFaces { get; set; }
+        public bool ApplyToOwningParts { get; set; }
         public void Apply(DisplayableObject[] objects)
         {
             foreach (DisplayableObject o in objects) { if (NewColor != 0) o.Color = NewColor; o.Set("width", NewWidth.ToString()); }
@@ -372,7 +374,13 @@ namespace NXOpen
 
     public partial class Session
     {
-        public struct UndoMarkId { public int Id; public static implicit operator UndoMarkId(int id) { return new UndoMarkId { Id = id }; } }
+        public struct UndoMarkId
+        {
+            public int Id;
+            public static implicit operator UndoMarkId(int id) { return new UndoMarkId { Id = id }; }
+            public static implicit operator int(UndoMarkId mark) { return mark.Id; }
+        }
+        public ObjectManager GetObjectManager() { return new ObjectManager(); }
         public UpdateManager UpdateManager { get; } = new UpdateManager();
         public DisplayManager DisplayManager { get; } = new DisplayManager();
         public LogFile LogFile { get; } = new LogFile();
@@ -380,6 +388,8 @@ namespace NXOpen
     }
 
     public partial class LogFile { public bool LogEnabled { get; set; } }
+
+    public partial class ObjectManager { public TaggedObject GetTaggedObject(Tag tag) { return Model.Get(tag); } }
 }
 
 namespace NXOpen.Layer
@@ -615,6 +625,7 @@ namespace NXOpen.Annotations
     public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2 }
     public enum OrdinateLineArrowDisplayOption { None }
     public enum OrdinateDoglegCreationOption { No, Yes }
+    public enum OrdinateOriginDisplayOption { BowtiePrimaryName, NameLabelValue }
     public enum LeaderSide { Inferred, Left, Right }
     public enum LeaderVerticalAttachment { Center }
 
@@ -668,6 +679,7 @@ namespace NXOpen.Annotations
         public PlaneBuilder Plane { get; } = new PlaneBuilder();
         public SelectPoint Origin { get; } = new SelectPoint();
         public AlignmentPosition Anchor { get; set; }
+        public SelectPoint OriginPoint { get { return Origin; } }
         public void SetInferRelativeToGeometry(bool infer) { }
     }
 
@@ -713,6 +725,16 @@ namespace NXOpen.Annotations
         public double GeneralTextAspectRatio { get; set; }
         public double GeneralTextCharSpaceFactor { get; set; }
         public double Angle { get; set; }
+        public int DimensionTextFont { get; set; }
+        public int AppendedTextFont { get; set; }
+        public int ToleranceTextFont { get; set; }
+        public double DimensionTextSize { get; set; }
+        public double AppendedTextSize { get; set; }
+        public double ToleranceTextSize { get; set; }
+        public double TwoLineToleranceTextSize { get; set; }
+        public double DimensionTextCharSpaceFactor { get; set; }
+        public double DimensionTextAspectRatio { get; set; }
+        public double DimLineSpaceFactor { get; set; }
     }
 
     public partial class LineArrowStyleBuilder
@@ -729,9 +751,19 @@ namespace NXOpen.Annotations
         public LineWidth SecondArrowheadWidth { get; set; }
         public LineWidth FirstExtensionLineWidth { get; set; }
         public LineWidth SecondExtensionLineWidth { get; set; }
+        public LeaderSide LeaderOrientation { get; set; }
     }
 
-    public partial class DimensionStyleBuilder { public NarrowDisplayOption NarrowDisplayType { get; set; } }
+    public partial class DimensionStyleBuilder
+    {
+        public NarrowDisplayOption NarrowDisplayType { get; set; }
+        public int DimensionValuePrecision { get; set; }
+        public int AngularDimensionValuePrecision { get; set; }
+    }
+
+    public partial class UnitsStyleBuilder { public bool DisplayTrailingZeros { get; set; } }
+
+    public partial class OrdinateBaselineBuilder { public bool ActivateBaseline { get; set; } public bool ActivatePerpendicular { get; set; } }
 
     public partial class OrdinateStyleBuilder
     {
@@ -739,6 +771,7 @@ namespace NXOpen.Annotations
         public OrdinateDoglegCreationOption DoglegCreationOption { get; set; }
         public TextOrientation OrdinateTextOrientation { get; set; }
         public OrdinatePositiveDirection PositiveDirection { get; set; }
+        public OrdinateOriginDisplayOption DisplayNameStyle { get; set; }
     }
 
     public partial class StyleBuilder
@@ -747,6 +780,7 @@ namespace NXOpen.Annotations
         public LineArrowStyleBuilder LineArrowStyle { get; } = new LineArrowStyleBuilder();
         public DimensionStyleBuilder DimensionStyle { get; } = new DimensionStyleBuilder();
         public OrdinateStyleBuilder OrdinateStyle { get; } = new OrdinateStyleBuilder();
+        public UnitsStyleBuilder UnitsStyle { get; } = new UnitsStyleBuilder();
     }
 
     public partial class TextWithSymbolsBuilder
@@ -782,6 +816,11 @@ namespace NXOpen.Annotations
         public SelectTaggedObject OrdinateOrigin { get; } = new SelectTaggedObject();
         public SelectTaggedObject SecondAssociativities { get; } = new SelectTaggedObject();
         public OriginBuilder Origin { get; } = new OriginBuilder();
+        public OrdinateBaselineBuilder Baseline { get; } = new OrdinateBaselineBuilder();
+        public OrdinateMargin ActiveHorizontalMargin { get; set; }
+        public OrdinateMargin ActiveVerticalMargin { get; set; }
+        public Point3d HorizontalInferredMarginLocation { get; set; }
+        public Point3d VerticalInferredMarginLocation { get; set; }
         protected override NXObject CommitObject()
         {
             Point3d at = Origin.Origin.Point;
@@ -793,25 +832,28 @@ namespace NXOpen.Annotations
     {
         public OriginBuilder Origin { get; } = new OriginBuilder();
         public LeaderBuilder Leader { get; } = new LeaderBuilder();
-        public double Scale { get; set; } = 1;
+        public Expression Scale { get; } = new Expression { Value = 1 };
+        public Expression Angle { get; } = new Expression();
     }
 
     public partial class DraftingCustomSymbolBuilder : BaseCustomSymbolBuilder
     {
         readonly BasePart part;
         readonly CustomSymbol symbol;
+        string symbolName;
         internal DraftingCustomSymbolBuilder(BasePart part, CustomSymbol symbol) { this.part = part; this.symbol = symbol; }
+        public void SelectPartSymbol(string symbol, string name) { symbolName = symbol; }
         protected override NXObject CommitObject()
         {
             Point3d at = Origin.Origin.Point;
             if (symbol != null) { symbol.SetDoubles("at", new[] { at.X, at.Y, at.Z }); return symbol; }
-            return Model.Wrap(part.AddDrawn("symbol", new XAttribute("at", Model.Text(new[] { at.X, at.Y, at.Z }))));
+            return Model.Wrap(part.AddDrawn("symbol", new XAttribute("symbol", symbolName ?? ""), new XAttribute("at", Model.Text(new[] { at.X, at.Y, at.Z }))));
         }
     }
 
     public partial class SmashCustomSymbolBuilder : Builder
     {
-        public SelectTaggedObjectList SmashSymbol { get; } = new SelectTaggedObjectList();
+        public SelectDisplayableObjectList SmashSymbol { get; } = new SelectDisplayableObjectList();
         public SelectTaggedObject Symbol { get; } = new SelectTaggedObject();
     }
 }
@@ -829,7 +871,8 @@ namespace NXOpen.Drafting
     {
         public View DestinationView { get; set; }
         public bool IsLeaderSelection { get; set; }
-        public void SetMoveOnCommit(bool move, bool z) { }
+        internal Vector3d Move;
+        public void SetMoveOnCommit(Matrix3x3 rotation, Vector3d translation) { Move = translation; }
     }
 
     /// <summary>Moves the objects to copy by the vector from the default point when committed.</summary>
@@ -837,7 +880,7 @@ namespace NXOpen.Drafting
     {
         public enum TypeOperation { Cut, Copy }
         public enum TypePaste { Move, Copy }
-        public SelectDisplayableObjectList ObjectsToCopy { get; } = new SelectDisplayableObjectList();
+        public SelectTaggedObjectList ObjectsToCopy { get; } = new SelectTaggedObjectList();
         public NXOpen.GeometricUtilities.ModlMotion Transform { get; } = new NXOpen.GeometricUtilities.ModlMotion();
         public CutCopyPasteLeaderBuilder CutCopyPasteLeader { get; } = new CutCopyPasteLeaderBuilder();
         public View DestinationView { get; set; }
@@ -847,6 +890,17 @@ namespace NXOpen.Drafting
         public Point3d DefaultToPoint { get; set; }
         public void SetDefaultToPoint(Point3d point) { DefaultToPoint = point; }
         public void InitPaste() { }
+        /// <summary>Moves each object to copy (its at point) by the leader's move.</summary>
+        protected override NXObject CommitObject()
+        {
+            Vector3d d = CutCopyPasteLeader.Move;
+            foreach (TaggedObject o in ObjectsToCopy.GetArray())
+            {
+                double[] at = o.GetDoubles("at");
+                if (at.Length == 3) o.SetDoubles("at", new[] { at[0] + d.X, at[1] + d.Y, at[2] + d.Z });
+            }
+            return null;
+        }
     }
 }
 
