@@ -11,9 +11,6 @@ namespace NXOpen.BlockStyler
 
     public partial class ListBox
     {
-        /// <summary>The first selected item's text; empty when nothing is selected.</summary>
-        public string SelectedItemString { get { return GetSelectedItemStrings().FirstOrDefault() ?? ""; } }
-
         /// <summary>Selects the items at these indexes of the list.</summary>
         public void SetSelectedItems(int[] indexes)
         {

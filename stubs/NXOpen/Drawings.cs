@@ -296,7 +296,7 @@ namespace NXOpen.Drawings
 
     public partial class ViewPlacementBuilder : TaggedObject
     {
-        public enum Method { None, Horizontally, Vertically, PerpendicularToLine, Overlay, Infer }
+        public enum Method { None, Horizontally, Vertically, PerpendicularToLine, Overlay, Infer, PerpendicularToHingeLine }
         public enum Option { ModelPoint, ViewCenter }
         public Method AlignmentMethod { get; set; }
         public Option AlignmentOption { get; set; }
@@ -415,9 +415,9 @@ namespace NXOpen.Assemblies
 namespace NXOpen.Annotations
 {
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
-    public enum LeaderSide { Default, Left, Right }
+    public enum LeaderSide { Default, Left, Right, Inferred }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue }
     public enum OrdinateLineArrowDisplayOption { None, Arrow }
     public enum NarrowDisplayOption { None, Leader }
 

@@ -145,7 +145,7 @@ namespace NXOpen.GeometricUtilities
         public ModlDistanceAngle DistanceAngle { get; } = new ModlDistanceAngle();
         public ModlAlongCurveAngle AlongCurveAngle { get; } = new ModlAlongCurveAngle();
         public OrientXpressBuilder OrientXpress { get; } = new OrientXpressBuilder();
-        public SmartObject.UpdateOption UpdateOption { get; private set; }
+        public SmartObject.UpdateOption UpdateOption { get; set; }
         public NXOpen.Plane TwoDimensionsPlane { get; private set; }
         public void SetUpdateOption(SmartObject.UpdateOption option) { UpdateOption = option; }
         public void SetMotionToTwoDimensions(NXOpen.Plane plane) { TwoDimensionsPlane = plane; }
@@ -172,8 +172,8 @@ namespace NXOpen.Drafting
     /// <summary>Copies annotations: Commit adds a copy of each object to copy, moved by the leader's translation.</summary>
     public partial class CutCopyPasteBuilder : Builder
     {
-        public enum TypeOperation { Transformation, Copy }
-        public enum TypePaste { PasteToOrigin, PasteToPoint }
+        public enum TypeOperation { Transformation, Copy, Cut }
+        public enum TypePaste { PasteToOrigin, PasteToPoint, Move }
 
         readonly Part part;
         internal CutCopyPasteBuilder(Part part) { this.part = part; }
@@ -182,7 +182,7 @@ namespace NXOpen.Drafting
         public TypeOperation Originals { get; set; }
         public TypePaste PasteType { get; set; }
         public Plane PlaneToRestrictMotion { get; set; }
-        public Point3d DefaultToPoint { get; private set; }
+        public Point3d DefaultToPoint { get; set; }
         public CutCopyPasteLeaderBuilder CutCopyPasteLeader { get; } = new CutCopyPasteLeaderBuilder();
         public SelectTaggedObjectList ObjectsToCopy { get; } = new SelectTaggedObjectList();
         public NXOpen.GeometricUtilities.ModlMotion Transform { get; } = new NXOpen.GeometricUtilities.ModlMotion();
