@@ -20,7 +20,7 @@ public partial class 后处理程式单FORNX11
         StreamReader sr;
         // Group 1 captures the quoted value with its quotes; the line may end with an optional
         // semicolon and a // comment.
-        Regex re = new Regex(@"^\s*set\s*\(\s*\S+\s*,\s*("".*"")\s*\)\s*;?\s*(?://)?.*");
+        Regex re = new Regex(@"^\s*set\s*\(\s*(?<nn>\S+)\s*,\s*("".*"")\s*\)\s*;?\s*(?://)?.*");
         string line;
         int i = 0;
         have = false;
