@@ -682,7 +682,7 @@ public partial class 后处理程式单FORNX11
 
     internal static object GetUfObj(object session) => ((NXOpen.UF.UFSession)session).Obj;
 
-    internal static object GetFeatures(object part) => ((NXOpen.BasePart)part).Features;
+    internal static object GetFeatures(object part) => ((NXOpen.Part)part).Features;
 
     internal static object ToFeatureArray(object features) => ((NXOpen.Features.FeatureCollection)features).ToArray();
 

@@ -120,7 +120,7 @@ public partial class 后处理程式单FORNX11
                 CamPathToolpathEventType eventType = GetPathToolpathEventType(path, pathEvent);
                 if (eventType == CamPathToolpathEventType.Motion)
                 {
-                    path.IsToolpathEventAMotion(pathEvent, ref motionType, ref shapeType);
+                    path.IsToolpathEventAMotion(pathEvent, out motionType, out shapeType);
                     // Only the end point of each motion is checked, so a circular or helical move
                     // that dips below both its ends is not captured here.
                     if (shapeType == CamPathMotionShapeType.Linear)

@@ -158,20 +158,12 @@ namespace NXOpen.CAM
         public ScCollector ScCollector { get { return new ScCollector(Element); } }
     }
 
-    public partial class OrientGeomBuilder : Builder
+    public partial class OrientGeomBuilder
     {
-        internal OrientGeomBuilder(NCGroup geometry)
-        {
-            FixtureOffsetBuilder = new InheritableIntBuilder { Value = geometry.GetInt("fixture") };
-            XElement csys = new XElement("csys");
-            foreach (string a in new[] { "origin", "xdir", "ydir" }) csys.SetAttributeValue(a, geometry.Get(a));
-            Mcs = new CartesianCoordinateSystem(csys);
-        }
-        public InheritableIntBuilder FixtureOffsetBuilder { get; private set; }
-        public CartesianCoordinateSystem Mcs { get; set; }
+        InheritableIntBuilder fixture;
+        /// <summary>The MCS's fixture offset (its fixture attribute).</summary>
+        public InheritableIntBuilder FixtureOffsetBuilder { get { return fixture ?? (fixture = new InheritableIntBuilder { Value = Mcs.GetInt("fixture") }); } }
     }
-
-    public partial class MillOrientGeomBuilder : OrientGeomBuilder { internal MillOrientGeomBuilder(NCGroup g) : base(g) { } }
 
     public partial class NCGroupCollection
     {
@@ -190,32 +182,10 @@ namespace NXOpen.CAM
         public InheritableDoubleBuilder TlDiameterBuilder { get { return diameter ?? (diameter = new InheritableDoubleBuilder { Value = tool.GetDouble("diameter") }); } }
     }
 
-    public partial class GougeCheckResults { public int NumberGouges { get; internal set; } }
-
-    public partial class Operation
-    {
-        /// <summary>Whether a gouge check has run on the operation (a gouges attribute is recorded).</summary>
-        public bool GougeCheckStatus { get { return Get("gouges") != null; } }
-        public GougeCheckResults GougeCheckResults { get { return new GougeCheckResults { NumberGouges = GetInt("gouges") }; } }
-    }
-
-    /// <summary>Commit runs the check: each operation records the gouges its part file gives (none: 0).</summary>
-    public partial class GougeCheckBuilder : Builder
-    {
-        readonly CAMObject[] objects;
-        internal GougeCheckBuilder(CAMObject[] objects) { this.objects = objects; }
-        public bool StopWhenLimitReached { get; set; }
-        public bool PauseOnFirstGougeOrCollision { get; set; }
-        protected override NXObject CommitObject()
-        {
-            foreach (Operation op in CAMSetup.OperationsOf(objects)) op.Set("gouges", op.GetInt("gouges"));
-            return null;
-        }
-    }
+    public partial class GougeCheckBuilder { public bool PauseOnFirstGougeOrCollision { get; set; } }
 
     public partial class CAMSetup
     {
-        public GougeCheckBuilder CreateGougeCheckBuilder(CAMObject[] objects) { return new GougeCheckBuilder(objects); }
         /// <summary>The part material the <cam> element names; empty when none.</summary>
         public string GetPartMaterial() { return Get("material") ?? ""; }
     }

@@ -14,11 +14,9 @@ namespace NXOpen
 {
     public partial class BasePart
     {
-        public CurveCollection Curves { get { return new CurveCollection(this); } }
         public NXOpen.Layer.LayerManager Layers { get { return new NXOpen.Layer.LayerManager(this); } }
         public PartPreferences Preferences { get; } = new PartPreferences();
         public NXOpen.Annotations.DimensionCollection Dimensions { get { return new NXOpen.Annotations.DimensionCollection(this); } }
-        public NXOpen.Features.FeatureCollection Features { get { return new NXOpen.Features.FeatureCollection(this); } }
         public BodyCollection Bodies { get { return new BodyCollection(this); } }
     }
 
@@ -32,19 +30,6 @@ namespace NXOpen
     public partial class Point
     {
         public void RemoveViewDependency() { }
-    }
-
-    public partial class Line : DisplayableObject { public Line(XElement e) : base(e) { } }
-
-    public partial class CurveCollection
-    {
-        readonly BasePart part;
-        internal CurveCollection(BasePart part) { this.part = part; }
-        public Line CreateLine(Point3d start, Point3d end)
-        {
-            return new Line(part.AddToSheet(new XElement("line", new XAttribute("start", Model.Text(new[] { start.X, start.Y, start.Z })),
-                new XAttribute("end", Model.Text(new[] { end.X, end.Y, end.Z })))));
-        }
     }
 
     public partial class Body : DisplayableObject { public Body(XElement e) : base(e) { } }
@@ -68,60 +53,8 @@ namespace NXOpen
         public enum SnapType { None, Start, End, Mid, Center }
     }
 
-    public partial class Expression
-    {
-        public double Value { get; set; }
-    }
-
-    public partial class DisplayableObject
-    {
-        public enum ObjectWidth { Normal, Thick, Thin, One, Two, Three }
-    }
-
-    /// <summary>Applies the new width and colour to the objects' elements.</summary>
-    public partial class DisplayModification : IDisposable
-    {
-        public DisplayableObject.ObjectWidth NewWidth { get; set; }
-        public int NewColor { get; set; }
-        public bool ApplyToAllFaces { get; set; }
-        public bool ApplyToOwningParts { get; set; }
-        public void Apply(DisplayableObject[] objects)
-        {
-            foreach (DisplayableObject o in objects.Where(o => o.Element != null))
-            {
-                if (NewColor != 0) o.Color = NewColor;
-                o.Set("width", NewWidth.ToString());
-            }
-        }
-        public void Dispose() { }
-    }
-
-    public partial class DisplayManager
-    {
-        public DisplayModification NewDisplayModification() { return new DisplayModification(); }
-    }
-
-    /// <summary>Objects put on the delete list leave the part file at once.</summary>
-    public partial class UpdateManager
-    {
-        public int AddObjectsToDeleteList(TaggedObject[] objects)
-        {
-            foreach (TaggedObject o in objects) if (o != null && o.Element != null && o.Element.Parent != null) o.Element.Remove();
-            return 0;
-        }
-        public int DoUpdate(Session.UndoMarkId mark) { return 0; }
-    }
-
     public partial class Session
     {
-        public struct UndoMarkId
-        {
-            public int Id;
-            public static implicit operator UndoMarkId(int id) { return new UndoMarkId { Id = id }; }
-            public static implicit operator int(UndoMarkId mark) { return mark.Id; }
-        }
-        public UpdateManager UpdateManager { get; } = new UpdateManager();
-        public DisplayManager DisplayManager { get; } = new DisplayManager();
         public LogFile LogFile { get; } = new LogFile();
         public void CleanUpFacetedFacesAndEdges() { }
     }
@@ -141,16 +74,13 @@ namespace NXOpen.Layer
 
 namespace NXOpen.Features
 {
-    public partial class Feature : NXObject
+    public partial class Feature
     {
-        public Feature(XElement e) : base(e) { }
         public string FeatureType { get { return Get("type") ?? ""; } }
     }
 
     public partial class FeatureCollection : IEnumerable<Feature>
     {
-        readonly BasePart part;
-        internal FeatureCollection(BasePart part) { this.part = part; }
         public Feature[] ToArray() { return Enumerable.ToArray(this); }
         public DatumCsysBuilder CreateDatumCsysBuilder(Feature feature) { return new DatumCsysBuilder(part, feature); }
         public IEnumerator<Feature> GetEnumerator() { return part.Document.Root.Elements("feature").ToList().Select(e => Model.WrapAs(e, x => new Feature(x))).GetEnumerator(); }

@@ -8,7 +8,12 @@ namespace NXOpen
 {
     public partial class Session
     {
-        public struct UndoMarkId { internal int Value; }
+        public struct UndoMarkId
+        {
+            internal int Value;
+            public static implicit operator UndoMarkId(int mark) { return new UndoMarkId { Value = mark }; }
+            public static implicit operator int(UndoMarkId mark) { return mark.Value; }
+        }
 
         UpdateManager updateManager;
         public UpdateManager UpdateManager { get { return updateManager ?? (updateManager = new UpdateManager()); } }
@@ -19,7 +24,7 @@ namespace NXOpen
     {
         readonly List<TaggedObject> toDelete = new List<TaggedObject>();
         public void ClearErrorList() { }
-        public void AddObjectsToDeleteList(TaggedObject[] objects) { toDelete.AddRange(objects); }
+        public int AddObjectsToDeleteList(TaggedObject[] objects) { toDelete.AddRange(objects); return 0; }
 
         /// <summary>Deletes the listed objects: their elements leave the part file.</summary>
         public int DoUpdate(Session.UndoMarkId mark)
