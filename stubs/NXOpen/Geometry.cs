@@ -147,9 +147,8 @@ namespace NXOpen
         public Point(XElement element) : base(element) { }
     }
 
-    public partial class Body : DisplayableObject
+    public partial class Body
     {
-        public Body(XElement element) : base(element) { }
         public Face[] GetFaces() { return Element.Elements("face").Select(Model.Wrap<Face>).ToArray(); }
         public Edge[] GetEdges() { return Element.Descendants("edge").Select(Model.Wrap<Edge>).ToArray(); }
 
@@ -264,13 +263,9 @@ namespace NXOpen
 
 
 
-    public partial class BodyCollection : IEnumerable<Body>
+    public partial class BodyCollection
     {
-        readonly BasePart part;
-        internal BodyCollection(BasePart part) { this.part = part; }
-        public Body[] ToArray() { return part.Document.Root.Elements("body").Select(Model.Wrap<Body>).ToArray(); }
-        public IEnumerator<Body> GetEnumerator() { return ((IEnumerable<Body>)ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        public Body[] ToArray() { return Enumerable.ToArray(this); }
     }
 
 
@@ -318,24 +313,16 @@ namespace NXOpen
         public void ReplaceRules(SelectionIntentRule[] rules, bool createRulesWoUpdate) { Rules = rules; }
     }
 
-    public partial class Session
-    {
-        public void CleanUpFacetedFacesAndEdges() { }
-    }
-
     public partial class BasePart
     {
         XformCollection xforms;
-        BodyCollection bodies;
         FeatureCollection features;
         BaseFeatureCollection baseFeatures;
         NXOpen.Assemblies.ComponentAssembly componentAssembly;
 
         public XformCollection Xforms { get { return xforms ?? (xforms = new XformCollection(this)); } }
-        public BodyCollection Bodies { get { return bodies ?? (bodies = new BodyCollection(this)); } }
         public FeatureCollection Features { get { return features ?? (features = new FeatureCollection((Part)this)); } }
         public BaseFeatureCollection BaseFeatures { get { return baseFeatures ?? (baseFeatures = new BaseFeatureCollection(this)); } }
-        public NXOpen.Layer.LayerManager Layers { get { return new NXOpen.Layer.LayerManager(this); } }
         public ScRuleFactory ScRuleFactory { get; } = new ScRuleFactory();
         public NXOpen.Assemblies.ComponentAssembly ComponentAssembly { get { return componentAssembly ?? (componentAssembly = new NXOpen.Assemblies.ComponentAssembly(this)); } }
 
@@ -348,9 +335,6 @@ namespace NXOpen.Layer
 
     public partial class LayerManager
     {
-        readonly BasePart part;
-        internal LayerManager(BasePart part) { this.part = part; }
-
         public State GetState(int layer)
         {
             XElement e = part.Document.Root.Elements("layer").FirstOrDefault(x => (int?)x.Attribute("number") == layer);
@@ -397,11 +381,6 @@ namespace NXOpen.Assemblies
 
 namespace NXOpen.Features
 {
-    public partial class Feature
-    {
-        public string FeatureType { get { return Get("type") ?? ""; } }
-    }
-
     public partial class BodyFeature : Feature
     {
         public BodyFeature(XElement element) : base(element) { }
@@ -416,13 +395,6 @@ namespace NXOpen.Features
 
     public partial class ExtractFace : BodyFeature { public ExtractFace(XElement element) : base(element) { } }
     public partial class MoveObject : Feature { public MoveObject(XElement element) : base(element) { } }
-
-    public partial class FeatureCollection : IEnumerable<Feature>
-    {
-        public Feature[] ToArray() { return part.Document.Root.Elements("feature").Select(Model.Wrap<Feature>).ToArray(); }
-        public IEnumerator<Feature> GetEnumerator() { return ((IEnumerable<Feature>)ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-    }
 
     public partial class BaseFeatureCollection
     {
@@ -489,7 +461,7 @@ namespace NXOpen.Features
 
     public partial class ExtractFaceBuilder : Builder
     {
-        internal ExtractFaceBuilder() { ExtractBodyCollector = new ScCollector(); }
+        internal ExtractFaceBuilder() { ExtractBodyCollector = new ScCollector(Geom.Loose("collector")); }
 
         public enum FaceOptionType { SingleFace, AdjacentFaces, FaceChain, BodyFaces, RegionFaces, FacesOfFeatures, AllFaces }
         public enum ParentPartType { WorkPart, OtherPart }
@@ -582,7 +554,11 @@ namespace NXOpen.UF
 
     public partial class UFMtx4
     {
-        /// <summary>The 4x4 motion that carries the "from" csys onto the "to" csys (see Geom.CsysToCsys).</summary>
+        /// <summary>
+        /// The 4x4 motion that carries the "from" csys onto the "to" csys (see Geom.CsysToCsys): the
+        /// form 工件摆正's callers need (its face alignment maps box points out of the face's csys with
+        /// CsysToCsys(absolute, face)).
+        /// </summary>
         public void CsysToCsys(double[] fromOrigin, double[] fromXAxis, double[] fromYAxis, double[] toOrigin, double[] toXAxis, double[] toYAxis, double[] mtx)
         {
             Geom.CsysToCsys(fromOrigin, Geom.Frame(fromXAxis, fromYAxis), toOrigin, Geom.Frame(toXAxis, toYAxis)).CopyTo(mtx, 0);

@@ -39,45 +39,6 @@ namespace NXOpen.UF
         public void Scale(double s, double[] v, double[] scaled) { for (int i = 0; i < 3; i++) scaled[i] = s * v[i]; }
     }
 
-    public partial class UFMtx4
-    {
-        /// <summary>The 4x4 (row-major) matrix taking coordinates in the "from" frame to the "to" frame.</summary>
-        public void CsysToCsys(double[] fromOrigin, double[] fromX, double[] fromY, double[] toOrigin, double[] toX, double[] toY, double[] matrix)
-        {
-            double[][] f = Frame(fromX, fromY), t = Frame(toX, toY);
-            // p_abs = fromOrigin + F^T p ; p_to = T (p_abs - toOrigin)
-            for (int r = 0; r < 3; r++)
-            {
-                double tr = 0;
-                for (int c = 0; c < 3; c++)
-                {
-                    double m = 0;
-                    for (int k = 0; k < 3; k++) m += t[r][k] * f[c][k];
-                    matrix[r * 4 + c] = m;
-                }
-                for (int k = 0; k < 3; k++) tr += t[r][k] * (fromOrigin[k] - toOrigin[k]);
-                matrix[r * 4 + 3] = tr;
-            }
-            matrix[12] = matrix[13] = matrix[14] = 0; matrix[15] = 1;
-        }
-
-        public void Vec3Multiply(double[] v, double[] matrix, double[] result)
-        {
-            double[] r = new double[3];
-            for (int i = 0; i < 3; i++) r[i] = matrix[i * 4] * v[0] + matrix[i * 4 + 1] * v[1] + matrix[i * 4 + 2] * v[2] + matrix[i * 4 + 3];
-            Array.Copy(r, result, 3);
-        }
-
-        static double[][] Frame(double[] x, double[] y)
-        {
-            double[] xu = Unit(x), z = Unit(new[] { x[1] * y[2] - x[2] * y[1], x[2] * y[0] - x[0] * y[2], x[0] * y[1] - x[1] * y[0] });
-            double[] yu = new[] { z[1] * xu[2] - z[2] * xu[1], z[2] * xu[0] - z[0] * xu[2], z[0] * xu[1] - z[1] * xu[0] };
-            return new[] { xu, yu, z };
-        }
-
-        static double[] Unit(double[] v) { double n = Math.Sqrt(v[0] * v[0] + v[1] * v[1] + v[2] * v[2]); return new[] { v[0] / n, v[1] / n, v[2] / n }; }
-    }
-
     public partial class UFModl
     {
         /// <summary>The body's box as the part file gives it (box="x0 y0 z0 x1 y1 z1").</summary>
