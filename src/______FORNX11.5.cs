@@ -169,7 +169,7 @@ public partial class 后处理程式单FORNX11
     out int feanum)
   {
     List<Vector3d> vector3dList = new List<Vector3d>();
-    FeatureGeometry geometry = (FeatureGeometry) GetHoleFeatureGeometry(drilloper);
+    NXOpen.CAM.FBM.FeatureGeometry geometry = (NXOpen.CAM.FBM.FeatureGeometry) GetHoleFeatureGeometry(drilloper);
     GeometrySetList geometryList1 = geometry.GeometryList;
     GeometrySet[] geometrySets = geometryList1.GetContents();
     feanum = geometrySets.Length;
@@ -195,7 +195,7 @@ public partial class 后处理程式单FORNX11
   public double GetDrillFeaturelen(HoleMachiningBuilder drilloper)
   {
     double num1 = 0.0;
-    FeatureGeometry geometry = (FeatureGeometry) GetHoleFeatureGeometry(drilloper);
+    NXOpen.CAM.FBM.FeatureGeometry geometry = (NXOpen.CAM.FBM.FeatureGeometry) GetHoleFeatureGeometry(drilloper);
     GeometrySetList geometryList = geometry.GeometryList;
     GeometrySet[] geometrySets = (GeometrySet[]) GetGeometrySetContents(geometryList);
     // The offsets are read once, before the loop, because every feature shares them.

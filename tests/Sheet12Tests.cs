@@ -10,14 +10,15 @@ public class Sheet12Tests
     const string Tool = "后处理程式单FORNX12";
 
     /// <summary>
-    /// Runs the tool with the current directory in the part's folder: the NC folder the code falls back
-    /// to (its settings file is named by a hidden string, so not found) is a relative path.
+    /// Runs the tool with one postprocessor installed and the current directory in the part's folder:
+    /// the NC folder the code falls back to (its settings file is named by a hidden string, so not
+    /// found) is a relative path.
     /// </summary>
     static string Run(string part, params string[] actions)
     {
         string cwd = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(Path.GetDirectoryName(part));
-        try { return HostRun.Run(part, Tool, actions); }
+        try { return HostRun.Run(part, Tool, new[] { "--env", "UGII_POST_NAMES=MILL_3_AXIS" }.Concat(actions).ToArray()); }
         finally { Directory.SetCurrentDirectory(cwd); }
     }
 

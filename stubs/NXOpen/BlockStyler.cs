@@ -195,6 +195,7 @@ namespace NXOpen.BlockStyler
                 case "CurveCollector": return new CurveCollector(d, e);
                 case "FileSelection": return new FileSelection(d, e);
                 case "MultilineString": return new MultilineString(d, e);
+                case "FaceCollector": return new FaceCollector(d, e);
                 default: return new UIBlock(d, e);
             }
         }

@@ -172,7 +172,7 @@ namespace NXOpen
 
     public partial class Expression : TaggedObject
     {
-        public string RightHandSide { get; private set; }
+        public string RightHandSide { get; set; }
         public void SetFormula(string formula) { RightHandSide = formula; }
     }
 
@@ -417,7 +417,7 @@ namespace NXOpen.Annotations
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
     public enum LeaderSide { Default, Left, Right, Inferred }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, WithAxisLabel }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, WithAxisLabel }
     public enum OrdinateLineArrowDisplayOption { None, Arrow, NoLineOrArrow }
     public enum NarrowDisplayOption { None, Leader }
 
