@@ -42,8 +42,8 @@ public partial class 后处理程式单FORNX1980 {
 		comnum = 0;
 		// Tool and compensation register numbers are read only from the first object, so they
 		// describe objs[0] even when several operations are passed.
-		ufSession.Param.AskIntValue(objs[0].Tag, 1038, ref toolnumber);
-		ufSession.Param.AskIntValue(objs[0].Tag, 1041, ref comnum);
+		ufSession.Param.AskIntValue(objs[0].Tag, 1038, out toolnumber);
+		ufSession.Param.AskIntValue(objs[0].Tag, 1041, out comnum);
 		GetSetValue(ConfigKey, (string)DecodeString(7484), out nameOptionEnabled, out nameOption);
 		GetSetValues(ConfigKey, (string)DecodeString(8456), out nameListEnabled, out nameKeys, out nameValues);
 		if (nameOptionEnabled) {

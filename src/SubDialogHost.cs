@@ -44,7 +44,7 @@ public class SubDialogHost
 
     private static bool unloadOptionValue;
     private static bool showDialogError = false;
-    private DialogState dialogState = null;
+    private DialogState dialogState;
     private string settingsPath;
 
     /// <summary>
@@ -54,6 +54,23 @@ public class SubDialogHost
     static SubDialogHost()
     {
         LicenseManager.Validate(typeof(SubDialogHost));
+    }
+
+    public SubDialogHost()
+    {
+        theSession = Session.GetSession();
+        theUI = UI.GetUI();
+        workPart = theSession.Parts.Work;
+        theDlxFileName = "SubDialogHost.dlx";
+        theDialog = theUI.CreateDialog(theDlxFileName);
+        theDialog.AddApplyHandler(new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
+        theDialog.AddOkHandler(new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));
+        theDialog.AddCancelHandler(new NXOpen.BlockStyler.BlockDialog.Cancel(Cancel_cb));
+        theDialog.AddUpdateHandler(new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
+        theDialog.AddInitializeHandler(new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));
+        theDialog.AddDialogShownHandler(new NXOpen.BlockStyler.BlockDialog.DialogShown(dialogShown_cb));
+        showDialogError = false;
+        settingsPath = theSession.GetEnvironmentVariableValue("SETTINGS_DIR") + "\\settings.xml";
     }
 
     public static int GetUnloadOption(string arg)
@@ -336,4 +353,13 @@ public class SubDialogHost
         // therefore returns right after the wait without confirming.
         unloadOptionValue = true;
     }
+}
+
+/// <summary>The job information the sub-dialog hands to the setup sheet.</summary>
+public struct DialogState
+{
+    public string style, zhimoshifu, kuhumingcheng, gongjian, moju, lingjian, cailiao, chicun, ximo, zhengchang, jinjiagong, cuojiagong;
+    public int shulian, jiagong;
+    public bool huqian, citai, suoban, mazai, dian;
+    public double diangao;
 }

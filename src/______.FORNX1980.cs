@@ -444,4 +444,207 @@ public partial class 后处理程式单FORNX1980
     internal static object GetProjectedViewPlacement(object builder) => ((ProjectedViewBuilder)builder).Placement;
     internal static void SetAlignmentVector(object builder, object direction) => ((ViewPlacementBuilder)builder).AlignmentVector = (Direction)direction;
     internal static void SetAlignmentOption(object builder, ViewPlacementBuilder.Option option) => ((ViewPlacementBuilder)builder).AlignmentOption = option;
+    internal static object GetNxMessageBox(object ui)
+    {
+        return ((NXOpen.UI)ui).NXMessageBox;
+    }
+
+    internal static bool GetToggleValue(object a)
+   {
+      return ((Toggle)a).Value;
+   }
+
+    internal static object ConcatTwoStrings(object first, object second)
+    {
+        return string.Concat((string)first, (string)second);
+    }
+
+    internal static int ShowMessageBox(object a, object b, NXOpen.NXMessageBox.DialogType c, object e) => ((NXOpen.NXMessageBox)a).Show((string)b, c, (string)e);
+
+    internal static object GetPartCamSetup(object part) => ((NXOpen.Part)part).CAMSetup;
+
+    internal static object GetDefaultEncoding(){return System.Text.Encoding.Default;}
+
+    internal static object GetStringBlockValue(object block)
+    {
+        StringBlock stringBlock = (StringBlock)block;
+        return stringBlock.Value;
+    }
+
+    internal static object ConcatStringArray(object values)
+	{
+		return string.Concat((string[])values);
+	}
+
+    internal static object ToCamObjectArray(object camObjects) => ((List<CAMObject>)camObjects).ToArray();
+
+    internal static bool IsBlockEnabled(object block)
+    {
+        return ((NXOpen.BlockStyler.UIBlock)block).Enable;
+    }
+
+    internal static void SetOutputBallCenter(object setup, bool value) => ((NXOpen.CAM.CAMSetup)setup).OutputBallCenter = value;
+
+    internal static bool IsNullOrEmptyString(object a){return string.IsNullOrEmpty((string)a);}
+
+    internal static object GetUtf8Encoding()
+    {
+        return Encoding.UTF8;
+    }
+
+    internal static bool DirectoryExists(object a)
+        {
+            return System.IO.Directory.Exists((string)a);
+        }
+
+    internal static void SetJournalPaused(object journalManager, bool paused)
+    {
+        ((NXOpen.JournalManager)journalManager).PauseJournal = paused;
+    }
+
+    internal static object GetViewStyleProjected(object builder) => ((NXOpen.Drawings.ViewStyleBuilder)builder).ViewStyleProjected;
+
+    internal static object GetUnicodeEncoding()
+    {
+        return Encoding.Unicode;
+    }
+
+    internal static object GetListBoxItems(object listBox)
+	{
+		return ((NXOpen.BlockStyler.ListBox)listBox).GetListItems();
+	}
+
+    internal static int GetIntegerBlockValue(object a)
+   {
+      return ((IntegerBlock)a).Value;
+   }
+
+    internal static object GetFolderSelectionPath(object block)
+    {
+        FolderSelection folderSelection = (FolderSelection)block;
+        return folderSelection.Path;
+    }
+
+    internal static object GetEnumerationValueString(object block)
+    {
+        Enumeration enumeration = (Enumeration)block;
+        return enumeration.ValueAsString;
+    }
+
+    internal static object GetDraftingDrawingSheets(object part)
+    {
+        Part workPart = (Part)part;
+        return workPart.DraftingDrawingSheets;
+    }
+
+    internal static object ToStringArray(object a)
+    {
+        return ((System.Collections.Generic.List<string>)a).ToArray();
+    }
+
+    internal static object ToFeatureArray(object features)
+    {
+        return ((FeatureCollection)features).ToArray();
+    }
+
+    internal static object ToCoordinateSystemArray(object coordinateSystems)
+    {
+        CoordinateSystemCollection collection = (CoordinateSystemCollection)coordinateSystems;
+        return collection.ToArray();
+    }
+
+    internal static object ReadBytes(object a, int b)
+        {
+            return ((System.IO.BinaryReader)a).ReadBytes(b);
+        }
+
+    internal static bool IsBlockShown(object block)
+	{
+		return ((NXOpen.BlockStyler.UIBlock)block).Show;
+	}
+
+    internal static object GetNcGroupParent(object a)
+   {
+      return ((NCGroup)a).GetParent();
+   }
+
+    internal static int GetMatchCount(object a)=>((System.Text.RegularExpressions.MatchCollection)a).Count;
+
+    internal static object GetFeatureType(object feature)
+    {
+        return ((Feature)feature).FeatureType;
+    }
+
+    internal static object GetDatumCsys(object builder)
+    {
+        DatumCsysBuilder datumBuilder = (DatumCsysBuilder)builder;
+        return datumBuilder.Csys;
+    }
+
+    internal static object GetCustomSymbols(object manager) => ((NXOpen.Annotations.AnnotationManager)manager).CustomSymbols;
+
+    internal static object GetCurrentDrawingSheet(object sheets)
+    {
+        NXOpen.Drawings.DraftingDrawingSheetCollection sheetCollection = (NXOpen.Drawings.DraftingDrawingSheetCollection)sheets;
+        return sheetCollection.CurrentDrawingSheet;
+    }
+
+    internal static void DisposeStream(object stream) => ((System.IO.Stream)stream).Dispose();
+
+    internal static object CreateCustomSymbolBuilder(object a, object b)
+    {
+        return ((NXOpen.Annotations.CustomSymbolCollection)a).CreateDraftingCustomSymbolBuilder((NXOpen.Annotations.CustomSymbol)b);
+    }
+
+    internal static void ClearOrientGeometryGroups(object groups) => ((Dictionary<NXOpen.CAM.OrientGeometry, List<MachiningGroup>>)groups).Clear();
+
+    internal static void AppendLeader(object a, object b)
+    {
+        ((NXOpen.Annotations.LeaderDataList)a).Append((NXOpen.Annotations.LeaderData)b);
+    }
+
+
+    internal static string DecodeString(int key) => Resources2.StringTable.GetString(key);
+    internal static object ReadLineFromReader(object reader) => ((TextReader)reader).ReadLine();
+    internal static object GetNxObjectName(object nxObject) => ((NXObject)nxObject).Name;
+    internal static double[] Point3dToXYArray(Point3d point) => new double[] { point.X, point.Y };
+    internal static double[] Point3dToArray(Point3d point) => new double[] { point.X, point.Y, point.Z };
+    internal static Point3d ArrayToPoint3d(double[] values) => new Point3d(values[0], values[1], values[2]);
+    internal static Point3d ArrayToPlanarPoint3d(double[] values) => new Point3d(values[0], values[1], 0.0);
+    internal static bool IsStringEqual(object first, object second) => (string)first == (string)second;
+    internal static bool IsStringNotEqual(object first, object second) => (string)first != (string)second;
+    internal static int GetCamObjectListCount(object list) => ((List<CAMObject>)list).Count;
+    internal static object GetListBoxSelectedItemString(object listBox) => ((NXOpen.BlockStyler.ListBox)listBox).GetSelectedItemStrings()[0];
+    internal static void PostprocessWithSetting4(object setup, object objects, object postName, object outputFile, CAMSetup.OutputUnits units, CAMSetup.PostprocessSettingsOutputWarning outputWarning, CAMSetup.PostprocessSettingsReviewTool reviewTool) => ((CAMSetup)setup).PostprocessWithSetting((CAMObject[])objects, (string)postName, (string)outputFile, units, outputWarning, reviewTool);
+    internal static object GetBasePartFeatures(object part) => ((BasePart)part).Features;
+    internal static object GetBasePartCoordinateSystems(object part) => ((BasePart)part).CoordinateSystems;
+    internal static object GetBasePartFullPath(object part) => ((BasePart)part).FullPath;
+    internal static object CreateDatumCsysBuilder5(object features, object feature) => ((NXOpen.Features.FeatureCollection)features).CreateDatumCsysBuilder((NXOpen.Features.Feature)feature);
+    internal static void BlankDisplayable(object displayable) => ((DisplayableObject)displayable).Blank();
+    internal static bool IsObjectBlanked(object displayable) => ((DisplayableObject)displayable).IsBlanked;
+    internal static object GetCoordinateSystemOrientation(object csys) => ((CoordinateSystem)csys).Orientation;
+    internal static void CollectOrientGeometries(object camObject, out OrientGeometry[] orients) => orients = ((CAMObject)camObject).GetOrientGeometries();
+    internal static void DefineViewManualRect2(object draw, Tag viewTag, object rect) => ((UFDraw)draw).DefineViewManualRect(viewTag, (double[])rect);
+    internal static void UpdateSheetsAndViews3(object views, object objects) => ((DraftingViewCollection)views).UpdateSheetsAndViews((NXObject[])objects);
+    internal static object GetDraftingViews4(object sheet) => ((DrawingSheet)sheet).GetDraftingViews();
+    internal static object GetOriginBuilder(object builder) => ((BaseCustomSymbolBuilder)builder).Origin;
+    internal static void SetAssociative(object builder, bool associative) => ((OriginBuilder)builder).SetAssociative(associative);
+    internal static void SetInferRelativeToGeometry(object builder, bool infer) => ((OriginBuilder)builder).SetInferRelativeToGeometry(infer);
+    internal static object GetAngleExpression(object builder) => ((BaseCustomSymbolBuilder)builder).Angle;
+    internal static object GetScaleExpression(object builder) => ((BaseCustomSymbolBuilder)builder).Scale;
+    internal static object GetLeaderBuilder(object builder) => ((BaseCustomSymbolBuilder)builder).Leader;
+    internal static object GetLeaderList(object builder) => ((LeaderBuilder)builder).Leaders;
+    internal static void SelectSymbol(object builder, object symbol, object folder) => ((DraftingCustomSymbolBuilder)builder).SelectSymbol((string)symbol, (string)folder);
+    internal static void SetViewPlacementFlag(object builder, bool associative) => ((ViewPlacementBuilder)builder).Associative = associative;
+    internal static object GetViewStyleOption(object builder) => ((ViewStyleBuilder)builder).ViewStyleGeneral;
+    internal static void SetViewStyleFlag(object builder, bool automaticAnchorPoint) => ((ViewStyleGeneralBuilder)builder).AutomaticAnchorPoint = automaticAnchorPoint;
+    internal static void SetGeneralTolerance(object builder, double tolerance) => ((ViewStyleGeneralBuilder)builder).Tolerance = tolerance;
+    internal static object GetViewStyleReference(object builder) => ((ViewStyleBuilder)builder).ViewStyleBase;
+    internal static void SetReferencePoint(object builder, Point3d point) => ((ViewStyleBaseBuilder)builder).ReferencePoint = point;
+    internal static void SetProjectedFlag(object builder, bool associative) => ((ViewStyleProjectedBuilder)builder).Associative = associative;
+    internal static object GetViewStyleEdgeDisplay(object builder) => ((ViewStyleBuilder)builder).ViewStyleSmoothEdges;
+    internal static void SetEdgeDisplayFirst(object builder, bool flag) => ((ViewStyleSmoothEdgesBuilder)builder).SmoothEdge = flag;
+    internal static void SetEdgeDisplaySecond(object builder, bool flag) => ((ViewStyleSmoothEdgesBuilder)builder).EndGaps = flag;
+    internal static void SetHiddenLinesOption(object builder, bool flag) => ((ViewStyleHiddenLinesBuilder)builder).HiddenLine = flag;
+    internal static bool CheckPathValid(object path) => IsUrlReachable((string)path);
 }

@@ -1,4 +1,5 @@
 using NXOpen;
+using CAM = NXOpen.CAM;
 using System;
 using System.Collections.Generic;
 

@@ -18,7 +18,7 @@ public partial class 后处理程式单FORNX1980
             // silently and leaves the field null.
             mainGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("group12_NS_PAGE1");
             alignToggle = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("toggle26");
-            BetVnSoctc = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("group1_修改属性");
+            selectionGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("group1_修改属性");
             listBox = (NXOpen.BlockStyler.ListBox)BlockDialog.TopBlock.FindBlock("listBox1_操作列表");
             optionsGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("group5_点属性");
             // This block name is produced at runtime by DecodeString rather than written inline,

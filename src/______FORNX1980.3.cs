@@ -278,4 +278,29 @@ public partial class 后处理程式单FORNX1980 {
                }
         
         
+
+    /// <summary>
+    /// The work part's bodies boxed in csys: the box's lowest and highest corners, in csys
+    /// coordinates.
+    /// </summary>
+    public void AskBodyMax(out double[] minCorner, out double[] maxCorner, CartesianCoordinateSystem csys)
+    {
+        minCorner = new double[] { double.MaxValue, double.MaxValue, double.MaxValue };
+        maxCorner = new double[] { double.MinValue, double.MinValue, double.MinValue };
+        double[] toCsys = Tan_MAT_ABS_To(csys);
+        foreach (Body body in workPart.Bodies)
+        {
+            double[] box = new double[6];
+            ufSession.Modl.AskBoundingBox(body.Tag, box);
+            for (int i = 0; i < 8; i++)
+            {
+                double[] corner = XFpoint(new double[] { box[(i & 1) == 0 ? 0 : 3], box[(i & 2) == 0 ? 1 : 4], box[(i & 4) == 0 ? 2 : 5] }, toCsys);
+                for (int k = 0; k < 3; k++)
+                {
+                    minCorner[k] = Math.Min(minCorner[k], corner[k]);
+                    maxCorner[k] = Math.Max(maxCorner[k], corner[k]);
+                }
+            }
+        }
+    }
 }

@@ -43,4 +43,7 @@ public partial class 后处理程式单FORNX1980
             return 1;
         }
     }
+
+    /// <summary>Hands the dialog state on to apply, which builds the sheet.</summary>
+    internal static int ApplyOperationFilter(后处理程式单FORNX1980 dialog, DialogState state) => dialog.apply(state);
 }
