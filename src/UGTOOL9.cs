@@ -81,8 +81,8 @@ public partial class 后处理程式单FORNX1980
         }
         // Both directions start at origin and update after modeling, so the base view orientation
         // follows later changes to the part.
-        direction2 = workPart.Directions.CreateDirection(origin, Xvec, SmartObject.UpdateOption.AfterModeling);
-        direction4 = workPart.Directions.CreateDirection(origin, Normal, SmartObject.UpdateOption.AfterModeling);
+        direction2 = workPart.Directions.CreateDirection(origin, Xvec, NXOpen.SmartObject.UpdateOption.AfterModeling);
+        direction4 = workPart.Directions.CreateDirection(origin, Normal, NXOpen.SmartObject.UpdateOption.AfterModeling);
         baseviewBuilder1.Style.ViewStyleOrientation.Ovt.XDirection = direction2;
         baseviewBuilder1.Style.ViewStyleOrientation.Ovt.NormalDirection = direction4;
         // Only the numerator is set, so the view scale is s over whatever denominator the builder

@@ -433,7 +433,7 @@ public partial class 后处理程式单FORNX1980
     internal static void SetHiddenLinesFont(object builder, NXOpen.Preferences.Font font) => ((ViewStyleHiddenLinesBuilder)builder).Font = font;
     internal static void SetHiddenLinesSelfHidden(object builder, bool selfHidden) => ((ViewStyleHiddenLinesBuilder)builder).SelfHidden = selfHidden;
     internal static object GetPartDirections(object part) => ((BasePart)part).Directions;
-    internal static object CreateDirectionFromVectors(object directions, Point3d origin, Vector3d vector, SmartObject.UpdateOption option) => ((DirectionCollection)directions).CreateDirection(origin, vector, option);
+    internal static object CreateDirectionFromVectors(object directions, Point3d origin, Vector3d vector, NXOpen.SmartObject.UpdateOption option) => ((DirectionCollection)directions).CreateDirection(origin, vector, option);
     internal static void SetOvtNormalDirection(object builder, object direction) => ((OvtBuilder)builder).NormalDirection = (Direction)direction;
     internal static object GetBaseViewScale(object builder) => ((BaseViewBuilder)builder).Scale;
     internal static void SetViewScaleNumerator(object builder, double numerator) => ((ViewScaleBuilder)builder).Numerator = numerator;
@@ -451,7 +451,7 @@ public partial class 后处理程式单FORNX1980
 
     internal static bool GetToggleValue(object a)
    {
-      return ((Toggle)a).Value;
+      return ((NXOpen.BlockStyler.Toggle)a).Value;
    }
 
     internal static object ConcatTwoStrings(object first, object second)
@@ -467,7 +467,7 @@ public partial class 后处理程式单FORNX1980
 
     internal static object GetStringBlockValue(object block)
     {
-        StringBlock stringBlock = (StringBlock)block;
+        NXOpen.BlockStyler.StringBlock stringBlock = (NXOpen.BlockStyler.StringBlock)block;
         return stringBlock.Value;
     }
 
@@ -516,18 +516,18 @@ public partial class 后处理程式单FORNX1980
 
     internal static int GetIntegerBlockValue(object a)
    {
-      return ((IntegerBlock)a).Value;
+      return ((NXOpen.BlockStyler.IntegerBlock)a).Value;
    }
 
     internal static object GetFolderSelectionPath(object block)
     {
-        FolderSelection folderSelection = (FolderSelection)block;
+        NXOpen.BlockStyler.FolderSelection folderSelection = (NXOpen.BlockStyler.FolderSelection)block;
         return folderSelection.Path;
     }
 
     internal static object GetEnumerationValueString(object block)
     {
-        Enumeration enumeration = (Enumeration)block;
+        NXOpen.BlockStyler.Enumeration enumeration = (NXOpen.BlockStyler.Enumeration)block;
         return enumeration.ValueAsString;
     }
 
@@ -544,7 +544,7 @@ public partial class 后处理程式单FORNX1980
 
     internal static object ToFeatureArray(object features)
     {
-        return ((FeatureCollection)features).ToArray();
+        return ((NXOpen.Features.FeatureCollection)features).ToArray();
     }
 
     internal static object ToCoordinateSystemArray(object coordinateSystems)
@@ -572,12 +572,12 @@ public partial class 后处理程式单FORNX1980
 
     internal static object GetFeatureType(object feature)
     {
-        return ((Feature)feature).FeatureType;
+        return ((NXOpen.Features.Feature)feature).FeatureType;
     }
 
     internal static object GetDatumCsys(object builder)
     {
-        DatumCsysBuilder datumBuilder = (DatumCsysBuilder)builder;
+        NXOpen.Features.DatumCsysBuilder datumBuilder = (NXOpen.Features.DatumCsysBuilder)builder;
         return datumBuilder.Csys;
     }
 
@@ -638,10 +638,10 @@ public partial class 后处理程式单FORNX1980
     internal static void SetViewPlacementFlag(object builder, bool associative) => ((ViewPlacementBuilder)builder).Associative = associative;
     internal static object GetViewStyleOption(object builder) => ((ViewStyleBuilder)builder).ViewStyleGeneral;
     internal static void SetViewStyleFlag(object builder, bool automaticAnchorPoint) => ((ViewStyleGeneralBuilder)builder).AutomaticAnchorPoint = automaticAnchorPoint;
-    internal static void SetGeneralTolerance(object builder, double tolerance) => ((ViewStyleGeneralBuilder)builder).Tolerance = tolerance;
+    internal static void SetGeneralTolerance(object builder, double tolerance) => ((ViewStyleGeneralBuilder)builder).ToleranceValue = tolerance;
     internal static object GetViewStyleReference(object builder) => ((ViewStyleBuilder)builder).ViewStyleBase;
     internal static void SetReferencePoint(object builder, Point3d point) => ((ViewStyleBaseBuilder)builder).ReferencePoint = point;
-    internal static void SetProjectedFlag(object builder, bool associative) => ((ViewStyleProjectedBuilder)builder).Associative = associative;
+    internal static void SetProjectedFlag(object builder, bool associative) => ((ViewStyleProjectedBuilder)builder).Align = associative;
     internal static object GetViewStyleEdgeDisplay(object builder) => ((ViewStyleBuilder)builder).ViewStyleSmoothEdges;
     internal static void SetEdgeDisplayFirst(object builder, bool flag) => ((ViewStyleSmoothEdgesBuilder)builder).SmoothEdge = flag;
     internal static void SetEdgeDisplaySecond(object builder, bool flag) => ((ViewStyleSmoothEdgesBuilder)builder).EndGaps = flag;

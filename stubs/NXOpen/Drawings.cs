@@ -172,7 +172,7 @@ namespace NXOpen
 
     public partial class Expression : TaggedObject
     {
-        public string RightHandSide { get; private set; }
+        public string RightHandSide { get; set; }
         public void SetFormula(string formula) { RightHandSide = formula; }
     }
 
@@ -296,8 +296,8 @@ namespace NXOpen.Drawings
 
     public partial class ViewPlacementBuilder : TaggedObject
     {
-        public enum Method { None, Horizontally, Vertically, PerpendicularToLine, Overlay, Infer }
-        public enum Option { ModelPoint, ViewCenter }
+        public enum Method { None, Horizontally, Vertically, PerpendicularToLine, Overlay, Infer, PerpendicularToHingeLine }
+        public enum Option { ModelPoint, ViewCenter, ToView }
         public Method AlignmentMethod { get; set; }
         public Option AlignmentOption { get; set; }
         public bool Associative { get; set; }
@@ -417,7 +417,7 @@ namespace NXOpen.Annotations
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
     public enum LeaderSide { Default, Left, Right }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, DistanceOnly }
     public enum OrdinateLineArrowDisplayOption { None, Arrow }
     public enum NarrowDisplayOption { None, Leader }
 
@@ -521,7 +521,7 @@ namespace NXOpen.Annotations
 
     public partial class LeaderData : TaggedObject
     {
-        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, None }
+        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, None, CrossArrow }
         public double StubSize { get; set; }
         public ArrowheadType Arrowhead { get; set; }
         public LeaderVerticalAttachment VerticalAttachment { get; set; }

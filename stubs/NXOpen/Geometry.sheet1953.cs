@@ -123,7 +123,7 @@ namespace NXOpen.GeometricUtilities
     public partial class OrientXpressBuilder : TaggedObject
     {
         public enum Axis { Passive, X, Y, Z }
-        public enum Plane { Passive, XY, YZ, ZX }
+        public enum Plane { Passive, XY, YZ, ZX, Zx = ZX }
         public Axis AxisOption { get; set; }
         public Plane PlaneOption { get; set; }
     }
@@ -172,8 +172,8 @@ namespace NXOpen.Drafting
     /// <summary>Copies annotations: Commit adds a copy of each object to copy, moved by the leader's translation.</summary>
     public partial class CutCopyPasteBuilder : Builder
     {
-        public enum TypeOperation { Transformation, Copy }
-        public enum TypePaste { PasteToOrigin, PasteToPoint }
+        public enum TypeOperation { Transformation, Copy, Delete }
+        public enum TypePaste { PasteToOrigin, PasteToPoint, PositionOnly }
 
         readonly Part part;
         internal CutCopyPasteBuilder(Part part) { this.part = part; }

@@ -33,9 +33,10 @@ namespace NXOpen
         }
 
         int nextMark;
-        public int SetUndoMark(MarkVisibility visibility, string name) { return ++nextMark; }
-        public void DeleteUndoMark(int mark, string name) { }
-        public int UpdateManagerDoUpdate(int mark) { return 0; }
+        public enum UndoMarkId { }
+        public UndoMarkId SetUndoMark(MarkVisibility visibility, string name) { return (UndoMarkId)(++nextMark); }
+        public void DeleteUndoMark(UndoMarkId mark, string name) { }
+        public int UpdateManagerDoUpdate(UndoMarkId mark) { return 0; }
         public void ApplicationSwitchImmediate(string application) { }
     }
 
