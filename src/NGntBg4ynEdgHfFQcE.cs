@@ -99,7 +99,7 @@ public partial class 后处理程式单FORNX1980 {
 			while (true) {
 				CamPathToolpathEventType eventType = GetPathToolpathEventType(path, pathEvent);
 				if (eventType == CamPathToolpathEventType.Motion) {
-					path.IsToolpathEventAMotion(pathEvent, ref motionType, ref shapeType);
+					path.IsToolpathEventAMotion(pathEvent, out motionType, out shapeType);
 					if (shapeType == CamPathMotionShapeType.Linear) {
 						PathLinearMotion linear = (PathLinearMotion)GetPathLinearMotion(path, pathEvent);
 						Point3d point = XFpoint(linear.EndPoint, toAbs);

@@ -616,7 +616,7 @@ public partial class 后处理程式单FORNX1980
     internal static int GetCamObjectListCount(object list) => ((List<CAMObject>)list).Count;
     internal static object GetListBoxSelectedItemString(object listBox) => ((NXOpen.BlockStyler.ListBox)listBox).GetSelectedItemStrings()[0];
     internal static void PostprocessWithSetting4(object setup, object objects, object postName, object outputFile, CAMSetup.OutputUnits units, CAMSetup.PostprocessSettingsOutputWarning outputWarning, CAMSetup.PostprocessSettingsReviewTool reviewTool) => ((CAMSetup)setup).PostprocessWithSetting((CAMObject[])objects, (string)postName, (string)outputFile, units, outputWarning, reviewTool);
-    internal static object GetBasePartFeatures(object part) => ((BasePart)part).Features;
+    internal static object GetBasePartFeatures(object part) => ((Part)part).Features;
     internal static object GetBasePartCoordinateSystems(object part) => ((BasePart)part).CoordinateSystems;
     internal static object GetBasePartFullPath(object part) => ((BasePart)part).FullPath;
     internal static object CreateDatumCsysBuilder5(object features, object feature) => ((NXOpen.Features.FeatureCollection)features).CreateDatumCsysBuilder((NXOpen.Features.Feature)feature);

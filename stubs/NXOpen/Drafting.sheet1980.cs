@@ -2,8 +2,7 @@
 // features the 1980 program sheet reads. A builder reads the operation's stored data: stocks from
 // UF parameters 265 (part), 264 (floor), 266 (wall; else part), cutter compensation from 230,
 // feeds from the rpm/feed attributes, an MCS's csys from its origin/matrix attributes, its fixture
-// offset from attribute fixture. Part-file schema added: <operation gouge="N"> gives a checked
-// path's number of gouges; <feature xc= yc= zc= depth=/> under a hole operation are its hole features.
+// offset from attribute fixture. Part-file schema added: <feature xc= yc= zc= depth=/> under a hole operation are its hole features.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -137,25 +136,18 @@ namespace NXOpen.CAM
         public HoleDrillingBuilder CreateHoleDrillingBuilder(CAMObject o) { return new HoleDrillingBuilder((Operation)o); }
     }
 
-    /// <summary>An MCS's builder: its csys and fixture offset from the orient geometry's attributes.</summary>
-    public partial class OrientGeomBuilder : Builder
+
+    /// <summary>An MCS's fixture offset: the orient geometry's fixture attribute, written back on Commit.</summary>
+    public partial class OrientGeomBuilder
     {
-        readonly OrientGeometry geom;
-        internal OrientGeomBuilder(OrientGeometry g)
-        {
-            geom = g;
-            Mcs = new CartesianCoordinateSystem(g.Element);
-            FixtureOffsetBuilder = new InheritableIntBuilder { Value = g.GetInt("fixture") };
-        }
-        public CartesianCoordinateSystem Mcs { get; private set; }
-        public InheritableIntBuilder FixtureOffsetBuilder { get; private set; }
-        protected override NXObject CommitObject() { geom.Set("fixture", FixtureOffsetBuilder.Value); return geom; }
+        InheritableIntBuilder fixtureOffset;
+        public InheritableIntBuilder FixtureOffsetBuilder { get { return fixtureOffset ?? (fixtureOffset = new InheritableIntBuilder { Value = Mcs.GetInt("fixture") }); } }
+        protected override NXObject CommitObject() { Mcs.Set("fixture", FixtureOffsetBuilder.Value); return null; }
     }
-    public partial class MillOrientGeomBuilder : OrientGeomBuilder { internal MillOrientGeomBuilder(OrientGeometry g) : base(g) { } }
 
     public partial class NCGroupCollection
     {
-        public MillOrientGeomBuilder CreateMillOrientGeomBuilder(CAMObject group) { return new MillOrientGeomBuilder((OrientGeometry)group); }
+        public MillOrientGeomBuilder CreateMillOrientGeomBuilder(CAMObject group) { return new MillOrientGeomBuilder((NCGroup)group); }
     }
 
     public partial class CAMObject
@@ -171,36 +163,14 @@ namespace NXOpen.CAM
         }
     }
 
-    public partial class Operation
+    public partial class GougeCheckBuilder
     {
-        /// <summary>Whether a gouge check has results: the operation's gouge attribute (the number of gouges) is set.</summary>
-        public bool GougeCheckStatus { get { return Get("gouge") != null; } }
-        public GougeCheckResults GougeCheckResults { get { return new GougeCheckResults(GetInt("gouge")); } }
-    }
-
-    public partial class GougeCheckResults
-    {
-        internal GougeCheckResults(int gouges) { NumberGouges = gouges; }
-        public int NumberGouges { get; private set; }
-    }
-
-    public partial class GougeCheckBuilder : Builder
-    {
-        readonly CAMObject[] objects;
-        internal GougeCheckBuilder(CAMObject[] objects) { this.objects = objects; }
         public bool CheckXayBridge { get; set; }
         public bool CheckGougeAssembly { get; set; }
-        /// <summary>Checks the paths: an operation whose part file marks gouge="1" stays gouged, others are marked checked (0).</summary>
-        protected override NXObject CommitObject()
-        {
-            foreach (Operation op in CAMSetup.OperationsOf(objects)) if (op.Get("gouge") == null) op.Set("gouge", "0");
-            return null;
-        }
     }
 
     public partial class CAMSetup
     {
-        public GougeCheckBuilder CreateGougeCheckBuilder(CAMObject[] objects) { return new GougeCheckBuilder(objects); }
         /// <summary>The part material's name (attribute material of the cam element).</summary>
         public string GetPartMaterial() { return Get("material") ?? ""; }
     }

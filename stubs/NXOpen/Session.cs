@@ -33,8 +33,7 @@ namespace NXOpen
         }
 
         int nextMark;
-        public enum UndoMarkId { }
-        public UndoMarkId SetUndoMark(MarkVisibility visibility, string name) { return (UndoMarkId)(++nextMark); }
+        public UndoMarkId SetUndoMark(MarkVisibility visibility, string name) { return new UndoMarkId { Value = ++nextMark }; }
         public void DeleteUndoMark(UndoMarkId mark, string name) { }
         public int UpdateManagerDoUpdate(UndoMarkId mark) { return 0; }
         public void ApplicationSwitchImmediate(string application) { }
