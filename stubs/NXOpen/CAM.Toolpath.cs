@@ -47,7 +47,7 @@ namespace NXOpen.CAM
 
     public enum CamPathMotionShapeType { Undefined = 0, Linear = 1, Circular = 2, Helix = 3, Helical = Helix, Line = Linear, Arc = Circular, Spiral = Helix }
     public enum CamPathDir { Clockwise, CounterClockwise, FORWARD = CounterClockwise }
-    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System }
+    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System, Level = LevelMarker }
     public enum CamPathToolpathEventLocation { Before = 0, After = 1, AtPrevious = Before, AtNext = After }
     public enum CamPathFeedUnitType { None = 0, PerMinute = 1, PerRevolution = 2 }
 

@@ -415,9 +415,9 @@ namespace NXOpen.Assemblies
 namespace NXOpen.Annotations
 {
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
-    public enum LeaderSide { Default, Left, Right }
+    public enum LeaderSide { Default, Left, Right, Inferred }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, DistanceOnly }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly }
     public enum OrdinateLineArrowDisplayOption { None, Arrow }
     public enum NarrowDisplayOption { None, Leader }
 
