@@ -1,4 +1,4 @@
-public class Matrix4x4
+public struct Matrix4x4
 {
     public double Rxx;
     public double Rxy;

@@ -9,6 +9,7 @@ using NXOpen.UF;
 using NXOpen.CAM;
 using System.IO;
 using NXOpen.UserDefinedObjects;
+using BSPLINE;
 
 public partial class 刀轨编缉FORNX11
 {
@@ -78,7 +79,7 @@ public partial class 刀轨编缉FORNX11
                     {
                         // Fills motionType and shapeType through ref arguments; the branches below
                         // depend on both being set for this event.
-                        path.IsToolpathEventAMotion(pathEvent, ref motionType, ref shapeType);
+                        path.IsToolpathEventAMotion(pathEvent, out motionType, out shapeType);
                         Linepoint point=null;
                         Point3d endPoint;
                         if (shapeType == CamPathMotionShapeType.Linear)

@@ -25,7 +25,7 @@ public partial class 刀轨编缉FORNX11
         if (isFist)
             return GetAreaFistMove(cut.areas[0]);
         Loopcut last = loopCuts[pos - 1];
-        int index = last.areas.Length;
+        int index = last.areas.Count;
         eve = GetAreaLastMove(last.areas[index - 1]);
         return eve;
 
@@ -42,7 +42,7 @@ public partial class 刀轨编缉FORNX11
         int total = loopCuts.Count;
         bool isLast = pos == total - 1;
         if (isLast)
-            return GetAreaLastMove(cut.areas[cut.areas.Length - 1]);
+            return GetAreaLastMove(cut.areas[cut.areas.Count - 1]);
         Loopcut next = loopCuts[pos + 1];
         eve = GetAreaFistMove(next.areas[0]);
         return eve;
@@ -72,7 +72,7 @@ public partial class 刀轨编缉FORNX11
     public EVENTLINE GetAreaLastMove(LoopArea area)
     {
         EVENTLINE iget = null;
-        LoopLea alea = area.leas[area.leas.Length - 1];
+        LoopLea alea = area.leas[area.leas.Count - 1];
         int posi = alea.leaevens.Count - 1;
         while (posi >= 0)
         {
@@ -152,14 +152,14 @@ public partial class 刀轨编缉FORNX11
     public static void Sort(ref Dictionary<int, LoopLea> dic)
     {
         var items = from pair in dic
-                    orderby pair.Value.leaeven_order_m ascending
+                    orderby pair.Key ascending
                     select pair;
         dic = items.ToDictionary(pair => pair.Key, pair => pair.Value);
     }
     public static void Sort(ref Dictionary<int, LoopArea> dic)
     {
         var items = from pair in dic
-                    orderby pair.Value.area_num ascending
+                    orderby pair.Key ascending
                     select pair;
         dic = items.ToDictionary(pair => pair.Key, pair => pair.Value);
     }

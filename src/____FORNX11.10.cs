@@ -5,6 +5,7 @@ using NXOpen;
 using NXOpen.CAM;
 using NXOpen.Features;
 using Point3d = NXOpen.Point3d;
+using SmartObject = NXOpen.SmartObject;
 
 
 public partial class 刀轨编缉FORNX11

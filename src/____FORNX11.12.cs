@@ -1,5 +1,6 @@
 using NXOpen;
 using NXOpen.CAM;
+using SmartObject = NXOpen.SmartObject;
 
 public partial class 刀轨编缉FORNX11
 {

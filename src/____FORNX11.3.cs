@@ -7,7 +7,6 @@ using NXOpen;
 using NXOpen.UF;
 using NXOpen.Utilities;
 using NXOpen.CAM;
-using dorterex;
 using System.Security.Cryptography;
 using BSPLINE;
 using NXOpen.Positioning;
@@ -72,7 +71,7 @@ public partial class 刀轨编缉FORNX11
                 NXOpen.CAM.PathEvent movevent = (NXOpen.CAM.PathEvent)AddLinearMotion6(path, movepth, NXOpen.CAM.CamPathToolpathEventLocation.After, temelr.pathevent);
 
                 EVENTLINE aLine = new EVENTLINE();
-                aLine.lea = lea;
+                aLine.Lead = lea;
                 aLine.linepoi = new Linepoint()
                 {
                     starpoint = movepoi,
@@ -157,7 +156,7 @@ public partial class 刀轨编缉FORNX11
                 NXOpen.CAM.PathEvent newevent = path.AddLinearMotion(newpth, NXOpen.CAM.CamPathToolpathEventLocation.After, lastelr.pathevent);
 
                 EVENTLINE dLine = new EVENTLINE();
-                dLine.lea = lea;
+                dLine.Lead = lea;
                 lea.departure.Add(dLine);
                 lea.leaevens.Add(dLine);
                 dLine.linepoi = new Linepoint()
@@ -243,7 +242,7 @@ public partial class 刀轨编缉FORNX11
                 NXOpen.CAM.PathEvent pevent = (NXOpen.CAM.PathEvent)AddLinearMotion6(path, pth, NXOpen.CAM.CamPathToolpathEventLocation.After, temelr.pathevent);
 
                 EVENTLINE newtemelr = new EVENTLINE();
-                newtemelr.lea = lea;
+                newtemelr.Lead = lea;
                 newtemelr.linepoi = new Linepoint()
                 {
                     starpoint = ppaoi,

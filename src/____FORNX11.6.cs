@@ -5,7 +5,6 @@ using NXOpen;
 using NXOpen.UF;
 using NXOpen.Utilities;
 using NXOpen.CAM;
-using 物料几何;
 using System.Windows.Forms;
 using System.Management;
 

@@ -147,7 +147,7 @@ public partial class 刀轨编缉FORNX11
 
                     // A move that ends on the previous point is not assigned to any lea, but
                     // prevPoi is still updated below.
-                    bool samePoi = prevPoi.HasValue && w0OtlteHQghySn4svpg(prevPoi.Value, poi);
+                    bool samePoi = prevPoi.HasValue && prevPoi.Value.IsNearlyEqual(poi);
                     if (!samePoi)
                     {
                         // Only end points within 0.001 of the first motion's MCS height reach this

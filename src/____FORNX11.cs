@@ -83,7 +83,7 @@ public partial class 刀轨编缉FORNX11
     /// <summary>
     /// Holds the final data that gets processed.
     /// </summary>
-    private System.Collections.Generic.List<AreaLea> areaCollection;
+    private System.Collections.Generic.List<AreaLea> areaLeas;
     // 最后需要处理的数据
 
     private bool isReady;
@@ -229,7 +229,7 @@ public partial class 刀轨编缉FORNX11
             SelectedRegions = new System.Collections.Generic.List<LoopArea>();
 
 
-            areaCollection = new System.Collections.Generic.List<AreaLea>();
+            areaLeas = new System.Collections.Generic.List<AreaLea>();
 
             // Stays false until the selected data has been collected and is ready to process.
             isReady = false;

@@ -85,15 +85,15 @@ public partial class 刀轨编缉FORNX11
 
         public Point3d stapoi;
         public Point3d endpoi;
-        public List<EVENTLINE> strreps;
+        public List<EVENTLINE> strreps = new List<EVENTLINE>();
         public EVENTLINE approach;
-        public List<EVENTLINE> cuts;
-        public List<EVENTLINE> departure;
+        public List<EVENTLINE> cuts = new List<EVENTLINE>();
+        public List<EVENTLINE> departure = new List<EVENTLINE>();
         /// <summary>
         /// leaevens holds every event of the section, apart from the strreps, approach, cuts and
         /// departure split.
         /// </summary>
-        public List<EVENTLINE> leaevens;//全部事件
+        public List<EVENTLINE> leaevens = new List<EVENTLINE>();//全部事件
         public LoopArea area;
         public bool side;
         public double time;
