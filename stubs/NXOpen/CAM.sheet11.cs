@@ -172,7 +172,8 @@ namespace NXOpen.CAM
         public DrillChamferBoringBarTool CreateDrillChamferBoringBarToolBuilder(CAMObject tool) { return new DrillChamferBoringBarTool((Tool)tool); }
     }
 
-    public partial class DrillCenterBellToolBuilder : ToolBuilder { internal DrillCenterBellToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillCenterBellToolBuilder : MillingToolBuilder { internal DrillCenterBellToolBuilder(Tool t) : base(t) { } }
+    /// <summary>The milling and drilling tools' builders.</summary>
     public partial class MillingToolBuilder : ToolBuilder { internal MillingToolBuilder(Tool t) : base(t) { } }
 
     public partial class ToolBuilder

@@ -118,11 +118,15 @@ namespace NXOpen.UF
 
     public partial class UFCam
     {
-        /// <summary>The postprocessors installed: the host's UGII_POST_NAMES (comma separated), else none.</summary>
+        /// <summary>
+        /// The postprocessors installed, as NX lists them: the first field of each line of
+        /// %UGII_CAM_POST_DIR%template_post.dat (lines starting with # are comments); none without it.
+        /// </summary>
         public void OptAskPostNames(out int count, out string[] names)
         {
-            string v = Environment.GetEnvironmentVariable("UGII_POST_NAMES");
-            names = string.IsNullOrEmpty(v) ? new string[0] : v.Split(',');
+            string file = (Environment.GetEnvironmentVariable("UGII_CAM_POST_DIR") ?? "") + "template_post.dat";
+            names = !System.IO.File.Exists(file) ? new string[0] : System.IO.File.ReadAllLines(file)
+                .Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("#")).Select(l => l.Split(',')[0].Trim()).ToArray();
             count = names.Length;
         }
     }
