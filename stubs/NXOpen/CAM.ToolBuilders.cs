@@ -71,7 +71,7 @@ namespace NXOpen.CAM
     public partial class DrillTapToolBuilder : MillingToolBuilder { internal DrillTapToolBuilder(Tool t) : base(t) { } }
     public partial class DrillThreadMillToolBuilder : MillingToolBuilder { internal DrillThreadMillToolBuilder(Tool t) : base(t) { } }
     public partial class DrillCtskToolBuilder : MillingToolBuilder { internal DrillCtskToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillChamferBoringBarTool : ToolBuilder { internal DrillChamferBoringBarTool(Tool t) : base(t) { } }
+    public partial class DrillChamferBoringBarTool : MillingToolBuilder { internal DrillChamferBoringBarTool(Tool t) : base(t) { } }
     public partial class BarrelToolBuilder : MillingToolBuilder { internal BarrelToolBuilder(Tool t) : base(t) { } }
     public partial class TToolBuilder : MillingToolBuilder { internal TToolBuilder(Tool t) : base(t) { } }
     public partial class MillFormToolBuilder : MillingToolBuilder { internal MillFormToolBuilder(Tool t) : base(t) { } }

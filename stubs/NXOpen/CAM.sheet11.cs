@@ -173,6 +173,7 @@ namespace NXOpen.CAM
     }
 
     public partial class DrillCenterBellToolBuilder : MillingToolBuilder { internal DrillCenterBellToolBuilder(Tool t) : base(t) { } }
+    /// <summary>The milling and drilling tools' builders.</summary>
     public partial class MillingToolBuilder : ToolBuilder { internal MillingToolBuilder(Tool t) : base(t) { } }
 
     public partial class ToolBuilder
