@@ -1,6 +1,5 @@
-// Stand-in for NX Open's CAM builders as the FORNX12 program sheet calls them, beyond CAM.sheet11.cs:
-// the orient geometry's fixture offset written back on Commit, the hole operations' cycle, cut
-// parameters and FBM feature geometry, the hole making and hole milling builders, and the volume
+// Stand-in for NX Open's CAM builders as the FORNX12 program sheet calls them, beyond CAM.sheet11.cs
+// and Drafting.sheet1980.cs: the hole operations' cycle, cut parameters and FBM feature geometry, the hole making and hole milling builders, and the volume
 // based operations' geometry.
 using System;
 using System.Collections.Generic;
@@ -9,12 +8,6 @@ using System.Xml.Linq;
 
 namespace NXOpen.CAM
 {
-    public partial class OrientGeomBuilder
-    {
-        /// <summary>Commit writes the fixture offset back to the MCS's fixture attribute.</summary>
-        protected override NXObject CommitObject() { if (fixture != null) Mcs.Set("fixture", fixture.Value); return null; }
-    }
-
     public partial class OperationCollection
     {
         public HoleMakingBuilder CreateHoleMakingBuilder(CAMObject o) { return new HoleMakingBuilder(o); }
@@ -45,10 +38,8 @@ namespace NXOpen.CAM
 
 namespace NXOpen.CAM.FBM
 {
-    /// <summary>A hole operation's feature geometry: its hole features as geometry sets.</summary>
-    public partial class FeatureGeometry : NXOpen.CAM.FeatureGeometry
+    public partial class FeatureGeometry
     {
-        internal FeatureGeometry(XElement e) : base(e) { }
         public GeometrySetList GetFbmGeometry() { return GeometryList; }
     }
 

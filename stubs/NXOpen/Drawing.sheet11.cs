@@ -50,7 +50,7 @@ namespace NXOpen
 
     public partial class InferSnapType
     {
-        public enum SnapType { None, Start, End, Mid, Center, Intersection }
+        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint, Intersection }
     }
 
     public partial class Session
