@@ -18,7 +18,8 @@ public class Sheet12Tests
     {
         string cwd = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(Path.GetDirectoryName(part));
-        try { return HostRun.Run(part, Tool, new[] { "--env", "UGII_POST_NAMES=MILL_3_AXIS" }.Concat(actions).ToArray()); }
+        string posts = Path.Combine(HostRun.Dir, "samples", "sheet12_post") + Path.DirectorySeparatorChar;
+        try { return HostRun.Run(part, Tool, new[] { "--env", "UGII_CAM_POST_DIR=" + posts }.Concat(actions).ToArray()); }
         finally { Directory.SetCurrentDirectory(cwd); }
     }
 
