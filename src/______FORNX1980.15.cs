@@ -191,9 +191,9 @@ public partial class 后处理程式单FORNX1980
         while ((sIll = sr.ReadLine()) != null)
         {
             // The number must contain a decimal point to match, so a "Z: 12" line is skipped while
-            // "Z: 12.5" and "Z: .5" are read. Group 1 holds only the digits and the point that
-            // follow the optional minus.
-            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"Z: *[-]?([0-9]*[.][0-9]*)");
+            // "Z: 12.5" and "Z: .5" are read. Group 1 holds the optional minus, the digits and the
+            // point.
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"Z: *([-]?[0-9]*[.][0-9]*)");
             System.Text.RegularExpressions.Match match = regex.Match(sIll);
             if (match.Success)
             {

@@ -54,6 +54,15 @@ public class Sheet1980Tests
     }
 
     [Fact]
+    public void AutoCheckStopsAtAGougedPath()
+    {
+        string part = HostRun.CopySample("sheet1980.prt.xml");
+        string output = Run(part, "select:selectObject0_后处理文件名=P2", "toggle16=1");
+        Assert.Contains("[Error] 8006: System.Exception: ROUGH2发现碰撞，碰撞数量1请检查", output);
+        Assert.DoesNotContain("7778P2B", output);
+    }
+
+    [Fact]
     public void ProcessTableNotesComeFromTheGroupsOperations()
     {
         string part = HostRun.CopySample("sheet1980.prt.xml");
@@ -64,6 +73,10 @@ public class Sheet1980Tests
         Assert.Contains("D10", notes);
         Assert.Contains("4000", notes);
         Assert.Contains("800", notes);
+        // lowest Z read back from the CLSF written for the operations (FIN1 cuts at Z-12.5), and the
+        // tool length from it: body top 0 - (-12.5) + 3, rounded up
+        Assert.Contains("-12.5", notes);
+        Assert.Contains("16", notes);
     }
 
     [Fact]
