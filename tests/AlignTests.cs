@@ -57,6 +57,28 @@ public class AlignTests
     }
 
     [Fact]
+    public void InAnAssemblyOnlyALinkedBodyIsSquaredAsItIsAnOtherBodyWaitsForTheComponentsHiddenAttribute()
+    {
+        // With a child component, a body whose first feature is no EXTRACT_FACE of the work part is
+        // looked for among the components by a user attribute whose title is a hidden string.
+        string part = HostRun.CopySample("align.prt.xml");
+        XDocument doc = HostRun.Saved(part);
+        doc.Root.Add(new XElement("component", new XAttribute("name", "CHILD"), new XAttribute("part", "child.prt.xml")));
+        doc.Save(part);
+        string before = Box(part);
+        string output = HostRun.Run(part, "工件摆正FORNX11", "--save", "select:faceCollector1=TOP", "cancel");
+        Assert.Contains("[Error] Block Styler: NXOpen.NXException: Attribute not found: 5574", output);
+        Assert.Equal(before, Box(part));
+
+        doc = HostRun.Saved(part);
+        doc.Root.Element("feature").SetAttributeValue("type", "EXTRACT_FACE");
+        doc.Save(part);
+        output = HostRun.Run(part, "工件摆正FORNX11", "--save", "select:faceCollector1=TOP", "cancel");
+        Assert.DoesNotContain("[Error]", output);
+        Assert.Equal("x[-50.000,50.000] y[-20.000,20.000] z[-20.000,0.000]", Box(part));
+    }
+
+    [Fact]
     public void FORNX1872EndsWhereItsHiddenDialogNameIsNotFound()
     {
         string output = HostRun.Run(HostRun.CopySample("align.prt.xml"), "工件摆正FORNX1872");

@@ -46,7 +46,7 @@ namespace NXOpen
     }
 
     /// <summary>Vector and 4x4 matrix arithmetic on the stored coordinates.</summary>
-    public static class Geom
+    internal static class Geom
     {
         public static readonly string[] PointAttributes = { "start", "end", "xyz", "origin", "center" };
         public static readonly string[] DirectionAttributes = { "normal", "xdir", "ydir", "axis" };
