@@ -50,7 +50,7 @@ namespace NXOpen
 
     public partial class InferSnapType
     {
-        public enum SnapType { None, Start, End, Mid, Center }
+        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint }
     }
 
     public partial class Session

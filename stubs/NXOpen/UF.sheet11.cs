@@ -17,11 +17,17 @@ namespace NXOpen.UF
     {
         public delegate void MotionFnT(double[] screen_pos, ref MotionCbData motion_cb_data, IntPtr client_data);
 
-        /// <summary>NX asks the user for a screen position; the host has none to give, so the answer is "back" (1).</summary>
+        /// <summary>NX asks the user for a screen position: response 1, the position from a point:x,y,z action next in Host.Actions, else as given.</summary>
         public void SpecifyScreenPosition(string message, MotionFnT motion, IntPtr data, double[] screenPos, out Tag viewTag, out int response)
         {
             viewTag = Tag.Null;
             response = 1;
+            // the user's pick: a point:x,y,z action next in Host.Actions, else the position stays as given
+            if (Host.Actions.Count > 0 && Host.Actions.Peek().StartsWith("point:", StringComparison.Ordinal))
+            {
+                string[] xyz = Host.Actions.Dequeue().Substring(6).Split(',');
+                for (int i = 0; i < 3 && i < xyz.Length; i++) screenPos[i] = Model.D(xyz[i]);
+            }
         }
 
         /// <summary>Asks for numbers: the host answers with its next answer:N action (N is taken as the response), else OK (3) with the defaults.</summary>
