@@ -88,8 +88,8 @@ public class PathEdit11Tests
     public void PickingTheOperationLoadsItsPathIntoCutsAreasAndLeadsWithHelperCurves()
     {
         Tool t = Open().Load();
-        // rapids, engages and departures get curves named by their event's index; three loop cuts, one area each
-        Assert.Equal(new[] { "0", "7", "13", "19", "26", "3", "9", "15", "21", "28", "6", "12", "18", "25", "31" }, t.Curves.Select(c => (string)c.Attribute("name")));
+        // rapids, engages (not the helical one) and departures get curves named by their event's index; three loop cuts, one area each
+        Assert.Equal(new[] { "0", "7", "13", "19", "26", "3", "9", "15", "21", "6", "12", "18", "25", "31" }, t.Curves.Select(c => (string)c.Attribute("name")));
         Assert.Equal(new[] { "23142", "2818032201", "13142", "2818032201", "03142", "2818032203" }, t.Nodes.Select(n => n.DisplayText));
         Assert.Equal(31, Tool.Motions(t.Operation("CAV_ROUGH")).Length);
     }
@@ -144,7 +144,7 @@ public class PathEdit11Tests
         t.Show("optionEnum=2742", "distanceBlock=5", "countBlock=1", "press:firstButton", "cancel");
         Assert.Contains("[Error] 716: NXOpen.NXException: No object found with this name: 3228", t.Out.ToString());
         XElement[] copies = t.Saved().Descendants("operation").Where(o => ((string)o.Attribute("name")).StartsWith("CAV_ROUGH_COPY")).ToArray();
-        Assert.Equal(new[] { 2.088, 9.304, 8.155 }, copies.Select(o => Math.Round((double)o.Attribute("time"), 3)));
+        Assert.Equal(new[] { 2.275, 9.304, 8.155 }, copies.Select(o => Math.Round((double)o.Attribute("time"), 3)));
         Assert.Equal(13, Tool.Motions(copies[2]).Length);
         Assert.Null(t.Operation("CAV_ROUGH").Attribute("time"));
     }
@@ -169,5 +169,7 @@ public class PathEdit11Tests
         XElement arc = curves.Single(c => c.Name == "arc");
         Assert.Equal("23", (string)arc.Attribute("name"));
         Assert.Equal("120 20 -5", (string)arc.Attribute("center"));
+        XElement helix = curves.Single(c => c.Name == "spline");
+        Assert.Equal("28", (string)helix.Element("attribute").Attribute("value"));
     }
 }
