@@ -4,7 +4,7 @@ using NXOpen.CAM;
 using NXOpen.UF;
 using NXOpen.Utilities;
 using BSPLINE;
-using 刀轨编缉FORNX12;
+using static 刀轨编缉FORNX12;
 
 /// <summary>
 /// 模块
@@ -73,7 +73,7 @@ public static class PathMotionExtensions
             endpoint = evenline.linepoi.endpoint;
             Point3d starpoint;
             starpoint = evenline.linepoi.starpoint;
-            if (evenline.linepoi.shap == CamPathMotionShapeType.Straight)
+            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Straight)
             {
                 PathLinearMotion k;
                 k = path.GetLinearMotion(evenline.pathevent);
@@ -103,11 +103,11 @@ public static class PathMotionExtensions
                 // The event is replaced on the path first. The cached start and end in linepoi are
                 // swapped only after that, using the copies taken before any change.
                 path.ModifyLinearMotion(k, ref evenline.pathevent);
-                evenline.linepoi.type = k.MotionType;
+                evenline.linepoi.MotionType = k.MotionType;
                 evenline.linepoi.starpoint = endpoint;
                 evenline.linepoi.endpoint = starpoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Round)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Round)
             {
                 PathCircularMotion k;
                 k = path.GetCircularMotion(evenline.pathevent);
@@ -144,11 +144,11 @@ public static class PathMotionExtensions
                 // after the path has already been edited.
                 arc = (Arcpoint)evenline.linepoi;
                 arc.DIR = k.Direction;
-                arc.type = k.MotionType;
+                arc.MotionType = k.MotionType;
                 arc.starpoint = endpoint;
                 arc.endpoint = starpoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Helix)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Helix)
             {
                 //螺旋线
                 PathHelixMotion x;
@@ -186,7 +186,7 @@ public static class PathMotionExtensions
                 // after the path has already been edited.
                 pp = (Helixpoint)evenline.linepoi;
                 pp.DIR = x.Direction;
-                pp.type = x.MotionType;
+                pp.MotionType = x.MotionType;
                 pp.starpoint = endpoint;
                 pp.endpoint = starpoint;
             }
@@ -194,7 +194,7 @@ public static class PathMotionExtensions
             {
                 // Any shape other than straight, round or helix stops the operation, and the
                 // message carries the shape name.
-                throw new Exception("未知" + evenline.linepoi.shap.ToString());
+                throw new Exception("未知" + evenline.linepoi.ShapeType.ToString());
             }
         }
 
@@ -214,7 +214,7 @@ public static class PathMotionExtensions
         {
             Point3d endpoint;
             endpoint = evenline.linepoi.endpoint;
-            if (evenline.linepoi.shap == CamPathMotionShapeType.Straight)
+            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Straight)
             {
                 PathLinearMotion x;
                 x = path.GetLinearMotion(evenline.pathevent);
@@ -232,7 +232,7 @@ public static class PathMotionExtensions
                 evenline.pathevent = addeven;
                 evenline.linepoi.endpoint = x.EndPoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Round)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Round)
             {
                 PathCircularMotion k;
                 k = path.GetCircularMotion(evenline.pathevent);
@@ -255,12 +255,12 @@ public static class PathMotionExtensions
                 Arcpoint arc;
                 arc = (Arcpoint)evenline.linepoi;
                 arc.DIR = k.Direction;
-                arc.type = k.MotionType;
+                arc.MotionType = k.MotionType;
                 arc.starpoint = endpoint;
                 // The new end is read from the motion object, which equals the old cached start.
                 arc.endpoint = k.EndPoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Helix)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Helix)
             {
                 PathHelixMotion x;
                 x = path.GetHelixMotion(evenline.pathevent);
@@ -283,13 +283,13 @@ public static class PathMotionExtensions
                 Helixpoint pp;
                 pp = (Helixpoint)evenline.linepoi;
                 pp.DIR = x.Direction;
-                pp.type = x.MotionType;
+                pp.MotionType = x.MotionType;
                 pp.starpoint = endpoint;
                 pp.endpoint = x.EndPoint;
             }
             else
             {
-                throw new Exception("未知" + evenline.linepoi.shap.ToString());
+                throw new Exception("未知" + evenline.linepoi.ShapeType.ToString());
             }
         }
 
@@ -309,7 +309,7 @@ public static class PathMotionExtensions
         {
             Point3d endpoint;
             endpoint = evenline.linepoi.endpoint;
-            if (evenline.linepoi.shap == CamPathMotionShapeType.Straight)
+            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Straight)
             {
                 PathLinearMotion k;
                 k = path.GetLinearMotion(evenline.pathevent);
@@ -326,7 +326,7 @@ public static class PathMotionExtensions
                 evenline.linepoi.starpoint = endpoint;
                 evenline.linepoi.endpoint = k.EndPoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Round)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Round)
             {
                 PathCircularMotion c;
                 c = path.GetCircularMotion(evenline.pathevent);
@@ -348,11 +348,11 @@ public static class PathMotionExtensions
                 Arcpoint arc;
                 arc = (Arcpoint)evenline.linepoi;
                 arc.DIR = c.Direction;
-                arc.type = c.MotionType;
+                arc.MotionType = c.MotionType;
                 arc.starpoint = endpoint;
                 arc.endpoint = c.EndPoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Helix)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Helix)
             {
                 PathHelixMotion j;
                 j = path.GetHelixMotion(evenline.pathevent);
@@ -375,13 +375,13 @@ public static class PathMotionExtensions
                 Helixpoint t;
                 t = (Helixpoint)evenline.linepoi;
                 t.DIR = j.Direction;
-                t.type = j.MotionType;
+                t.MotionType = j.MotionType;
                 t.starpoint = endpoint;
                 t.endpoint = j.EndPoint;
             }
             else
             {
-                throw new Exception("未知" + evenline.linepoi.shap.ToString());
+                throw new Exception("未知" + evenline.linepoi.ShapeType.ToString());
             }
         }
 

@@ -196,6 +196,12 @@ public partial class 刀轨编缉FORNX12
       ConfigurationHost.ModuleInitializer.igV5nIZzpluND();
    }
 
+   internal static void InitHelperOne() { Resources2.StringTable.xy17n3DDMt(); }
+   internal static void InitHelperTwo() { LicenseRuntime.ModuleLoader.kLjw4iIsCLsZtxc4lksN0j(); }
+   internal static RuntimeTypeHandle GetTypeHandleFromToken(int token) { return Constants.TokenResolver.BOH5nICkW3Rhd(token); }
+   internal static Type ResolveType(RuntimeTypeHandle a) { return Type.GetTypeFromHandle(a); }
+   internal static void ValidateLicenseType(Type a) { System.ComponentModel.LicenseManager.Validate(a); }
+
    static object GetSession()
    { return Session.GetSession(); }
 
@@ -337,7 +343,7 @@ public partial class 刀轨编缉FORNX12
       ((ListingWindow)a).WriteLine((string)b);
    }
 
-   static NXOpen.Selection.Response ShowBlockDialog(object a)
+   static NXOpen.BlockStyler.BlockDialog.DialogResponse ShowBlockDialog(object a)
    {
       return ((BlockDialog)a).Show();
    }
@@ -564,7 +570,7 @@ public partial class 刀轨编缉FORNX12
    {
       return CoordinateMath.CysGetMat4McsToAbs((CoordinateSystem)a);
    }
-   static int GetEventLineCount(object a)
+   int GetEventLineCount(object a)
    {
       return ((List<EVENTLINE>)a).Count;
    }
@@ -613,7 +619,7 @@ public partial class 刀轨编缉FORNX12
    /// Moves event b to the position set by c relative to event e; both events must belong to this
    /// path.
    /// </summary>
-   static void MovePathEvent(object a, object b, CamPathToolpathEventLocation c, object e)
+   void MovePathEvent(object a, object b, CamPathToolpathEventLocation c, object e)
    {
       ((Path)a).MoveEvent((PathEvent)b, c, (PathEvent)e);
    }
@@ -630,7 +636,7 @@ public partial class 刀轨编缉FORNX12
       ((ViewCollection)a).Refresh();
    }
 
-   static int GetAreaEdgeCount(object a)
+   int GetAreaEdgeCount(object a)
    {
       return ((List<LoopArea>)a).Count;
    }
@@ -643,7 +649,7 @@ public partial class 刀轨编缉FORNX12
    {
       return ((Path)a).GetToolpathEventType((PathEvent)b);
    }
-   static void DeleteOneEvent3(object a, object b)
+   void DeleteOneEvent3(object a, object b)
    {
       ((Path)a).DeleteOneEvent((PathEvent)b);
    }
@@ -661,28 +667,28 @@ public partial class 刀轨编缉FORNX12
       return ((IntegerBlock)a).Value;
    }
 
-   static object GetLinearMotion7(object a, object b)
+   object GetLinearMotion7(object a, object b)
    {
       return ((Path)a).GetLinearMotion((PathEvent)b);
    }
-   static void SetLinearMotionEndPoint(object a, Point3d b)
+   void SetLinearMotionEndPoint(object a, Point3d b)
    {
       ((PathLinearMotion)a).EndPoint = b;
    }
-   static Point3d TransformPoint(Point3d poi4, object a)
+   Point3d TransformPoint(Point3d poi4, object a)
    {
       return CoordinateMath.CysPoi3MultMat4(poi4, (Matrix4)a);
    }
 
-   static void SetMotionType(object a, CamPathMotionType b)
+   void SetMotionType(object a, CamPathMotionType b)
    {
       ((PathLinearMotion)a).MotionType = b;
    }
-   static object AddLinearMotion7(object a, object b, CamPathToolpathEventLocation c, object e)
+   object AddLinearMotion7(object a, object b, CamPathToolpathEventLocation c, object e)
    {
       return ((Path)a).AddLinearMotion((PathLinearMotion)b, c, (PathEvent)e);
    }
-   static object NewLinearMotion(object a)
+   object NewLinearMotion(object a)
    {
       return ((Path)a).NewPathLinearMotion();
    }
@@ -709,19 +715,19 @@ public partial class 刀轨编缉FORNX12
    }
 
 
-   static void ClearEventLines(object a)
+   void ClearEventLines(object a)
    {
       ((List<EVENTLINE>)a).Clear();
    }
    /// <summary>
    /// Rebuilds an event line into the path through the given matrix, using the EVENTLINE extension.
    /// </summary>
-   static object ReaveEvent(object a, object b, object c)
+   object ReaveEvent(object a, object b, object c)
    {
       return PathMotionExtensions.Reave((EVENTLINE)a, (Matrix4)b, (Path)c);
    }
 
-   static void SetCustomFeedrate(object a, bool b)
+   void SetCustomFeedrate(object a, bool b)
    {
       ((PathLinearMotion)a).IsCustomFeedrate = b;
    }

@@ -12,7 +12,6 @@ using NXOpen.GeometricUtilities;
 using NXOpen.UF;
 using NXOpen.Utilities;
 using NXOpenUI;
-using ufsta;
 
 public partial class 刀轨编缉FORNX12
 {

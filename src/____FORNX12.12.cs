@@ -138,6 +138,21 @@ public partial class 刀轨编缉FORNX12
         internal static LoopLeaGuard Instance;
 
         public LoopLea CurrentLoop;
+
+        internal bool IsCurrentLoop(LoopLea s) { return s == CurrentLoop; }
+        internal bool MatchesCurrentLoop(LoopLea s) { return s == CurrentLoop; }
+    }
+
+    private sealed class LoopAreaGuard
+    {
+        public LoopLea CurrentLoop;
+
+        internal bool IsCurrentLoop(LoopLea s) { return s == CurrentLoop; }
+        internal bool IsSameLoop(LoopLea s) { return s == CurrentLoop; }
+        internal bool IsCurrentArea(LoopArea s) { return s == CurrentLoop.area; }
+        internal bool IsSameArea(LoopArea s) { return s == CurrentLoop.area; }
+        internal bool IsAreaOfLoop(LoopArea s) { return s == CurrentLoop.area; }
+        internal bool MatchesArea(LoopArea s) { return s == CurrentLoop.area; }
     }
 
     [Serializable]

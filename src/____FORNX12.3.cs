@@ -29,7 +29,7 @@ public partial class 刀轨编缉FORNX12
         {
             // Any exception is shown and turned into error code 1.
             errorCode = 1;
-            TT9vOm8LaJ.NXMessageBox.Show("Block UI", NXMessageBox.DialogType.Error, ex.ToString());
+            ui.NXMessageBox.Show("Block UI", NXMessageBox.DialogType.Error, ex.ToString());
         }
         return errorCode;
     }
@@ -43,22 +43,22 @@ public partial class 刀轨编缉FORNX12
         bool click=Selected; 
         if (click)//如果勾选
         {
-            // Only loop-line nodes carry a rowID into aNEvADk7Rt; other nodes are ignored.
+            // Only loop-line nodes carry a rowID into loopAreas; other nodes are ignored.
             if (node.DisplayIcon == "LoopLine.jpg") 
             {
                 DataContainer currentnode = node.GetNodeData();
                 int thisid = currentnode.GetInteger("rowID");
                 // The container is released once rowID has been read.
                 currentnode.Dispose();
-                LoopArea thearea = aNEvADk7Rt[thisid];
-                string selectdi = n8fvS6OO6c.ValueAsString;
+                LoopArea thearea = loopAreas[thisid];
+                string selectdi = modeEnum.ValueAsString;
                 if (selectdi == "接刀环切")//这是接刀环切    
                 {
-                    // Keeps each area in RgPvDWfHt7 at most once when its node is ticked again.
-                    bool conios = !RgPvDWfHt7.Contains(thearea);
+                    // Keeps each area in loopAreaList at most once when its node is ticked again.
+                    bool conios = !loopAreaList.Contains(thearea);
                     if (conios)
                     {
-                        RgPvDWfHt7.Add(thearea);
+                        loopAreaList.Add(thearea);
                     }
                     foreach (LoopLea les in thearea.leas)
                     {
@@ -75,10 +75,10 @@ public partial class 刀轨编缉FORNX12
                             {
                                 // Dictionary.Add throws if this Number is already recorded, so an
                                 // area's events must not be recorded twice.
-                                B4avtEjJsQ.Add(eventline.Number, eventline);
+                                eventLines.Add(eventline.Number, eventline);
                             }
                         }
-                        fbfvpEisg4.Add(reseveareacur);
+                        curveChains.Add(reseveareacur);
                     }
                 }
             }
@@ -90,11 +90,11 @@ public partial class 刀轨编缉FORNX12
                 DataContainer currentnode = node.GetNodeData();
                 int thisid = currentnode.GetInteger("rowID");
                 currentnode.Dispose();
-                LoopArea thearea = aNEvADk7Rt[thisid];
-                string selectdi = n8fvS6OO6c.ValueAsString;
+                LoopArea thearea = loopAreas[thisid];
+                string selectdi = modeEnum.ValueAsString;
                 if (selectdi == "接刀环切")//这是接刀环切    
                 {
-                    RgPvDWfHt7.Remove(thearea);
+                    loopAreaList.Remove(thearea);
                     List<Curve> ressarea = new List<Curve>();
                     foreach (LoopLea les in thearea.leas)
                     {
@@ -108,11 +108,11 @@ public partial class 刀轨编缉FORNX12
                             }
                             if (eventline.linepoi != null)
                             {
-                                B4avtEjJsQ.Remove(eventline.Number);
+                                eventLines.Remove(eventline.Number);
                             }
                         }
                     }
-                    fbfvpEisg4.Remove(ressarea);
+                    curveChains.Remove(ressarea);
                 }
             }
         }        
@@ -123,12 +123,12 @@ public partial class 刀轨编缉FORNX12
         NXOpen.BlockStyler.PropertyList proplis = null;
         try
         {
-            proplis =(NXOpen.BlockStyler.PropertyList)EwEvCbaV2O.GetBlockProperties(blockID);
+            proplis =(NXOpen.BlockStyler.PropertyList)blockDialog.GetBlockProperties(blockID);
         }
         catch (Exception ex)
         {
             // On failure the message is shown and null is returned.
-            TT9vOm8LaJ.NXMessageBox.Show("Block UI", NXMessageBox.DialogType.Error, ex.ToString());
+            ui.NXMessageBox.Show("Block UI", NXMessageBox.DialogType.Error, ex.ToString());
         }
         return proplis;
     }
@@ -142,7 +142,7 @@ public partial class 刀轨编缉FORNX12
             int type;
             bool isgroupoper;
             mcs=null;
-        G1evofYS5D.Obj.AskTypeAndSubtype(oper.Tag, out type, out subtype);
+        ufSession.Obj.AskTypeAndSubtype(oper.Tag, out type, out subtype);
         bool isorient = subtype == 30;
         if (isorient)
         {

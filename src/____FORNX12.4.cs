@@ -37,7 +37,7 @@ public partial class 刀轨编缉FORNX12
 
         // This matrix is applied to every end point below, so distances and the top height are all
         // measured in one frame.
-        Matrix4 ascsPoiten = (Matrix4)GetCsysMatrix(wcsCoordinateSystem);
+        Matrix4 ascsPoiten = (Matrix4)GetAbsToMcsMatrix(wcsCoordinateSystem);
 
         // The action button gets a new label and stays visible while parsing runs; it is hidden
         // again after the lines are drawn.
@@ -59,7 +59,7 @@ public partial class 刀轨编缉FORNX12
 
         // The value read here is used only as tooldia, the distance threshold for every join and
         // split decision below.
-        theUfSession.Param.AskDoubleValue(GetTag(tool), 1000, out tooldia);
+        ufSession.Param.AskDoubleValue(GetTag(tool), 1000, out tooldia);
 
         #region Initial Variable(Path)(Tool Path Events)
         // First pass: find the first motion event and take its absolute Z as the top height. If no

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using G1evofYS5D;
+using Resources2;
+using BSPLINE;
 using NXOpen;
 using NXOpen.CAM;
 
@@ -28,7 +29,7 @@ public partial class 刀轨编缉FORNX12
 			double toolDiameter;
 			// Parameter index 1000 is read as the tool diameter. Every grouping decision below
 			// compares 2D distances against this value.
-			Param.AskDoubleValue(GetTag(tool), 1000, out toolDiameter);
+			ufSession.Param.AskDoubleValue(GetTag(tool), 1000, out toolDiameter);
 			PathEvent pathEvent = (PathEvent)GetFirstPathEvent(path);
 			double startZ = 0d;
 			int eventCount = GetToolpathEventCount(path);
@@ -113,9 +114,9 @@ public partial class 刀轨编缉FORNX12
 							{
 								starpoint = lastPoint.Value,
 								endpoint = currentPoint,
-								type = motionType,
-								feed = HasCustomFeedrate(linearMotion),
-								shap = shapeType
+								MotionType = motionType,
+								Feed = HasCustomFeedrate(linearMotion),
+								ShapeType = shapeType
 							};
 						}
 					}
@@ -133,9 +134,9 @@ public partial class 刀轨编缉FORNX12
 								endpoint = currentPoint,
 								DIR = circularMotion.Direction,
 								ZVEC = circularMotion.ArcAxis,
-								type = motionType,
-								feed = circularMotion.IsCustomFeedrate,
-								shap = shapeType
+								MotionType = motionType,
+								Feed = circularMotion.IsCustomFeedrate,
+								ShapeType = shapeType
 							};
 						}
 					}
@@ -153,9 +154,9 @@ public partial class 刀轨编缉FORNX12
 								endpoint = currentPoint,
 								DIR = GetArcDirection(helixMotion),
 								ZVEC = helixMotion.ArcAxis,
-								type = motionType,
+								MotionType = motionType,
 								NUM = GetRevolutionCount(helixMotion),
-								shap = shapeType
+								ShapeType = shapeType
 							};
 						}
 					}
@@ -224,7 +225,7 @@ public partial class 刀轨编缉FORNX12
 												pathevent = pathEvent,
 												linepoi = point,
 												LeadIn = nextLea,
-												num = eventIndex
+												Number = eventIndex
 											};
 											nextLea.strreps.Add(startLine);
 											nextLea.leaevens.Add(startLine);
@@ -261,7 +262,7 @@ public partial class 刀轨编缉FORNX12
 										pathevent = pathEvent,
 										linepoi = point,
 										LeadIn = firstLea,
-										num = eventIndex
+										Number = eventIndex
 									};
 									firstLea.strreps.Add(firstLine);
 									firstLea.leaevens.Add(firstLine);
@@ -304,7 +305,7 @@ public partial class 刀轨编缉FORNX12
 									pathevent = pathEvent,
 									linepoi = point,
 									LeadIn = lea,
-									num = eventIndex
+									Number = eventIndex
 								};
 								if (!splitLoop)
 								{
@@ -356,7 +357,7 @@ public partial class 刀轨编缉FORNX12
 							// This assumes a loop is already open. An off-height motion before any
 							// reference-height point indexes cutIndex -1 and throws.
 							line.LeadIn = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
-							line.num = eventIndex;
+							line.Number = eventIndex;
 							if (leastate == Leastate.strreps)
 							{
 								LoopLea lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
@@ -370,7 +371,7 @@ public partial class 刀轨编缉FORNX12
 								}
 								else if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.Firstcut)
 								{
-									lea.cuts.Add(line);
+									lea.Cuts.Add(line);
 									lea.leaevens.Add(line);
 									leastate = Leastate.Cut;
 								}
@@ -385,7 +386,7 @@ public partial class 刀轨编缉FORNX12
 								LoopLea lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
 								if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.Firstcut || motionType == CamPathMotionType.Departure)
 								{
-									lea.cuts.Add(line);
+									lea.Cuts.Add(line);
 									lea.leaevens.Add(line);
 									leastate = Leastate.Cut;
 								}
@@ -403,7 +404,7 @@ public partial class 刀轨编缉FORNX12
 								// state. Further stepovers extend its end point there.
 								if (motionType == CamPathMotionType.Stepover)
 								{
-									lea.cuts.Add(line);
+									lea.Cuts.Add(line);
 									lea.leaevens.Add(line);
 									leastate = Leastate.retract;
 									lea.endpoi = currentPoint;
@@ -557,7 +558,7 @@ public partial class 刀轨编缉FORNX12
 								}
 								else
 								{
-									lea.cuts.Add(line);
+									lea.Cuts.Add(line);
 									lea.leaevens.Add(line);
 								}
 							}
@@ -574,14 +575,14 @@ public partial class 刀轨编缉FORNX12
 								}
 								else if (motionType == CamPathMotionType.Stepover)
 								{
-									lea.cuts.Add(line);
+									lea.Cuts.Add(line);
 									lea.leaevens.Add(line);
 									lea.endpoi = currentPoint;
 									loopCuts[cutIndex].areas[areaIndex].endpoi = currentPoint;
 								}
 								else if (motionType == CamPathMotionType.Departure || motionType == CamPathMotionType.Engage)
 								{
-									lea.cuts.Add(line);
+									lea.Cuts.Add(line);
 									lea.leaevens.Add(line);
 									leastate = Leastate.Cut;
 								}
@@ -881,7 +882,7 @@ public partial class 刀轨编缉FORNX12
 						pathevent = pathEvent,
 						linepoi = null,
 						LeadIn = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex],
-						num = eventIndex
+						Number = eventIndex
 					};
 					loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].leaevens.Add(otherLine);
 				}
@@ -910,7 +911,7 @@ public partial class 刀轨编缉FORNX12
 			for (int i = GetLoopEdgeCount(allLeas) - 1; i >= 0; i--)
 			{
 				result.Add(allLeas[i]);
-				if (GetEventLineCount(allLeas[i].cuts) > 0)
+				if (GetEventLineCount(allLeas[i].Cuts) > 0)
 				{
 					leacount--;
 				}

@@ -20,7 +20,7 @@ public partial class 刀轨编缉FORNX12
         NXOpen.CoordinateSystem csys = (NXOpen.CoordinateSystem)GetOrientMcs(builder);
         // Matrix that maps toolpath points into the setup's machine coordinate system. Every end
         // point is passed through it so segments can be compared in one frame.
-        Matrix4 jMat4 = (Matrix4)GetCsysMatrix(csys);
+        Matrix4 jMat4 = (Matrix4)GetAbsToMcsMatrix(csys);
         int count = GetToolpathEventCount(path);
         刀轨编缉FORNX12.Leastate state = 刀轨编缉FORNX12.Leastate.strreps;
         NXOpen.Point3d? startpoint = null;

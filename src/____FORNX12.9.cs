@@ -1,3 +1,4 @@
+using BSPLINE;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -140,7 +141,7 @@ public partial class 刀轨编缉FORNX12
             // rebuilt only from this group's events, read from the source path path11.
             Operation cope = Tran((Operation)oper);
 
-            theUfSession.UiOnt.Refresh();
+            ufSession.UiOnt.Refresh();
 
             NXOpen.CAM.Path path1 = (NXOpen.CAM.Path)GetCamObjectPath(cope);
             Empty(path1);
@@ -341,6 +342,6 @@ public partial class 刀轨编缉FORNX12
         //最后合成NC程序
         ApproveCamObjects(workPart.CAMSetup, ToCamObjectArray(created));
 
-        RefreshUfUi(theUfSession.UiOnt);
+        RefreshUfUi(ufSession.UiOnt);
     }
 }

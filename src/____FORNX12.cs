@@ -44,7 +44,7 @@ public partial class 刀轨编缉FORNX12
                             toolPath = path;
                             cutTool = tool;
                             operation = oper;
-                            ResolveMcs(oper, out mcs);
+                            CycMcs(oper, out mcs);
                             orientGeometry = mcs;
                             // The path, tool and MCS are stored before the tree is built, because
                             // the later modes read these fields.
@@ -161,13 +161,13 @@ public partial class 刀轨编缉FORNX12
                                 Dictionary<int, EVENTLINE> cutEvents = new Dictionary<int, EVENTLINE>();
                                 foreach (LoopLea lea in areaLea.leas)
                                 {
-                                    foreach (EVENTLINE line in lea.cuts)
+                                    foreach (EVENTLINE line in lea.Cuts)
                                     {
                                         if (line.curve == null)
                                         {
                                             // Dictionary.Add throws on a repeated event number.
                                             // Each event must belong to only one selected section.
-                                            cutEvents.Add(line.num, line);
+                                            cutEvents.Add(line.Number, line);
                                         }
                                     }
                                 }
@@ -248,19 +248,19 @@ public partial class 刀轨编缉FORNX12
                             else
                             {
                                 bool keepSide = true;
-                                int lineCount = GetEventLineCount(leas[i].cuts);
+                                int lineCount = GetEventLineCount(leas[i].Cuts);
                                 // The closed-section test only makes sense with at least two event
                                 // lines. With one, keepSide stays true.
                                 if (lineCount > 1)
                                 {
                                     NXOpen.Point3d startPoint = default(NXOpen.Point3d);
                                     NXOpen.Point3d endPoint = default(NXOpen.Point3d);
-                                    foreach (EVENTLINE line in leas[i].cuts)
+                                    foreach (EVENTLINE line in leas[i].Cuts)
                                     {
                                         // The start point skips engage moves and the end point
                                         // skips retract moves, so only the cutting span is
                                         // compared.
-                                        if (line.linepoi.type != NXOpen.CAM.CamPathMotionType.Engage)
+                                        if (line.linepoi.MotionType != NXOpen.CAM.CamPathMotionType.Engage)
                                         {
                                             startPoint = line.linepoi.starpoint;
                                             break;
@@ -268,9 +268,9 @@ public partial class 刀轨编缉FORNX12
                                     }
                                     for (int j = lineCount - 1; j >= 0; j--)
                                     {
-                                        if (leas[i].cuts[j].linepoi.type != NXOpen.CAM.CamPathMotionType.Retract)
+                                        if (leas[i].Cuts[j].linepoi.type != NXOpen.CAM.CamPathMotionType.Retract)
                                         {
-                                            endPoint = leas[i].cuts[j].linepoi.endpoint;
+                                            endPoint = leas[i].Cuts[j].linepoi.endpoint;
                                             break;
                                         }
                                     }
@@ -760,7 +760,7 @@ public partial class 刀轨编缉FORNX12
                     {
                         if (loopAreaList.Contains(entry.Value.LeadIn.area))
                         {
-                            eventLines.Add(entry.Value.num, entry.Value);
+                            eventLines.Add(entry.Value.Number, entry.Value);
                         }
                     }
 

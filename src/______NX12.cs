@@ -25,7 +25,7 @@ public partial class 刀轨编缉FORNX12
             NXOpen.CoordinateSystem mmcs = (NXOpen.CoordinateSystem)GetOrientMcs(mmcsbuil);
 
             //点坐标变换矩阵
-            Matrix4 mbdl = (Matrix4)GetCsysMatrix(mmcs);
+            Matrix4 mbdl = (Matrix4)GetAbsToMcsMatrix(mmcs);
 
             //MCS到绝对坐标的矩阵
             Matrix4 mabs = (Matrix4)GetMatrixMcsToAbs(mmcs);

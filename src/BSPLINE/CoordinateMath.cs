@@ -61,10 +61,10 @@ namespace BSPLINE
         /// translation. CysPoi3MultMat4 applies a matrix in this layout, so the result matches
         /// CysGetPoiAbsFromCyc.
         /// </summary>
-        public static Matrix4x42 CysGetMat4McsToAbs(NXOpen.CoordinateSystem mcs)
+        public static Matrix4 CysGetMat4McsToAbs(NXOpen.CoordinateSystem mcs)
         {
             NXOpen.Matrix3x3 d = mcs.Orientation.Element;
-            Matrix4x42 c = new Matrix4x42()
+            Matrix4 c = new Matrix4()
             {
                 Rxx = d.Xx, Rxy = d.Xy, Rxz = d.Xz, Xt = 0.0,
                 Ryx = d.Yx, Ryy = d.Yy, Ryz = d.Yz, Yt = 0.0,
@@ -98,11 +98,11 @@ namespace BSPLINE
         /// the origin projected onto each axis, negated. With identity axes and origin (10,0,0), Sx
         /// = -10, so absolute (11,2,3) maps to (1,2,3).
         /// </summary>
-        public static Matrix4x42 GetMat4AbsToMcs(NXOpen.CoordinateSystem mcs)
+        public static Matrix4 GetMat4AbsToMcs(NXOpen.CoordinateSystem mcs)
         {
             NXOpen.Matrix3x3 d = mcs.Orientation.Element;
             NXOpen.Point3d o = mcs.Origin;
-            Matrix4x42 c = new Matrix4x42()
+            Matrix4 c = new Matrix4()
             {
                 Rxx = d.Xx, Rxy = d.Yx, Rxz = d.Zx, Xt = 0.0,
                 Ryx = d.Xy, Ryy = d.Yy, Ryz = d.Zy, Yt = 0.0,
@@ -133,11 +133,11 @@ namespace BSPLINE
         /// Rotation entries are dot products between the axes of from_coor and to_coor. The
         /// translation row holds the plain absolute difference of the two origins.
         /// </summary>
-        public static Matrix4x42 CysGetMat4CycToCyc(NXOpen.CoordinateSystem from_coor, NXOpen.CoordinateSystem to_coor)
+        public static Matrix4 CysGetMat4CycToCyc(NXOpen.CoordinateSystem from_coor, NXOpen.CoordinateSystem to_coor)
         {
             NXOpen.Matrix3x3 d = from_coor.Orientation.Element;
             NXOpen.Matrix3x3 e = to_coor.Orientation.Element;
-            Matrix4x42 b = new Matrix4x42()
+            Matrix4 b = new Matrix4()
             {
                 Rxx = d.Xx * e.Xx + d.Xy * e.Xy + d.Xz * e.Xz,
                 Rxy = d.Xx * e.Yx + d.Xy * e.Yy + d.Xz * e.Yz,
@@ -162,9 +162,9 @@ namespace BSPLINE
         /// <summary>
         /// Identity in the same layout: absolute axes and zero translation.
         /// </summary>
-        public static Matrix4x42 CysGetMat4ABS()
+        public static Matrix4 CysGetMat4ABS()
         {
-            Matrix4x42 d = new Matrix4x42()
+            Matrix4 d = new Matrix4()
             {
                 Rxx = 1.0, Rxy = 0.0, Rxz = 0.0, Xt = 0.0,
                 Ryx = 0.0, Ryy = 1.0, Ryz = 0.0, Yt = 0.0,
@@ -179,12 +179,12 @@ namespace BSPLINE
         /// as Z × X, which gives a right-handed frame when X and Z are unit length and
         /// perpendicular. For X=(1,0,0) and Z=(0,0,1), n=(0,1,0).
         /// </summary>
-        public static Matrix4x42 CysGetMat4ByXZ(NXOpen.CoordinateSystem from_coor, NXOpen.Vector3d X, NXOpen.Vector3d Z)
+        public static Matrix4 CysGetMat4ByXZ(NXOpen.CoordinateSystem from_coor, NXOpen.Vector3d X, NXOpen.Vector3d Z)
         {
             NXOpen.Matrix3x3 e = from_coor.Orientation.Element;
             // The argument order matters. X × Z would give -Y and make the frame left-handed.
             NXOpen.Vector3d n = GeometryMath.VecCrossVec(Z, X);
-            Matrix4x42 d = new Matrix4x42()
+            Matrix4 d = new Matrix4()
             {
                 Rxx = e.Xx * X.X + e.Xy * X.Y + e.Xz * X.Z,
                 Rxy = e.Xx * n.X + e.Xy * n.Y + e.Xz * n.Z,
@@ -207,7 +207,7 @@ namespace BSPLINE
         /// Treats the point as a row vector [x y z 1] times mat4. The Xt/Yt/Zt column is never
         /// read, so no perspective divide takes place.
         /// </summary>
-        public static NXOpen.Point3d CysPoi3MultMat4(NXOpen.Point3d poi4, Matrix4x42 mat4)
+        public static NXOpen.Point3d CysPoi3MultMat4(NXOpen.Point3d poi4, Matrix4 mat4)
         {
             NXOpen.Point3d n = default(NXOpen.Point3d);
             n.X = poi4.X * mat4.Rxx + poi4.Y * mat4.Ryx + poi4.Z * mat4.Rzx + mat4.Sx;

@@ -19,7 +19,7 @@ namespace BSPLINE
 		/// Affine and projective product with no division, so the result W is whatever the
 		/// Xt/Yt/Zt/Ss column yields. For the affine matrices built here that W equals the input W.
 		/// </summary>
-		public static Point4d Poi4MultMat4(Point4d poi4, Matrix4x42 mat4)
+		public static Point4d Poi4MultMat4(Point4d poi4, Matrix4 mat4)
 		{
 			Point4d result = default(Point4d);
 			// W is computed first, but nothing later reads it, so the order only matters for
@@ -35,7 +35,7 @@ namespace BSPLINE
 		/// Same product as Poi4MultMat4, followed by division by the homogeneous weight, so the
 		/// result is a Cartesian point with W fixed at 1.
 		/// </summary>
-		public static Point4d Poi4MultMat4ForPers(Point4d poi4, Matrix4x42 mat4)
+		public static Point4d Poi4MultMat4ForPers(Point4d poi4, Matrix4 mat4)
 		{
 			Point4d result = default(Point4d);
 			// If the weight is zero (the point lies in the plane the projection sends to
@@ -55,7 +55,7 @@ namespace BSPLINE
 		/// </summary>
 		public static Point4d Poi4CrossProduct(Point4d poi1, Point4d poi2)
 		{
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = 0.0,
 				Rxy = 0.0 - poi2.Z,
@@ -400,7 +400,7 @@ namespace BSPLINE
 
 		public static Point4d Poi4Translation(Point4d poi4, Vector3d u)
 		{
-			Matrix4x42 mat4 = default(Matrix4x42);
+			Matrix4 mat4 = default(Matrix4);
 			mat4.Rxx = 1.0;
 			mat4.Rxy = 0.0;
 			mat4.Rxz = 0.0;
@@ -427,7 +427,7 @@ namespace BSPLINE
 		/// </summary>
 		public static Point4d Poi4RotateByZ(Point4d poi4, double ang)
 		{
-			Matrix4x42 mat4 = default(Matrix4x42);
+			Matrix4 mat4 = default(Matrix4);
 			double a = 3.141592653589793 * ang / 180.0;
 			mat4.Rxx = Cosine(a);
 			mat4.Rxy = System.Math.Sin(a);
@@ -454,7 +454,7 @@ namespace BSPLINE
 		/// </summary>
 		public static Point4d Poi4RotateByX(Point4d poi4, double ang)
 		{
-			Matrix4x42 mat4 = default(Matrix4x42);
+			Matrix4 mat4 = default(Matrix4);
 			mat4.Rxx = 1.0;
 			mat4.Rxy = 0.0;
 			mat4.Rxz = 0.0;
@@ -482,7 +482,7 @@ namespace BSPLINE
 		{
 			double a = Cosine(3.141592653589793 * ang / 180.0);
 			double sin = Sine(3.141592653589793 * ang / 180.0);
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = a,
 				Rxy = 0.0,
@@ -529,7 +529,7 @@ namespace BSPLINE
 			double y = b * k.Z;
 			// This is the Rodrigues rotation matrix written in row-vector form, so the
 			// off-diagonal sine terms appear transposed compared with the column-vector form.
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = a + f * k.X,
 				Rxy = f * k.Y + y,
@@ -557,7 +557,7 @@ namespace BSPLINE
 		/// </summary>
 		public static Point4d Poi4Scale(Point4d poi4, Point4d Q, double s)
 		{
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = s,
 				Rxy = 0.0,
@@ -592,7 +592,7 @@ namespace BSPLINE
 			U = NormalizePointHelper(U);
 			double arg = s - 1.0;
 			double scalarValue = PointDotHelper(Q, U);
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = arg * U.X * U.X + 1.0,
 				Rxy = arg * U.X * U.Y,
@@ -630,7 +630,7 @@ namespace BSPLINE
 			// of the plane.
 			double num = 2.0;
 			double scalarValue = GetPoi4Mult(Q, a4d);
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = 0.0 - num * a4d.X * a4d.X + 1.0,
 				Rxy = 0.0 - num * a4d.X * a4d.Y,
@@ -664,7 +664,7 @@ namespace BSPLINE
 			U = Poi4Standard(U);
 			double arg = Tangent(3.141592653589793 * ang / 180.0);
 			double scalarValue = PointDotHelper(Q, U);
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = arg * U.X * K.X + 1.0,
 				Rxy = arg * U.X * K.Y,
@@ -697,7 +697,7 @@ namespace BSPLINE
 		{
 			U = NormalizePointHelper(U);
 			double scalarValue = PointDotHelper(Q, U);
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = 0.0 - U.X * U.X + 1.0,
 				Rxy = 0.0 - U.X * U.Y,
@@ -733,7 +733,7 @@ namespace BSPLINE
 			double num = W.X / denominator;
 			double num2 = W.Y / denominator;
 			double num3 = W.Z / denominator;
-			Matrix4x42 mat4 = new Matrix4x42
+			Matrix4 mat4 = new Matrix4
 			{
 				Rxx = 0.0 - U.X * num + 1.0,
 				Rxy = 0.0 - U.X * num2,
@@ -770,7 +770,7 @@ namespace BSPLINE
 			// so that the perspective division lands the point on the plane.
 			double distance = GetPoi4Mult(SubtractPointsHelper(S, Q), U);
 			double scalarValue = PointDotHelper(Q, U);
-			Point4d poi = MultiplyPoint4ByPerspectiveObject(poi4, new Matrix4x42
+			Point4d poi = MultiplyPoint4ByPerspectiveObject(poi4, new Matrix4
 			{
 				Rxx = 0.0 - U.X * S.X + distance,
 				Rxy = 0.0 - U.X * S.Y,
@@ -793,12 +793,12 @@ namespace BSPLINE
 		}
 
 		/// <summary>
-		/// Takes object and casts back, so passing anything other than a Matrix4x42 throws
+		/// Takes object and casts back, so passing anything other than a Matrix4 throws
 		/// InvalidCastException.
 		/// </summary>
 		internal static Point4d TransformPoint4(Point4d poi4, object a)
 		{
-			return GeometryMath.Poi4MultMat4(poi4, (Matrix4x42)a);
+			return GeometryMath.Poi4MultMat4(poi4, (Matrix4)a);
 		}
 
 		internal static double Power(double a, double b)
@@ -896,7 +896,7 @@ namespace BSPLINE
 		/// </summary>
 		internal static Point4d MultiplyPoint4ByPerspectiveObject(Point4d poi4, object a)
 		{
-			return GeometryMath.Poi4MultMat4ForPers(poi4, (Matrix4x42)a);
+			return GeometryMath.Poi4MultMat4ForPers(poi4, (Matrix4)a);
 		}
 	}
 }

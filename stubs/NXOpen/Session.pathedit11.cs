@@ -10,12 +10,12 @@ namespace NXOpen
     {
         public struct UndoMarkId { internal int Value; }
 
-        UpdateManager updateManager;
-        public UpdateManager UpdateManager { get { return updateManager ?? (updateManager = new UpdateManager()); } }
+        Update updateManager;
+        public Update UpdateManager { get { return updateManager ?? (updateManager = new Update()); } }
         public UndoMarkId NewestVisibleUndoMark { get { return new UndoMarkId { Value = nextMark }; } }
     }
 
-    public partial class UpdateManager
+    public partial class Update
     {
         readonly List<TaggedObject> toDelete = new List<TaggedObject>();
         public void ClearErrorList() { }
