@@ -102,7 +102,7 @@ public static class PathMotionExtensions
                 }
                 // The event is replaced on the path first. The cached start and end in linepoi are
                 // swapped only after that, using the copies taken before any change.
-                path.ModifyLinearMotion(k, ref evenline.pathevent);
+                ModifyLinearMotion(path, k, ref evenline.pathevent);
                 evenline.linepoi.MotionType = k.MotionType;
                 evenline.linepoi.starpoint = endpoint;
                 evenline.linepoi.endpoint = starpoint;
@@ -138,7 +138,7 @@ public static class PathMotionExtensions
                 {
                     k.MotionType = CamPathMotionType.Engage;
                 }
-                path.ModifyCircularMotion(k, ref evenline.pathevent);
+                ModifyCircularMotion(path, k, ref evenline.pathevent);
                 Arcpoint arc;
                 // For a Round shape, linepoi must be an Arcpoint. If it is not, the cast throws
                 // after the path has already been edited.
@@ -180,7 +180,7 @@ public static class PathMotionExtensions
                 {
                     x.MotionType = CamPathMotionType.Engage;
                 }
-                path.ModifyHelixMotion(x, ref evenline.pathevent);
+                ModifyHelixMotion(path, x, ref evenline.pathevent);
                 Helixpoint pp;
                 // For a Helix shape, linepoi must be a Helixpoint. If it is not, the cast throws
                 // after the path has already been edited.

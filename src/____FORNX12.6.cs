@@ -32,7 +32,7 @@ public partial class 刀轨编缉FORNX12
             {
                 NXOpen.CAM.CamPathMotionType motiontype = default;
                 NXOpen.CAM.CamPathMotionShapeType mathshape = default;
-                path.IsToolpathEventAMotion(pathEvent, ref motiontype, ref mathshape);
+                path.IsToolpathEventAMotion(pathEvent, out motiontype, out mathshape);
                 刀轨编缉FORNX12.Linepoint linepoi = null;
                 NXOpen.Point3d endpoint;
                 if (mathshape == NXOpen.CAM.CamPathMotionShapeType.Linear)

@@ -268,7 +268,7 @@ public partial class 刀轨编缉FORNX12
                                     }
                                     for (int j = lineCount - 1; j >= 0; j--)
                                     {
-                                        if (leas[i].Cuts[j].linepoi.type != NXOpen.CAM.CamPathMotionType.Retract)
+                                        if (leas[i].Cuts[j].linepoi.MotionType != NXOpen.CAM.CamPathMotionType.Retract)
                                         {
                                             endPoint = leas[i].Cuts[j].linepoi.endpoint;
                                             break;
