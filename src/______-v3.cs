@@ -48,6 +48,33 @@ public partial class 刀轨编缉FORNX12
     private bool isBusy =false;
     private NXOpen.Display.SelPref.SelectionRule selectionRule;
 
+	public 刀轨编缉FORNX12()
+	{
+		try
+		{
+			session = (NXOpen.Session)GetSession();
+			ufSession = NXOpen.UF.UFSession.GetUFSession();
+			SetUfJournalState(GetUfSessionPs(ufSession), 0);
+			ui = (NXOpen.UI)GetUI();
+			workPart = (NXOpen.Part)GetWorkPart(GetSessionParts(session));
+			camSetup = (NXOpen.CAM.CAMSetup)GetCamSetup(workPart);
+			listingWindow = (NXOpen.ListingWindow)GetListingWindow(session);
+			pathSetting = "刀轨编缉FORNX12.dlx";
+			blockDialog = (NXOpen.BlockStyler.BlockDialog)ui.CreateDialog(pathSetting);
+			AddApplyHandler8(blockDialog, new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
+			AddOkHandler8(blockDialog, new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));
+			AddUpdateHandler6(blockDialog, new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
+			blockDialog.AddInitializeHandler(new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));
+			AddDialogShownHandler7(blockDialog, new NXOpen.BlockStyler.BlockDialog.DialogShown(dialogShown_cb));
+			// The user's selection rule is kept so Main can put it back after the dialog.
+			selectionRule = GetSelectionRuleType(CreateSelPref3(GetSelPref(workPart)));
+		}
+		catch (Exception ex)
+		{
+			throw ex;
+		}
+	}
+
 	public static void Main()
 	{
 		// Main builds the dialog, shows it, then applies the stored selection rule. The finally
@@ -59,8 +86,6 @@ public partial class 刀轨编缉FORNX12
 			{
 				设你自己 = new 刀轨编缉FORNX12();
 				设你自己.Show();
-				// selectionRule is never assigned before this call, so it passes the enum's
-				// default value.
 				设你自己.SetSelection(设你自己.selectionRule);
 			}
 			catch (Exception ex)
