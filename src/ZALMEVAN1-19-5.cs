@@ -217,8 +217,8 @@ public partial class 工件摆正FORNX1953
         int errorCode = 0;
         try
         {
-            // TargetBody is not assigned anywhere in the code shown, so when it is null this call
-            // throws and the catch block below reports the error and returns one.
+            // TargetBody is set by a face pick in update_cb; while it is null this call throws and
+            // the catch block below reports the error and returns one.
             TargetBody.Unhighlight();
         }
         catch (Exception ex)

@@ -234,9 +234,8 @@ public partial class 工件摆正FORNX12
         try
         {
             
-            // targetBody is never assigned in this class, so it stays null unless set elsewhere;
-            // calling Unhighlight on null throws, which the catch reports and turns into error
-            // code 1.
+            // targetBody is set by a face pick in update_cb and stays null until then; calling
+            // Unhighlight on null throws, which the catch reports and turns into error code 1.
             this.targetBody.Unhighlight();
         }
         catch (Exception ex)
