@@ -72,7 +72,7 @@ namespace NXOpen.CAM
         public OperationTransformBuilder CreateOperationTransformBuilder(CAMObject[] objects) { return new OperationTransformBuilder(objects); }
 
         /// <summary>Moves the objects before, after or inside the group in the program view.</summary>
-        public void MoveObjects(View view, CAMObject[] objects, NCGroup group, Paste paste)
+        public void MoveObjects(View view, CAMObject[] objects, CAMObject group, Paste paste)
         {
             foreach (CAMObject o in objects.Reverse())
             {
