@@ -213,6 +213,65 @@ public partial class 后处理程式单FORNX1953
         P = p;
         return P;
     }
+    /// <summary>
+    /// The box of the work part's bodies in csys: min and max corners in csys coordinates.
+    /// </summary>
+    public void AskBodyMax(out double[] min, out double[] max, NXOpen.CoordinateSystem csys)
+    {
+        min = null;
+        max = null;
+        Matrix3x3 m = csys.Orientation.Element;
+        double[][] axes = { new double[] { m.Xx, m.Xy, m.Xz }, new double[] { m.Yx, m.Yy, m.Yz }, new double[] { m.Zx, m.Zy, m.Zz } };
+        foreach (NXOpen.Body body in workPart.Bodies)
+        {
+            double[] corner = new double[3];
+            double[,] directions = new double[3, 3];
+            double[] distances = new double[3];
+            ufSession.Modl.AskBoundingBoxExact(body.Tag, csys.Tag, corner, directions, distances);
+            double[] rel = { corner[0] - csys.Origin.X, corner[1] - csys.Origin.Y, corner[2] - csys.Origin.Z };
+            if (min == null) { min = new double[] { double.MaxValue, double.MaxValue, double.MaxValue }; max = new double[] { double.MinValue, double.MinValue, double.MinValue }; }
+            for (int i = 0; i < 3; i++)
+            {
+                double lo = axes[i][0] * rel[0] + axes[i][1] * rel[1] + axes[i][2] * rel[2];
+                min[i] = Math.Min(min[i], lo);
+                max[i] = Math.Max(max[i], lo + distances[i]);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The comparers and the reducer the sheet pages pass to Sort and Aggregate.
+    /// </summary>
+    private sealed class DelegateCache
+    {
+        public static readonly DelegateCache Instance = new DelegateCache();
+
+        /// <summary>
+        /// Of two rows keeps the one whose group has the longer name; a null group counts as 0.
+        /// </summary>
+        internal OperationGroup SelectLargerNamedGroup(OperationGroup a, OperationGroup b)
+        {
+            int lengthA = a.group == null ? 0 : a.group.Name.Length;
+            int lengthB = b.group == null ? 0 : b.group.Name.Length;
+            return lengthA > lengthB ? a : b;
+        }
+
+        internal int CompareFirstNumber(IntAndDouble ea, IntAndDouble eb)
+        {
+            return ea.num.CompareTo(eb.num);
+        }
+
+        internal int CompareSecondNumber(IntAndDouble ea, IntAndDouble eb)
+        {
+            return ea.num.CompareTo(eb.num);
+        }
+
+        internal int CompareThirdNumber(IntAndDouble ea, IntAndDouble eb)
+        {
+            return ea.num.CompareTo(eb.num);
+        }
+    }
+
     public double FindZminInClsf(string file)
     {
         double ZminInClsf;

@@ -65,7 +65,7 @@ public partial class 后处理程式单FORNX1953
             NXOpen.CAM.OrientGeometry[] orientGeometries;
             // Each operation needs an orientation geometry; its MCS Z axis is used later to check
             // hole feature axes, and its transform maps path points to absolute coordinates.
-            CollectOrientGeometries(camObject, out orientGeometries);
+            CycMcs(camObject, out orientGeometries);
             if (orientGeometries == null)
             {
                 ShowMessageBox(nxUi.NXMessageBox, GetString(4882), NXMessageBox.DialogType.Error, ConcatStrings(GetString(8962), GetName(camObject)));

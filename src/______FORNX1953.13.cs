@@ -301,6 +301,10 @@ public partial class 后处理程式单FORNX1953
 
         draftingNoteBuilder1.Destroy();
     }
+    public void AddNote(string text, Point3d point, double size, int font, double ar)
+    {
+        AddNote(text, point, size, font, ar, (int)NXOpen.Annotations.OriginBuilder.AlignmentPosition.MidCenter);
+    }
     public void AddNote(string text, Point3d point, double size, int font, double ar, int pos)
     {
         string[] Text = new string[1];

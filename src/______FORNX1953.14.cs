@@ -24,8 +24,8 @@ public partial class 后处理程式单FORNX1953
         getsels();
         mo = default(CoordinateArrays);
         workPart.WCS.CoordinateSystem.GetDirections(out X, out Y);
-        x = VectorToDoubles(X);
-        y = VectorToDoubles(Y);
+        x = VECDou(X);
+        y = VECDou(Y);
         ufSession.Vec3.Scale(208.6, x, x);
         ufSession.Vec3.Scale(10 * (seeldic.ElementAt(0).Value.Count), y, y);
         // The width vector goes in PositiveCoords and the height vector in NegativeCoords.

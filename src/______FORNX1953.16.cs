@@ -13,11 +13,11 @@ using NXOpen.CAM;
 using NXOpen.Utilities;
 using NXOpen.BlockStyler;
 using NXOpen.Annotations;
-using NetMethods;
 using NXOpen.Layer;
 using NXOpen.GeometricUtilities;
 
 
+using SmartObject = NXOpen.SmartObject;
 public partial class 后处理程式单FORNX1953
 {
     /// <summary>
@@ -241,7 +241,7 @@ public partial class 后处理程式单FORNX1953
     /// Reads a string from the resource table by index; all text keys in this class go through
     /// here.
     /// </summary>
-    internal static object GetString(int index)
+    internal static string GetString(int index)
     {
         return Resources2.StringTable.cCl7oumwfb(index);
     }

@@ -128,7 +128,7 @@ public partial class 后处理程式单FORNX1953
 			}
 
 			// 配置UI
-			NopoAFWR0U.Value = vstr; // 设置输出路径
+			PrimaryTextBlock.Value = vstr; // 设置输出路径
 
 			// 参数配置
 			if (selgroups.Count < 2)
@@ -141,15 +141,15 @@ public partial class 后处理程式单FORNX1953
 			}
 
 			// 选项设置
-			UDLoiedLiu.ValueAsString = style;
+			PauseEnumeration.ValueAsString = style;
 
 			if (DetailToggle.Value)
 			{
-				KL8otokt0P.Expanded = true;
+				folderGroup.Expanded = true;
 			}
 			else
 			{
-				KL8otokt0P.Expanded = false;
+				folderGroup.Expanded = false;
 			}
 
 			int postcount = 0;

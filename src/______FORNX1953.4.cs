@@ -241,7 +241,7 @@ public partial class 后处理程式单FORNX1953
                 string set;
                 // The setting value picks the text: if it equals "进给方式", the method name is shown;
                 // any other value shows cujin.
-                this.GetSetValue(SettingName, "进给方式", out flag, out set);
+                GetSetValue(SettingName, "进给方式", out flag, out set);
                 if (set == "进给方式")
                 {
                     AddNote(group.methodname, orig4, hieht, 0.80000000000000004, pfont, tfont, tsca);

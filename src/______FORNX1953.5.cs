@@ -108,7 +108,7 @@ public partial class 后处理程式单FORNX1953
         ordinateDimensionBuilder1.SecondAssociativities.SetValue(InferSnapType.SnapType.Inferred, viewdependent2, currentView1, point1_2, null, currentView2, mousePoint2);
         // put is converted to the model position of the dimension text; for actbase it also sets
         // the vertical margin, for actper the horizontal one.
-        Point3d p1 = DoublesToPoint(put);
+        Point3d p1 = DouPoi(put);
         if (actbase)
         {
             // Repeats the geometry-inference switch because setting the origin can re-enable

@@ -151,7 +151,7 @@ public partial class 后处理程式单FORNX1953
                 }
                 // Assigned even when null, so a selection without operations clears the previous
                 // path.
-                PostPathBlock.Value = ssg;
+                PrimaryTextBlock.Value = ssg;
             }
             else if (block == SkipToggle)
             {
@@ -204,9 +204,9 @@ public partial class 后处理程式单FORNX1953
                     ConfirmToggle.Enable = false;
                 }
             }
-            else if (block == StyleEnumeration)
+            else if (block == PauseEnumeration)
             {
-                style = StyleEnumeration.ValueAsString;
+                style = PauseEnumeration.ValueAsString;
             }
             else if (block == ApplyButton)
             {

@@ -29,7 +29,7 @@ public partial class 后处理程式单FORNX1953
         foreach (NXOpen.CAM.CAMObject oper in opers) {
             CAMObject cAMObject = oper;
             OrientGeometry[] objs;
-            CollectOrientGeometries(cAMObject, out objs);
+            CycMcs(cAMObject, out objs);
             mcslist.AddRange(objs);
         }
         // Throws when no geometry was collected, including when opers is empty.

@@ -73,12 +73,50 @@ public partial class 后处理程式单FORNX1953
     public bool mydone;
     public string style;
     public double PageYmin;
+    private int plfl;
 
     private const string SubDialogStyle = "STYLE_PLACEHOLDER";
 
     [System.Runtime.InteropServices.DllImport("libugui.dll", EntryPoint = "?MACRO_playback_from_usertool@@YAXPEBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.Ansi)]
     static extern void PlaybackMacroFromUserTool(string macName);
     
+    public 后处理程式单FORNX1953()
+    {
+        try
+        {
+            NxSession = (NXOpen.Session)GetSession();
+            ufSession = (NXOpen.UF.UFSession)GetUFSession();
+            workPart = (NXOpen.Part)GetWorkPart(GetParts(NxSession));
+            CamSetup = workPart.CAMSetup;
+            nxUi = (NXOpen.UI)GetUI();
+            listingWindow = (NXOpen.ListingWindow)GetListingWindow(NxSession);
+            SetPauseJournal(GetJournalManager(NxSession), true);
+            seeldic = new Dictionary<NXOpen.CAM.OrientGeometry, List<后处理程式单FORNX1953.OperationGroup>>();
+            blockDialog = (NXOpen.BlockStyler.BlockDialog)CreateDialog12(nxUi, "后处理程式单FORNX1953.dlx");
+            AddApplyHandler11(blockDialog, new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
+            blockDialog.AddOkHandler(new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));
+            AddUpdateHandler7(blockDialog, new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
+            AddFilterHandler3(blockDialog, new NXOpen.BlockStyler.BlockDialog.Filter(filter_cb));
+            blockDialog.AddInitializeHandler(new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));
+            AddDialogShownHandler10(blockDialog, new NXOpen.BlockStyler.BlockDialog.DialogShown(dialogShown_cb));
+            pageOffsets = new Dictionary<string, double>();
+            selobjs = new List<NXOpen.CAM.NCGroup>();
+            selopers = new List<NXOpen.CAM.CAMObject[]>();
+            selgroups = new List<NXOpen.CAM.NCGroup>();
+            selgroupdic = new Dictionary<NXOpen.CAM.NCGroup, NXOpen.CAM.NCGroup[]>();
+            string temppath = NxSession.GetEnvironmentVariableValue("UGII_USER_DIR");
+            outputDirectory = temppath + "shexml_NX9_12.xml";
+            SettingName = temppath + GetString(678);
+            mydone = false;
+            passed = true;
+            PageYmin = 0.0;
+        }
+        catch (Exception ex)
+        {
+            throw ex;
+        }
+    }
+
     public static void Main () 
     {
         后处理程式单FORNX1953 thisDialog = null;

@@ -882,24 +882,24 @@ public partial class 后处理程式单FORNX1953
             // The six face points, plus the MCS origin, are mapped into sheet coordinates in the
             // view that shows them. The Y and X faces use the top view, and the Z faces use the
             // front view.
-            double[] point1 = PointToXYDoubles(origin1);
-            double[] point2 = PointToXYDoubles(origin1);
-            double[] point3 = PointToXYDoubles(origin1);
-            double[] point4 = PointToXYDoubles(origin1);
-            double[] point5 = PointToXYDoubles(origin1);
-            double[] point6 = PointToXYDoubles(origin1);
+            double[] point1 = PoiDou2(origin1);
+            double[] point2 = PoiDou2(origin1);
+            double[] point3 = PoiDou2(origin1);
+            double[] point4 = PoiDou2(origin1);
+            double[] point5 = PoiDou2(origin1);
+            double[] point6 = PoiDou2(origin1);
             var MyNewView = baselV1;
             var MyNewViewR = baselV2;
             p[0] = Mcs.Origin.X;
             p[1] = Mcs.Origin.Y;
             p[2] = Mcs.Origin.Z;
             //将模型中的点映射到图样平面上
-            double[] p1a = PointToDoubles(point3dCx);//映射到图纸的上点
-            double[] p1b = PointToDoubles(point3dL);//映射到图纸的下点
-            double[] p1c = PointToDoubles(point3dX);//映射到图纸的左点
-            double[] p1d = PointToDoubles(point3dR);//映射到图纸的右点
-            double[] p1e = PointToDoubles(point3dQ);//映射到图纸的前点
-            double[] p1f = PointToDoubles(point3dH);//映射到图纸的后点
+            double[] p1a = PoiDou(point3dCx);//映射到图纸的上点
+            double[] p1b = PoiDou(point3dL);//映射到图纸的下点
+            double[] p1c = PoiDou(point3dX);//映射到图纸的左点
+            double[] p1d = PoiDou(point3dR);//映射到图纸的右点
+            double[] p1e = PoiDou(point3dQ);//映射到图纸的前点
+            double[] p1f = PoiDou(point3dH);//映射到图纸的后点
             ufSession.View.MapModelToDrawing(MyNewView.Tag, p, kah);//映射到图纸的原点
             ufSession.View.MapModelToDrawing(MyNewViewR.Tag, p, kai);//映射到图纸的原点
 
@@ -932,12 +932,12 @@ public partial class 后处理程式单FORNX1953
             }
             // An origin marker is put at the MCS origin in each view. The iso view gets one only
             // when it was created.
-            PutSymbol(DoublesToPointZeroZ(kah), templet1);
-            PutSymbol(DoublesToPointZeroZ(kai), templet2);
+            PutSymbol(Dou2Poi(kah), templet1);
+            PutSymbol(Dou2Poi(kai), templet2);
             if (baseV00 != null && iof.style != StringTable.GetString(6032))
             {
                 ufSession.View.MapModelToDrawing(baseV00.Tag, p, kaj);
-                PutSymbol(DoublesToPointZeroZ(kaj), templet0);
+                PutSymbol(Dou2Poi(kaj), templet0);
             }
 
             foreach (NXOpen.Annotations.CustomSymbol customsymbol in workPart.Annotations.CustomSymbols)

@@ -12,10 +12,10 @@ namespace NXOpen.CAM
         /// <summary>The releases name some subtypes differently: the other names stand for the same subtype.</summary>
         public enum Subtypes
         {
-            Generic, Standard, Bore, Spotdrill, Core, Reamer, Tap, ThreadMill, Ctsk, ChamferBoringBar, Other,
+            Generic, Standard, Bore, Spotdrill, Core, Reamer, Tap, ThreadMill, Ctsk, ChamferBoringBar, Other, CenterBell,
             Drill = Standard, DrillStd = Standard, SpotDrill = Spotdrill, DrillSpotdrill = Spotdrill, DrillCore = Core, DrillReam = Reamer,
             DrillTap = Tap, DrillThreadMill = ThreadMill, CSink = Ctsk, DrillCountersink = Ctsk, ChamferBar = ChamferBoringBar,
-            DrillChamferBoringBar = ChamferBoringBar, DrillBore = Bore
+            DrillChamferBoringBar = ChamferBoringBar, DrillBore = Bore, DrillReamer = Reamer, DrillCenterBell = CenterBell
         }
 
         public void GetTypeAndSubtype(out Types type, out Subtypes subtype)
@@ -62,19 +62,19 @@ namespace NXOpen.CAM
         }
     }
 
-    public partial class MillToolBuilder : ToolBuilder { internal MillToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillStdToolBuilder : ToolBuilder { internal DrillStdToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillBoreToolBuilder : ToolBuilder { internal DrillBoreToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillSpotdrillToolBuilder : ToolBuilder { internal DrillSpotdrillToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillCoreToolBuilder : ToolBuilder { internal DrillCoreToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillReamerToolBuilder : ToolBuilder { internal DrillReamerToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillTapToolBuilder : ToolBuilder { internal DrillTapToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillThreadMillToolBuilder : ToolBuilder { internal DrillThreadMillToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillCtskToolBuilder : ToolBuilder { internal DrillCtskToolBuilder(Tool t) : base(t) { } }
-    public partial class DrillChamferBoringBarTool : ToolBuilder { internal DrillChamferBoringBarTool(Tool t) : base(t) { } }
-    public partial class BarrelToolBuilder : ToolBuilder { internal BarrelToolBuilder(Tool t) : base(t) { } }
-    public partial class TToolBuilder : ToolBuilder { internal TToolBuilder(Tool t) : base(t) { } }
-    public partial class MillFormToolBuilder : ToolBuilder { internal MillFormToolBuilder(Tool t) : base(t) { } }
+    public partial class MillToolBuilder : MillingToolBuilder { internal MillToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillStdToolBuilder : MillingToolBuilder { internal DrillStdToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillBoreToolBuilder : MillingToolBuilder { internal DrillBoreToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillSpotdrillToolBuilder : MillingToolBuilder { internal DrillSpotdrillToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillCoreToolBuilder : MillingToolBuilder { internal DrillCoreToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillReamerToolBuilder : MillingToolBuilder { internal DrillReamerToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillTapToolBuilder : MillingToolBuilder { internal DrillTapToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillThreadMillToolBuilder : MillingToolBuilder { internal DrillThreadMillToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillCtskToolBuilder : MillingToolBuilder { internal DrillCtskToolBuilder(Tool t) : base(t) { } }
+    public partial class DrillChamferBoringBarTool : MillingToolBuilder { internal DrillChamferBoringBarTool(Tool t) : base(t) { } }
+    public partial class BarrelToolBuilder : MillingToolBuilder { internal BarrelToolBuilder(Tool t) : base(t) { } }
+    public partial class TToolBuilder : MillingToolBuilder { internal TToolBuilder(Tool t) : base(t) { } }
+    public partial class MillFormToolBuilder : MillingToolBuilder { internal MillFormToolBuilder(Tool t) : base(t) { } }
 
     public partial class NCGroupCollection
     {

@@ -10,7 +10,7 @@ namespace NXOpen.CAM
 {
     public partial class OrientGeomBuilder : Builder
     {
-        internal OrientGeomBuilder(NCGroup geometry) { Mcs = new CartesianCoordinateSystem(geometry.Element); }
+        internal OrientGeomBuilder(NCGroup geometry) { Mcs = new CartesianCoordinateSystem(geometry.Element); group = geometry; }
         public CartesianCoordinateSystem Mcs { get; private set; }
     }
 
@@ -21,7 +21,7 @@ namespace NXOpen.CAM
 
     public partial class NCGroupCollection
     {
-        public MillOrientGeomBuilder CreateMillOrientGeomBuilder(NCGroup geometry) { return new MillOrientGeomBuilder(geometry); }
+        public MillOrientGeomBuilder CreateMillOrientGeomBuilder(CAMObject geometry) { return new MillOrientGeomBuilder((NCGroup)geometry); }
     }
 
     public partial class OperationTransformBuilder : Builder

@@ -521,7 +521,7 @@ namespace NXOpen.Annotations
 
     public partial class LeaderData : TaggedObject
     {
-        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, None }
+        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, CrossArrow, None }
         public double StubSize { get; set; }
         public ArrowheadType Arrowhead { get; set; }
         public LeaderVerticalAttachment VerticalAttachment { get; set; }
@@ -557,12 +557,212 @@ namespace NXOpen.Annotations
 
     public partial class DraftingCustomSymbolBuilder : BaseCustomSymbolBuilder { internal DraftingCustomSymbolBuilder(BasePart part) : base(part) { } }
 
-    public partial class SmashCustomSymbolBuilder : Builder { public CustomSymbol Symbol { get; set; } }
+    public partial class SmashCustomSymbolBuilder : Builder { internal SmashCustomSymbolBuilder() { } public CustomSymbol Symbol { get; set; } }
 
     public partial class CustomSymbolCollection
     {
         readonly BasePart part;
         internal CustomSymbolCollection(BasePart part) { this.part = part; }
         public DraftingCustomSymbolBuilder CreateDraftingCustomSymbolBuilder(CustomSymbol symbol) { return new DraftingCustomSymbolBuilder(part); }
+    }
+}
+
+namespace NXOpen
+{
+    public partial class Part
+    {
+        NXOpen.Preferences.PartPreferences preferences;
+        NXOpen.Annotations.DimensionCollection dimensions;
+        public NXOpen.Preferences.PartPreferences Preferences { get { return preferences ?? (preferences = new NXOpen.Preferences.PartPreferences()); } }
+        public NXOpen.Annotations.DimensionCollection Dimensions { get { return dimensions ?? (dimensions = new NXOpen.Annotations.DimensionCollection(this)); } }
+    }
+
+    public partial class Point
+    {
+        public bool ViewDependent { get; private set; }
+        public void RemoveViewDependency() { ViewDependent = false; }
+    }
+
+    public partial class InferSnapType
+    {
+        public enum SnapType { None, Inferred, Start, End, Mid, Center }
+    }
+
+    /// <summary>An associativity selection: the object picked with its snap, views and points.</summary>
+    public partial class SelectNXObjectAssociativity : SelectObjectBase
+    {
+        public void SetValue(InferSnapType.SnapType snap, NXObject o, View view, Point3d point, NXObject o2, View view2, Point3d point2)
+        {
+            Picked = o;
+            PickPoint = o is Point ? ((Point)o).Coordinates : point;
+        }
+    }
+}
+
+namespace NXOpen.Preferences
+{
+    public partial class ColorSettingVisualizationPreferences { public bool MonochromeDisplay { get; set; } }
+    public partial class PartPreferences { public ColorSettingVisualizationPreferences ColorSettingVisualization { get; } = new ColorSettingVisualizationPreferences(); }
+}
+
+namespace NXOpen.Drawings
+{
+    public partial class DrawingSheet
+    {
+        /// <summary>The sheet's drafting views, in the order they were placed.</summary>
+        public DraftingView[] GetDraftingViews()
+        {
+            return Element.Elements("draftingview").Select(e => Model.WrapAs(e, x => (string)x.Attribute("kind") == "projected" ? (DraftingView)new ProjectedView(x) : new BaseView(x))).ToArray();
+        }
+    }
+
+    public partial class DraftingViewCollection
+    {
+        public void UpdateSheetsAndViews(NXObject[] objects) { }
+    }
+
+    public partial class ViewStyleHiddenLinesBuilder
+    {
+        public NXOpen.Preferences.Font HiddenlineFont { get { return Font; } set { Font = value; } }
+        public NXOpen.Preferences.Width HiddenlineWidth { get { return Width; } set { Width = value; } }
+        public bool Hiddenline { get { return HiddenLine; } set { HiddenLine = value; } }
+    }
+}
+
+namespace NXOpen.Annotations
+{
+    public enum TextOrientation { Horizontal, Aligned, OverDimensionLine, Perpendicular }
+    public enum OrdinateDoglegCreationOption { No, Yes }
+    public enum OrdinatePositiveDirection { Right, Left, Up, Down }
+
+    public partial class CustomSymbol
+    {
+        public string SymbolName { get { return Name; } }
+    }
+
+    public partial class CustomSymbolCollection : IEnumerable<CustomSymbol>
+    {
+        public SmashCustomSymbolBuilder CreateSmashCustomSymbolBuilder() { return new SmashCustomSymbolBuilder(); }
+        public IEnumerator<CustomSymbol> GetEnumerator()
+        {
+            return part.Document.Root.Descendants("symbol").ToList().Select(e => Model.WrapAs(e, x => new CustomSymbol(x))).GetEnumerator();
+        }
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public partial class DraftingCustomSymbolBuilder { public Expression Angle { get; } = new Expression(); }
+
+    public partial class OrdinateStyleBuilder : TaggedObject
+    {
+        public TextOrientation OrdinateTextOrientation { get; set; }
+        public OrdinateDoglegCreationOption DoglegCreationOption { get; set; }
+        public OrdinatePositiveDirection PositiveDirection { get; set; }
+        public OrdinateOriginDisplayOption OriginDisplayOption { get; set; }
+        public OrdinateLineArrowDisplayOption LineArrowDisplayOption { get; set; }
+        public NarrowDisplayOption NarrowDisplayOption { get; set; }
+    }
+
+    public partial class DimensionStyleBuilder : TaggedObject
+    {
+        public OrdinateStyleBuilder OrdinateStyle { get; } = new OrdinateStyleBuilder();
+        public LetteringStyleBuilder LetteringStyle { get; } = new LetteringStyleBuilder();
+        public DimensionStylePreferences DimensionStyle { get; } = new DimensionStylePreferences();
+        public LineArrowStyleBuilder LineArrowStyle { get; } = new LineArrowStyleBuilder();
+        public UnitsStyleBuilder UnitsStyle { get; } = new UnitsStyleBuilder();
+    }
+
+    public partial class DimensionStylePreferences : TaggedObject
+    {
+        public int AngularDimensionValuePrecision { get; set; }
+        public int DimensionValuePrecision { get; set; } = 2;
+        public NarrowDisplayOption NarrowDisplayType { get; set; }
+    }
+
+    public partial class UnitsStyleBuilder : TaggedObject { public bool DisplayTrailingZeros { get; set; } }
+
+    public partial class LineArrowStyleBuilder : TaggedObject
+    {
+        public NXColor FirstArrowLineColor { get; set; }
+        public LineWidth FirstArrowLineWidth { get; set; }
+        public NXColor FirstArrowheadColor { get; set; }
+        public LineWidth FirstArrowheadWidth { get; set; }
+        public NXColor FirstExtensionLineColor { get; set; }
+        public LineWidth FirstExtensionLineWidth { get; set; }
+        public LeaderSide LeaderOrientation { get; set; }
+        public NXColor SecondArrowLineColor { get; set; }
+        public LineWidth SecondArrowLineWidth { get; set; }
+        public NXColor SecondArrowheadColor { get; set; }
+        public LineWidth SecondArrowheadWidth { get; set; }
+        public NXColor SecondExtensionLineColor { get; set; }
+        public LineWidth SecondExtensionLineWidth { get; set; }
+    }
+
+    public partial class LetteringStyleBuilder
+    {
+        public int DimensionTextFont { get; set; }
+        public int AppendedTextFont { get; set; }
+        public int ToleranceTextFont { get; set; }
+        public LineWidth DimensionTextLineWidth { get; set; }
+        public double DimensionTextSize { get; set; } = 3.5;
+        public double AppendedTextSize { get; set; } = 3.5;
+        public double ToleranceTextSize { get; set; } = 3.5;
+        public double TwoLineToleranceTextSize { get; set; } = 3.5;
+        public NXColor AppendedTextColor { get; set; }
+        public NXColor DimensionTextColor { get; set; }
+        public NXColor ToleranceTextColor { get; set; }
+        public double DimensionTextCharSpaceFactor { get; set; } = 1;
+        public double DimensionTextAspectRatio { get; set; } = 1;
+        public double DimLineSpaceFactor { get; set; } = 1;
+    }
+
+    public partial class OrdinateStyleBuilder
+    {
+        public OrdinateLineArrowDisplayOption DisplayDimensionLine { get; set; }
+        public bool DisplayZeroAtBaseline { get; set; }
+        public OrdinateOriginDisplayOption DisplayNameStyle { get; set; }
+    }
+
+    public partial class OrdinateBaselineBuilder : TaggedObject
+    {
+        public bool ActivateBaseline { get; set; }
+        public bool ActivatePerpendicular { get; set; }
+    }
+
+    public partial class OrdinateDimensionBuilder
+    {
+        public OrdinateBaselineBuilder Baseline { get; } = new OrdinateBaselineBuilder();
+        public NXObject ActiveHorizontalMargin { get; set; }
+        public NXObject ActiveVerticalMargin { get; set; }
+        public Point3d HorizontalInferredMarginLocation { get; set; }
+        public Point3d VerticalInferredMarginLocation { get; set; }
+    }
+
+    public partial class Dimension : Annotation { public Dimension(XElement e) : base(e) { } }
+
+    /// <summary>An ordinate dimension: Commit adds a dimension element (origin, measured point, value) to the current sheet.</summary>
+    public partial class OrdinateDimensionBuilder : Builder
+    {
+        readonly BasePart part;
+        internal OrdinateDimensionBuilder(BasePart part) { this.part = part; }
+        public DimensionStyleBuilder Style { get; } = new DimensionStyleBuilder();
+        public OriginBuilder Origin { get; } = new OriginBuilder();
+        public SelectNXObjectAssociativity OrdinateOrigin { get; } = new SelectNXObjectAssociativity();
+        public SelectNXObjectAssociativity SecondAssociativities { get; } = new SelectNXObjectAssociativity();
+
+        protected override NXObject CommitObject()
+        {
+            Point3d a = OrdinateOrigin.PickPoint, b = SecondAssociativities.PickPoint;
+            XElement e = part.AddToSheet(new XElement("dimension", new XAttribute("from", Model.Text(new[] { a.X, a.Y, a.Z })), new XAttribute("to", Model.Text(new[] { b.X, b.Y, b.Z }))));
+            Dimension d = new Dimension(e);
+            d.AnnotationOrigin = Origin.Origin.PickPoint;
+            return committed = d;
+        }
+    }
+
+    public partial class DimensionCollection
+    {
+        readonly BasePart part;
+        internal DimensionCollection(BasePart part) { this.part = part; }
+        public OrdinateDimensionBuilder CreateOrdinateDimensionBuilder(Dimension dimension) { return new OrdinateDimensionBuilder(part); }
     }
 }

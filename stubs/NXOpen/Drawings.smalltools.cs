@@ -7,10 +7,7 @@ using NXOpen.Drawings;
 
 namespace NXOpen
 {
-    public partial class Session
-    {
-        public ObjectManager GetObjectManager() { return new ObjectManager(); }
-    }
+    public partial class Session : NXOpen.Utilities.BaseSession { }
 
     public partial class ObjectManager
     {

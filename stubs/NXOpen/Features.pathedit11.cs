@@ -32,9 +32,14 @@ namespace NXOpen
 
     public partial class Part
     {
-        XformCollection xforms; NXOpen.Features.FeatureCollection features;
+        XformCollection xforms;
         public XformCollection Xforms { get { return xforms ?? (xforms = new XformCollection()); } }
-        public NXOpen.Features.FeatureCollection Features { get { return features ?? (features = new NXOpen.Features.FeatureCollection(this)); } }
+    }
+
+    public partial class BasePart
+    {
+        NXOpen.Features.FeatureCollection features;
+        public NXOpen.Features.FeatureCollection Features { get { return features ?? (features = new NXOpen.Features.FeatureCollection((Part)this)); } }
     }
 
     public partial class Expression { public double Value { get; set; } }

@@ -206,3 +206,119 @@ namespace NXOpen.Drafting
         }
     }
 }
+
+namespace NXOpen.Layer
+{
+    public enum State { WorkLayer, Selectable, Visible, Hidden }
+
+    /// <summary>The part's layers: the work layer (attribute worklayer of the part root, default 1) and the others' states.</summary>
+    public partial class LayerManager
+    {
+        readonly BasePart part;
+        internal LayerManager(BasePart part) { this.part = part; }
+        public int WorkLayer { get { return part.GetInt("worklayer", 1); } set { part.Set("worklayer", value); } }
+        public State GetState(int layer) { return layer == WorkLayer ? State.WorkLayer : State.Selectable; }
+    }
+}
+
+namespace NXOpen
+{
+    public partial class BasePart
+    {
+        NXOpen.Layer.LayerManager layers;
+        public NXOpen.Layer.LayerManager Layers { get { return layers ?? (layers = new NXOpen.Layer.LayerManager(this)); } }
+    }
+}
+
+namespace NXOpen.Utilities
+{
+    public partial class BaseSession
+    {
+        public ObjectManager GetObjectManager() { return new ObjectManager(); }
+    }
+}
+
+namespace NXOpen
+{
+    public partial class JournalManager { public bool PauseJournal { get; set; } }
+
+    public partial class Session
+    {
+        JournalManager journalManager;
+        public JournalManager JournalManager { get { return journalManager ?? (journalManager = new JournalManager()); } }
+        public void CleanUpFacetedFacesAndEdges() { }
+    }
+
+    /// <summary>A solid body: <body name= box="xmin ymin zmin xmax ymax zmax"/> under the part root.</summary>
+    public partial class Body : DisplayableObject { public Body(XElement e) : base(e) { } }
+
+    public partial class BodyCollection : IEnumerable<Body>
+    {
+        readonly BasePart part;
+        internal BodyCollection(BasePart part) { this.part = part; }
+        public IEnumerator<Body> GetEnumerator() { return part.Document.Root.Descendants("body").ToList().Select(e => Model.WrapAs(e, x => new Body(x))).GetEnumerator(); }
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public partial class Part
+    {
+        BodyCollection bodies;
+        public BodyCollection Bodies { get { return bodies ?? (bodies = new BodyCollection(this)); } }
+    }
+}
+
+namespace NXOpen.Features
+{
+    /// <summary>A datum coordinate system feature: <feature name= type="DATUM_CSYS" csys="name"/> naming its csys element.</summary>
+    public partial class Feature
+    {
+        public string FeatureType { get { return Get("type") ?? ""; } }
+    }
+
+    public partial class DatumCsysBuilder : Builder
+    {
+        internal DatumCsysBuilder(CartesianCoordinateSystem csys) { Csys = csys; }
+        public CartesianCoordinateSystem Csys { get; set; }
+    }
+
+    public partial class FeatureCollection : IEnumerable<Feature>
+    {
+        public IEnumerator<Feature> GetEnumerator() { return part.Document.Root.Descendants("feature").ToList().Select(e => Model.WrapAs(e, x => new Feature(x))).GetEnumerator(); }
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+
+        public DatumCsysBuilder CreateDatumCsysBuilder(Feature feature)
+        {
+            string name = feature == null ? null : feature.Get("csys");
+            XElement e = name == null ? null : part.Document.Root.Descendants("csys").FirstOrDefault(x => (string)x.Attribute("name") == name);
+            return new DatumCsysBuilder(e == null ? null : Model.WrapAs(e, x => new CartesianCoordinateSystem(x)));
+        }
+    }
+}
+
+namespace NXOpen.BlockStyler
+{
+    public partial class ListBox
+    {
+        /// <summary>Selects the items at these indices.</summary>
+        public void SetSelectedItems(int[] indices)
+        {
+            string[] items = GetListItems();
+            SetSelectedItemStrings(indices.Where(i => i >= 0 && i < items.Length).Select(i => items[i]).ToArray());
+        }
+    }
+
+    public partial class BlockDialog
+    {
+        /// <summary>Presses OK as the user would.</summary>
+        public void PerformOK() { PressOk(); }
+    }
+}
+
+namespace NXOpen
+{
+    public partial class CurveCollection : IEnumerable<Curve>
+    {
+        public IEnumerator<Curve> GetEnumerator() { return part.Section("curves").Elements().ToList().Select(e => Model.WrapAs(e, x => new Curve(x))).GetEnumerator(); }
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+}

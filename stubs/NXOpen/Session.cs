@@ -33,8 +33,8 @@ namespace NXOpen
         }
 
         int nextMark;
-        public int SetUndoMark(MarkVisibility visibility, string name) { return ++nextMark; }
-        public void DeleteUndoMark(int mark, string name) { }
+        public UndoMarkId SetUndoMark(MarkVisibility visibility, string name) { return new UndoMarkId { Value = ++nextMark }; }
+        public void DeleteUndoMark(UndoMarkId mark, string name) { }
         public int UpdateManagerDoUpdate(int mark) { return 0; }
         public void ApplicationSwitchImmediate(string application) { }
     }

@@ -19,7 +19,7 @@ namespace NXOpen
     {
         readonly List<TaggedObject> toDelete = new List<TaggedObject>();
         public void ClearErrorList() { }
-        public void AddObjectsToDeleteList(TaggedObject[] objects) { toDelete.AddRange(objects); }
+        public int AddObjectsToDeleteList(TaggedObject[] objects) { toDelete.AddRange(objects); return 0; }
 
         /// <summary>Deletes the listed objects: their elements leave the part file.</summary>
         public int DoUpdate(Session.UndoMarkId mark)
