@@ -1,6 +1,7 @@
 using NXOpen;
 using NXOpen.CAM;
 using NXOpen.CAM.FBM;
+using FeatureGeometry = NXOpen.CAM.FeatureGeometry;
 using NXOpen.UF;
 using System.Collections.Generic;
 

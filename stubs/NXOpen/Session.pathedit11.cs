@@ -8,7 +8,12 @@ namespace NXOpen
 {
     public partial class Session
     {
-        public struct UndoMarkId { internal int Value; }
+        public struct UndoMarkId
+        {
+            internal int Value;
+            public static implicit operator UndoMarkId(int mark) { return new UndoMarkId { Value = mark }; }
+            public static implicit operator int(UndoMarkId mark) { return mark.Value; }
+        }
 
         UpdateManager updateManager;
         public UpdateManager UpdateManager { get { return updateManager ?? (updateManager = new UpdateManager()); } }
