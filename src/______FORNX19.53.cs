@@ -9,7 +9,6 @@ using NXOpen.Utilities;
 using NXOpen.Drawings;
 using NXOpen.Preferences;
 using NXOpen.Assemblies;
-using NXOpen.SmartObject;
 
 public partial class 后处理程式单FORNX1953
 {

@@ -172,7 +172,7 @@ namespace NXOpen
 
     public partial class Expression : TaggedObject
     {
-        public string RightHandSide { get; private set; }
+        public string RightHandSide { get; set; }
         public void SetFormula(string formula) { RightHandSide = formula; }
     }
 

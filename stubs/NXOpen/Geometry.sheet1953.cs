@@ -17,7 +17,7 @@ namespace NXOpen
     }
 
     /// <summary>A coordinate system: origin and orientation as the part file stores them (identity when absent).</summary>
-    public partial class CoordinateSystem : DisplayableObject
+    public partial class CoordinateSystem : SmartObject
     {
         public CoordinateSystem(XElement e) : base(e) { }
 
@@ -111,11 +111,6 @@ namespace NXOpen
         public PlaneCollection Planes { get; } = new PlaneCollection();
         public PointCollection Points { get; } = new PointCollection();
     }
-}
-
-namespace NXOpen.SmartObject
-{
-    public enum UpdateOption { WithinModeling, AfterModeling, AfterParentBody, Mixed }
 }
 
 namespace NXOpen.GeometricUtilities
@@ -215,12 +210,3 @@ namespace NXOpen.Utilities
     }
 }
 
-namespace NXOpen.Layer
-{
-    public enum State { WorkLayer, Selectable, Visible, Hidden }
-
-    public partial class LayerManager
-    {
-        public State GetState(int layer) { return layer == WorkLayer ? State.WorkLayer : State.Selectable; }
-    }
-}
