@@ -50,7 +50,7 @@ namespace NXOpen
 
     public partial class InferSnapType
     {
-        public enum SnapType { None, Start, End, Mid, Center, Inferred }
+        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint, Inferred }
     }
 
     public partial class Session
