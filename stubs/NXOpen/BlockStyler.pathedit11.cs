@@ -7,13 +7,18 @@ using System.Xml.Linq;
 
 namespace NXOpen
 {
-    /// <summary>Named values kept on a tree node.</summary>
-    public partial class DataContainer : TransientObject
+    /// <summary>Named values.</summary>
+    public partial class PropertyContainer : TransientObject
     {
-        readonly Dictionary<string, object> values;
+        internal Dictionary<string, object> values;
+        public int GetInteger(string name) { return (int)values[name]; }
+    }
+
+    /// <summary>Named values kept on a tree node.</summary>
+    public partial class DataContainer : PropertyContainer
+    {
         internal DataContainer(Dictionary<string, object> values) { this.values = values; }
         public void AddInteger(string name, int value) { values[name] = value; }
-        public int GetInteger(string name) { return (int)values[name]; }
     }
 }
 
@@ -54,7 +59,7 @@ namespace NXOpen.BlockStyler
 
         public int MaximumHeight { get; set; }
         public void SetOnSelectHandler(OnSelectCallback cb) { onSelect = cb; }
-        public void InsertColumn(int columnID, string columnTitle, int columnWidth) { ColumnTitles.Insert(Math.Min(columnID, ColumnTitles.Count), columnTitle); }
+        public int InsertColumn(int columnID, string columnTitle, int columnWidth) { ColumnTitles.Insert(Math.Min(columnID, ColumnTitles.Count), columnTitle); return columnID; }
 
         public Node CreateNode(string displayText) { return new Node(this, displayText); }
 
