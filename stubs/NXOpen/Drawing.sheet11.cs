@@ -50,7 +50,7 @@ namespace NXOpen
 
     public partial class InferSnapType
     {
-        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint, Intersection }
+        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint, Inferred, Intersection }
     }
 
     public partial class Session
@@ -124,7 +124,7 @@ namespace NXOpen.Drawings
 namespace NXOpen.Annotations
 {
     public enum TextOrientation { Horizontal, Aligned, Over, OverDimensionLine }
-    public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2, Down, Normal }
+    public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2, Right, Down, Normal }
     public enum OrdinateDoglegCreationOption { No, Yes, Automatic }
 
     public partial class CustomSymbol
