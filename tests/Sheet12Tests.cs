@@ -55,4 +55,67 @@ public class Sheet12Tests
         XElement csys = HostRun.Saved(part).Root.Elements("csys").Single();
         Assert.Equal("1", (string)csys.Attribute("blanked"));
     }
+
+    [Fact]
+    public void RepeatingTheNcBodyEndsWhereItLooksForTheHiddenToolLinePattern()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        string output = Run(part, "select:selectedNCgroup=O1001", "updagdadagdasdsstop=0", "multiple_excute=1",
+            "NCGROUPDAMAXSEL=3", "NCGROUPPOSTMLISTOUTPT=1", "ok");
+
+        // ChuanChengXu finds no line matching the tool-line pattern (string 9292) in the body and
+        // refuses; apply_cb then reports it and joins nothing.
+        Assert.Contains("[Error] 9156: 9328", output);
+        Assert.Contains("[Error] 7962: 7932", output);
+        Assert.Single(Directory.GetFiles(Path.GetDirectoryName(part), "*O1001*"));
+    }
+
+    [Fact]
+    public void CopiesTheNcFileToTheChosenFolder()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        string folder = Path.Combine(Path.GetDirectoryName(part), "out");
+        Directory.CreateDirectory(folder);
+        Run(part, "select:selectedNCgroup=O1001", "updagdadagdasdsstop=0", "POSTSEEEDETIAL=1", "CURRENTNCDADARECTORYDALL.Path=" + folder, "ok");
+
+        // The part's subfolder is joined to the folder by string 996.
+        Assert.Single(Directory.GetFiles(folder + "996sheet12"), f => f.Contains("O1001"));
+    }
+
+    [Fact]
+    public void SetsTheMcsFixtureOffsetWhenTheUserAgrees()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        XDocument doc = XDocument.Load(part);
+        doc.Descendants("geometry").Single(g => (string)g.Attribute("name") == "MCS_MILL").SetAttributeValue("fixture", "2");
+        doc.Save(part);
+        string output = Run(part, "--save", "select:selectedNCgroup=O1001", "updagdadagdasdsstop=0", "ok", "answer:1");
+
+        Assert.Contains("坐标系偏置值设置错误：2->应为：1", output);
+        Assert.Equal("1", (string)HostRun.Saved(part).Descendants("geometry").Single(g => (string)g.Attribute("name") == "MCS_MILL").Attribute("fixture"));
+    }
+
+    [Fact]
+    public void WritesTheProcessTableAsNotesFromTheGroupsOperations()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        Run(part, "--save", "select:selectedNCgroup=O1001", "exelcellpostFOROPER=1", "press:NCGROUPPOSTBtDA", "cancel");
+
+        string[] notes = HostRun.Saved(part).Descendants("note").Select(n => (string)n.Attribute("text")).Where(t => t != null).ToArray();
+        Assert.Contains("刀具名", notes);
+        Assert.Contains("O1001B", notes);
+        Assert.Contains("-12.50", notes);
+        Assert.Contains("G41", notes);
+    }
+
+    [Fact]
+    public void TheSheetWithJobInfoEndsAtTheHiddenDialogAndStyleNames()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        string output = Run(part, "select:selectedNCgroup=O1001", "updagdadagdasdsstop=0", "NCGROUPPOSTDAGE=1", "ok");
+
+        Assert.Contains("Dialog file not found: 10872", output);
+        Assert.Contains("NullReferenceException", output);
+        Assert.Contains("sheelFist", output);
+    }
 }
