@@ -5,7 +5,6 @@ using NXOpen;
 using NXOpen.Drawings;
 using NXOpen.UF;
 
-using SmartObject = NXOpen.SmartObject;
 public partial class 后处理程式单FORNX1953 
 {
     /// <summary>

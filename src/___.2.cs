@@ -7,7 +7,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using NXOpen;
 using NXOpen.UF;
-using SmartObject = NXOpen.SmartObject;
 
 public partial class 后处理程式单FORNX1953
 {

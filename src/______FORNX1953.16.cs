@@ -17,7 +17,6 @@ using NXOpen.Layer;
 using NXOpen.GeometricUtilities;
 
 
-using SmartObject = NXOpen.SmartObject;
 public partial class 后处理程式单FORNX1953
 {
     /// <summary>

@@ -1,10 +1,5 @@
-// Stand-in for NX Open's UF layer: members the FORNX1953 program sheet calls (until the sibling
-// parts' fuller copies land).
-using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.Linq;
-
+// Stand-in for NX Open's UF layer: the motion callback's polyline (nothing to draw here) and the
+// selection filter's answers, as the FORNX1953 program sheet calls them.
 namespace NXOpen.UF
 {
     public partial class UFDisp
@@ -17,5 +12,4 @@ namespace NXOpen.UF
         public const int UF_UI_SEL_ACCEPT = 1;
         public const int UF_UI_SEL_REJECT = 2;
     }
-
 }
