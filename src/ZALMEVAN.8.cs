@@ -38,7 +38,7 @@ public partial class 后处理程式单FORNX12
         for (i = 0; i < array.Length; i++)
         {
             camObject = array[i];
-            GetOrientGeometries(camObject, out OrientGeometry[] cycMcs);
+            CycMcs(camObject, out OrientGeometry[] cycMcs);
             list.AddRange(cycMcs);
         }
         // Throws ArgumentOutOfRangeException when opers is empty or yields no geometries.
@@ -48,7 +48,7 @@ public partial class 后处理程式单FORNX12
         {
             kcs = kmcs;
             millOrientGeomBuilder = (MillOrientGeomBuilder)group.CreateMillOrientGeomBuilder(kcs);
-            int previousOffsetSequenceNumber1 = millOrientGeomBuilder.FixtureOffsetBuilder.OffsetNumber;
+            int previousOffsetSequenceNumber1 = millOrientGeomBuilder.FixtureOffsetBuilder.Value;
             bool differenceOffsetSequenceNumber1 = previousOffsetSequenceNumber1 != offsetSequenceNumber;
             if (differenceOffsetSequenceNumber1)
             {
@@ -59,7 +59,7 @@ public partial class 后处理程式单FORNX12
                 bool pressResultFlag1 = pressResult1 == 1;
                 if (pressResultFlag1)
                 {
-                    millOrientGeomBuilder.FixtureOffsetBuilder.OffsetNumber = offsetSequenceNumber;
+                    millOrientGeomBuilder.FixtureOffsetBuilder.Value = offsetSequenceNumber;
                 }
             }
             // Commit runs whether or not the number changed. Destroy follows so that each loop

@@ -105,7 +105,7 @@ public partial class 后处理程式单FORNX12
                     bool cycleNames = machineNames ? UseCycleNames.Value : false;
                     // When the post list is disabled, the first listed post is used, so a name is
                     // always passed to the postprocessor.
-                    string postName = PageList.Enable ? PageList.ValueAsString : PageList.GetEnumMembers()[0];
+                    string postName = PageList.Enable ? PageList.GetSelectedItemStrings()[0] : PageList.GetListItems()[0];
                     List<CAMObject> outputGroups = new List<CAMObject>();
                     bool hasSetValue;
                     string setValue;
@@ -628,7 +628,7 @@ public partial class 后处理程式单FORNX12
                     }
                     bool machineNames = UseCycleNames.Enable ? UseMachineNames.Value : false;
                     bool cycleNames = machineNames ? UseCycleNames.Value : false;
-                    string postName = PageList.Enable ? PageList.ValueAsString : PageList.GetEnumMembers()[0];
+                    string postName = PageList.Enable ? PageList.GetSelectedItemStrings()[0] : PageList.GetListItems()[0];
                     List<CAMObject> outputGroups = new List<CAMObject>();
                     bool hasSetValue;
                     string setValue;
@@ -1035,14 +1035,9 @@ public partial class 后处理程式单FORNX12
                     seeldic[allcsyss[i]].AddRange(groups);
                 }
             }
-            // When feed rates are on, apply runs with the current dialog style after all
-            // coordinate systems are done.
-            if (UseFeedRates.Value)
-            {
-                DialogData data = default(DialogData);
-                data.style = style;
-                apply(data);
-            }
+            // Set only when every coordinate system was handled; with feed rates on, Main then
+            // makes the sheet with the job info.
+            mydone = true;
         }
         catch (Exception ex)
         {

@@ -102,7 +102,7 @@ namespace NXOpen.CAM
         public HoleMachiningCutParameters CuttingParameters { get; private set; }
         public NcmHoleMachining NonCuttingBuilder { get; private set; }
         /// <summary>The operation's hole features, as its feature geometry.</summary>
-        public FeatureGeometry GetFeatureGeometry() { return new FeatureGeometry(Owner.Element); }
+        public FeatureGeometry GetFeatureGeometry() { return new NXOpen.CAM.FBM.FeatureGeometry(Owner.Element); }
     }
 
     public partial class HoleDrillingBuilder : HoleMachiningBuilder { internal HoleDrillingBuilder(CAMObject o) : base(o) { } }
