@@ -38,7 +38,7 @@ public partial class 后处理程式单FORNX12
         for (i = 0; i < array.Length; i++)
         {
             camObject = array[i];
-            CycMcs(camObject, out OrientGeometry[] cycMcs);
+            GetOrientGeometries(camObject, out OrientGeometry[] cycMcs);
             list.AddRange(cycMcs);
         }
         // Throws ArgumentOutOfRangeException when opers is empty or yields no geometries.

@@ -60,7 +60,7 @@ public partial class 后处理程式单FORNX12
             var c = objs[i];
 
             OrientGeometry[] orientGeomAry = null;
-            CycMcs(c, out orientGeomAry);
+            GetOrientGeometries(c, out orientGeomAry);
 
             bool isOrientTo = orientGeomAry != null;
             if (!isOrientTo)

@@ -102,6 +102,7 @@ public partial class 后处理程式单FORNX12
     static void FHhRt9bWSt8G04bfMh06(NXOpen.BlockStyler.UIBlock block, bool show) { block.Show = show; }
     static object YaQ94DbfV1QMyjdJAulD(NCGroup group) { return group.GetParent(); }
     static bool vhD94Dbf0RTlHQk1NUgO(NXOpen.BlockStyler.UIBlock block) { return block.Enable; }
+    static void GetOrientGeometries(CAMObject camObject, out OrientGeometry[] orients) { orients = camObject.GetOrientGeometries(); }
 
     /// <summary>The check the other versions make with File.Exists before reading a settings file.</summary>
     static bool checkfileencodetype(string file) { return File.Exists(file); }
