@@ -459,3 +459,12 @@ public class PartSettingsDialog
         isDialogFinished = true;
     }
 }
+
+/// <summary>The job information the setup sheet prints (filled from the part settings dialog).</summary>
+public struct DialogParams
+{
+    public string style, zhimoshifu, kuhumingcheng, gongjian, moju, lingjian, cailiao, chicun, ximo, zhengchang, jinjiagong, cuojiagong;
+    public int shulian, jiagong;
+    public double diangao;
+    public bool huqian, citai, suoban, mazai, dian;
+}

@@ -43,7 +43,7 @@ public partial class 后处理程式单FORNX1872
         for (int i = 0; i < items.Length; i++)
         {
             OrientGeometry[] found;
-            CollectMcs(items[i], out found);
+            CycMcs(items[i], out found);
             mcsList.AddRange(found);
         }
         NCGroupCollection groupCollection = camSetup.CAMGroupCollection;
@@ -85,7 +85,7 @@ public partial class 后处理程式单FORNX1872
         for (int i = 0; i < items.Length; i++)
         {
             OrientGeometry[] found;
-            CollectMcs(items[i], out found);
+            CycMcs(items[i], out found);
             mcsList.AddRange(found);
         }
         // Throws ArgumentOutOfRangeException when no operation yields a coordinate system, so

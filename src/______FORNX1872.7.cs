@@ -48,7 +48,7 @@ using System.Diagnostics.Eventing.Reader;
             ((SelectModelViewBuilder)GetSelectedModelView(baseViewBuilder1)).SelectedView = modelingView1;
             SetSelectedArrangement(((ViewStyleBaseBuilder)GetViewStyleBase(GetBaseViewStyle(baseViewBuilder1))).Arrangement, arrangement4);
             SetInheritArrangement(GetStyleArrangement(GetViewStyleBase(GetBaseViewStyle(baseViewBuilder1))), false);
-            SetViewStyleGeneralFlag(GetViewStyleGeneral(GetBaseViewStyle(baseViewBuilder1)), false);
+            SetCenterlines(GetViewStyleGeneral(GetBaseViewStyle(baseViewBuilder1)), false);
 
             // expression10 is created and deleted again before commit and is never passed to the
             // builder, so it leaves no expression in the part.
@@ -94,7 +94,7 @@ using System.Diagnostics.Eventing.Reader;
             NXOpen.Drawings.BaseView secondacop = (NXOpen.Drawings.BaseView)firstcop;
 
             SetSelectedDraftingView(GetParentView(GetProjectedParent(projectedViewBuilder1)), secondacop);
-            SetViewStyleGeneralFlag(GetViewStyleGeneral(projectedViewBuilder1.Style), false);
+            SetCenterlines(GetViewStyleGeneral(projectedViewBuilder1.Style), false);
             ((ViewStyleBaseBuilder)GetViewStyleBase(projectedViewBuilder1.Style)).PartName = ((BasePart)WorkPart).FullPath;
             SetOrient(projectedViewBuilder1.Style.ViewStyleDetail, false);
             ((ViewStyleGeneralBuilder)GetViewStyleGeneral(GetProjectedStyle(projectedViewBuilder1))).ToleranceValue = 0.18345762711864355;
@@ -167,7 +167,7 @@ using System.Diagnostics.Eventing.Reader;
             SetSelectedView(baseViewBuilder1.SelectModelView, modelingView1);
             SetSelectedArrangement(GetStyleArrangement(GetViewStyleBase(GetBaseViewStyle(baseViewBuilder1))), arrangement4);
             SetInheritArrangement(GetStyleArrangement(GetViewStyleBase(GetBaseViewStyle(baseViewBuilder1))), false);
-            SetViewStyleGeneralFlag(((ViewStyleBuilder)GetBaseViewStyle(baseViewBuilder1)).ViewStyleGeneral, false);
+            SetCenterlines(((ViewStyleBuilder)GetBaseViewStyle(baseViewBuilder1)).ViewStyleGeneral, false);
             SetHiddenLinesWidth(GetHiddenLinesStyle(GetBaseViewStyle(baseViewBuilder1)), NXOpen.Preferences.Width.One);
             SetHiddenLinesFont(((ViewStyleBuilder)GetBaseViewStyle(baseViewBuilder1)).ViewStyleHiddenLines, NXOpen.Preferences.Font.Dashed);
 

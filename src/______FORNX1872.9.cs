@@ -219,10 +219,14 @@ public partial class 后处理程式单FORNX1872
         ((NXOpen.JournalManager)journalManager).PauseJournal = paused;
     }
 
+    internal static void ClearSettings() { Resources2.StringTable.Initialize(); }
+
+    internal static void RunStartup() { Resources2.StringTable.tmZ7eFaeQH(); }
+
     /// <summary>
     /// Returns the entry from the resource string table for the given id.
     /// </summary>
-    internal static object GetResourceString(int id)
+    internal static string GetResourceString(int id)
     {
         return StringTable.cCl7oumwfb(id);
     }
@@ -330,7 +334,7 @@ public partial class 后处理程式单FORNX1872
         return ((NXOpen.NXMessageBox)messageBox).Show((string)title, type, (string)message);
     }
 
-    internal static NXOpen.Selection.Response ShowBlockDialog(object dialog)
+    internal static NXOpen.BlockStyler.BlockDialog.DialogResponse ShowBlockDialog(object dialog)
     {
         return ((NXOpen.BlockStyler.BlockDialog)dialog).Show();
     }

@@ -316,7 +316,7 @@ public partial class 后处理程式单FORNX1872
 	{
         // value stays null when the setting does not exist.
         value=null;
-        this.GetSetValue(filename, toolname, out bool exist, out string value1);
+        GetSetValue(filename, toolname, out bool exist, out string value1);
 		if (exist)
 		{
 			value = value1;

@@ -8,6 +8,7 @@ using NXOpen.UF;
 using NXOpen.Utilities;
 using NXOpen.BlockStyler;
 using NXOpen.Features;
+using Resources2;
 
 public partial class 后处理程式单FORNX1872
 {

@@ -47,7 +47,7 @@ public partial class 后处理程式单FORNX1872
 
             // An empty capture is treated as MaxValue so it can never become the minimum.
             if (match.Groups[1].ToString() != "")
-                zmaxtem = tool.GetDouble(match.Groups[1].ToString());
+                zmaxtem = ParseDouble(match.Groups[1].ToString());
             else
                 zmaxtem = double.MaxValue;
 
@@ -364,14 +364,14 @@ public partial class 后处理程式单FORNX1872
                         point3DTable.X = point3DTable.X + step[i] * size / 6;
                         break;
                     case 7:
-                        var zmin = (group.minz != null) ? (group.minz?.ToString("F1")) : null;
+                        var zmin = (group.MinZ != null) ? (group.MinZ?.ToString("F1")) : null;
                         AddNote(zmin, point3DTable, size, 2, difsize);
                         point3DTable.X = point3DTable.X + step[i] * size / 6;
                         break;
                     case 8:
                         // Reach is the top Z minus the group's lowest Z plus 3; for zmax 50 and
                         // minz -20 it prints 73. If minz is null, the result is 0.
-                        var captemp = (group.tool != null) ? ((zmax - group.minz + 3).GetValueOrDefault().ToString("F0")) : null;
+                        var captemp = (group.tool != null) ? ((zmax - group.MinZ + 3).GetValueOrDefault().ToString("F0")) : null;
                         AddNote(captemp, point3DTable, size, 2, difsize);
                         point3DTable.X = point3DTable.X + step[i] * size / 6;
                         break;
