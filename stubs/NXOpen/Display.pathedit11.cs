@@ -23,7 +23,7 @@ namespace NXOpen.Display
 
 namespace NXOpen
 {
-    public partial class Part
+    public partial class BasePart
     {
         NXOpen.Display.SelPrefCollection selPref;
         public NXOpen.Display.SelPrefCollection SelPref { get { return selPref ?? (selPref = new NXOpen.Display.SelPrefCollection()); } }
