@@ -15,7 +15,6 @@ using NXOpen.Drawings;
 using NXOpen.Features;
 using NXOpen.GeometricUtilities;
 using NXOpen.Layer;
-using NXOpen.Selection;
 using NXOpen.UF;
 using NXOpen.Utilities;
 using NXOpen.UIStyler;

@@ -21,13 +21,11 @@ public partial class 后处理程式单FORNX1872
     /// </summary>
     public void GetToolBuilder(Tool tool, out ToolBuilder toolbuild, out Tool.Types type, out double toolDia, out int toolnum, out int toolLenNum, out int cutComNum)
     {
-        // Seeded with 0 because GetTypeAndSubtype takes ref arguments and C# requires them to be
-        // assigned before the call.
         type = 0;
         Tool.Subtypes subtype = 0;
         // Subtype is read for every tool but is only used to choose a builder when the type is
         // Drill; other branches use it only in the report message.
-        tool.GetTypeAndSubtype(ref type, ref subtype);
+        tool.GetTypeAndSubtype(out type, out subtype);
         // Tool builders are created from the setup's group collection, so camSetup must be set
         // before this is called.
         NXOpen.CAM.NCGroupCollection NCGroups1 = (NXOpen.CAM.NCGroupCollection)camSetup.CAMGroupCollection;

@@ -17,6 +17,7 @@ using System.ComponentModel.Design;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using NXOpen.Drafting;
+using DraftingManager = NXOpen.Drawings.DraftingManager;
 using System.Management;
 using System.Collections;
 using System.Runtime.CompilerServices;

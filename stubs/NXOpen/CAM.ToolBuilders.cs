@@ -15,7 +15,8 @@ namespace NXOpen.CAM
             Generic, Standard, Bore, Spotdrill, Core, Reamer, Tap, ThreadMill, Ctsk, ChamferBoringBar, Other, CenterBell,
             Drill = Standard, DrillStd = Standard, SpotDrill = Spotdrill, DrillSpotdrill = Spotdrill, DrillCore = Core, DrillReam = Reamer,
             DrillTap = Tap, DrillThreadMill = ThreadMill, CSink = Ctsk, DrillCountersink = Ctsk, ChamferBar = ChamferBoringBar,
-            DrillChamferBoringBar = ChamferBoringBar, DrillBore = Bore, DrillSpot = Spotdrill, DrillCtsk = Ctsk, DrillCenterBell = CenterBell
+            DrillChamferBoringBar = ChamferBoringBar, DrillBore = Bore, DrillSpot = Spotdrill, DrillCtsk = Ctsk, DrillCenterBell = CenterBell,
+            DrillStandard = Standard, DrillSpotDrill = Spotdrill, DrillReamer = Reamer
         }
 
         public void GetTypeAndSubtype(out Types type, out Subtypes subtype)

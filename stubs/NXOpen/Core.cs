@@ -197,7 +197,7 @@ namespace NXOpen
 
 namespace NXOpen.Utilities
 {
-    public static class NXObjectManager
+    public partial class NXObjectManager
     {
         public static TaggedObject Get(Tag tag) { return Model.Get(tag); }
     }

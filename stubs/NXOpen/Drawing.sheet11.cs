@@ -10,24 +10,27 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
-namespace NXOpen
+namespace NXOpen.Preferences
 {
-    public partial class BasePart
-    {
-        public NXOpen.Layer.LayerManager Layers { get { return new NXOpen.Layer.LayerManager(this); } }
-        public PartPreferences Preferences { get; } = new PartPreferences();
-        public NXOpen.Annotations.DimensionCollection Dimensions { get { return new NXOpen.Annotations.DimensionCollection(this); } }
-        public BodyCollection Bodies { get { return new BodyCollection(this); } }
-    }
-
     public partial class PartPreferences
     {
         public ColorSettingVisualizationPreferences ColorSettingVisualization { get; } = new ColorSettingVisualizationPreferences();
     }
 
     public partial class ColorSettingVisualizationPreferences { public bool MonochromeDisplay { get; set; } }
+}
 
-    public partial class Point
+namespace NXOpen
+{
+    public partial class BasePart
+    {
+        public NXOpen.Layer.LayerManager Layers { get { return new NXOpen.Layer.LayerManager(this); } }
+        public NXOpen.Preferences.PartPreferences Preferences { get; } = new NXOpen.Preferences.PartPreferences();
+        public NXOpen.Annotations.DimensionCollection Dimensions { get { return new NXOpen.Annotations.DimensionCollection(this); } }
+        public BodyCollection Bodies { get { return new BodyCollection(this); } }
+    }
+
+    public partial class DisplayableObject
     {
         public void RemoveViewDependency() { }
     }
@@ -123,8 +126,8 @@ namespace NXOpen.Drawings
 
 namespace NXOpen.Annotations
 {
-    public enum TextOrientation { Horizontal, Aligned, Over, OverDimensionLine }
-    public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2 }
+    public enum TextOrientation { Horizontal, Aligned, Over, OverDimensionLine, Perpendicular }
+    public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2, Positive }
     public enum OrdinateDoglegCreationOption { No, Yes }
 
     public partial class CustomSymbol
@@ -219,10 +222,12 @@ namespace NXOpen.Annotations
     public partial class OrdinateBaselineBuilder { public bool ActivateBaseline { get; set; } public bool ActivatePerpendicular { get; set; } }
 
     /// <summary>Commit adds a <dimension> at the origin picked to the current sheet.</summary>
-    public partial class OrdinateDimensionBuilder : Builder
+    public partial class OrdinateDimensionBuilder : BaseOrdinateDimensionBuilder { internal OrdinateDimensionBuilder(BasePart part) : base(part) { } }
+
+    public partial class BaseOrdinateDimensionBuilder : Builder
     {
         readonly BasePart part;
-        internal OrdinateDimensionBuilder(BasePart part) { this.part = part; }
+        internal BaseOrdinateDimensionBuilder(BasePart part) { this.part = part; }
         public StyleBuilder Style { get; } = new StyleBuilder();
         public SelectTaggedObject OrdinateOrigin { get; } = new SelectTaggedObject();
         public SelectTaggedObject SecondAssociativities { get; } = new SelectTaggedObject();

@@ -417,8 +417,8 @@ namespace NXOpen.Annotations
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
     public enum LeaderSide { Default, Left, Right, Inferred }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly }
-    public enum OrdinateLineArrowDisplayOption { None, Arrow }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly, Off = None }
+    public enum OrdinateLineArrowDisplayOption { None, Arrow, NoDimensionLine = None }
     public enum NarrowDisplayOption { None, Leader }
 
     public partial class Annotation : DisplayableObject

@@ -23,7 +23,6 @@ namespace NXOpen.Preferences { public static class NamespaceMarker { } }
 namespace NXOpen.Routing { public static class NamespaceMarker { } }
 namespace NXOpen.SIM { public static class NamespaceMarker { } }
 namespace NXOpen.Scenario3D { public static class NamespaceMarker { } }
-namespace NXOpen.Selection { public static class NamespaceMarker { } }
 namespace NXOpen.TDP { public static class NamespaceMarker { } }
 namespace NXOpen.Tooling { public static class NamespaceMarker { } }
 namespace NXOpen.UIBlock { public static class NamespaceMarker { } }
