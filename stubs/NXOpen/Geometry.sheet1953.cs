@@ -201,3 +201,12 @@ namespace NXOpen.Drafting
         }
     }
 }
+
+namespace NXOpen.Utilities
+{
+    public partial class BaseSession
+    {
+        public ObjectManager GetObjectManager() { return new ObjectManager(); }
+    }
+}
+
