@@ -377,3 +377,12 @@ public class ProcessDialog
         return Resources2.StringTable.cCl7oumwfb(id);
     }
 }
+
+/// <summary>The job information ProcessDialog hands to the program sheet; style is the sheet layout chosen there.</summary>
+public struct DialogArgs
+{
+    public string style, zhimoshifu, kuhumingcheng, gongjian, moju, lingjian, cailiao, chicun, ximo, zhengchang, jinjiagong, cuojiagong;
+    public int shulian, jiagong;
+    public bool huqian, citai, suoban, mazai, dian;
+    public double diangao;
+}

@@ -8,8 +8,6 @@ using NXOpen.Utilities;
 using System.Collections.Generic;
 public partial class 后处理程式单FORNX1926
 {
-    static UI UserInterface;
-    public Dictionary<OrientGeometry, List<OrientGroup>> seeldic;
     public int apply(DialogArgs iof)
     {
         int result = 0;
