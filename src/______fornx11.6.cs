@@ -48,8 +48,8 @@ public partial class 后处理程式单FORNX11
         bool matchNames = false;
         toolnumber = 0;
         comnum = 0;
-        ((UFParam)GetUfParam(ufSession)).AskIntValue(GetTag(objs[0]), 1038, ref toolnumber);
-        ((UFParam)GetUfParam(ufSession)).AskIntValue(objs[0].Tag, 1041, ref comnum);
+        ((UFParam)GetUfParam(ufSession)).AskIntValue(GetTag(objs[0]), 1038, out toolnumber);
+        ((UFParam)GetUfParam(ufSession)).AskIntValue(objs[0].Tag, 1041, out comnum);
 
         bool nameCheckEnabled;
         string nameCheckValue;
@@ -68,7 +68,7 @@ public partial class 后处理程式单FORNX11
         foreach (CAMObject camObject in objs)
         {
             OrientGeometry[] orientGeometries;
-            CollectOrientGeometries(camObject, out orientGeometries);
+            CycMcs(camObject, out orientGeometries);
             // Without orientation geometry there is no MCS to transform points or compare hole
             // axes against, so the whole check stops.
             if (orientGeometries == null)
@@ -120,7 +120,7 @@ public partial class 后处理程式单FORNX11
                 CamPathToolpathEventType eventType = GetPathToolpathEventType(path, pathEvent);
                 if (eventType == CamPathToolpathEventType.Motion)
                 {
-                    path.IsToolpathEventAMotion(pathEvent, ref motionType, ref shapeType);
+                    path.IsToolpathEventAMotion(pathEvent, out motionType, out shapeType);
                     // Only the end point of each motion is checked, so a circular or helical move
                     // that dips below both its ends is not captured here.
                     if (shapeType == CamPathMotionShapeType.Linear)

@@ -8,14 +8,14 @@ namespace NXOpen.CAM
 {
     public partial class Tool
     {
-        public enum Types { Mill, Drill, Barrel, T, MillForm, Turn, Groove, Thread, Laser, Other, Tcutter = T }
+        public enum Types { Mill, Drill, Barrel, T, MillForm, Turn, Groove, Thread, Laser, Form, Other, Tcutter = T }
         /// <summary>The releases name some subtypes differently: the other names stand for the same subtype.</summary>
         public enum Subtypes
         {
-            Generic, Standard, Bore, Spotdrill, Core, Reamer, Tap, ThreadMill, Ctsk, ChamferBoringBar, Other,
+            Generic, Standard, Bore, Spotdrill, Core, Reamer, Tap, ThreadMill, Ctsk, ChamferBoringBar, Other, CenterBell,
             Drill = Standard, DrillStd = Standard, SpotDrill = Spotdrill, DrillSpotdrill = Spotdrill, DrillCore = Core, DrillReam = Reamer,
             DrillTap = Tap, DrillThreadMill = ThreadMill, CSink = Ctsk, DrillCountersink = Ctsk, ChamferBar = ChamferBoringBar,
-            DrillChamferBoringBar = ChamferBoringBar, DrillBore = Bore
+            DrillChamferBoringBar = ChamferBoringBar, DrillBore = Bore, DrillSpot = Spotdrill, DrillCtsk = Ctsk, DrillCenterBell = CenterBell
         }
 
         public void GetTypeAndSubtype(out Types type, out Subtypes subtype)
