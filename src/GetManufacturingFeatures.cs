@@ -82,7 +82,7 @@ public partial class 后处理程式单FORNX1926
                       }
                       selgroupdic.Add(parentg, childrenlist.ToArray());
                   }
-                  // Stays null when nothing was collected, so NcPathText is emptied.
+                  // Stays null when nothing was collected, so InfoText is emptied.
                   string e = null;
                   if (selgroupdic.Count > 0)
                   {
@@ -111,7 +111,7 @@ public partial class 后处理程式单FORNX1926
                           SetBlockEnable(ApplyToggle, false);
                       }
                   }
-                  NcPathText.Value = e;
+                  InfoText.Value = e;
                   return 0;
               }
               if (block == OutputToggle)

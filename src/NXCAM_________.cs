@@ -114,7 +114,7 @@ public partial class 后处理程式单FORNX1926
                 }
             }
             // When nothing was merged, path stays null and is assigned as null.
-            OCvedxPyOm.Value = path;
+            InfoText.Value = path;
 
             // This is evaluated again outside the merge branch, so the operation toggle's state is
             // also set when no group carried operations.
@@ -124,7 +124,7 @@ public partial class 后处理程式单FORNX1926
                 OperationToggle.Enable = true;
 
             SortMode.ValueAsString = style;
-            EjRems6vtM.Expanded = OptionToggle.Value;
+            SettingsGroup.Expanded = OptionToggle.Value;
 
             //获得后处理程序单所有选项
             int nums = 0;

@@ -24,8 +24,8 @@ public void Sheel2D()
     NXOpen.Vector3d X_CS_WCS =new NXOpen.Vector3d() ;
     NXOpen.Vector3d Y_CS_WCS = new NXOpen.Vector3d();
     workPart.WCS.CoordinateSystem.GetDirections(out X_CS_WCS, out Y_CS_WCS);
-    double[] vec_x1 = VectorToDoubleArray(X_CS_WCS);
-    double[] vec_y1 = VectorToDoubleArray(Y_CS_WCS);
+    double[] vec_x1 = VECDou(X_CS_WCS);
+    double[] vec_y1 = VECDou(Y_CS_WCS);
 
     // The preview box is 208.6 units wide along WCS X and 10 units tall per entry in seeldic, so
     // its height follows the row count.

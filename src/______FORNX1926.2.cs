@@ -391,7 +391,7 @@ public List<后处理程式单FORNX1926.Linepoint> MakeR(double r1, double r2)
         DefineViewRect(UfSession.Draw, screenview.Tag, viewbords01);
         NXObject[] tagh = new NXObject[1];
         tagh[0] = screenview;
-        UpdateViews(GetDraftingViews2(workPart), tagh);
+        UpdateSheetsAndViews(GetDraftingViews2(workPart), tagh);
     }
     /// <summary>
     /// Sets the view bounds but does not update the view, unlike the index overload. The sheet it

@@ -104,7 +104,7 @@ public partial class 后处理程式单FORNX1926
 
 		// put is converted once and reused for the text origin and for whichever margin location
 		// the mode needs.
-		Point3d placement = DoubleArrayToPoint(put);
+		Point3d placement = DouPoi(put);
 		// Baseline mode infers a vertical margin at the placement and perpendicular mode a
 		// horizontal one. If neither flag is set, no placement is applied.
 		if (actbase)

@@ -183,7 +183,7 @@ public partial class 后处理程式单FORNX1926
             //处理G代码程序文件
             CAMObject[] outputObjs = new CAMObject[1];
             outputObjs[0] = op;
-            string fileName = b0vew5YCRO;
+            string fileName = ConfigFile;
             if (!Directory.Exists(fileName))
             {
                 Directory.CreateDirectory(fileName);

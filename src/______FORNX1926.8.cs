@@ -24,9 +24,9 @@ public partial class 后处理程式单FORNX1926
         bool childOn = ChildToggle.Enable ? ChildToggle.Value : false;
         bool applyOn = ChildToggle.Enable ? ApplyToggle.Value : false;
 
-        if (!string.IsNullOrEmpty(b0vew5YCRO) && !Directory.Exists(b0vew5YCRO))
+        if (!string.IsNullOrEmpty(ConfigFile) && !Directory.Exists(ConfigFile))
         {
-            Directory.CreateDirectory(b0vew5YCRO);
+            Directory.CreateDirectory(ConfigFile);
         }
 
         最终输出filepath = System.IO.Path.GetDirectoryName( file );
@@ -46,9 +46,9 @@ public partial class 后处理程式单FORNX1926
         string skipPattern = (string)LookupString(9450);
         string stripPattern = (string)LookupString(9484);
         string numberPattern = (string)LookupString(9516);
-        string headFile = b0vew5YCRO + (string)LookupString(9024);
-        string bodyFile = b0vew5YCRO + (string)LookupString(9062);
-        string tailFile = b0vew5YCRO + (string)LookupString(9090);
+        string headFile = ConfigFile + (string)LookupString(9024);
+        string bodyFile = ConfigFile + (string)LookupString(9062);
+        string tailFile = ConfigFile + (string)LookupString(9090);
 
         String curline = null;
 

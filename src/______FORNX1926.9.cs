@@ -26,11 +26,11 @@ public partial class 后处理程式单FORNX1926
         string failed = "";
         // The temp folder is only created when a name is set; the head, body and tail files below
         // are built from this same prefix.
-        if (!string.IsNullOrEmpty(b0vew5YCRO))
+        if (!string.IsNullOrEmpty(ConfigFile))
         {
-            if (!Directory.Exists(b0vew5YCRO))
+            if (!Directory.Exists(ConfigFile))
             {
-                Directory.CreateDirectory(b0vew5YCRO);
+                Directory.CreateDirectory(ConfigFile);
             }
         }
         // Both markers go through the same replacement as each read line, so matching compares
@@ -60,9 +60,9 @@ public partial class 后处理程式单FORNX1926
             StreamReader sr = new StreamReader(ncFile);
             // These three temp files are recreated for every input, so the tail file read after
             // the loop holds only the last program's tail.
-            FileStream head = new FileStream(b0vew5YCRO + (string)LookupString(9024), FileMode.Create, FileAccess.ReadWrite);
-            FileStream body = new FileStream(b0vew5YCRO + (string)LookupString(9062), FileMode.Create, FileAccess.ReadWrite);
-            FileStream tail = new FileStream(b0vew5YCRO + (string)LookupString(9090), FileMode.Create, FileAccess.ReadWrite);
+            FileStream head = new FileStream(ConfigFile + (string)LookupString(9024), FileMode.Create, FileAccess.ReadWrite);
+            FileStream body = new FileStream(ConfigFile + (string)LookupString(9062), FileMode.Create, FileAccess.ReadWrite);
+            FileStream tail = new FileStream(ConfigFile + (string)LookupString(9090), FileMode.Create, FileAccess.ReadWrite);
 
             //开始标记之前
             line = sr.ReadLine();
@@ -131,7 +131,7 @@ public partial class 后处理程式单FORNX1926
             sr.Close();
             ncFile.Close();
 
-            StreamReader headReader = new StreamReader(b0vew5YCRO + (string)LookupString(9024));
+            StreamReader headReader = new StreamReader(ConfigFile + (string)LookupString(9024));
             while ((line = headReader.ReadLine()) != null)
             {
                 // From the second program on, head lines matching this pattern are dropped, so the
@@ -147,7 +147,7 @@ public partial class 后处理程式单FORNX1926
             // both start with the second input.
             count++;
 
-            StreamReader bodyReader = new StreamReader(b0vew5YCRO + (string)LookupString(9062));
+            StreamReader bodyReader = new StreamReader(ConfigFile + (string)LookupString(9062));
             while ((line = bodyReader.ReadLine()) != null)
             {
                 sw.WriteLine(line);
@@ -156,7 +156,7 @@ public partial class 后处理程式单FORNX1926
         }
 
         // Only one tail, from the last input, closes the joined file.
-        StreamReader tailReader = new StreamReader(b0vew5YCRO + (string)LookupString(9090));
+        StreamReader tailReader = new StreamReader(ConfigFile + (string)LookupString(9090));
         while ((line = tailReader.ReadLine()) != null)
         {
             sw.WriteLine(line);
@@ -176,7 +176,7 @@ public partial class 后处理程式单FORNX1926
     {
         FileStream source = new FileStream(path, FileMode.Open, FileAccess.Read);
         StreamReader from = new StreamReader(source);
-        FileStream buffer = new FileStream(b0vew5YCRO + (string)LookupString(9662), FileMode.Create, FileAccess.ReadWrite);
+        FileStream buffer = new FileStream(ConfigFile + (string)LookupString(9662), FileMode.Create, FileAccess.ReadWrite);
         StreamWriter toStr = new StreamWriter(buffer);
         string line;
         while ((line = from.ReadLine()) != null)
@@ -188,7 +188,7 @@ public partial class 后处理程式单FORNX1926
         toStr.Close();
         buffer.Close();
 
-        buffer = new FileStream(b0vew5YCRO + (string)LookupString(9662), FileMode.Open, FileAccess.Read);
+        buffer = new FileStream(ConfigFile + (string)LookupString(9662), FileMode.Open, FileAccess.Read);
         from = new StreamReader(buffer);
         FileStream To = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
         StreamWriter tofile = new StreamWriter(To);

@@ -881,22 +881,22 @@ public partial class 后处理程式单FORNX1926
             var test_1_0_ = new double[2];
             var test_1_1_ = new double[2];
             var test_1_2_ = new double[2];
-            var test_2_0_ = PointToDoubleArrayCopy(wcap_and_dimension_point_2);
-            var test_2_1_ = PointToDoubleArrayCopy(wcap_and_dimension_point_2);
-            var test_3_0_ = PointToDoubleArrayCopy(wcap_and_dimension_point_2);
-            var test_3_1_ = PointToDoubleArrayCopy(wcap_and_dimension_point_2);
-            var test_4_0_ = PointToDoubleArrayCopy(wcap_and_dimension_point_2);
-            var test_4_1_ = PointToDoubleArrayCopy(wcap_and_dimension_point_2);
+            var test_2_0_ = PoiDou2(wcap_and_dimension_point_2);
+            var test_2_1_ = PoiDou2(wcap_and_dimension_point_2);
+            var test_3_0_ = PoiDou2(wcap_and_dimension_point_2);
+            var test_3_1_ = PoiDou2(wcap_and_dimension_point_2);
+            var test_4_0_ = PoiDou2(wcap_and_dimension_point_2);
+            var test_4_1_ = PoiDou2(wcap_and_dimension_point_2);
 
             wcap_and_dimension_point_1[0] = mcs.Origin.X;
             wcap_and_dimension_point_1[1] = mcs.Origin.Y;
             wcap_and_dimension_point_1[2] = mcs.Origin.Z;
-            var test_0_0_ = PointToDoubleArray(mid_xy_max);
-            var test_0_1_ = PointToDoubleArray(mid_xy_min);
-            var test_0_2_ = PointToDoubleArray(mid_xyz_xaxis_max);
-            var test_0_3_ = PointToDoubleArray(mid_xy_min_xaxis);
-            var test_0_4_ = PointToDoubleArray(mid_yx_min);
-            var test_0_5_ = PointToDoubleArray(mid_yx_max);
+            var test_0_0_ = PoiDou(mid_xy_max);
+            var test_0_1_ = PoiDou(mid_xy_min);
+            var test_0_2_ = PoiDou(mid_xyz_xaxis_max);
+            var test_0_3_ = PoiDou(mid_xy_min_xaxis);
+            var test_0_4_ = PoiDou(mid_yx_min);
+            var test_0_5_ = PoiDou(mid_yx_max);
             // The MCS origin and the six face anchors are projected into sheet coordinates.
             // test_1_0_ and test_1_1_ are the origin in the front and top views. All leader
             // spacing below compares these sheet positions.
@@ -936,14 +936,14 @@ public partial class 后处理程式单FORNX1926
                     offsetSymbol = m;
                 }
             }
-            PutSymbol(DoubleArrayToFlatPoint(test_1_0_), x_Symbol);
-            PutSymbol(DoubleArrayToFlatPoint(test_1_1_), y_Symbol);
+            PutSymbol(Dou2Poi(test_1_0_), x_Symbol);
+            PutSymbol(Dou2Poi(test_1_1_), y_Symbol);
 
             if (front != null && iof.style != "View")
             {
                 UfSession.View.MapModelToDrawing(front.Tag, wcap_and_dimension_point_1, test_1_2_);
 
-                PutSymbol(DoubleArrayToFlatPoint(test_1_2_), offsetSymbol);
+                PutSymbol(Dou2Poi(test_1_2_), offsetSymbol);
             }
 
             foreach (CustomSymbol me in workPart.Annotations.CustomSymbols)

@@ -143,7 +143,7 @@ public partial class 后处理程式单FORNX1926
                 {
                     NXOpen.CAM.CAMObject[] clsfObjects = new NXOpen.CAM.CAMObject[1];
                     clsfObjects[0] = operation;
-                    string clsfPath = ClsfFolder;
+                    string clsfPath = ConfigFile;
                     if (!System.IO.Directory.Exists(clsfPath))
                     {
                         System.IO.Directory.CreateDirectory(clsfPath);

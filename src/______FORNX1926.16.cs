@@ -1,0 +1,1275 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using NXOpen;
+using NXOpen.CAM;
+
+public partial class 后处理程式单FORNX1926
+{
+    /// <summary>
+    /// Takes the session, UI and work part, pauses journaling (Dispose resumes it), creates the
+    /// dialog and registers its callbacks. The NC output folder and the settings file come from
+    /// one environment variable; the saved sheet style is read before the dialog is shown.
+    /// </summary>
+    public 后处理程式单FORNX1926()
+    {
+        try
+        {
+            session = Session.GetSession();
+            UfSession = NXOpen.UF.UFSession.GetUFSession();
+            workPart = (Part)GetWorkPart(GetParts(session));
+            CamSetup = workPart.CAMSetup;
+            UserInterface = (UI)GetUI();
+            listingWindow = session.ListingWindow;
+            SetPauseJournal(GetJournalManager(session), true);
+            seeldic = new Dictionary<OrientGeometry, List<OrientGroup>>();
+
+            Title = LookupString(5660);
+            BlockDialog = (NXOpen.BlockStyler.BlockDialog)CreateDialog11(UserInterface, Title);
+            AddApplyHandler10(BlockDialog, new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
+            AddOkHandler10(BlockDialog, new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));
+            BlockDialog.AddUpdateHandler(new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
+            AddFilterHandler2(BlockDialog, new NXOpen.BlockStyler.BlockDialog.Filter(filter_cb));
+            BlockDialog.AddInitializeHandler(new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));
+            BlockDialog.AddDialogShownHandler(new NXOpen.BlockStyler.BlockDialog.DialogShown(dialogShown_cb));
+
+            KeyWidths = new Dictionary<string, double>();
+            selobjs = new List<NCGroup>();
+            selopers = new List<CAMObject[]>();
+            selgroups = new List<NCGroup>();
+            selgroupdic = new Dictionary<NCGroup, NCGroup[]>();
+
+            string root = (string)GetEnvironmentVariable(LookupString(652));
+            ConfigFile = (string)ConcatStrings(root, LookupString(1670));
+            ConfigKey = (string)ConcatStrings(root, LookupString(678));
+            IsDirty = true;
+            mydone = false;
+            Get_set(ConfigKey, LookupString(5684), out style);
+            passed = true;
+            PageYmin = 0;
+        }
+        catch (Exception ex)
+        {
+            throw ex;
+        }
+    }
+  /// <summary>
+  /// Runs one apply pass: for each selected machine coordinate system it validates its operation
+  /// groups, builds the per-tool rows for the program sheet, optionally post-processes each export
+  /// group, and copies the output. Returns 0 when the pass completes and 1 when any check fails or
+  /// an exception is caught.
+  /// </summary>
+  public int apply_cb()
+  {
+    int result;
+    // The per-coordinate-system results are cleared first, because both branches below append to
+    // or add into seeldic. A leftover key from an earlier apply would make the Add in the
+    // first-visit branch throw on a duplicate key.
+    seeldic.Clear();
+    result = 0;
+
+    try
+    {
+      passed = true;
+      double speed, feed, time;
+      double? minz, plungeSpeed, feedSpeed;
+      string methodname, opernote, cujin;
+      bool cutcom;
+      int feanum, toolnumber, cutcomnum;
+
+      //准备数据，各类刀路与坐标系一一对应
+      OrientGeometry[] mcss;
+      // mcss is read by index alongside selgroupdic.ElementAt(i), so both must hold the same
+      // number of entries in the same order. The result of Getmcs is overwritten below when
+      // ToggleSeventh is on.
+      passed = Getmcs(selopers, out mcss);
+      if (ToggleSeventh.Value)
+      {
+        passed = GoveCheck(selopers);
+      }
+      // The features and coordinate systems are collected before blanking so that the loops below
+      // iterate fixed arrays rather than the live part collections.
+      NXOpen.Features.Feature[] feats = ((NXOpen.Features.FeatureCollection)GetFeatures(workPart)).ToArray();
+      CoordinateSystem[] csys = (CoordinateSystem[])ToCsysArray(GetCoordinateSystems(workPart));
+
+      //隐藏基准坐标系
+      foreach (NXOpen.Features.Feature keyf in feats)
+      {
+        // Only features whose type matches this looked-up string are treated as datum coordinate
+        // systems and have their csys blanked.
+        if (EqualStrings(GetFeatureType(keyf), LookupString(7678)))
+        {
+          NXOpen.Features.DatumCsysBuilder DCsys = (NXOpen.Features.DatumCsysBuilder)CreateDatumCsysBuilder3(GetFeatures(workPart), keyf);
+          Blank2(GetCsys(DCsys));
+        }
+      }
+      foreach (CoordinateSystem keycsys in csys)
+      {
+        // Only visible coordinate systems are blanked, so objects that are already hidden are left
+        // untouched.
+        if (!IsBlanked(keycsys))
+        {
+          Blank2(keycsys);
+        }
+      }
+
+      // This list records which coordinate systems already have an entry in seeldic. The first
+      // group met for an MCS takes the else branch, which calls Add. Later groups for the same MCS
+      // take this branch and append with AddRange.
+      List<OrientGeometry> seellist = new List<OrientGeometry>();
+      for (int i = 0; i < mcss.Length; i++)
+      {
+        if (seellist.Contains(mcss[i]))
+        {
+          List<OrientGroup> otherdata = new List<OrientGroup>();
+          // ElementAt(i) walks the dictionary from the start on every call, and the code relies on
+          // the dictionary's enumeration order matching mcss.
+          KeyValuePair<NCGroup, NCGroup[]> groupPair = selgroupdic.ElementAt(i);
+          keygroup = groupPair.Key;
+          togg08value = GetToggleValue(ToggleTenth);
+          if (ToggleSeventh.Value && !CheckNcName(groupPair.Value))
+          {
+            // A result of 2 from the question box marks the pass as failed, so this group is
+            // skipped by the check that follows.
+            if (((NXMessageBox)GetNXMessageBox(UserInterface)).Show((string)LookupString(4882), NXMessageBox.DialogType.Question, (string)LookupString(7702)) == 2)
+            {
+              passed = false;
+            }
+          }
+          // Once passed is false it is not reset inside the loop, so every later group in this
+          // pass is also skipped with the same message.
+          if (!passed)
+          {
+            ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(7962), NXMessageBox.DialogType.Error, LookupString(8006));
+            continue;
+          }
+
+          bool ncArea = false;
+          // Joining programs into one area only applies when the block is enabled and OptionToggle
+          // is on. Otherwise ncArea stays false whatever OperationToggle holds.
+          if (GetEnable(OperationToggle) && GetToggleValue(OptionToggle))
+          {
+            ncArea = GetToggleValue(OperationToggle);
+          }
+          string postName;
+          if (GetEnable(OperationList))
+          {
+            postName = (string)GetSelectedItemString(OperationList);
+          }
+          else
+          {
+            // When the post list is disabled, the first item is used, which assumes the list is
+            // never empty.
+            postName = (string)((object[])GetListItems2(OperationList))[0];
+          }
+          List<CAMObject> exportGroups = new List<CAMObject>();
+          bool setValue;
+          string setString;
+          GetSetValue(ConfigKey, (string)LookupString(7724), out setValue, out setString);
+
+          // A key group with subgroups yields one program per subgroup. A key group without
+          // subgroups yields a single program, split into rows per operation or per consecutive
+          // tool run.
+          if (groupPair.Value.Length != 0)
+          {
+            // The first row carries only the key group. It acts as a header for this coordinate
+            // system's block of rows.
+            otherdata.Add(new OrientGroup { group = keygroup });
+            int countedOpers = 0;
+            foreach (NCGroup subGroup in groupPair.Value)
+            {
+              CAMObject[] opers;
+              CAMObject[] otherObjects;
+              CycNcMembers(subGroup, out opers, out otherObjects);
+              // A subgroup that holds both operations and other objects, such as nested groups, is
+              // rejected and stops the whole apply. Allowing it would break the countedOpers tally
+              // against allOpers.
+              if (opers.Length != 0 && otherObjects.Length != 0)
+              {
+                passed = false;
+                ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(5628), NXMessageBox.DialogType.Error, ConcatStrings(LookupString(7742), GetName(subGroup)));
+                return 1;
+              }
+              Tool[] tools;
+              CycTools(subGroup, out tools);
+              passed = CheckNcOpertools(opers);
+              if (!passed)
+              {
+                return 1;
+              }
+              foreach (Tool tool in tools)
+              {
+                // Every tool under one subgroup must be the same tool. A subgroup with mixed tools
+                // aborts the pass.
+                if (!tool.Equals(tools[0]))
+                {
+                  ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(7764), NXMessageBox.DialogType.Error, string.Concat((string)LookupString(7778), (string)GetName(subGroup)));
+                  return 1;
+                }
+              }
+
+              // In per-operation mode each operation gets its own row, and only the first row of a
+              // subgroup carries the subgroup, so the sheet shows the group name once.
+              if (setValue && EqualStrings(setString, LookupString(6760)))
+              {
+                for (int d = 0; d < opers.Length; d++)
+                {
+                  CAMObject[] oneOper = new CAMObject[] { opers[d] };
+                  if (GetToggleValue(ToggleSeventh))
+                  {
+                    passed = CheckNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  else
+                  {
+                    passed = CycNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  // This adds the whole subgroup length on every iteration, not 1. For example, 3
+                  // operations add 9 to countedOpers, so the completeness check further down
+                  // cannot fail in this mode.
+                  countedOpers += opers.Length;
+                  OrientGroup ij = default(OrientGroup);
+                  if (d == 0)
+                  {
+                    ij.group = subGroup;
+                  }
+                  // Each row stores the full opers array, while speed, feed and the other values
+                  // come from the single operation checked in this iteration.
+                  ij.opers = opers;
+                  ij.speed = speed;
+                  ij.feed = feed;
+                  ij.minz = minz;
+                  ij.ps = plungeSpeed;
+                  ij.fs = feedSpeed;
+                  ij.time = time;
+                  ij.methodname = methodname;
+                  ij.cutcom = cutcom;
+                  ij.opernote = opernote;
+                  ij.feanum = feanum;
+                  ij.cujin = cujin;
+                  // With no tool found, tool, toolnumber and cutcomnum keep their default values.
+                  if (tools.Length != 0)
+                  {
+                    ij.tool = tools[0];
+                    ij.toolnumber = toolnumber;
+                    ij.cutcomnum = cutcomnum;
+                  }
+                  otherdata.Add(ij);
+                }
+              }
+              else
+              {
+                if (ToggleSeventh.Value)
+                {
+                  passed = CheckNcOper(opers, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                }
+                else
+                {
+                  passed = CycNcOper(opers, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                }
+                if (!passed)
+                {
+                  return 1;
+                }
+                countedOpers += opers.Length;
+                OrientGroup fs = default(OrientGroup);
+                fs.group = subGroup;
+                fs.opers = opers;
+                fs.speed = speed;
+                fs.feed = feed;
+                fs.minz = minz;
+                fs.ps = plungeSpeed;
+                fs.fs = feedSpeed;
+                fs.time = time;
+                fs.methodname = methodname;
+                fs.cutcom = cutcom;
+                fs.opernote = opernote;
+                fs.feanum = feanum;
+                fs.cujin = cujin;
+                if (tools.Length != 0)
+                {
+                  fs.tool = tools[0];
+                  fs.toolnumber = toolnumber;
+                  fs.cutcomnum = cutcomnum;
+                }
+                // Subgroups without operations add no row, although the header row above is still
+                // present.
+                if (fs.opers.Length != 0)
+                {
+                  otherdata.Add(fs);
+                }
+              }
+              // In reverse or joined mode each non-empty subgroup is posted as its own file.
+              // Otherwise only the key group is posted once, as handled below.
+              if ((GetToggleValue(OutputToggle) | ncArea) && HaveOper(subGroup))
+              {
+                exportGroups.Add(subGroup);
+              }
+            }
+            CAMObject[] allOpers;
+            CycNcOpers(keygroup, out allOpers);
+            // When checks are on, operations found under the key group but not under any listed
+            // subgroup abort the pass. For example, 10 operations in total against 8 counted
+            // triggers the error.
+            if (ToggleSeventh.Value && countedOpers < allOpers.Length)
+            {
+              ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(5628), NXMessageBox.DialogType.Error, LookupString(7810));
+              return 1;
+            }
+            if (!(GetToggleValue(OutputToggle) | ncArea) && allOpers.Length != 0)
+            {
+              exportGroups.Add(keygroup);
+            }
+          }
+          else
+          {
+            otherdata.Add(new OrientGroup { group = keygroup });
+            CAMObject[] groupOpers;
+            CycNcOpers(keygroup, out groupOpers);
+            if (groupOpers.Length != 0)
+            {
+              List<ToolOper> toolOpers;
+              CycToolsOper(keygroup, out toolOpers);
+              // Unlike the subgroup branch, this test ignores setValue and compares only
+              // setString.
+              if (EqualStrings(setString, LookupString(6760)))
+              {
+                foreach (ToolOper toolOper in toolOpers)
+                {
+                  List<CAMObject> operList = new List<CAMObject>();
+                  operList.Add(toolOper.Oper);
+                  CAMObject[] oneOper = new CAMObject[] { toolOper.Oper };
+                  if (GetToggleValue(ToggleSeventh))
+                  {
+                    passed = CheckNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  else
+                  {
+                    passed = CycNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  passed = CheckNcOpertools(operList.ToArray());
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  OrientGroup kj = default(OrientGroup);
+                  // Here group is null for every row, so only the header row above names the key
+                  // group.
+                  kj.group = null;
+                  kj.opers = operList.ToArray();
+                  kj.tool = (Tool)toolOper.TOOL;
+                  kj.toolnumber = toolnumber;
+                  kj.cutcomnum = cutcomnum;
+                  kj.speed = speed;
+                  kj.feed = feed;
+                  kj.minz = minz;
+                  kj.ps = plungeSpeed;
+                  kj.fs = feedSpeed;
+                  kj.time = time;
+                  kj.methodname = methodname;
+                  kj.cutcom = cutcom;
+                  kj.opernote = opernote;
+                  kj.feanum = feanum;
+                  kj.cujin = cujin;
+                  otherdata.Add(kj);
+                }
+              }
+              else
+              {
+                //按刀具分组
+                List<Dictionary<CAMObject, List<CAMObject>>> selotdicarr = new List<Dictionary<CAMObject, List<CAMObject>>>();
+                // Operations are grouped into runs of consecutive operations with the same tool.
+                // For example, tools A, A, B, A give three rows: A with 2, B with 1, and A with 1.
+                // Each dictionary holds exactly one key, which First reads below.
+                CAMObject lastTool = null;
+                foreach (ToolOper toolOper in toolOpers)
+                {
+                  if (lastTool == null)
+                  {
+                    Dictionary<CAMObject, List<CAMObject>> selotdic = new Dictionary<CAMObject, List<CAMObject>>();
+                    lastTool = toolOper.TOOL;
+                    selotdic.Add(toolOper.TOOL, new List<CAMObject>() { toolOper.Oper });
+                    selotdicarr.Add(selotdic);
+                  }
+                  else if (lastTool == toolOper.TOOL)
+                  {
+                    selotdicarr[selotdicarr.Count - 1][toolOper.TOOL].Add(toolOper.Oper);
+                  }
+                  else
+                  {
+                    Dictionary<CAMObject, List<CAMObject>> selotdic = new Dictionary<CAMObject, List<CAMObject>>();
+                    selotdic.Add(toolOper.TOOL, new List<CAMObject>() { toolOper.Oper });
+                    lastTool = toolOper.TOOL;
+                    selotdicarr.Add(selotdic);
+                  }
+                }
+                foreach (Dictionary<CAMObject, List<CAMObject>> selotdic in selotdicarr)
+                {
+                  KeyValuePair<CAMObject, List<CAMObject>> toolEntry = selotdic.First();
+                  CAMObject[] toolOpersArray = toolEntry.Value.ToArray();
+                  if (ToggleSeventh.Value)
+                  {
+                    passed = CheckNcOper(toolOpersArray, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  else
+                  {
+                    passed = CycNcOper(toolOpersArray, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  passed = CheckNcOpertools(toolOpersArray);
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  OrientGroup lo = default(OrientGroup);
+                  lo.group = null;
+                  lo.opers = toolOpersArray;
+                  lo.tool = (Tool)toolEntry.Key;
+                  lo.toolnumber = toolnumber;
+                  lo.cutcomnum = cutcomnum;
+                  lo.speed = speed;
+                  lo.feed = feed;
+                  lo.minz = minz;
+                  lo.ps = plungeSpeed;
+                  lo.fs = feedSpeed;
+                  lo.time = time;
+                  lo.methodname = methodname;
+                  lo.cutcom = cutcom;
+                  lo.opernote = opernote;
+                  lo.feanum = feanum;
+                  lo.cujin = cujin;
+                  otherdata.Add(lo);
+                }
+              }
+              exportGroups.Add(keygroup);
+            }
+          }
+
+          // A coordinate system with nothing to post stops the whole apply, not just this group.
+          if (exportGroups.Count == 0)
+          {
+            ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(7764), NXMessageBox.DialogType.Error, LookupString(7838));
+            return 1;
+          }
+
+          //导出刀轨
+          if (ToggleEleventh.Value)
+          {
+            string postPath = GetPostNcPath();
+            if (IsNullOrEmptyString(postPath))
+            {
+              ((NXMessageBox)GetNXMessageBox(UserInterface)).Show((string)LookupString(7764), NXMessageBox.DialogType.Error, string.Concat((string)LookupString(7850), postPath));
+              return 1;
+            }
+            // With more than one export group, the key group is also posted to one combined file
+            // named after it, in addition to the per-group files below.
+            if (CamObjectCount(exportGroups) > 1)
+            {
+              string allPath = string.Concat(new string[] { postPath, (string)LookupString(996), keygroup.Name, (string)LookupString(7884), (string)GetStringValue(PathText) });
+              // Ball-center output is turned off before every post call, so every file is produced
+              // with the same setting.
+              SetOutputBallCenter(GetCamSetup(workPart), false);
+              CAMObject[] allObjects = new CAMObject[] { keygroup };
+              PostprocessWithSetting2(GetCamSetup(workPart), allObjects, postName, allPath, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
+            }
+            List<string> postFiles = new List<string>();
+            foreach (CAMObject exportGroup in exportGroups)
+            {
+              // Each file path is built from the post folder, a separator, the group name, an
+              // extension string and the footer text. Two groups with the same name would
+              // overwrite each other's file.
+              string postFile = (string)ConcatStringArray(new string[] { postPath, (string)LookupString(996), (string)GetName(exportGroup), (string)LookupString(7884), (string)GetStringValue(PathText) });
+              postFiles.Add(postFile);
+              SetOutputBallCenter(workPart.CAMSetup, false);
+              CAMObject[] exportObjects = new CAMObject[] { exportGroup };
+              PostprocessWithSetting2(GetCamSetup(workPart), exportObjects, postName, postFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
+              if (ToggleSecond.Value)
+              {
+                Print((string)ConcatStringArray(new string[] { (string)LookupString(7890), exportGroup.Name, (string)LookupString(7884), PathText.Value, (string)LookupString(7896) }));
+                // The posted file is echoed line by line to the listing window using the default
+                // encoding.
+                using (StreamReader reader = new StreamReader(postFile, (Encoding)GetDefaultEncoding()))
+                {
+                  string line;
+                  while ((line = (string)ReadLine5(reader)) != null)
+                  {
+                    Print(line);
+                  }
+                }
+              }
+            }
+
+            string joinedFile = "";
+            if (OptionToggle.Value)
+            {
+              string note = (string)GetStringValue(FileNameText);
+              string comment = (string)GetStringValue(StatusText);
+              int count = GetIntegerValue(Spacing);
+              string format = (string)GetValueAsString(OutputFormat);
+              int formatType = 0;
+              int transferResult = 0;
+              if (EqualStrings(format, LookupString(7902)))
+              {
+                formatType = 1;
+              }
+              else if (format == (string)LookupString(7916))
+              {
+                formatType = 2;
+              }
+              // A count of 0 or 1 is rejected before any file is transferred.
+              if (count <= 1)
+              {
+                ((NXMessageBox)GetNXMessageBox(UserInterface)).Show((string)LookupString(7932), NXMessageBox.DialogType.Error, (string)LookupString(7946));
+                return 1;
+              }
+              foreach (string postFile in postFiles)
+              {
+                // Files are transferred in order, stopping at the first one that returns 1. Files
+                // after a failure are not processed, and the joined file is not built.
+                transferResult = ChuanChengXu(postFile, note, comment, count, formatType);
+                if (transferResult == 1)
+                {
+                  break;
+                }
+              }
+              if (transferResult == 0)
+              {
+                if (ncArea)
+                {
+                  // The joined file is built only when every transfer returned 0 and ncArea is
+                  // set. Otherwise joinedFile stays empty and the separate files are copied
+                  // instead.
+                  joinedFile = LianChengXu((string)GetName(keygroup), postFiles.ToArray(), note, comment);
+                }
+              }
+              else
+              {
+                ((NXMessageBox)GetNXMessageBox(UserInterface)).Show((string)LookupString(7962), NXMessageBox.DialogType.Error, (string)LookupString(7932));
+              }
+            }
+
+            if (GetToggleValue(ToggleFirst))
+            {
+              string outputDir = (string)GetSelectedFolderPath(OutputFolder);
+              // The part is saved before copying so that the part file copied in verbose mode
+              // below is current.
+              SavePart(workPart, BasePart.SaveComponents.False, BasePart.CloseAfterSave.False);
+              // For a drive identified by IsUdrive, files go straight into the chosen folder. For
+              // any other reachable location they go into a subfolder named after the part.
+              if (IsUdrive(outputDir))
+              {
+                if (NotEqualStrings(joinedFile, ""))
+                {
+                  CopyFolder(joinedFile, outputDir, (string)LookupString(986));
+                }
+                else
+                {
+                  foreach (string postFile in postFiles)
+                  {
+                    CopyFolder(postFile, outputDir, (string)LookupString(986));
+                  }
+                }
+              }
+              else if (Directory.Exists(outputDir) || IsUrlReachable(outputDir))
+              {
+                string partDir = (string)ConcatThreeStrings(outputDir, LookupString(996), workPart.Name);
+                if (GetToggleValue(ToggleFourteenth))
+                {
+                  CopyFolder((string)GetPartFullPath(workPart), partDir, (string)LookupString(986));
+                }
+                if (NotEqualStrings(joinedFile, ""))
+                {
+                  CopyFolder(joinedFile, partDir, (string)LookupString(986));
+                }
+                else
+                {
+                  foreach (string postFile in postFiles)
+                  {
+                    CopyFolder(postFile, partDir, (string)LookupString(986));
+                  }
+                }
+              }
+              else
+              {
+                ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(7978), NXMessageBox.DialogType.Error, LookupString(7988));
+              }
+            }
+          }
+          // For a coordinate system already seen, these rows are appended to the rows stored by
+          // its earlier group.
+          seeldic[mcss[i]].AddRange(otherdata);
+        }
+        else
+        {
+          List<OrientGroup> seldata = new List<OrientGroup>();
+          KeyValuePair<NCGroup, NCGroup[]> groupPair = selgroupdic.ElementAt(i);
+          keygroup = groupPair.Key;
+          togg08value = GetToggleValue(ToggleTenth);
+          if (GetToggleValue(ToggleSeventh) && !CheckNcName(groupPair.Value))
+          {
+            // This branch repeats the one above for a coordinate system that is met for the first
+            // time. The differences are that rows are added with seeldic.Add, and that the
+            // combined file is posted only when GroupSplitToggle is shown and set.
+            if (UserInterface.NXMessageBox.Show((string)LookupString(4882), NXMessageBox.DialogType.Question, (string)LookupString(7702)) == 2)
+            {
+              passed = false;
+            }
+          }
+          if (!passed)
+          {
+            ((NXMessageBox)GetNXMessageBox(UserInterface)).Show((string)LookupString(7962), NXMessageBox.DialogType.Error, (string)LookupString(8006));
+            continue;
+          }
+
+          bool ncArea = false;
+          if (GetEnable(OperationToggle) && GetToggleValue(OptionToggle))
+          {
+            ncArea = GetToggleValue(OperationToggle);
+          }
+          string postName;
+          if (GetEnable(OperationList))
+          {
+            postName = OperationList.SelectedItemString;
+          }
+          else
+          {
+            postName = (string)((object[])GetListItems2(OperationList))[0];
+          }
+          List<CAMObject> exportGroups = new List<CAMObject>();
+          bool setValue;
+          string setString;
+          GetSetValue(ConfigKey, (string)LookupString(7724), out setValue, out setString);
+
+          if (groupPair.Value.Length != 0)
+          {
+            seldata.Add(new OrientGroup { group = keygroup });
+            int countedOpers = 0;
+            foreach (NCGroup subGroup in groupPair.Value)
+            {
+              CAMObject[] opers;
+              CAMObject[] otherObjects;
+              CycNcMembers(subGroup, out opers, out otherObjects);
+              if (opers.Length != 0 && otherObjects.Length != 0)
+              {
+                passed = false;
+                ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(5628), NXMessageBox.DialogType.Error, ConcatStrings(LookupString(7742), GetName(subGroup)));
+                return 1;
+              }
+              Tool[] tools;
+              CycTools(subGroup, out tools);
+              passed = CheckNcOpertools(opers);
+              if (!passed)
+              {
+                return 1;
+              }
+              foreach (Tool tool in tools)
+              {
+                if (!tool.Equals(tools[0]))
+                {
+                  ((NXMessageBox)GetNXMessageBox(UserInterface)).Show((string)LookupString(7764), NXMessageBox.DialogType.Error, string.Concat((string)LookupString(7778), (string)GetName(subGroup)));
+                  return 1;
+                }
+              }
+
+              if (setValue && EqualStrings(setString, LookupString(6760)))
+              {
+                for (int d = 0; d < opers.Length; d++)
+                {
+                  CAMObject[] oneOper = new CAMObject[] { opers[d] };
+                  if (GetToggleValue(ToggleSeventh))
+                  {
+                    passed = CheckNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  else
+                  {
+                    passed = CycNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  // As above, this adds the whole subgroup length on each per-operation iteration.
+                  countedOpers += opers.Length;
+                  OrientGroup pk = default(OrientGroup);
+                  if (d == 0)
+                  {
+                    pk.group = subGroup;
+                  }
+                  pk.opers = opers;
+                  pk.speed = speed;
+                  pk.feed = feed;
+                  pk.minz = minz;
+                  pk.ps = plungeSpeed;
+                  pk.fs = feedSpeed;
+                  pk.time = time;
+                  pk.methodname = methodname;
+                  pk.cutcom = cutcom;
+                  pk.opernote = opernote;
+                  pk.feanum = feanum;
+                  pk.cujin = cujin;
+                  if (tools.Length != 0)
+                  {
+                    pk.tool = tools[0];
+                    pk.toolnumber = toolnumber;
+                    pk.cutcomnum = cutcomnum;
+                  }
+                  seldata.Add(pk);
+                }
+              }
+              else
+              {
+                if (GetToggleValue(ToggleSeventh))
+                {
+                  passed = CheckNcOper(opers, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                }
+                else
+                {
+                  passed = CycNcOper(opers, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                }
+                if (!passed)
+                {
+                  return 1;
+                }
+                countedOpers += opers.Length;
+                OrientGroup vs = default(OrientGroup);
+                vs.group = subGroup;
+                vs.opers = opers;
+                vs.speed = speed;
+                vs.feed = feed;
+                vs.minz = minz;
+                vs.ps = plungeSpeed;
+                vs.fs = feedSpeed;
+                vs.time = time;
+                vs.methodname = methodname;
+                vs.cutcom = cutcom;
+                vs.opernote = opernote;
+                vs.feanum = feanum;
+                vs.cujin = cujin;
+                if (tools.Length != 0)
+                {
+                  vs.tool = tools[0];
+                  vs.toolnumber = toolnumber;
+                  vs.cutcomnum = cutcomnum;
+                }
+                if (vs.opers.Length != 0)
+                {
+                  seldata.Add(vs);
+                }
+              }
+              if ((GetToggleValue(OutputToggle) | ncArea) && HaveOper(subGroup))
+              {
+                exportGroups.Add(subGroup);
+              }
+            }
+            CAMObject[] allOpers;
+            CycNcOpers(keygroup, out allOpers);
+            if (GetToggleValue(ToggleSeventh) && countedOpers < allOpers.Length)
+            {
+              ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(5628), NXMessageBox.DialogType.Error, LookupString(7810));
+              return 1;
+            }
+            if (!(GetToggleValue(OutputToggle) | ncArea) && allOpers.Length != 0)
+            {
+              exportGroups.Add(keygroup);
+            }
+          }
+          else
+          {
+            seldata.Add(new OrientGroup { group = keygroup });
+            CAMObject[] groupOpers;
+            CycNcOpers(keygroup, out groupOpers);
+            if (groupOpers.Length != 0)
+            {
+              List<ToolOper> toolOpers;
+              CycToolsOper(keygroup, out toolOpers);
+              if (EqualStrings(setString, LookupString(6760)))
+              {
+                foreach (ToolOper toolOper in toolOpers)
+                {
+                  List<CAMObject> operList = new List<CAMObject>();
+                  operList.Add(toolOper.Oper);
+                  CAMObject[] oneOper = new CAMObject[] { toolOper.Oper };
+                  if (GetToggleValue(ToggleSeventh))
+                  {
+                    passed = CheckNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  else
+                  {
+                    passed = CycNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  passed = CheckNcOpertools(operList.ToArray());
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  OrientGroup vj = default(OrientGroup);
+                  // Unlike the repeat-visit branch, per-operation rows here carry the key group
+                  // instead of null.
+                  vj.group = keygroup;
+                  vj.opers = operList.ToArray();
+                  vj.tool = (Tool)toolOper.TOOL;
+                  vj.toolnumber = toolnumber;
+                  vj.cutcomnum = cutcomnum;
+                  vj.speed = speed;
+                  vj.feed = feed;
+                  vj.minz = minz;
+                  vj.ps = plungeSpeed;
+                  vj.fs = feedSpeed;
+                  vj.time = time;
+                  vj.methodname = methodname;
+                  vj.cutcom = cutcom;
+                  vj.opernote = opernote;
+                  vj.feanum = feanum;
+                  vj.cujin = cujin;
+                  seldata.Add(vj);
+                }
+              }
+              else
+              {
+                //按刀具分组
+                List<Dictionary<CAMObject, List<CAMObject>>> selotdicarr = new List<Dictionary<CAMObject, List<CAMObject>>>();
+                CAMObject lastTool = null;
+                foreach (ToolOper toolOper in toolOpers)
+                {
+                  if (lastTool == null)
+                  {
+                    Dictionary<CAMObject, List<CAMObject>> selotdic = new Dictionary<CAMObject, List<CAMObject>>();
+                    lastTool = toolOper.TOOL;
+                    selotdic.Add(toolOper.TOOL, new List<CAMObject>() { toolOper.Oper });
+                    selotdicarr.Add(selotdic);
+                  }
+                  else if (lastTool == toolOper.TOOL)
+                  {
+                    selotdicarr[selotdicarr.Count - 1][toolOper.TOOL].Add(toolOper.Oper);
+                  }
+                  else
+                  {
+                    Dictionary<CAMObject, List<CAMObject>> selotdic = new Dictionary<CAMObject, List<CAMObject>>();
+                    selotdic.Add(toolOper.TOOL, new List<CAMObject>() { toolOper.Oper });
+                    lastTool = toolOper.TOOL;
+                    selotdicarr.Add(selotdic);
+                  }
+                }
+                foreach (Dictionary<CAMObject, List<CAMObject>> selotdic in selotdicarr)
+                {
+                  KeyValuePair<CAMObject, List<CAMObject>> toolEntry = selotdic.First();
+                  CAMObject[] toolOpersArray = toolEntry.Value.ToArray();
+                  if (ToggleSeventh.Value)
+                  {
+                    passed = CheckNcOper(toolOpersArray, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  else
+                  {
+                    passed = CycNcOper(toolOpersArray, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
+                  }
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  passed = CheckNcOpertools(toolOpersArray);
+                  if (!passed)
+                  {
+                    return 1;
+                  }
+                  OrientGroup sp = default(OrientGroup);
+                  sp.group = null;
+                  sp.opers = toolOpersArray;
+                  sp.tool = (Tool)toolEntry.Key;
+                  sp.toolnumber = toolnumber;
+                  sp.cutcomnum = cutcomnum;
+                  sp.speed = speed;
+                  sp.feed = feed;
+                  sp.minz = minz;
+                  sp.ps = plungeSpeed;
+                  sp.fs = feedSpeed;
+                  sp.time = time;
+                  sp.methodname = methodname;
+                  sp.cutcom = cutcom;
+                  sp.opernote = opernote;
+                  sp.feanum = feanum;
+                  sp.cujin = cujin;
+                  seldata.Add(sp);
+                }
+              }
+              exportGroups.Add(keygroup);
+            }
+          }
+
+          if (CamObjectCount(exportGroups) == 0)
+          {
+            ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(7764), NXMessageBox.DialogType.Error, LookupString(7838));
+            return 1;
+          }
+
+          //导出刀轨
+          if (ToggleEleventh.Value)
+          {
+            string postPath = GetPostNcPath();
+            if (IsNullOrEmptyString(postPath))
+            {
+              UserInterface.NXMessageBox.Show((string)LookupString(7764), NXMessageBox.DialogType.Error, (string)ConcatStrings(LookupString(7850), postPath));
+              return 1;
+            }
+            bool outputAll = false;
+            // The combined output is optional in this branch, and with a single export group it is
+            // never posted.
+            if (exportGroups.Count > 1 && ((NXOpen.BlockStyler.UIBlock)GroupSplitToggle).Show)
+            {
+              outputAll = GroupSplitToggle.Value;
+            }
+            if (outputAll)
+            {
+              string allPath = (string)ConcatStringArray(new string[] { postPath, (string)LookupString(996), keygroup.Name, (string)LookupString(7884), (string)GetStringValue(PathText) });
+              ((CAMSetup)GetCamSetup(workPart)).OutputBallCenter = false;
+              CAMObject[] allObjects = new CAMObject[] { keygroup };
+              PostprocessWithSetting2(workPart.CAMSetup, allObjects, postName, allPath, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
+            }
+            List<string> postFiles = new List<string>();
+            foreach (CAMObject exportGroup in exportGroups)
+            {
+              string postFile = string.Concat(new string[] { postPath, (string)LookupString(996), (string)GetName(exportGroup), (string)LookupString(7884), (string)GetStringValue(PathText) });
+              postFiles.Add(postFile);
+              SetOutputBallCenter(GetCamSetup(workPart), false);
+              CAMObject[] exportObjects = new CAMObject[] { exportGroup };
+              ((CAMSetup)GetCamSetup(workPart)).PostprocessWithSetting(exportObjects, postName, postFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
+              if (GetToggleValue(ToggleSecond))
+              {
+                Print(string.Concat(new string[] { (string)LookupString(7890), (string)GetName(exportGroup), (string)LookupString(7884), PathText.Value, (string)LookupString(7896) }));
+                using (StreamReader reader = new StreamReader(postFile, (Encoding)GetDefaultEncoding()))
+                {
+                  string line;
+                  while ((line = (string)ReadLine5(reader)) != null)
+                  {
+                    Print(line);
+                  }
+                }
+              }
+            }
+
+            string joinedFile = "";
+            if (OptionToggle.Value)
+            {
+              string note = (string)GetStringValue(FileNameText);
+              string comment = StatusText.Value;
+              int count = Spacing.Value;
+              string format = OutputFormat.ValueAsString;
+              int formatType = 0;
+              int transferResult = 0;
+              if (EqualStrings(format, LookupString(7902)))
+              {
+                formatType = 1;
+              }
+              else if (format == (string)LookupString(7916))
+              {
+                formatType = 2;
+              }
+              if (count <= 1)
+              {
+                ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(7932), NXMessageBox.DialogType.Error, LookupString(7946));
+                return 1;
+              }
+              foreach (string postFile in postFiles)
+              {
+                transferResult = ChuanChengXu(postFile, note, comment, count, formatType);
+                if (transferResult == 1)
+                {
+                  break;
+                }
+              }
+              if (transferResult == 0)
+              {
+                if (ncArea)
+                {
+                  joinedFile = LianChengXu((string)GetName(keygroup), (string[])StringListToArray(postFiles), note, comment);
+                }
+              }
+              else
+              {
+                ShowMessageBox(GetNXMessageBox(UserInterface), LookupString(7962), NXMessageBox.DialogType.Error, LookupString(7932));
+              }
+            }
+
+            if (ToggleFirst.Value)
+            {
+              string outputDir = (string)GetSelectedFolderPath(OutputFolder);
+              SavePart(workPart, BasePart.SaveComponents.False, BasePart.CloseAfterSave.False);
+              if (IsUdrive(outputDir))
+              {
+                if (NotEqualStrings(joinedFile, ""))
+                {
+                  CopyFolder(joinedFile, outputDir, (string)LookupString(986));
+                }
+                else
+                {
+                  foreach (string postFile in postFiles)
+                  {
+                    CopyFolder(postFile, outputDir, (string)LookupString(986));
+                  }
+                }
+              }
+              else if (DirectoryExists(outputDir) || IsUrlReachable(outputDir))
+              {
+                string partDir = (string)ConcatThreeStrings(outputDir, LookupString(996), GetName(workPart));
+                if (GetToggleValue(ToggleFourteenth))
+                {
+                  CopyFolder((string)GetPartFullPath(workPart), partDir, (string)LookupString(986));
+                }
+                if (NotEqualStrings(joinedFile, ""))
+                {
+                  CopyFolder(joinedFile, partDir, (string)LookupString(986));
+                }
+                else
+                {
+                  foreach (string postFile in postFiles)
+                  {
+                    CopyFolder(postFile, partDir, (string)LookupString(986));
+                  }
+                }
+              }
+              else
+              {
+                ShowMessageBox(UserInterface.NXMessageBox, LookupString(7978), NXMessageBox.DialogType.Error, LookupString(7988));
+              }
+            }
+          }
+          // Add throws if the key already exists, which is why seeldic is cleared at entry and
+          // seellist tracks keys that have already been added.
+          seeldic.Add(mcss[i], seldata);
+          seellist.Add(mcss[i]);
+        }
+      }
+
+      // Set only after every coordinate system has been handled; Main then applies the sheet
+      // (togg08value on) once the dialog has closed. An early return or exception leaves it unset.
+      mydone = true;
+    }
+    catch (Exception ex)
+    {
+      // Any exception ends the pass with result 1, after the full text of the exception has been
+      // shown.
+      result = 1;
+      ShowMessageBox(UserInterface.NXMessageBox, LookupString(8006), NXMessageBox.DialogType.Error, ex.ToString());
+    }
+    return result;
+  }
+
+
+    /// <summary>
+    /// 获取SET值
+    /// </summary>
+    /// <param name="file">文件路径</param>
+    /// <param name="setname">SET名</param>
+    /// <param name="have">是否拥有SET</param>
+    /// <param name="value">值</param>
+    public static void GetSetValue(string file, string setname, out bool have, out string value)
+    {
+        have = false;
+        value = "";
+        // Unlike the GetSetValues overloads, there is no File.Exists check here, so a missing file
+        // makes the StreamReader constructor throw instead of warning the user.
+        StreamReader sr = new StreamReader(file, System.Text.Encoding.Default);
+        Regex regex = new Regex(LookupString(1222));
+        string line = sr.ReadLine();
+        // Encoding detection: the first line is compared with the expected header under Default,
+        // then Unicode, then UTF8. The UTF8 attempt is not checked, so scanning continues whatever
+        // its first line holds.
+        if (line != LookupString(1600))
+        {
+            sr.Close();
+            sr = new StreamReader(file, System.Text.Encoding.Unicode);
+            line = sr.ReadLine();
+            if (line != LookupString(1600))
+            {
+                sr.Close();
+                sr = new StreamReader(file, System.Text.Encoding.UTF8);
+                line = sr.ReadLine();
+            }
+        }
+        // The header line itself also goes through the regex, so it can match if it fits the
+        // pattern.
+        while (line != null)
+        {
+            Match match = regex.Match(line);
+            if (match.Success)
+            {
+                string setn = match.Groups[LookupString(1626)].Value;
+                if (setn == setname)
+                {
+                    value = match.Groups[LookupString(1638)].Value;
+                    have = true;
+                    // Stops at the first matching entry; later duplicates of the same name are
+                    // ignored.
+                    break;
+                }
+            }
+            line = sr.ReadLine();
+        }
+        sr.Close();
+    }
+
+    /// <summary>
+    /// 获取多值SET值
+    /// </summary>
+    public static void GetSetValues(string file, string toolname, out bool have, out List<string> values)
+    {
+        have = false;
+        values = new List<string>();
+        bool exist = File.Exists(file);
+        if (!exist)
+        {
+            // have stays false and values stays empty when the file is missing, so callers see the
+            // same result as for an absent entry.
+            UserInterface.NXMessageBox.Show(LookupString(4882), NXMessageBox.DialogType.Warning, LookupString(4894) + file);
+            return;
+        }
+        StreamReader sr = new StreamReader(file, System.Text.Encoding.Default);
+        // Uses a different entry pattern from GetSetValue but the same group names for the name
+        // and the value.
+        Regex regex = new Regex(LookupString(4494));
+        string line = sr.ReadLine();
+        if (line != LookupString(1600))
+        {
+            sr.Close();
+            sr = new StreamReader(file, System.Text.Encoding.Unicode);
+            line = sr.ReadLine();
+            if (line != LookupString(1600))
+            {
+                sr.Close();
+                sr = new StreamReader(file, System.Text.Encoding.UTF8);
+                line = sr.ReadLine();
+            }
+        }
+        while (line != null)
+        {
+            Match match = regex.Match(line);
+            if (match.Success)
+            {
+                string setn = match.Groups[LookupString(1626)].Value;
+                // Every matching line is kept in file order, so a name that repeats gives several
+                // values.
+                if (setn == toolname)
+                {
+                    values.Add(match.Groups[LookupString(1638)].Value);
+                    have = true;
+                }
+            }
+            line = sr.ReadLine();
+        }
+        sr.Close();
+        return;
+    }
+
+    /// <summary>
+    /// 获取带过滤的多值SET
+    /// </summary>
+    public static void GetSetValues(string file, string toolname, string filt, out bool have, out List<string> values, out List<string> filtvalues)
+    {
+        have = false;
+        values = new List<string>();
+        filtvalues = new List<string>();
+        bool exist = File.Exists(file);
+        if (!exist)
+        {
+            UserInterface.NXMessageBox.Show(LookupString(4882), NXMessageBox.DialogType.Warning, LookupString(4894) + file);
+            return;
+        }
+        StreamReader sr = new StreamReader(file, System.Text.Encoding.Default);
+        Regex regex = new Regex(LookupString(4494));
+        string line = sr.ReadLine();
+        if (line != LookupString(1600))
+        {
+            sr.Close();
+            sr = new StreamReader(file, System.Text.Encoding.Unicode);
+            line = sr.ReadLine();
+            if (line != LookupString(1600))
+            {
+                sr.Close();
+                sr = new StreamReader(file, System.Text.Encoding.UTF8);
+                line = sr.ReadLine();
+            }
+        }
+        while (line != null)
+        {
+            Match match = regex.Match(line);
+            if (match.Success)
+            {
+                string setn = match.Groups[LookupString(1626)].Value;
+                if (setn == toolname)
+                {
+                    values.Add(match.Groups[LookupString(1638)].Value);
+                    have = true;
+                }
+            }
+            line = sr.ReadLine();
+        }
+        sr.Close();
+        // Filtering runs only after the whole file is read, over the collected values rather than
+        // the raw lines.
+        if (have)
+        {
+            Regex filtRegex = new Regex(LookupString(4908));
+            foreach (string value in values)
+            {
+                // One value can hold several filter matches; each one whose key group equals filt
+                // adds its value group, so a single value may add several entries or none.
+                MatchCollection matches = filtRegex.Matches(value);
+                if (matches.Count > 0)
+                {
+                    foreach (Match matchfilt in matches)
+                    {
+                        // The comparison is exact and case-sensitive; a null filt never equals a
+                        // group value, so filtvalues stays empty.
+                        if (matchfilt.Groups[LookupString(5286)].Value == filt)
+                        {
+                            filtvalues.Add(matchfilt.Groups[LookupString(1638)].Value);
+                        }
+                    }
+                }
+            }
+        }
+        return;
+    }
+
+    /// <summary>
+    /// The box of the work part's visible bodies in the coordinate system csys: min holds the lowest
+    /// and max the highest X, Y and Z found, both in csys coordinates.
+    /// </summary>
+    public void AskBodyMax(out double[] min, out double[] max, CartesianCoordinateSystem csys)
+    {
+        min = new double[] { double.MaxValue, double.MaxValue, double.MaxValue };
+        max = new double[] { double.MinValue, double.MinValue, double.MinValue };
+        double[] toCsys = Tan_MAT_ABS_To(csys);
+        foreach (Body body in (Body[])ToBodyArray(GetBodies(workPart)))
+        {
+            if (IsBlanked(body))
+                continue;
+            double[] corner = new double[3];
+            double[,] directions = new double[3, 3];
+            double[] distances = new double[3];
+            AskBoundingBoxExact3(GetModl(UfSession), GetTag(body), GetTag(csys), corner, directions, distances);
+            double[] low = XFpoint(corner, toCsys);
+            for (int i = 0; i < 3; i++)
+            {
+                min[i] = Math.Min(min[i], low[i]);
+                max[i] = Math.Max(max[i], low[i] + distances[i]);
+            }
+        }
+    }
+}
