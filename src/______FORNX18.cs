@@ -64,10 +64,10 @@ public partial class 后处理程式单FORNX1926
         direction = null;
         // Both directions are created in the work part and kept there after the builder is
         // destroyed. Each call therefore adds two direction objects to the part.
-        direction = this.workPart.Directions.CreateDirection(origin, xvec, NXOpen.SmartObject.UpdateOption.AfterModeling);
+        direction = workPart.Directions.CreateDirection(origin, xvec, NXOpen.SmartObject.UpdateOption.AfterModeling);
         NXOpen.Direction direction1;
         direction1 = null;
-        direction1 = this.workPart.Directions.CreateDirection(origin, nomal, NXOpen.SmartObject.UpdateOption.AfterModeling);
+        direction1 = workPart.Directions.CreateDirection(origin, nomal, NXOpen.SmartObject.UpdateOption.AfterModeling);
         // The orientation is set only after the smart directions exist. The earlier null
         // assignments clear any orientation taken from the FRONT view first.
         BaseViewBuilder1.Style.ViewStyleOrientation.Ovt.XDirection = direction;
@@ -127,10 +127,10 @@ public partial class 后处理程式单FORNX1926
         }
         NXOpen.Direction direction;
         direction = null;
-        direction = this.workPart.Directions.CreateDirection(origin, xvec, NXOpen.SmartObject.UpdateOption.AfterModeling);
+        direction = workPart.Directions.CreateDirection(origin, xvec, NXOpen.SmartObject.UpdateOption.AfterModeling);
         NXOpen.Direction direction1;
         direction1 = null;
-        direction1 = this.workPart.Directions.CreateDirection(origin, nomal, NXOpen.SmartObject.UpdateOption.AfterModeling);
+        direction1 = workPart.Directions.CreateDirection(origin, nomal, NXOpen.SmartObject.UpdateOption.AfterModeling);
         BaseViewBuilder1.Style.ViewStyleOrientation.Ovt.XDirection = direction;
         BaseViewBuilder1.Style.ViewStyleOrientation.Ovt.NormalDirection = direction1;
         BaseViewBuilder1.Scale.Denominator = 1 / s;
