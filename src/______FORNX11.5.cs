@@ -1,6 +1,7 @@
 using NXOpen;
 using NXOpen.CAM;
 using NXOpen.CAM.FBM;
+using FeatureGeometry = NXOpen.CAM.FeatureGeometry;
 using NXOpen.UF;
 using System.Collections.Generic;
 
@@ -169,7 +170,7 @@ public partial class 后处理程式单FORNX11
     out int feanum)
   {
     List<Vector3d> vector3dList = new List<Vector3d>();
-    FeatureGeometry geometry = (FeatureGeometry) GetHoleFeatureGeometry(drilloper);
+    NXOpen.CAM.FeatureGeometry geometry = (NXOpen.CAM.FeatureGeometry) GetHoleFeatureGeometry(drilloper);
     GeometrySetList geometryList1 = geometry.GeometryList;
     GeometrySet[] geometrySets = geometryList1.GetContents();
     feanum = geometrySets.Length;
@@ -195,7 +196,7 @@ public partial class 后处理程式单FORNX11
   public double GetDrillFeaturelen(HoleMachiningBuilder drilloper)
   {
     double num1 = 0.0;
-    FeatureGeometry geometry = (FeatureGeometry) GetHoleFeatureGeometry(drilloper);
+    NXOpen.CAM.FeatureGeometry geometry = (NXOpen.CAM.FeatureGeometry) GetHoleFeatureGeometry(drilloper);
     GeometrySetList geometryList = geometry.GeometryList;
     GeometrySet[] geometrySets = (GeometrySet[]) GetGeometrySetContents(geometryList);
     // The offsets are read once, before the loop, because every feature shares them.

@@ -50,7 +50,7 @@ namespace NXOpen
 
     public partial class InferSnapType
     {
-        public enum SnapType { None, Start, End, Mid, Center }
+        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint, Inferred }
     }
 
     public partial class Session
@@ -124,7 +124,7 @@ namespace NXOpen.Drawings
 namespace NXOpen.Annotations
 {
     public enum TextOrientation { Horizontal, Aligned, Over, OverDimensionLine }
-    public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2 }
+    public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2, Right }
     public enum OrdinateDoglegCreationOption { No, Yes }
 
     public partial class CustomSymbol

@@ -35,24 +35,25 @@ namespace NXOpen
     public partial class AttributePropertiesBaseBuilder : Builder
     {
         public enum DataTypeOptions { Integer, Number, String, Date, Boolean }
-    }
-
-    public partial class AttributePropertiesBuilder : AttributePropertiesBaseBuilder
-    {
-        public enum OperationType { None, Create, Delete }
-        readonly NXObject[] objects;
-        internal AttributePropertiesBuilder(NXObject[] objects) { this.objects = objects; }
+        internal NXObject[] objects;
         public string Title { get; set; }
         public string Category { get; set; }
         public DataTypeOptions DataType { get; set; }
         public int IntegerValue { get; set; }
 
-        public void CreateAttribute()
+        public bool CreateAttribute()
         {
             foreach (NXObject o in objects)
                 o.Element.Add(new XElement("attribute", new XAttribute("title", Title ?? ""), new XAttribute("category", Category ?? ""),
                     new XAttribute("type", DataType.ToString()), new XAttribute("value", IntegerValue)));
+            return true;
         }
+    }
+
+    public partial class AttributePropertiesBuilder : AttributePropertiesBaseBuilder
+    {
+        public enum OperationType { None, Create, Delete }
+        internal AttributePropertiesBuilder(NXObject[] objects) { this.objects = objects; }
     }
 
     public partial class AttributeManager
@@ -130,6 +131,7 @@ namespace NXOpen.Features
         public NXOpen.GeometricUtilities.LawBuilder PitchLaw { get; } = new NXOpen.GeometricUtilities.LawBuilder();
         public LengthMethods LengthMethod { get; set; }
         public string NumberOfTurns { get; set; }
+        public Expression Turns { get; } = new Expression();
         public Section Spine { get; } = new Section();
         public CoordinateSystem CoordinateSystem { get; set; }
         public TurnDirections TurnDirection { get; set; }
@@ -142,7 +144,7 @@ namespace NXOpen.Features
             XElement e = new XElement("spline", new XAttribute("kind", "helix"), new XAttribute("csys", CoordinateSystem == null ? "" : Model.Text(new[] {
                     CoordinateSystem.Origin.X, CoordinateSystem.Origin.Y, CoordinateSystem.Origin.Z })),
                 new XAttribute("size", Model.S(SizeLaw.Value.Value)), new XAttribute("pitch", Model.S(PitchLaw.Value.Value)),
-                new XAttribute("startangle", Model.S(StartAngle.Value)), new XAttribute("turns", NumberOfTurns ?? ""), new XAttribute("hand", TurnDirection.ToString()));
+                new XAttribute("startangle", Model.S(StartAngle.Value)), new XAttribute("turns", NumberOfTurns ?? Model.S(Turns.Value)), new XAttribute("hand", TurnDirection.ToString()));
             part.Section("curves").Add(e);
             return new Helix(new XElement("helix"), new Spline(e));
         }

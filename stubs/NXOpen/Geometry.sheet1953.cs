@@ -118,7 +118,7 @@ namespace NXOpen.GeometricUtilities
     public partial class OrientXpressBuilder : TaggedObject
     {
         public enum Axis { Passive, X, Y, Z }
-        public enum Plane { Passive, XY, YZ, ZX }
+        public enum Plane { Passive, XY, YZ, ZX, Zx = ZX }
         public Axis AxisOption { get; set; }
         public Plane PlaneOption { get; set; }
     }
@@ -167,8 +167,8 @@ namespace NXOpen.Drafting
     /// <summary>Copies annotations: Commit adds a copy of each object to copy, moved by the leader's translation.</summary>
     public partial class CutCopyPasteBuilder : Builder
     {
-        public enum TypeOperation { Transformation, Copy, Cut }
-        public enum TypePaste { PasteToOrigin, PasteToPoint, Move }
+        public enum TypeOperation { Transformation, Copy, Cut, Delete }
+        public enum TypePaste { PasteToOrigin, PasteToPoint, Move, PositionOnly }
 
         readonly Part part;
         internal CutCopyPasteBuilder(Part part) { this.part = part; }
@@ -201,3 +201,12 @@ namespace NXOpen.Drafting
         }
     }
 }
+
+namespace NXOpen.Utilities
+{
+    public partial class BaseSession
+    {
+        public ObjectManager GetObjectManager() { return new ObjectManager(); }
+    }
+}
+
