@@ -198,7 +198,7 @@ public partial class 后处理程式单FORNX1926
     public void GetDrillFeatureZz(  HoleMachiningBuilder  drilloper, out Vector3d[] FeatureZz, out int feanum)
     {
         List<Vector3d> FeatureZzpoint = new List<Vector3d>();
-        NXOpen.CAM.FBM.FeatureGeometry featuregeometry = drilloper.GetFeatureGeometry();
+        NXOpen.CAM.FeatureGeometry featuregeometry = drilloper.GetFeatureGeometry();
         GeometrySetList geometrySetList = featuregeometry.GeometryList;
         GeometrySet[] geometrySetArray = geometrySetList.GetContents();
         feanum = geometrySetArray.Length;
@@ -236,7 +236,7 @@ public partial class 后处理程式单FORNX1926
     public double GetDrillFeaturelen(HoleMachiningBuilder drilloper)
     {
         double penlen = 0;
-        NXOpen.CAM.FBM.FeatureGeometry featuregeometry = drilloper.GetFeatureGeometry();
+        NXOpen.CAM.FeatureGeometry featuregeometry = drilloper.GetFeatureGeometry();
         GeometrySetList geometrySetList = featuregeometry.GeometryList;
         GeometrySet[] geometrySetArray = geometrySetList.GetContents();
         double topOffset = drilloper.CutParameters.TopOffset.Distance;

@@ -417,7 +417,7 @@ namespace NXOpen.Annotations
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
     public enum LeaderSide { Default, Left, Right, Inferred }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly, NoText }
     public enum OrdinateLineArrowDisplayOption { None, Arrow }
     public enum NarrowDisplayOption { None, Leader }
 

@@ -135,7 +135,7 @@ namespace NXOpen.GeometricUtilities
     /// <summary>A motion: kept as its option, plane and (for paste) the translation the leader carries.</summary>
     public partial class ModlMotion : TaggedObject
     {
-        public enum Options { Angle, Distance, PointToPoint, Dynamic, CsysToCsys, DeltaXyz }
+        public enum Options { Angle, Distance, PointToPoint, Dynamic, CsysToCsys, DeltaXyz, DistanceBetweenPoints }
         public Options Option { get; set; }
         public ModlDistanceAngle DistanceAngle { get; } = new ModlDistanceAngle();
         public ModlAlongCurveAngle AlongCurveAngle { get; } = new ModlAlongCurveAngle();
