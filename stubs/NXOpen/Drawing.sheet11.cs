@@ -50,7 +50,7 @@ namespace NXOpen
 
     public partial class InferSnapType
     {
-        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint, Inferred }
+        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint, Inferred, Intersection }
     }
 
     public partial class Session
@@ -124,8 +124,8 @@ namespace NXOpen.Drawings
 namespace NXOpen.Annotations
 {
     public enum TextOrientation { Horizontal, Aligned, Over, OverDimensionLine }
-    public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2, Right }
-    public enum OrdinateDoglegCreationOption { No, Yes }
+    public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2, Right, Down, Normal }
+    public enum OrdinateDoglegCreationOption { No, Yes, Automatic }
 
     public partial class CustomSymbol
     {
