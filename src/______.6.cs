@@ -39,7 +39,7 @@ public partial class 后处理程式单FORNX1926
         return ((BasePart)a).Directions;
     }
 
-    internal static object CreateDirection4(object a, Point3d b, Vector3d c, NXOpen.SmartObject.UpdateOption e)
+    internal static object CreateDirection4(object a, Point3d b, Vector3d c, SmartObject.UpdateOption e)
     {
         return ((DirectionCollection)a).CreateDirection(b, c, e);
     }
@@ -516,7 +516,7 @@ public partial class 后处理程式单FORNX1926
         return ((BasePart)a).Planes;
     }
 
-    internal static object CreatePlane6(object a, Point3d b, Vector3d c, NXOpen.SmartObject.UpdateOption e)
+    internal static object CreatePlane6(object a, Point3d b, Vector3d c, SmartObject.UpdateOption e)
     {
         return ((PlaneCollection)a).CreatePlane(b, c, e);
     }
@@ -581,7 +581,7 @@ public partial class 后处理程式单FORNX1926
         ((CutCopyPasteBuilder)a).PasteType = b;
     }
 
-    internal static void SetUpdateOption2(object a, NXOpen.SmartObject.UpdateOption b)
+    internal static void SetUpdateOption2(object a, SmartObject.UpdateOption b)
     {
         ((ModlMotion)a).SetUpdateOption(b);
     }

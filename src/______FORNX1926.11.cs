@@ -69,9 +69,9 @@ public partial class 后处理程式单FORNX1926
         // Both directions are anchored at origin and update after modeling; Xvec and Normal should
         // not be parallel, or the view orientation is undefined.
         Direction direction2;
-        direction2 = (Direction)CreateDirection4(GetDirections4(workPart), origin, Xvec, NXOpen.SmartObject.UpdateOption.AfterModeling);
+        direction2 = (Direction)CreateDirection4(GetDirections4(workPart), origin, Xvec, SmartObject.UpdateOption.AfterModeling);
         Direction direction1;
-        direction1 = (Direction)CreateDirection4(GetDirections4(workPart), origin, Normal, NXOpen.SmartObject.UpdateOption.AfterModeling);
+        direction1 = (Direction)CreateDirection4(GetDirections4(workPart), origin, Normal, SmartObject.UpdateOption.AfterModeling);
         // The orientation is set only here, after being cleared to noDirection above; earlier
         // steps that reselect the model view would otherwise overwrite these directions.
         SetOvtXDirection(GetOrientationOvt(((Drawings.ViewStyleBuilder)GetBaseViewStyle(baseViewBuilder1)).ViewStyleOrientation), direction2);

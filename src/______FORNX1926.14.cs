@@ -33,7 +33,7 @@ public partial class 后处理程式单FORNX1926
 		Vector3d vector3d = new Vector3d(0.0, 0.0, 1.0);
 		// A plane through the origin with normal +Z. It is handed to both PlaneToRestrictMotion
 		// and SetMotionToTwoDimensions2, so motion stays in the XY plane.
-		NXOpen.Plane plane = (NXOpen.Plane)CreatePlane6(GetPlanes(workPart), origin, vector3d, NXOpen.SmartObject.UpdateOption.AfterModeling);
+		NXOpen.Plane plane = (NXOpen.Plane)CreatePlane6(GetPlanes(workPart), origin, vector3d, SmartObject.UpdateOption.AfterModeling);
 		cutCopyPasteBuilder.PlaneToRestrictMotion = plane;
 		SetAxisOption(GetOrientXpress(GetDistanceAngle(cutCopyPasteBuilder.Transform)), NXOpen.GeometricUtilities.OrientXpressBuilder.Axis.Passive);
 		((NXOpen.GeometricUtilities.ModlDistanceAngle)GetDistanceAngle(GetTransform(cutCopyPasteBuilder))).OrientXpress.PlaneOption = NXOpen.GeometricUtilities.OrientXpressBuilder.Plane.Passive;
@@ -46,7 +46,7 @@ public partial class 后处理程式单FORNX1926
 		// why the direction vector below equals the target point.
 		SetMotionOption(GetTransform(cutCopyPasteBuilder), NXOpen.GeometricUtilities.ModlMotion.Options.DistanceBetweenPoints);
 		SetPasteType(cutCopyPasteBuilder, NXOpen.Drafting.CutCopyPasteBuilder.TypePaste.Move);
-		SetUpdateOption2(cutCopyPasteBuilder.Transform, NXOpen.SmartObject.UpdateOption.AfterModeling);
+		SetUpdateOption2(cutCopyPasteBuilder.Transform, SmartObject.UpdateOption.AfterModeling);
 		SetMotionToTwoDimensions2(GetTransform(cutCopyPasteBuilder), plane);
 		// InitPaste comes after every transform option above is set and before the move-on-commit
 		// values below. The leader move is only applied to a paste that is already initialised.
