@@ -417,7 +417,7 @@ namespace NXOpen.Annotations
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
     public enum LeaderSide { Default, Left, Right, Inferred }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly, WithAxisLabel, Off = None }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly, WithAxisLabel, NoText, Off = None }
     public enum OrdinateLineArrowDisplayOption { None, Arrow, NoLineOrArrow, NoDimensionLine = None }
     public enum NarrowDisplayOption { None, Leader }
 
