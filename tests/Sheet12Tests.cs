@@ -118,4 +118,14 @@ public class Sheet12Tests
         Assert.Contains("NullReferenceException", output);
         Assert.Contains("sheelFist", output);
     }
+
+    [Fact]
+    public void TakesTheGroupSelectedInTheNavigator()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        string output = Run(part, "--nodes", "O1001", "ok");
+
+        Assert.Contains("(ZLEVEL_PROFILE D6)", output);
+        Assert.Single(Directory.GetFiles(Path.GetDirectoryName(part), "*O1001*"));
+    }
 }
