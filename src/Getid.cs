@@ -23,6 +23,14 @@ public class Getid
     private static ListingWindow lw;
     public string release;
 
+    public Getid()
+    {
+        theSession = Session.GetSession();
+        theUFSession = UFSession.GetUFSession();
+        lw = theSession.ListingWindow;
+        theUFSession.UF.GetRelease(out release);
+    }
+
     public void Print(string msg)
     {
         // Print to listing window.
@@ -140,7 +148,7 @@ public class Getid
                         // This suite checks entries 552 and 568 after 492, not 512 and 532. A
                         // release matching only those falls through to the FORNX1980 default.
                         if (theProgram.release == StringTable.GetString(472))
-                            改刀号FORNX11.Main();
+                            改刀号FORNX12.Main();
 
                         else if (theProgram.release == StringTable.GetString(492))
                             改刀号FORNX12.Main();
