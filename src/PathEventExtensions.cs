@@ -1,10 +1,6 @@
 using System;
-using ZALMEVAN;
 using BSPLINE;
-using 刀轨编缉FORNX1953;
-using 刀轨编缉FORNX1953.area;
-using 刀轨编缉FORNX1953.file;
-using 刀轨编缉FORNX1953.imager;
+using static 刀轨编缉FORNX1953;
 using NXOpen;
 using NXOpen.CAM;
 using NXOpen.UF;

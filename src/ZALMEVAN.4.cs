@@ -2,6 +2,7 @@ using System;
 using NXOpen;
 using NXOpen.CAM;
 using NXOpen.UF;
+using BSPLINE;
 
 public partial class 刀轨编缉FORNX1953
 {

@@ -19,7 +19,7 @@ public partial class 刀轨编缉FORNX1953
         NXOpen.BlockStyler.PropertyList theDialogPropList = null;
         try
         {
-            theDialogPropList = this.jZs9zEnsvT.GetBlockProperties(blockID);
+            theDialogPropList = this.theDialog.GetBlockProperties(blockID);
         }
         catch (Exception ex)
         {
@@ -82,9 +82,9 @@ public partial class 刀轨编缉FORNX1953
             }
             // The guard keeps the active-area list free of duplicates when the same node is
             // selected more than once.
-            if (!J8BTYP15A8.Contains(loopArea))
+            if (!activeAreas.Contains(loopArea))
             {
-                J8BTYP15A8.Add(loopArea);//存入参数
+                activeAreas.Add(loopArea);//存入参数
             }
             foreach (LoopLea lea in loopArea.Leads)
             {
@@ -127,7 +127,7 @@ public partial class 刀轨编缉FORNX1953
                 return;
             }
             // The area leaves the active list before its curves are un-highlighted.
-            J8BTYP15A8.Remove(loopArea);
+            activeAreas.Remove(loopArea);
             List<NXOpen.Curve> curves = new List<NXOpen.Curve>();
             foreach (LoopLea lea in loopArea.Leads)
             {

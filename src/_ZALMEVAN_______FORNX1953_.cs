@@ -61,7 +61,7 @@ public partial class 刀轨编缉FORNX1953
             GetOrientGeometry(sheji,out geometry);
             orientation=geometry;
             ShowPath(geometry,tool,path);
-            ShowToolPathFor(GetPathDisplay(GetCamSession(theSession)),sheji);
+            ShowToolPathFor(GetPathDisplay(GetCamSession(session)),sheji);
             CreatTree();
             }
             }
@@ -223,12 +223,12 @@ public partial class 刀轨编缉FORNX1953
             {
             if(AreStringsEqual(modeEnum.ValueAsString,ToSnapValue(2742)))
             {
-            SetBlockShown(distanceBlock, true);
+            SetBlockShown(lengthBlock, true);
             SetBlockShown(countBlock, true);
             }
             else
             {
-            ((UIBlock)distanceBlock).Show=false;
+            ((UIBlock)lengthBlock).Show=false;
             ((UIBlock)countBlock).Show=false;
             }
             }
@@ -734,9 +734,9 @@ public partial class 刀轨编缉FORNX1953
             {
             // A divide distance of 2 or less is refused with a warning, and the path is left
             // unchanged.
-            if(GetDoubleBlockValue(distanceBlock)>2d)
+            if(GetDoubleBlockValue(lengthBlock)>2d)
             {
-            DivideNEW(camOperation,mcsMatrix,GetDoubleBlockValue(distanceBlock),countBlock.Value);
+            DivideNEW(camOperation,mcsMatrix,GetDoubleBlockValue(lengthBlock),countBlock.Value);
             }
             else
             {
@@ -748,7 +748,7 @@ public partial class 刀轨编缉FORNX1953
             // from a clean selection.
             TaggedObject[] emptySelection=new TaggedObject[0];
             SetCollectorSelectedObjects(curveInput,emptySelection);
-            ShowToolPathFor(GetPathDisplay(theSession.CAMSession),camOperation);
+            ShowToolPathFor(GetPathDisplay(session.CAMSession),camOperation);
             }
             else if(block==secondButton)
             {

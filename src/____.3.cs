@@ -23,6 +23,7 @@ public partial class 刀轨编缉FORNX1953
         public Curve curve;
         public int num;
         public double feedvalue;
+        public int Number { get { return num; } set { num = value; } }
     }
     public class Linepoint
     {
@@ -31,6 +32,10 @@ public partial class 刀轨编缉FORNX1953
         public CamPathMotionType type;
         public CamPathMotionShapeType shap;
         public Boolean feed;
+        public CamPathMotionType MotionType { get { return type; } set { type = value; } }
+        public CamPathMotionShapeType ShapeType { get { return shap; } set { shap = value; } }
+        public CamPathMotionShapeType ShapeKind { get { return shap; } set { shap = value; } }
+        public Boolean Feed { get { return feed; } set { feed = value; } }
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ public partial class 刀轨编缉FORNX1953
         // values use pit.
         simpleHelixBuilder1.PitchLaw.EndValue.Value = angend;
         simpleHelixBuilder1.LengthMethod = NXOpen.Features.HelixBuilder.LengthMethods.NumberOfTurns;
-        simpleHelixBuilder1.NumberOfTurns.Value = num;
+        simpleHelixBuilder1.Turns.Value = num;
         simpleHelixBuilder1.Spine.DistanceTolerance = 0.001;
         simpleHelixBuilder1.Spine.ChainingTolerance = 0.00095;
         simpleHelixBuilder1.SizeLaw.AlongSpineData.Spine.DistanceTolerance = 0.001;
@@ -129,18 +129,18 @@ public partial class 刀轨编缉FORNX1953
     }
     public void HideCurve(List<Curve> curves)
     {
-        SYO9fZoryL.DisplayManager.BlankObjects(curves.ToArray());
+        session.DisplayManager.BlankObjects(curves.ToArray());
     }
     public void DeletCurve(List<Curve> curves)
     {
         // Nothing is queued or updated for an empty list, so no update pass runs.
         if (curves.Count > 0)
         {
-            SYO9fZoryL.UpdateManager.ClearErrorList();
-            SYO9fZoryL.UpdateManager.AddObjectsToDeleteList(curves.ToArray());
+            session.UpdateManager.ClearErrorList();
+            session.UpdateManager.AddObjectsToDeleteList(curves.ToArray());
             // Deletes the queued curves in one update, tied to the newest visible undo mark so
             // that undo restores them together.
-            SYO9fZoryL.UpdateManager.DoUpdate(SYO9fZoryL.NewestVisibleUndoMark);
+            session.UpdateManager.DoUpdate(session.NewestVisibleUndoMark);
         }
     }
 

@@ -19,7 +19,7 @@ public partial class 刀轨编缉FORNX1953
     /// </summary>
     static 刀轨编缉FORNX1953()
     {
-        theSession = null;
+        session = null;
         ufSession = null;
         ui = null;
         listingWindow = null;
@@ -214,7 +214,7 @@ public partial class 刀轨编缉FORNX1953
 
     internal static void WriteListingLine(object window, object line) => ((NXOpen.ListingWindow)window).WriteLine((string)line);
 
-    internal static NXOpen.Selection.Response ShowBlockDialog(object dialog) => ((NXOpen.BlockStyler.BlockDialog)dialog).Show();
+    internal static NXOpen.BlockStyler.BlockDialog.DialogResponse ShowBlockDialog(object dialog) => ((NXOpen.BlockStyler.BlockDialog)dialog).Show();
 
     internal static object GetCamSession(object session) => ((NXOpen.Session)session).CAMSession;
 
@@ -327,7 +327,7 @@ public partial class 刀轨编缉FORNX1953
     /// Gives the matrix that maps points from the MCS into absolute coordinates; GetAbsToMcsMatrix
     /// gives the reverse direction.
     /// </summary>
-    internal static NXOpen.Matrix4x4 GetMcsToAbsMatrix(object mcs)
+    internal static Matrix4x4 GetMcsToAbsMatrix(object mcs)
     {
         return CoordinateSystemTransforms.CysGetMat4McsToAbs((NXOpen.CoordinateSystem)mcs);
     }
@@ -413,7 +413,7 @@ public partial class 刀轨编缉FORNX1953
     /// The point is multiplied by the 4x4 matrix, so the result is in the coordinates that matrix
     /// maps into.
     /// </summary>
-    internal static NXOpen.Point3d TransformPoint(NXOpen.Point3d poi4, NXOpen.Matrix4x4 mat4)
+    internal static NXOpen.Point3d TransformPoint(NXOpen.Point3d poi4, Matrix4x4 mat4)
     {
         return CoordinateSystemTransforms.CysPoi3MultMat4(poi4, mat4);
     }
@@ -472,7 +472,7 @@ public partial class 刀轨编缉FORNX1953
     /// <summary>
     /// Gives the inverse of GetMcsToAbsMatrix, mapping absolute points into the MCS.
     /// </summary>
-    internal static NXOpen.Matrix4x4 GetAbsToMcsMatrix(object mcs)
+    internal static Matrix4x4 GetAbsToMcsMatrix(object mcs)
     {
         return CoordinateSystemTransforms.GetMat4AbsToMcs((NXOpen.CoordinateSystem)mcs);
     }

@@ -149,6 +149,7 @@ public partial class 刀轨编缉FORNX1953
         public Node node;
         public List<EVENTLINE> evens;
         public double time;
+        public List<LoopLea> leas { get { return Leads; } set { Leads = value; } }
 
         public LoopArea()
         {
@@ -192,6 +193,9 @@ public partial class 刀轨编缉FORNX1953
         public LoopArea Area2;
         public bool IsSideCut;
         public double time;
+        public List<EVENTLINE> cuts { get { return Cuts; } set { Cuts = value; } }
+        public LoopArea area { get { return Area2; } set { Area2 = value; } }
+        public bool side { get { return IsSideCut; } set { IsSideCut = value; } }
 
         public LoopLea()
         {

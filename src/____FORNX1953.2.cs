@@ -13,12 +13,9 @@ using NXOpen.Assemblies;
 using NXOpen.GeometricUtilities;
 using BSPLINE;//使用bsp项目的样条插值算法工具类曲线、曲面类
 using NXOpen.Utilities;
-using static BSPLINE.MathFunction;
 using NXOpen.CAM;
 using System.Xml.Linq;
 using NXOpen.BlockStyler.UI;
-using static NXOpen.BlockStyler.UI.FilterMenuToolBar;
-using static ZALMEVAN.Class1;
 
 using System.Management;
 
@@ -119,7 +116,7 @@ public partial class 刀轨编缉FORNX1953
                 }
                 else
                 {
-                    PathLinearMotion motion = (PathLinearMotion)ToolPath.CreateLinearMotion();
+                    PathLinearMotion motion = (PathLinearMotion)CreateLinearMotion(ToolPath);
                     motion.EndPoint = CoordinateSystemTransforms.CysPoi3MultMat4(endpoi, mat4);
                     SetLinearMotionType(motion, CamPathMotionType.Departure);
                     SetCustomFeedrate(motion, true);

@@ -122,10 +122,10 @@ public partial class 刀轨编缉FORNX1953
                             linepoint = new Arcpoint
                             {
                                 CENT = pathCircularMotion.ArcCenter,
-                                Radius = pathCircularMotion.Radius,
+                                Radius = pathCircularMotion.ArcRadius,
                                 starpoint = (Point3d)oldend,
                                 endpoint = centpoint,
-                                DIR = pathCircularMotion.DirectionOfRotation,
+                                DIR = pathCircularMotion.Direction,
                                 ZVEC = pathCircularMotion.ArcAxis,
                                 MotionType = type1,
                                 Feed = pathCircularMotion.IsCustomFeedrate,
@@ -153,13 +153,13 @@ public partial class 刀轨编缉FORNX1953
                             linepoint = new Helixpoint
                             {
                                 CENT = pathHelixMotion.ArcCenter,
-                                Radius = pathHelixMotion.Radius,
+                                Radius = pathHelixMotion.ArcRadius,
                                 starpoint = (Point3d)oldend,
                                 endpoint = centpoint,
-                                DIR = pathHelixMotion.DirectionOfRotation,
+                                DIR = pathHelixMotion.Direction,
                                 ZVEC = pathHelixMotion.ArcAxis,
                                 MotionType = type1,
-                                NUM = pathHelixMotion.NumRevolutions,
+                                NUM = pathHelixMotion.NumberOfRevolutions,
                                 ShapeKind = type2
                             };
                         }

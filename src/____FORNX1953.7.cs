@@ -43,7 +43,7 @@ public partial class 刀轨编缉FORNX1953
         {
             if (path.GetToolpathEventType(pathEvent) == CamPathToolpathEventType.Motion)
             {
-                path.IsToolpathEventAMotion(pathEvent, ref type, ref shape);
+                path.IsToolpathEventAMotion(pathEvent, out type, out shape);
                 Linepoint linepoi = null;
                 Point3d endpoi;
                 switch (shape)
@@ -111,7 +111,7 @@ public partial class 刀轨编缉FORNX1953
                         {
                             loopLea.cuts.Add(eventline);
                             loopLea.leaevens.Add(eventline);
-                            state = Leastate.cut;
+                            state = Leastate.Cut;
                         }
                         else if (type == CamPathMotionType.Rapid || type == CamPathMotionType.Traversal)
                         {
@@ -126,7 +126,7 @@ public partial class 刀轨编缉FORNX1953
                         {
                             loopLea.cuts.Add(eventline);
                             loopLea.leaevens.Add(eventline);
-                            state = Leastate.cut;
+                            state = Leastate.Cut;
                         }
                         else
                         {
@@ -137,7 +137,7 @@ public partial class 刀轨编缉FORNX1953
                             loopLea.leaevens.Add(eventline);
                         }
                     }
-                    else if (state == Leastate.cut)
+                    else if (state == Leastate.Cut)
                     {
                         // Retract moves are kept in cuts, not in a list of their own. endpoi
                         // follows the last retract or departure as the section's end.
@@ -184,7 +184,7 @@ public partial class 刀轨编缉FORNX1953
                         {
                             loopLea.cuts.Add(eventline);
                             loopLea.leaevens.Add(eventline);
-                            state = Leastate.cut;
+                            state = Leastate.Cut;
                         }
                         else if (type == CamPathMotionType.Traversal || type == CamPathMotionType.Rapid)
                         {

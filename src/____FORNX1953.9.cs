@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Land;
 using NXOpen;
 using NXOpen.CAM;
 using NXOpen.Features;
@@ -109,7 +108,7 @@ public partial class 刀轨编缉FORNX1953
                 }
                 // One DisplayModification is applied to the whole batch and then disposed, so the
                 // session does not keep the builder.
-                DisplayModification SETDI = SYO9fZoryL.DisplayManager.NewDisplayModification();
+                DisplayModification SETDI = session.DisplayManager.NewDisplayModification();
                 DisplayableObject[] arcs23 = tcurves.ToArray();
                 // ApplyToAllFaces is false here and in CreatelineParallel, but true in Createline
                 // and CreateHeix.
@@ -127,7 +126,7 @@ public partial class 刀轨编缉FORNX1953
     /// Maps both end points through mat4 before creating each line. Unlike CreatelineParallel, it
     /// applies no colour or font, so the lines keep the part's current display settings.
     /// </summary>
-    public void CreatelineQK(NXOpen.Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMotionType type,bool feed)
+    public void CreatelineQK(Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMotionType type,bool feed)
     {
         if (evens.Count > 0)
         {
@@ -181,7 +180,7 @@ public partial class 刀轨编缉FORNX1953
     /// This is the same line creation as CreatelineParallel's sibling CreatelineQK, followed by one
     /// batch display change for all lines of this motion type and feed state.
     /// </summary>
-    public void CreatelineParallel(NXOpen.Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMotionType type,bool feed)
+    public void CreatelineParallel(Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMotionType type,bool feed)
     {
         if (evens.Count > 0)
         {
@@ -248,7 +247,7 @@ public partial class 刀轨编缉FORNX1953
                     else
                         font = DisplayableObject.ObjectFont.Solid;
                 }
-                DisplayModification SETDI = SYO9fZoryL.DisplayManager.NewDisplayModification();
+                DisplayModification SETDI = session.DisplayManager.NewDisplayModification();
                 DisplayableObject[] arcs23 = curves.ToArray();
                 SETDI.ApplyToAllFaces = false;
                 SETDI.ApplyToOwningParts = false;
@@ -266,7 +265,7 @@ public partial class 刀轨编缉FORNX1953
     {
         // This builder gives the object an integer attribute with the given title. Commit and
         // CreateAttribute run before Destroy, and the builder must not be used after Destroy.
-        Session theSession = SYO9fZoryL;
+        Session theSession = session;
         AttributePropertiesBuilder attributePropertiesBuilder = theSession.AttributeManager.CreateAttributePropertiesBuilder(workPart, new NXObject[1] { feature }, AttributePropertiesBuilder.OperationType.None);
         //属性的名称
         attributePropertiesBuilder.Title = name;
@@ -283,7 +282,7 @@ public partial class 刀轨编缉FORNX1953
     /// Returns the angle of poi about cent in the plane of mat4, measured from the +X axis and
     /// counter-clockwise, in the range [0, 2π). Both points are first mapped through mat4.
     /// </summary>
-    public double GetAngOnArc( NXOpen.Matrix4x4 mat4,Point3d cent, Point3d poi)
+    public double GetAngOnArc( Matrix4x4 mat4,Point3d cent, Point3d poi)
     {
         NXOpen.Vector3d zvec = new Vector3d();
         zvec.X = 1;
@@ -410,7 +409,7 @@ public partial class 刀轨编缉FORNX1953
                     else
                         font = DisplayableObject.ObjectFont.Solid;
                 }
-                DisplayModification SETDI = SYO9fZoryL.DisplayManager.NewDisplayModification();
+                DisplayModification SETDI = session.DisplayManager.NewDisplayModification();
                 SETDI.ApplyToAllFaces = true;
                 SETDI.ApplyToOwningParts = false;
                 SETDI.NewColor = color;
@@ -527,7 +526,7 @@ public partial class 刀轨编缉FORNX1953
                     else
                         font = DisplayableObject.ObjectFont.Solid;
                 }
-                DisplayModification SETDI = SYO9fZoryL.DisplayManager.NewDisplayModification();
+                DisplayModification SETDI = session.DisplayManager.NewDisplayModification();
                 SETDI.ApplyToAllFaces = true;
                 SETDI.ApplyToOwningParts = false;
                 SETDI.NewColor = color;

@@ -252,7 +252,7 @@ public partial class 刀轨编缉FORNX1953
     private Dictionary<int, EVENTLINE> eventLines2;
     private Dictionary<int, EVENTLINE> selectedEventLines;
     private List<Curve[]> curveArrays;
-    private List<LoopArea> loopAreaList;
+    private List<LoopArea> activeAreas;
     private List<AreaLea> areaItems;
 
     private bool isEditing;

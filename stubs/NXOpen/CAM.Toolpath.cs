@@ -46,11 +46,11 @@ namespace NXOpen.CAM
         RAPID = Rapid, CUT = Cut, RETRACT = Retract, APPROACH = Approach, DEPARTED = Departure, ONTRAVERSAL = Traversal
     }
 
-    public enum CamPathMotionShapeType { Undefined = 0, Linear = 1, Circular = 2, Helix = 3, Helical = Helix, Line = Linear, Arc = Circular, Spiral = Helix, Straight = Linear, Round = Circular }
+    public enum CamPathMotionShapeType { Undefined = 0, Linear = 1, Circular = 2, Helix = 3, Helical = Helix, Line = Linear, Arc = Circular, Spiral = Helix, Straight = Linear, Round = Circular, CircularIJK = Circular }
     public enum CamPathDir { Clockwise, CounterClockwise, FORWARD = CounterClockwise, Counterclockwise = CounterClockwise }
     public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System, Level = LevelMarker }
     public enum CamPathToolpathEventLocation { Before = 0, After = 1, AtPrevious = Before, AtNext = After, Startpoint = Before, Endpoint = After }
-    public enum CamPathFeedUnitType { None = 0, PerMinute = 1, PerRevolution = 2, Inverse_Time = PerMinute, IPM = PerRevolution }
+    public enum CamPathFeedUnitType { None = 0, PerMinute = 1, PerRevolution = 2, Inverse_Time = PerMinute, IPM = PerRevolution, PerRev = PerRevolution }
 
     /// <summary>One event of a path: a &lt;motion&gt; or &lt;event&gt; element of the operation's &lt;path&gt;.</summary>
     public partial class PathEvent : TransientObject

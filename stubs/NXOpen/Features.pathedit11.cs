@@ -118,7 +118,7 @@ namespace NXOpen.Features
     {
         public enum OrientationOptions { Specified, AlignWithSpine }
         public enum SizeOptions { Radius, Diameter }
-        public enum LengthMethods { Limits, NumberofTurns }
+        public enum LengthMethods { Limits, NumberofTurns, NumberOfTurns = NumberofTurns }
         public enum TurnDirections { RightHand, LeftHand }
 
         readonly Part part;
