@@ -83,8 +83,8 @@ namespace NXOpen.CAM
         public Geometry WallGeometry { get; private set; }
     }
 
-    public partial class CavityMillingBuilder : MillOperationBuilder { internal CavityMillingBuilder(CAMObject o) : base(o) { } }
-    public partial class ZLevelMillingBuilder : MillOperationBuilder { internal ZLevelMillingBuilder(CAMObject o) : base(o) { } }
+    public partial class CavityMillingBuilder : PlanarOperationBuilder { internal CavityMillingBuilder(CAMObject o) : base(o) { } }
+    public partial class ZLevelMillingBuilder : PlanarOperationBuilder { internal ZLevelMillingBuilder(CAMObject o) : base(o) { } }
     public partial class SurfaceContourBuilder : MillOperationBuilder { internal SurfaceContourBuilder(CAMObject o) : base(o) { } }
     public partial class PlungeMillingBuilder : MillOperationBuilder { internal PlungeMillingBuilder(CAMObject o) : base(o) { } }
     public partial class VazlMillingBuilder : MillOperationBuilder { internal VazlMillingBuilder(CAMObject o) : base(o) { } }
@@ -102,7 +102,7 @@ namespace NXOpen.CAM
         public HoleMachiningCutParameters CuttingParameters { get; private set; }
         public NcmHoleMachining NonCuttingBuilder { get; private set; }
         /// <summary>The operation's hole features, as its feature geometry.</summary>
-        public FeatureGeometry GetFeatureGeometry() { return new FeatureGeometry(Owner.Element); }
+        public FeatureGeometry GetFeatureGeometry() { return new NXOpen.CAM.FBM.FeatureGeometry(Owner.Element); }
     }
 
     public partial class HoleDrillingBuilder : HoleMachiningBuilder { internal HoleDrillingBuilder(CAMObject o) : base(o) { } }

@@ -53,11 +53,11 @@ namespace NXOpen.CAM.FBM
         public FeatureGeometry FeatureGeometry { get; private set; }
     }
 
-    /// <summary>The hole features of an operation, as geometry sets.</summary>
-    public partial class FeatureGeometry
+    /// <summary>The hole features of an operation, as geometry sets (the feature geometry kind of CAM.FeatureGeometry).</summary>
+    public partial class FeatureGeometry : NXOpen.CAM.FeatureGeometry
     {
         readonly XElement owner;
-        internal FeatureGeometry(XElement owner) { this.owner = owner; }
+        internal FeatureGeometry(XElement owner) : base(owner) { this.owner = owner; }
         public NXOpen.CAM.GeometrySetList GeometryList { get { return new NXOpen.CAM.GeometrySetList(owner); } }
     }
 
