@@ -10,7 +10,6 @@ using NXOpen.UF;
 using System.Management;
 using NXOpen.CAM;
 using System.Reflection.Emit;
-using System.IO;
 
 [global::System.ComponentModel.LicenseProviderAttribute(typeof(global::Licensing.AppLicenseProvider))]
 public static class MotionPathExtensions

@@ -1,3 +1,5 @@
+using BSPLINE;
+using Resources2;
 using System.Collections.Generic;
 using NXOpen;
 using NXOpen.BlockStyler;
@@ -55,10 +57,10 @@ public partial class 刀轨编缉FORNX1980
                             // down to the real lead start.
                             if (leas[0].approach == null)
                             {
-                                PathLinearMotion1 = XcALgsAabs.GetLinearMotion(leas[0].strreps[0].pathevent);
+                                PathLinearMotion1 = this.path.GetLinearMotion(leas[0].strreps[0].pathevent);
                                 SetLinearMotionEndPoint(PathLinearMotion1, CoordinateSystemUtils.CysPoi3MultMat4(endpoi, cs));
                                 path1.AddLinearMotion(PathLinearMotion1, CamPathToolpathEventLocation.Before, fistevent);
-                                PathLinearMotion1 = XcALgsAabs.NewPathLinearMotion();
+                                PathLinearMotion1 = this.path.NewPathLinearMotion();
                                 // The descent is marked Approach with a custom feed so it is kept
                                 // apart from the copied motion's type and feed.
                                 SetMotionType(PathLinearMotion1, CamPathMotionType.Approach);
@@ -70,7 +72,7 @@ public partial class 刀轨编缉FORNX1980
                             }
                             else
                             {
-                                PathLinearMotion1 = XcALgsAabs.GetLinearMotion(leas[0].strreps[0].pathevent);
+                                PathLinearMotion1 = this.path.GetLinearMotion(leas[0].strreps[0].pathevent);
                                 // When an approach already exists, only the raised move is added;
                                 // the copied motion's end point is set directly instead of through
                                 // SetLinearMotionEndPoint.
@@ -82,7 +84,7 @@ public partial class 刀轨编缉FORNX1980
                         {
                             // The lead starts at or above the path's first point, so the first
                             // motion is reused unchanged.
-                            PathLinearMotion1 = XcALgsAabs.GetLinearMotion(leas[0].strreps[0].pathevent);
+                            PathLinearMotion1 = this.path.GetLinearMotion(leas[0].strreps[0].pathevent);
                             path1.AddLinearMotion(PathLinearMotion1, CamPathToolpathEventLocation.Before, fistevent);
                         }
                     }
@@ -92,17 +94,17 @@ public partial class 刀轨编缉FORNX1980
                         // Events with another shape or no linepoi are dropped.
                         if (et.linepoi.shap == CamPathMotionShapeType.Linear)
                         {
-                            PathLinearMotion PathLinearMotion2 = XcALgsAabs.GetLinearMotion(et.pathevent);
+                            PathLinearMotion PathLinearMotion2 = this.path.GetLinearMotion(et.pathevent);
                             path1.AddLinearMotion(PathLinearMotion2, CamPathToolpathEventLocation.Before, fistevent);
                         }
                         else if (et.linepoi.shap == CamPathMotionShapeType.Circular)
                         {
-                            PathCircularMotion PathCircularMotion1 = XcALgsAabs.GetCircularMotion(et.pathevent);
+                            PathCircularMotion PathCircularMotion1 = this.path.GetCircularMotion(et.pathevent);
                             path1.AddCircularMotion(PathCircularMotion1, CamPathToolpathEventLocation.Before, fistevent);
                         }
                         else if (et.linepoi.shap == CamPathMotionShapeType.Helical)
                         {
-                            PathHelixMotion PathHelixMotion1 = XcALgsAabs.GetHelixMotion(et.pathevent);
+                            PathHelixMotion PathHelixMotion1 = this.path.GetHelixMotion(et.pathevent);
                             path1.AddHelixMotion(PathHelixMotion1, CamPathToolpathEventLocation.Before, fistevent);
                         }
                     }
@@ -117,17 +119,17 @@ public partial class 刀轨编缉FORNX1980
                     {
                         if (et.linepoi.shap == CamPathMotionShapeType.Linear)
                         {
-                            PathLinearMotion PathLinearMotion2 = XcALgsAabs.GetLinearMotion(et.pathevent);
+                            PathLinearMotion PathLinearMotion2 = this.path.GetLinearMotion(et.pathevent);
                             path1.AddLinearMotion(PathLinearMotion2, CamPathToolpathEventLocation.Before, fistevent);
                         }
                         else if (et.linepoi.shap == CamPathMotionShapeType.Circular)
                         {
-                            PathCircularMotion PathCircularMotion1 = XcALgsAabs.GetCircularMotion(et.pathevent);
+                            PathCircularMotion PathCircularMotion1 = this.path.GetCircularMotion(et.pathevent);
                             path1.AddCircularMotion(PathCircularMotion1, CamPathToolpathEventLocation.Before, fistevent);
                         }
                         else if (et.linepoi.shap == CamPathMotionShapeType.Helical)
                         {
-                            PathHelixMotion PathHelixMotion1 = XcALgsAabs.GetHelixMotion(et.pathevent);
+                            PathHelixMotion PathHelixMotion1 = this.path.GetHelixMotion(et.pathevent);
                             path1.AddHelixMotion(PathHelixMotion1, CamPathToolpathEventLocation.Before, fistevent);
                         }
                     }

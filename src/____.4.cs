@@ -231,7 +231,7 @@ public partial class 刀轨编缉FORNX1980
     internal static bool IsListingWindowOpen(object a) => ((NXOpen.ListingWindow)a).IsOpen;
     internal static void OpenListingWindow(object a) => ((NXOpen.ListingWindow)a).Open();
     internal static void WriteListingLine(object a, object b) => ((NXOpen.ListingWindow)a).WriteLine((string)b);
-    internal static NXOpen.Selection.Response ShowBlockDialog(object a) => ((NXOpen.BlockStyler.BlockDialog)a).Show();
+    internal static NXOpen.BlockStyler.BlockDialog.DialogResponse ShowBlockDialog(object a) => ((NXOpen.BlockStyler.BlockDialog)a).Show();
     internal static object GetMessageBox(object a) => ((NXOpen.UI)a).NXMessageBox;
     internal static object GetCamSession(object a) => ((NXOpen.Session)a).CAMSession;
     internal static void SetShowNoncutting(object a, bool b) => ((NXOpen.CAM.PathDisplay)a).ShowNoncutting = b;
@@ -294,7 +294,7 @@ public partial class 刀轨编缉FORNX1980
     /// Returns the transform from the given MCS to absolute coordinates. Points must be multiplied
     /// by this matrix to move them from MCS to absolute space.
     /// </summary>
-    internal static NXOpen.Matrix4x4 GetMcsToAbsMatrix(object a)
+    internal static Matrix4x4 GetMcsToAbsMatrix(object a)
     {
         return BSPLINE.CoordinateSystemUtils.CysGetMat4McsToAbs((NXOpen.CoordinateSystem)a);
     }

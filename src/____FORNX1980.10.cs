@@ -28,7 +28,7 @@ public partial class 刀轨编缉FORNX1980
         NXOpen.CoordinateSystem WORKCSYS = (NXOpen.CoordinateSystem)GetMcs(millGeoms);
         // Matrix from absolute to MCS. Start and end points are mapped through it, but arc and
         // helix centres are stored as the path returns them.
-        NXOpen.Matrix4x4 worldMCSmatrix = GetMatrixAbsToMcs(WORKCSYS);
+        Matrix4x4 worldMCSmatrix = GetMatrixAbsToMcs(WORKCSYS);
         int eventCount = GetToolpathEventCount(path);
         Leastate LEAFlag = Leastate.strreps;
         NXOpen.Point3d? 起点 = null;
@@ -44,7 +44,7 @@ public partial class 刀轨编缉FORNX1980
             {
                 // motionType and shapeType are overwritten for each motion event. They are read
                 // only inside this branch.
-                path.IsToolpathEventAMotion(ievent, ref motionType, ref shapeType);
+                path.IsToolpathEventAMotion(ievent, out motionType, out shapeType);
                 Linepoint LINEdata = null;
                 NXOpen.Point3d 终点;
 
@@ -144,7 +144,7 @@ public partial class 刀轨编缉FORNX1980
                         {
                             output.cuts.Add(hk);
                             output.leaevens.Add(hk);
-                            LEAFlag = Leastate.cut;
+                            LEAFlag = Leastate.Cut;
                         }
                         else if (motionType == CamPathMotionType.Rapid || motionType == CamPathMotionType.Traversal)
                         {
@@ -159,7 +159,7 @@ public partial class 刀轨编缉FORNX1980
                         {
                             output.cuts.Add(hk);
                             output.leaevens.Add(hk);
-                            LEAFlag = Leastate.cut;
+                            LEAFlag = Leastate.Cut;
                         }
                         else
                         {
@@ -173,7 +173,7 @@ public partial class 刀轨编缉FORNX1980
                             output.leaevens.Add(hk);
                         }
                     }
-                    else if (LEAFlag == Leastate.cut)
+                    else if (LEAFlag == Leastate.Cut)
                     {
                         // A stepover counts as cutting but arms the retract state. endpoi is
                         // updated so it always holds the end of the last cut or stepover seen.
@@ -224,7 +224,7 @@ public partial class 刀轨编缉FORNX1980
                             // several stepover and recut rounds stay inside the same pass.
                             output.cuts.Add(hk);
                             output.leaevens.Add(hk);
-                            LEAFlag = Leastate.cut;
+                            LEAFlag = Leastate.Cut;
                         }
                         else if (motionType == CamPathMotionType.Traversal || motionType == CamPathMotionType.Rapid)
                         {

@@ -143,8 +143,8 @@ public partial class 刀轨编缉FORNX1980
     public void SetSelection(NXOpen.Display.SelPref.SelectionRule rulue)
     {
         NXOpen.Display.SelPref selpre;
-        selpre = workPart.Displays.CreateSelPref();
-        selpre.SelRule = rulue;
+        selpre = workPart.SelPref.CreateSelPref();
+        selpre.SelectionRuleType = rulue;
         selpre.Commit();
         selpre.Destroy();
     }

@@ -1,3 +1,4 @@
+using BSPLINE;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -25,7 +26,7 @@ public partial class 刀轨编缉FORNX1980
             {
                 if (eVENTLINE.linepoi.shap == CamPathMotionShapeType.Line)
                 {
-                    PathLinearMotion linearMotion = XcALgsAabs.GetLinearMotion(eVENTLINE.pathevent);
+                    PathLinearMotion linearMotion = this.path.GetLinearMotion(eVENTLINE.pathevent);
                     double value;
                     CamPathFeedUnitType unitType;
                     linearMotion.GetFeedrate(out value, out unitType);
@@ -41,7 +42,7 @@ public partial class 刀轨编缉FORNX1980
                 }
                 else if (eVENTLINE.linepoi.shap == CamPathMotionShapeType.Arc)
                 {
-                    PathCircularMotion circularMotion = XcALgsAabs.GetCircularMotion(eVENTLINE.pathevent);
+                    PathCircularMotion circularMotion = this.path.GetCircularMotion(eVENTLINE.pathevent);
                     double value;
                     CamPathFeedUnitType unitType;
                     circularMotion.GetFeedrate(out value, out unitType);
@@ -54,7 +55,7 @@ public partial class 刀轨编缉FORNX1980
                 }
                 else if (eVENTLINE.linepoi.shap == CamPathMotionShapeType.Helix)
                 {
-                    PathHelixMotion helixMotion = XcALgsAabs.GetHelixMotion(eVENTLINE.pathevent);
+                    PathHelixMotion helixMotion = this.path.GetHelixMotion(eVENTLINE.pathevent);
                     double value;
                     CamPathFeedUnitType unitType;
                     helixMotion.GetFeedrate(out value, out unitType);
@@ -101,7 +102,7 @@ public partial class 刀轨编缉FORNX1980
                         {
                             if (leaeven.linepoi.shap == CamPathMotionShapeType.Line)
                             {
-                                PathLinearMotion linearMotion = XcALgsAabs.GetLinearMotion(leaeven.pathevent);
+                                PathLinearMotion linearMotion = this.path.GetLinearMotion(leaeven.pathevent);
                                 double value;
                                 CamPathFeedUnitType unitType;
                                 linearMotion.GetFeedrate(out value, out unitType);
@@ -114,7 +115,7 @@ public partial class 刀轨编缉FORNX1980
                             }
                             else if (leaeven.linepoi.shap == CamPathMotionShapeType.Arc)
                             {
-                                PathCircularMotion circularMotion = XcALgsAabs.GetCircularMotion(leaeven.pathevent);
+                                PathCircularMotion circularMotion = this.path.GetCircularMotion(leaeven.pathevent);
                                 double value;
                                 CamPathFeedUnitType unitType;
                                 circularMotion.GetFeedrate(out value, out unitType);
@@ -127,7 +128,7 @@ public partial class 刀轨编缉FORNX1980
                             }
                             else if (leaeven.linepoi.shap == CamPathMotionShapeType.Helix)
                             {
-                                PathHelixMotion helixMotion = XcALgsAabs.GetHelixMotion(leaeven.pathevent);
+                                PathHelixMotion helixMotion = this.path.GetHelixMotion(leaeven.pathevent);
                                 double value;
                                 CamPathFeedUnitType unitType;
                                 helixMotion.GetFeedrate(out value, out unitType);

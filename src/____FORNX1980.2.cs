@@ -37,7 +37,7 @@ public partial class 刀轨编缉FORNX1980
                             NXOpen.CAM.Path path = ((NXOpen.CAM.CAMObject)oper).GetPath();
                             NXOpen.CAM.Tool operTool;
                             GetOperTool(oper, out operTool);
-                            XcALgsAabs = path;
+                            this.path = path;
                             tool = operTool;
                             operation = oper;
                             FindCycleMcs(oper, out NXOpen.CAM.OrientGeometry mcs);
@@ -105,7 +105,7 @@ public partial class 刀轨编缉FORNX1980
                             foreach (NXOpen.TaggedObject item in curves)
                             {
                                 string name = (string)GetObjectName((NXOpen.NXObject)item);
-                                if (((Group)MatchPattern(namePattern, name)).Success)
+                                if (((System.Text.RegularExpressions.Group)MatchPattern(namePattern, name)).Success)
                                 {
                                     int id = ParseInt(name);
                                     LoopLea lea = eventLines[id].lea;
@@ -233,7 +233,7 @@ public partial class 刀轨编缉FORNX1980
                             // leas[index - 1] below never reads before the list.
                             if (index % 2 == 0)
                             {
-                                Reverse(matrix, leas[index], XcALgsAabs);
+                                Reverse(matrix, leas[index], this.path);
                                 continue;
                             }
                             bool isOpen = true;
@@ -276,11 +276,11 @@ public partial class 刀轨编缉FORNX1980
                             bool keepSide = isOpen && (!leas[index - 1].side || leas[index].side);
                             if (keepSide)
                             {
-                                Reverse01(matrix, leas[index], XcALgsAabs);
+                                Reverse01(matrix, leas[index], this.path);
                             }
                             else
                             {
-                                Reverse(matrix, leas[index], XcALgsAabs);
+                                Reverse(matrix, leas[index], this.path);
                             }
                         }
                         reversedNodes.Add(area.node);
@@ -378,7 +378,7 @@ public partial class 刀轨编缉FORNX1980
                         NXOpen.CAM.PathEvent next = (NXOpen.CAM.PathEvent)GetNextPathEvent(pathEvents[i]);
                         if ((IntPtr)GetHandle(next) != (IntPtr)GetHandle(pathEvents[i + 1]))
                         {
-                            MovePathEvent(XcALgsAabs, pathEvents[i + 1], NXOpen.CAM.CamPathToolpathEventLocation.After, pathEvents[i]);
+                            MovePathEvent(this.path, pathEvents[i + 1], NXOpen.CAM.CamPathToolpathEventLocation.After, pathEvents[i]);
                         }
                     }
                     HideCurve(createdCurves);
@@ -588,10 +588,10 @@ public partial class 刀轨编缉FORNX1980
                                 {
                                     // Only rapid events of the removed leas are deleted from the
                                     // path; other motion types stay.
-                                    NXOpen.CAM.CamPathToolpathEventType eventType = GetToolpathEventType5(XcALgsAabs, line.pathevent);
+                                    NXOpen.CAM.CamPathToolpathEventType eventType = GetToolpathEventType5(this.path, line.pathevent);
                                     if (eventType == NXOpen.CAM.CamPathToolpathEventType.Rapid)
                                     {
-                                        DeletePathEvent(XcALgsAabs, line.pathevent);
+                                        DeletePathEvent(this.path, line.pathevent);
                                         line.linepoi = null;
                                     }
                                 }
@@ -653,10 +653,10 @@ public partial class 刀轨编缉FORNX1980
                     }
                     foreach (var line in eventLinesById)
                     {
-                        NXOpen.CAM.CamPathToolpathEventType eventType = GetToolpathEventType5(XcALgsAabs, line.Value.pathevent);
+                        NXOpen.CAM.CamPathToolpathEventType eventType = GetToolpathEventType5(this.path, line.Value.pathevent);
                         if (eventType == NXOpen.CAM.CamPathToolpathEventType.Rapid)
                         {
-                            DeletePathEvent(XcALgsAabs, line.Value.pathevent);
+                            DeletePathEvent(this.path, line.Value.pathevent);
                             line.Value.linepoi = null;
                             line.Value.curve = null;
                             eventLines.Remove(line.Key);

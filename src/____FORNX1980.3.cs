@@ -36,11 +36,11 @@ public partial class 刀轨编缉FORNX1980
                 starpoi = fistEndpoi;
                 starpoi.Z = Hight;
             }
-            PathLinearMotion startmovelinear = (PathLinearMotion)XcALgsAabs.GetLinearMotion(fistmove.pathevent);
+            PathLinearMotion startmovelinear = (PathLinearMotion)this.path.GetLinearMotion(fistmove.pathevent);
             // Points in linepoi are kept in the local frame. mat4 maps them into the path's frame
             // before they are written to the motion.
-            startmovelinear.EndPoint = starpoi.CysPoi3MultMat4(mat4);
-            XcALgsAabs.ModifyLinearMotion(startmovelinear, fistmove.pathevent);
+            startmovelinear.EndPoint = BSPLINE.CoordinateSystemUtils.CysPoi3MultMat4(starpoi, mat4);
+            this.path.ModifyLinearMotion(startmovelinear, fistmove.pathevent);
             fistmove.linepoi.endpoint = starpoi;
             if (!edits.ContainsKey(fistmove.num))
             {
@@ -59,9 +59,9 @@ public partial class 刀轨编缉FORNX1980
                 // The same motion object is reused as the template for the new approach. It is
                 // reset to the original low endpoint, so the new event runs from Hight back down
                 // to where the first move used to end.
-                startmovelinear.EndPoint = fistEndpoi.CysPoi3MultMat4(mat4);
+                startmovelinear.EndPoint = BSPLINE.CoordinateSystemUtils.CysPoi3MultMat4(fistEndpoi, mat4);
                 startmovelinear.MotionType = NXOpen.CAM.CamPathMotionType.FirstCut;
-                PathEvent bseventlyar = XcALgsAabs.AddLinearMotion(startmovelinear, NXOpen.CAM.CamPathToolpathEventLocation.After, fistmove.pathevent);
+                PathEvent bseventlyar = this.path.AddLinearMotion(startmovelinear, NXOpen.CAM.CamPathToolpathEventLocation.After, fistmove.pathevent);
                 EVENTLINE addline = new EVENTLINE();
                 {
                     addline.lea = lea;
@@ -99,9 +99,7 @@ public partial class 刀轨编缉FORNX1980
             {
                 lea.area.stapoi = starpoi;
             }
-            // The start side looks the loop up in loops, while the end side and SetLeaStrMoveHei
-            // use loopCuts.
-            var x = loops.IndexOf(lea.area.loopcut);
+            var x = loopCuts.IndexOf(lea.area.loopcut);
             if (x == 0)
             {
                 lea.area.loopcut.stapoi = starpoi;
@@ -119,9 +117,9 @@ public partial class 刀轨编缉FORNX1980
             // departure is added that lifts straight up from the old end to Hight.
             if (lea.departure.Count != 0)
             {
-                PathLinearMotion endmovelinear = (PathLinearMotion)XcALgsAabs.GetLinearMotion(lastmove.pathevent);
-                endmovelinear.EndPoint = enpoint.CysPoi3MultMat4(mat4);
-                XcALgsAabs.ModifyLinearMotion(endmovelinear, lastmove.pathevent);
+                PathLinearMotion endmovelinear = (PathLinearMotion)this.path.GetLinearMotion(lastmove.pathevent);
+                endmovelinear.EndPoint = BSPLINE.CoordinateSystemUtils.CysPoi3MultMat4(enpoint, mat4);
+                this.path.ModifyLinearMotion(endmovelinear, lastmove.pathevent);
                 lastmove.linepoi.endpoint = enpoint;
                 if (!edits.ContainsKey(lastmove.num))
                 {
@@ -130,12 +128,12 @@ public partial class 刀轨编缉FORNX1980
             }
             else
             {
-                PathLinearMotion hightmovelinear = (PathLinearMotion)XcALgsAabs.CreateLinearMotion();
-                hightmovelinear.EndPoint = enpoint.CysPoi3MultMat4(mat4);
+                PathLinearMotion hightmovelinear = (PathLinearMotion)CreateLinearMotion(this.path);
+                hightmovelinear.EndPoint = BSPLINE.CoordinateSystemUtils.CysPoi3MultMat4(enpoint, mat4);
                 hightmovelinear.MotionType = NXOpen.CAM.CamPathMotionType.Departure;
                 // Sets a custom feed on the new lift.
                 hightmovelinear.IsCustomFeedrate = true;
-                PathEvent hightevent = XcALgsAabs.AddLinearMotion(hightmovelinear, NXOpen.CAM.CamPathToolpathEventLocation.After, lastmove.pathevent);
+                PathEvent hightevent = this.path.AddLinearMotion(hightmovelinear, NXOpen.CAM.CamPathToolpathEventLocation.After, lastmove.pathevent);
                 EVENTLINE hightmove = new EVENTLINE();
                 hightmove.lea = lea;
                 lea.departure.Add(hightmove);
@@ -207,9 +205,9 @@ public partial class 刀轨编缉FORNX1980
             firststamove = fistEndpoi;
             firststamove.Z = Hight;
         }
-        PathLinearMotion fmovelinear = (PathLinearMotion)XcALgsAabs.GetLinearMotion(fistmove.pathevent);
-        fmovelinear.EndPoint = firststamove.CysPoi3MultMat4(mat4);
-        XcALgsAabs.ModifyLinearMotion(fmovelinear, fistmove.pathevent);
+        PathLinearMotion fmovelinear = (PathLinearMotion)this.path.GetLinearMotion(fistmove.pathevent);
+        fmovelinear.EndPoint = BSPLINE.CoordinateSystemUtils.CysPoi3MultMat4(firststamove, mat4);
+        this.path.ModifyLinearMotion(fmovelinear, fistmove.pathevent);
         fistmove.linepoi.endpoint = firststamove;
         if (!edits.ContainsKey(fistmove.num))
         {
@@ -225,9 +223,9 @@ public partial class 刀轨编缉FORNX1980
         }
         else
         {
-            fmovelinear.EndPoint = fistEndpoi.CysPoi3MultMat4(mat4);
+            fmovelinear.EndPoint = BSPLINE.CoordinateSystemUtils.CysPoi3MultMat4(fistEndpoi, mat4);
             fmovelinear.MotionType = NXOpen.CAM.CamPathMotionType.FirstCut;
-            PathEvent pathevent = XcALgsAabs.AddLinearMotion(fmovelinear, NXOpen.CAM.CamPathToolpathEventLocation.After, fistmove.pathevent);
+            PathEvent pathevent = this.path.AddLinearMotion(fmovelinear, NXOpen.CAM.CamPathToolpathEventLocation.After, fistmove.pathevent);
 
             EVENTLINE eventline = new EVENTLINE();
             eventline.lea = lea;

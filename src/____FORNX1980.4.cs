@@ -35,11 +35,11 @@ public partial class 刀轨编缉FORNX1980
             // new departure move is appended instead.
             if (lea.departure.Count != 0)
             {
-                PathLinearMotion linearMotion = XcALgsAabs.GetLinearMotion(eVENTLINE.pathevent);
+                PathLinearMotion linearMotion = this.path.GetLinearMotion(eVENTLINE.pathevent);
                 // The matrix converts the point before it goes to the toolpath, while linepoi
                 // keeps the untransformed value.
                 SetLinearMotionEndPoint(linearMotion, TransformPointByMatrix(point3d3, mat4));
-                ModifyLinearMotion4(XcALgsAabs, linearMotion, eVENTLINE.pathevent);
+                ModifyLinearMotion4(this.path, linearMotion, eVENTLINE.pathevent);
                 eVENTLINE.linepoi.endpoint = point3d3;
                 // One event may be lifted through several leas, so it is recorded only once.
                 if (!edits.ContainsKey(eVENTLINE.num))
@@ -49,11 +49,11 @@ public partial class 刀轨编缉FORNX1980
             }
             else
             {
-                PathLinearMotion pathLinearMotion = (PathLinearMotion)CreateLinearMotion(XcALgsAabs);
+                PathLinearMotion pathLinearMotion = (PathLinearMotion)CreateLinearMotion(this.path);
                 pathLinearMotion.EndPoint = TransformPointByMatrix(point3d3, mat4);
                 SetMotionType(pathLinearMotion, CamPathMotionType.Departure);
                 SetCustomFeedrate(pathLinearMotion, true);
-                PathEvent pathEvent = (PathEvent)AddLinearMotion9(XcALgsAabs, pathLinearMotion, CamPathToolpathEventLocation.After, eVENTLINE.pathevent);
+                PathEvent pathEvent = (PathEvent)AddLinearMotion9(this.path, pathLinearMotion, CamPathToolpathEventLocation.After, eVENTLINE.pathevent);
                 EVENTLINE newLine = new EVENTLINE();
                 newLine.lea = lea;
                 newLine.linepoi = new Linepoint

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using NXOpen;
 using NXOpen.CAM;
-using Matrix = NXOpen.Matrix4x4;
+using Matrix = global::Matrix4x4;
 
 
 public partial class 刀轨编缉FORNX1980

@@ -25,10 +25,10 @@ public partial class 刀轨编缉FORNX1980
             NXOpen.CoordinateSystem ccc = mcsbulid.Mcs;
 
             // 绝对坐标系到加工坐标系的变换矩阵
-            NXOpen.Matrix4x4 XXCS = BSPLINE.CoordinateSystemUtils.GetMat4AbsToMcs(ccc);
+            Matrix4x4 XXCS = BSPLINE.CoordinateSystemUtils.GetMat4AbsToMcs(ccc);
 
             // 加工坐标系到绝对坐标系的变换矩阵
-            NXOpen.Matrix4x4 mcsToAbs = GetMcsToAbsMatrix(ccc);
+            Matrix4x4 mcsToAbs = GetMcsToAbsMatrix(ccc);
 
             // 获取刀路的第一个事件
             NXOpen.CAM.PathEvent pathevent = path.GetFirstEvent();

@@ -1,3 +1,4 @@
+using BSPLINE;
 using System;
 using System.Collections.Generic;
 using NXOpen;

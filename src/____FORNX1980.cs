@@ -49,7 +49,7 @@ public partial class 刀轨编缉FORNX1980
 
             if (checkToggle.Value == true)
             {
-                TranPathLin(orientGeometry, XcALgsAabs);
+                TranPathLin(orientGeometry, this.path);
             }
         }
         catch (Exception ex)

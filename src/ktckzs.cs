@@ -119,8 +119,8 @@ public partial class 刀轨编缉FORNX1980 {
   {
     EVENTLINE eventline1 = (EVENTLINE) null;
     LoopArea loopArea = area;
-    LoopLea[] leas = loopArea.leas;
-    int count = loopArea.leas.Length;
+    LoopLea[] leas = loopArea.leas.ToArray();
+    int count = loopArea.leas.Count;
     LoopLea loopLea = leas[count - 1];
     int index = loopLea.leaevens.Count - 1;
     while (index >= 0)

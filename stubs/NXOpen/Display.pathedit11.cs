@@ -7,7 +7,7 @@ namespace NXOpen.Display
 {
     public partial class SelPref : Builder
     {
-        public enum SelectionRule { SingleCurve = 0, ConnectedCurves = 1, TangentCurves = 2, FeatureCurves = 3 }
+        public enum SelectionRule { SingleCurve = 0, ConnectedCurves = 1, TangentCurves = 2, FeatureCurves = 3, InsideCrossing = 4 }
         readonly SelPrefCollection owner;
         internal SelPref(SelPrefCollection owner) { this.owner = owner; SelectionRuleType = owner.Rule; }
         public SelectionRule SelectionRuleType { get; set; }
@@ -23,7 +23,7 @@ namespace NXOpen.Display
 
 namespace NXOpen
 {
-    public partial class Part
+    public partial class BasePart
     {
         NXOpen.Display.SelPrefCollection selPref;
         public NXOpen.Display.SelPrefCollection SelPref { get { return selPref ?? (selPref = new NXOpen.Display.SelPrefCollection()); } }

@@ -117,7 +117,7 @@ namespace NXOpen.Features
     {
         public enum OrientationOptions { Specified, AlignWithSpine }
         public enum SizeOptions { Radius, Diameter }
-        public enum LengthMethods { Limits, NumberofTurns }
+        public enum LengthMethods { Limits, NumberofTurns, Turns = NumberofTurns }
         public enum TurnDirections { RightHand, LeftHand }
 
         readonly Part part;
@@ -142,7 +142,7 @@ namespace NXOpen.Features
             XElement e = new XElement("spline", new XAttribute("kind", "helix"), new XAttribute("csys", CoordinateSystem == null ? "" : Model.Text(new[] {
                     CoordinateSystem.Origin.X, CoordinateSystem.Origin.Y, CoordinateSystem.Origin.Z })),
                 new XAttribute("size", Model.S(SizeLaw.Value.Value)), new XAttribute("pitch", Model.S(PitchLaw.Value.Value)),
-                new XAttribute("startangle", Model.S(StartAngle.Value)), new XAttribute("turns", NumberOfTurns ?? ""), new XAttribute("hand", TurnDirection.ToString()));
+                new XAttribute("startangle", Model.S(StartAngle.Value)), new XAttribute("turns", NumberOfTurns ?? Model.S(Turns.Value)), new XAttribute("hand", TurnDirection.ToString()));
             part.Section("curves").Add(e);
             return new Helix(new XElement("helix"), new Spline(e));
         }

@@ -1,0 +1,137 @@
+// Stand-in for NX Open: what 刀轨编缉FORNX1980 calls beyond the tool path edit of NX11: motions
+// modified in place on their event, an operation's manual moves (move to point), the CAM
+// copy/paste buffer and tool path divide, extracted edges and points on edges, helix turns.
+// No new part file elements: a modified motion rewrites its <motion> element (CAM.Toolpath.cs),
+// a copied operation is a sibling <operation> element named <name>_COPY (as OperationTransformBuilder).
+using System.Linq;
+using System.Xml.Linq;
+
+namespace NXOpen.CAM
+{
+    public partial class Path
+    {
+        /// <summary>The event keeps its element (it stays the same event); its data become the motion's.</summary>
+        public void ModifyLinearMotion(PathLinearMotion m, PathEvent e) { e.Element.ReplaceAttributes(m.Write().Attributes()); }
+        public void ModifyCircularMotion(PathCircularMotion m, PathEvent e) { ModifyLinearMotion(m, e); }
+        public void ModifyHelixMotion(PathHelixMotion m, PathEvent e) { ModifyLinearMotion(m, e); }
+    }
+
+    public partial class Move : NXObject { internal Move() : base(null) { } }
+    public partial class ManualMove : NXObject { internal ManualMove() : base(null) { } }
+    public partial class OffsetData { public Direction Vector { get; set; } }
+
+    public partial class ReferencePoint
+    {
+        public Point Point { get; set; }
+        public ManualMove ManualMove { get; private set; }
+        public void GetReferencePoints(ManualMove move) { ManualMove = move; }
+    }
+
+    public partial class MoveToPointBuilder : Builder
+    {
+        public ReferencePoint PointBuilder { get; } = new ReferencePoint();
+        public OffsetData OffsetData { get; } = new OffsetData();
+        protected override NXObject CommitObject() { return new Move(); }
+    }
+
+    public partial class MoveCollection
+    {
+        public MoveToPointBuilder CreateMoveToPointBuilder(Move move) { return new MoveToPointBuilder(); }
+    }
+
+    public partial class Operation
+    {
+        public MoveCollection MoveCollection { get; } = new MoveCollection();
+        /// <summary>NX adds the move after the operation's moves; here the operation counts them.</summary>
+        public void AppendMove(Move move) { Set("moves", GetInt("moves") + 1); }
+    }
+
+    public partial class CAMUtils { public bool InspectionIntent { get; set; } }
+
+    public partial class CAMSession
+    {
+        public CAMUtils Utils { get; } = new CAMUtils();
+    }
+
+    public partial class NcmEngRetBuilder
+    {
+        public enum EngageRetractTypes { None, Linear, Arc }
+        public EngageRetractTypes Method { get; set; }
+    }
+
+    /// <summary>NX cuts the path at the tolerance with the engage/retract method; no geometry here, so Divide keeps the path.</summary>
+    public partial class ToolPathDivideBuilder : Builder
+    {
+        public NcmEngRetBuilder EngageRetractOptions { get; } = new NcmEngRetBuilder();
+        public double Tolerance { get; set; }
+    }
+
+    public partial class CAMSetup
+    {
+        CAMObject[] buffer = new CAMObject[0];
+        public void BufferObjects(View view, CAMObject[] objects) { buffer = objects; }
+
+        /// <summary>Pastes a copy of each given object (taken from the buffer) before, after or inside the target.</summary>
+        public CAMObject[] CopyObjects(View view, CAMObject[] objects, CAMObject target, Paste paste)
+        {
+            return objects.Select(o =>
+            {
+                XElement copy = new XElement(o.Element);
+                copy.SetAttributeValue("name", o.Name + "_COPY");
+                if (paste == Paste.Before) target.Element.AddBeforeSelf(copy); else if (paste == Paste.After || target.Element.Name == "operation") target.Element.AddAfterSelf(copy); else target.Element.Add(copy);
+                return (CAMObject)Model.Wrap(copy);
+            }).ToArray();
+        }
+
+        public ToolPathDivideBuilder CreateToolPathDivideBuilder(CAMObject[] objects) { return new ToolPathDivideBuilder(); }
+        public void DivideToolPaths(CAMObject[] objects, ToolPathDivideBuilder builder) { }
+    }
+}
+
+namespace NXOpen
+{
+    public partial class PointCollection
+    {
+        /// <summary>A point on the edge: its first vertex.</summary>
+        public Point CreatePoint(Edge edge, SmartObject.UpdateOption update) { Point3d v1, v2; edge.GetVertices(out v1, out v2); return new Point(v1); }
+        public void DeletePoint(Point point) { }
+    }
+
+    public partial class XformCollection
+    {
+        /// <summary>The extracted copy of the object: here the object itself.</summary>
+        public void CreateExtractXform(NXObject objectToExtract, SmartObject.UpdateOption update, bool associative, out NXObject extracted) { extracted = objectToExtract; }
+    }
+}
+
+namespace NXOpen.Features
+{
+    public partial class Brep : Feature
+    {
+        public Brep(XElement e) : base(e) { }
+        /// <summary>A child element (edge) of the feature by its journal name.</summary>
+        public NXObject FindObject(string journalIdentifier)
+        {
+            XElement e = Element.Elements().FirstOrDefault(x => (string)x.Attribute("name") == journalIdentifier);
+            if (e == null) throw new NXException(3520003, "No object found with this name: " + journalIdentifier);
+            return Model.Wrap(e);
+        }
+    }
+
+    public partial class FeatureCollection
+    {
+        /// <summary>A feature of the part by its journal name.</summary>
+        public Feature FindObject(string journalIdentifier)
+        {
+            XElement e = part.Document.Root.Elements("feature").FirstOrDefault(x => (string)x.Attribute("name") == journalIdentifier);
+            if (e == null) throw new NXException(3520003, "No object found with this name: " + journalIdentifier);
+            return (Feature)Model.Wrap(e);
+        }
+    }
+
+    public partial class HelixBuilder
+    {
+        /// <summary>The number of turns when LengthMethod is Turns (written as the helix's turns).</summary>
+        public Expression Turns { get; } = new Expression();
+    }
+}
