@@ -1,6 +1,7 @@
 // Stand-in for NX Open: what 刀轨编缉FORNX1980 calls beyond the tool path edit of NX11: motions
 // modified in place on their event, an operation's manual moves (move to point), the CAM
-// copy/paste buffer and tool path divide, extracted edges and points on edges, helix turns.
+// copy/paste buffer and tool path divide, extracted edges and points on edges, helix turns,
+// attributes set by the builder's Commit.
 // No new part file elements: a modified motion rewrites its <motion> element (CAM.Toolpath.cs),
 // a copied operation is a sibling <operation> element named <name>_COPY (as OperationTransformBuilder).
 using System.Linq;
@@ -90,6 +91,12 @@ namespace NXOpen.CAM
 
 namespace NXOpen
 {
+    public partial class AttributePropertiesBuilder
+    {
+        /// <summary>Commit sets the attribute on the objects, as CreateAttribute does.</summary>
+        protected override NXObject CommitObject() { CreateAttribute(); return null; }
+    }
+
     public partial class PointCollection
     {
         /// <summary>A point on the edge: its first vertex.</summary>

@@ -101,7 +101,7 @@ namespace NXOpen.Features
         internal Helix(XElement e, Spline spline) : base(e) { this.spline = spline; }
         public NXObject FindObject(string journalIdentifier)
         {
-            if (journalIdentifier == "SPLINE 1") return spline;
+            if (journalIdentifier == "SPLINE 1" || journalIdentifier == "SPLINCURV 9") return spline;
             throw new NXException(3520003, "No object found with this name: " + journalIdentifier);
         }
     }
