@@ -1,6 +1,6 @@
 // Stand-in for NX Open: what 刀轨编缉FORNX1980 calls beyond the tool path edit of NX11: motions
 // modified in place on their event, an operation's manual moves (move to point), the CAM
-// copy/paste buffer and tool path divide, extracted edges and points on edges, helix turns,
+// copy/paste buffer and tool path divide, extracted edges and points on edges,
 // attributes set by the builder's Commit.
 // No new part file elements: a modified motion rewrites its <motion> element (CAM.Toolpath.cs),
 // a copied operation is a sibling <operation> element named <name>_COPY (as OperationTransformBuilder).
@@ -136,9 +136,4 @@ namespace NXOpen.Features
         }
     }
 
-    public partial class HelixBuilder
-    {
-        /// <summary>The number of turns when LengthMethod is Turns (written as the helix's turns).</summary>
-        public Expression Turns { get; } = new Expression();
-    }
 }
