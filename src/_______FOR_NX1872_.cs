@@ -33,9 +33,8 @@ public partial class 后处理程式单FORNX1872
         StreamReader reader = new StreamReader(fs);
         double zmin = double.MaxValue, zmaxtem;
         string s;
-        // Captures the text between "GOTO/" or "GOTO " and the first comma, i.e. the first
-        // coordinate field of a GOTO line.
-        Regex r = new Regex("(?<=GOTO[/ ])(.*?)(?=,)");
+        // Captures the third field after "GOTO/" or "GOTO ", i.e. the Z coordinate of a GOTO line.
+        Regex r = new Regex("(?<=GOTO[/ ](?:[^,]*,){2})([^,]*)");
         while (((s = reader.ReadLine()) != null))//работа с ним
         {
 
