@@ -102,7 +102,7 @@ namespace NXOpen.Features
         internal Helix(XElement e, Spline spline) : base(e) { this.spline = spline; }
         public NXObject FindObject(string journalIdentifier)
         {
-            if (journalIdentifier == "SPLINE 1") return spline;
+            if (journalIdentifier == "SPLINE 1" || journalIdentifier == "SPLINCURV 9") return spline;
             throw new NXException(3520003, "No object found with this name: " + journalIdentifier);
         }
     }
@@ -118,7 +118,7 @@ namespace NXOpen.Features
     {
         public enum OrientationOptions { Specified, AlignWithSpine }
         public enum SizeOptions { Radius, Diameter }
-        public enum LengthMethods { Limits, NumberofTurns }
+        public enum LengthMethods { Limits, NumberofTurns, Turns = NumberofTurns }
         public enum TurnDirections { RightHand, LeftHand }
 
         readonly Part part;
