@@ -72,14 +72,14 @@ namespace NXOpen.CAM
         CAMObject[] buffer = new CAMObject[0];
         public void BufferObjects(View view, CAMObject[] objects) { buffer = objects; }
 
-        /// <summary>Pastes a copy of each given object (taken from the buffer) before, after or inside the target.</summary>
+        /// <summary>Pastes a copy of each given object before, after or inside the target (as MoveObjects places them).</summary>
         public CAMObject[] CopyObjects(View view, CAMObject[] objects, CAMObject target, Paste paste)
         {
             return objects.Select(o =>
             {
                 XElement copy = new XElement(o.Element);
                 copy.SetAttributeValue("name", o.Name + "_COPY");
-                if (paste == Paste.Before) target.Element.AddBeforeSelf(copy); else if (paste == Paste.After || target.Element.Name == "operation") target.Element.AddAfterSelf(copy); else target.Element.Add(copy);
+                if (paste == Paste.Before) target.Element.AddBeforeSelf(copy); else if (paste == Paste.After) target.Element.AddAfterSelf(copy); else target.Element.AddFirst(copy);
                 return (CAMObject)Model.Wrap(copy);
             }).ToArray();
         }
