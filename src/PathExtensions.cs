@@ -6,7 +6,7 @@ using System;
 using System.Diagnostics.Eventing.Reader;
 using System.Management;
 using System.Runtime.Remoting.Messaging;
-using 刀轨编缉FORNX1872;
+using static 刀轨编缉FORNX1872;
 
 /// <summary>
 /// Extension helpers that rewrite one toolpath event in a Path and keep the cached EVENTLINE data
@@ -20,7 +20,7 @@ public static class PathExtensions
 	/// swap with Departure/Retract. Other motion types are kept. A null linepoi returns the line
 	/// unchanged.
 	/// </summary>
-	public static EVENTLINE Reave(this EVENTLINE evenline, Matrix4x4 mat4, Path path)
+	public static EVENTLINE Reave(this EVENTLINE evenline, NXOpen.Matrix4x4 mat4, Path path)
 	{
 		if (evenline.linepoi != null)
 		{
@@ -28,7 +28,7 @@ public static class PathExtensions
 			// are swapped at the end of each branch.
 			Point3d point3d = evenline.linepoi.endpoint;
 			Point3d point3d2 = evenline.linepoi.starpoint;
-			if (evenline.linepoi.shap == CamPathMotionShapeType.Linear)
+			if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Linear)
 			{
 				PathLinearMotion pathLinearMotion = (PathLinearMotion)path.GetLinearMotion(evenline.pathevent);
 				// The cached points are transformed by mat4 before being written, so the cache and
@@ -54,11 +54,11 @@ public static class PathExtensions
 				// The motion object is only a copy until it is written back, so the changes above
 				// have no effect without this call.
 				path.ModifyLinearMotion(pathLinearMotion, evenline.pathevent);
-				evenline.linepoi.type = pathLinearMotion.MotionType;
+				evenline.linepoi.MotionType = pathLinearMotion.MotionType;
 				evenline.linepoi.starpoint = point3d;
 				evenline.linepoi.endpoint = point3d2;
 			}
-			else if (evenline.linepoi.shap == CamPathMotionShapeType.Circular)
+			else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Circular)
 			{
 				PathCircularMotion pathCircularMotion = (PathCircularMotion)path.GetCircularMotion(evenline.pathevent);
 				pathCircularMotion.EndPoint = CoordinateSystemMath2.CysPoi3MultMat4(evenline.linepoi.starpoint, mat4);
@@ -91,7 +91,7 @@ public static class PathExtensions
 				// InvalidCastException.
 				Arcpoint arcpoint = (Arcpoint)evenline.linepoi;
 				arcpoint.DIR = pathCircularMotion.Direction;
-				arcpoint.type = pathCircularMotion.MotionType;
+				arcpoint.MotionType = pathCircularMotion.MotionType;
 				arcpoint.starpoint = point3d;
 				arcpoint.endpoint = point3d2;
 			}
@@ -99,9 +99,9 @@ public static class PathExtensions
 			{
 				// Any shape other than linear, circular or helix is rejected before the path is
 				// touched.
-				if (evenline.linepoi.shap != CamPathMotionShapeType.Helix)
+				if (evenline.linepoi.ShapeType != CamPathMotionShapeType.Helix)
 				{
-					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.shap);
+					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.ShapeType);
 				}
 				PathHelixMotion pathHelixMotion = (PathHelixMotion)path.GetHelixMotion(evenline.pathevent);
 				pathHelixMotion.EndPoint = CoordinateSystemMath2.CysPoi3MultMat4(evenline.linepoi.starpoint, mat4);
@@ -133,7 +133,7 @@ public static class PathExtensions
 				// Helix shape requires linepoi to be a Helixpoint.
 				Helixpoint helixpoint = (Helixpoint)evenline.linepoi;
 				helixpoint.DIR = pathHelixMotion.Direction;
-				helixpoint.type = pathHelixMotion.MotionType;
+				helixpoint.MotionType = pathHelixMotion.MotionType;
 				helixpoint.starpoint = point3d;
 				helixpoint.endpoint = point3d2;
 			}
@@ -153,9 +153,9 @@ public static class PathExtensions
 			// The old end point is captured because it becomes the new start in the arc and helix
 			// branches.
 			Point3d endpoint = evenline.linepoi.endpoint;
-			bool flag = evenline.linepoi.shap == CamPathMotionShapeType.Linear;
-			bool flag2 = evenline.linepoi.shap == CamPathMotionShapeType.Circular;
-			bool flag3 = evenline.linepoi.shap == CamPathMotionShapeType.Helix;
+			bool flag = evenline.linepoi.ShapeType == CamPathMotionShapeType.Linear;
+			bool flag2 = evenline.linepoi.ShapeType == CamPathMotionShapeType.Circular;
+			bool flag3 = evenline.linepoi.ShapeType == CamPathMotionShapeType.Helix;
 			if (flag)
 			{
 				PathLinearMotion pathLinearMotion = (PathLinearMotion)path.GetLinearMotion(evenline.pathevent);
@@ -165,7 +165,7 @@ public static class PathExtensions
 				pathLinearMotion.MotionType = CamPathMotionType.Departure;
 				// The new event must be added while the old event still exists, because it is the
 				// anchor for insertion; deleting first would leave no reference point.
-				PathEvent pathevent = path.AddLinearMotion(pathLinearMotion, CamPathToolpathEventLocation.Start, evenline.pathevent);
+				PathEvent pathevent = path.AddLinearMotion(pathLinearMotion, CamPathToolpathEventLocation.Before, evenline.pathevent);
 				path.DeleteOneEvent(evenline.pathevent);
 				// The old event handle is no longer valid after deletion, so the line must point
 				// at the replacement event.
@@ -185,12 +185,12 @@ public static class PathExtensions
 					pathCircularMotion.Direction = CamPathDir.Clockwise;
 				}
 				pathCircularMotion.MotionType = CamPathMotionType.Departure;
-				PathEvent pathevent2 = path.AddCircularMotion(pathCircularMotion, CamPathToolpathEventLocation.Start, evenline.pathevent);
+				PathEvent pathevent2 = path.AddCircularMotion(pathCircularMotion, CamPathToolpathEventLocation.Before, evenline.pathevent);
 				path.DeleteOneEvent(evenline.pathevent);
 				evenline.pathevent = pathevent2;
 				Arcpoint arcpoint = (Arcpoint)evenline.linepoi;
 				arcpoint.DIR = pathCircularMotion.Direction;
-				arcpoint.type = pathCircularMotion.MotionType;
+				arcpoint.MotionType = pathCircularMotion.MotionType;
 				arcpoint.starpoint = endpoint;
 				arcpoint.endpoint = pathCircularMotion.EndPoint;
 			}
@@ -200,7 +200,7 @@ public static class PathExtensions
 				// unchanged.
 				if (!flag3)
 				{
-					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.shap);
+					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.ShapeType);
 				}
 				PathHelixMotion pathHelixMotion = (PathHelixMotion)path.GetHelixMotion(evenline.pathevent);
 				pathHelixMotion.EndPoint = evenline.linepoi.starpoint;
@@ -213,12 +213,12 @@ public static class PathExtensions
 				{
 					pathHelixMotion.Direction = CamPathDir.Clockwise;
 				}
-				PathEvent pathevent3 = path.AddHelixMotion(pathHelixMotion, CamPathToolpathEventLocation.Start, evenline.pathevent);
+				PathEvent pathevent3 = path.AddHelixMotion(pathHelixMotion, CamPathToolpathEventLocation.Before, evenline.pathevent);
 				path.DeleteOneEvent(evenline.pathevent);
 				evenline.pathevent = pathevent3;
 				Helixpoint helixpoint = (Helixpoint)evenline.linepoi;
 				helixpoint.DIR = pathHelixMotion.Direction;
-				helixpoint.type = pathHelixMotion.MotionType;
+				helixpoint.MotionType = pathHelixMotion.MotionType;
 				helixpoint.starpoint = endpoint;
 				helixpoint.endpoint = pathHelixMotion.EndPoint;
 			}
@@ -235,15 +235,15 @@ public static class PathExtensions
 		if (evenline.linepoi != null)
 		{
 			Point3d endpoint = evenline.linepoi.endpoint;
-			bool flag = evenline.linepoi.shap == CamPathMotionShapeType.Linear;
-			bool flag2 = evenline.linepoi.shap == CamPathMotionShapeType.Circular;
-			bool flag3 = evenline.linepoi.shap == CamPathMotionShapeType.Helix;
+			bool flag = evenline.linepoi.ShapeType == CamPathMotionShapeType.Linear;
+			bool flag2 = evenline.linepoi.ShapeType == CamPathMotionShapeType.Circular;
+			bool flag3 = evenline.linepoi.ShapeType == CamPathMotionShapeType.Helix;
 			if (flag)
 			{
 				PathLinearMotion pathLinearMotion = (PathLinearMotion)path.GetLinearMotion(evenline.pathevent);
 				pathLinearMotion.EndPoint = evenline.linepoi.starpoint;
 				pathLinearMotion.MotionType = CamPathMotionType.Approach;
-				PathEvent pathevent = path.AddLinearMotion(pathLinearMotion, CamPathToolpathEventLocation.Start, evenline.pathevent);
+				PathEvent pathevent = path.AddLinearMotion(pathLinearMotion, CamPathToolpathEventLocation.Before, evenline.pathevent);
 				path.DeleteOneEvent(evenline.pathevent);
 				evenline.pathevent = pathevent;
 				evenline.linepoi.starpoint = endpoint;
@@ -262,12 +262,12 @@ public static class PathExtensions
 					pathCircularMotion.Direction = CamPathDir.Clockwise;
 				}
 				pathCircularMotion.MotionType = CamPathMotionType.Approach;
-				PathEvent pathevent2 = path.AddCircularMotion(pathCircularMotion, CamPathToolpathEventLocation.Start, evenline.pathevent);
+				PathEvent pathevent2 = path.AddCircularMotion(pathCircularMotion, CamPathToolpathEventLocation.Before, evenline.pathevent);
 				path.DeleteOneEvent(evenline.pathevent);
 				evenline.pathevent = pathevent2;
 				Arcpoint obj = (Arcpoint)evenline.linepoi;
 				obj.DIR = pathCircularMotion.Direction;
-				obj.type = pathCircularMotion.MotionType;
+				obj.MotionType = pathCircularMotion.MotionType;
 				obj.starpoint = endpoint;
 				obj.endpoint = pathCircularMotion.EndPoint;
 			}
@@ -275,7 +275,7 @@ public static class PathExtensions
 			{
 				if (!flag3)
 				{
-					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.shap);
+					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.ShapeType);
 				}
 				PathHelixMotion pathHelixMotion = (PathHelixMotion)path.GetHelixMotion(evenline.pathevent);
 				pathHelixMotion.EndPoint = evenline.linepoi.starpoint;
@@ -290,12 +290,12 @@ public static class PathExtensions
 				}
 				// The motion type is set again here, with the same value as before.
 				pathHelixMotion.MotionType = CamPathMotionType.Approach;
-				PathEvent pathevent3 = path.AddHelixMotion(pathHelixMotion, CamPathToolpathEventLocation.Start, evenline.pathevent);
+				PathEvent pathevent3 = path.AddHelixMotion(pathHelixMotion, CamPathToolpathEventLocation.Before, evenline.pathevent);
 				path.DeleteOneEvent(evenline.pathevent);
 				evenline.pathevent = pathevent3;
 				Helixpoint helixpoint = (Helixpoint)evenline.linepoi;
 				helixpoint.DIR = pathHelixMotion.Direction;
-				helixpoint.type = pathHelixMotion.MotionType;
+				helixpoint.MotionType = pathHelixMotion.MotionType;
 				helixpoint.starpoint = endpoint;
 				helixpoint.endpoint = pathHelixMotion.EndPoint;
 			}

@@ -9,9 +9,9 @@ public partial class 刀轨编缉FORNX1872
     /// Reverses the cut order of one loop segment in place and rebuilds its link, approach and
     /// departure events around the new order. The segment's position among its area's leas decides
     /// which of these are rebuilt. It then repoints the next area's link start, records touched
-    /// events in modifiedEventLines and curveChains, and flips side at the end.
+    /// events in selectedEventLines and curveChains, and flips side at the end.
     /// </summary>
-    public void Reverse01(Matrix4x4 mat4, LoopLea lea, Path path)
+    public void Reverse01(NXOpen.Matrix4x4 mat4, LoopLea lea, Path path)
     {
         LoopContext context = new LoopContext();
 
@@ -132,7 +132,7 @@ public partial class 刀轨编缉FORNX1872
             linkMotion.EndPoint = TransformPoint(context.Edge.Cuts[context.Edge.Cuts.Count - 1].linepoi.endpoint, mat4);
             link.linepoi.endpoint = context.Edge.Cuts[context.Edge.Cuts.Count - 1].linepoi.endpoint;
 
-            int leaPosition = context.Edge.area.leas.FindIndex(context.IsSameLoop);
+            int leaPosition = context.Edge.area.leas.FindIndex(context.MatchEdgeRef);
             // Here the link start follows the previous lea in the same area rather than the
             // previous area.
             if (leaPosition != 0)
@@ -203,7 +203,7 @@ public partial class 刀轨编缉FORNX1872
                 context.Edge.endpoi = departureEnd;
                 context.Edge.area.endpoi = departureEnd;
 
-                int areaIndex = areas.FindIndex(context.IsSameArea);
+                int areaIndex = areas.FindIndex(context.MatchAreaRef);
                 if (areaIndex < areas.Count - 1)
                 {
                     Point3d nextStart = areas[areaIndex + 1].stapoi;
@@ -226,9 +226,9 @@ public partial class 刀轨编缉FORNX1872
                     }
                     // The ContainsKey guard keeps the add from throwing when the same link was
                     // already recorded.
-                    if (!modifiedEventLines.ContainsKey(nextLea.strreps[0].Number))
+                    if (!selectedEventLines.ContainsKey(nextLea.strreps[0].Number))
                     {
-                        modifiedEventLines.Add(nextLea.strreps[0].Number, nextLea.strreps[0]);
+                        selectedEventLines.Add(nextLea.strreps[0].Number, nextLea.strreps[0]);
                     }
                 }
             }
@@ -245,7 +245,7 @@ public partial class 刀轨编缉FORNX1872
                 context.Edge.endpoi = departureEnd;
                 context.Edge.area.endpoi = departureEnd;
 
-                int areaIndex = areas.FindIndex(context.IsSameAreaRef);
+                int areaIndex = areas.FindIndex(context.MatchAreaRef);
                 if (areaIndex < areas.Count - 1)
                 {
                     LoopLea nextLea = areas[areaIndex + 1].leas[0];
@@ -256,9 +256,9 @@ public partial class 刀轨编缉FORNX1872
                     {
                         curveChains.Add(curf);
                     }
-                    if (!modifiedEventLines.ContainsKey(nextLea.strreps[0].Number))
+                    if (!selectedEventLines.ContainsKey(nextLea.strreps[0].Number))
                     {
-                        modifiedEventLines.Add(nextLea.strreps[0].Number, nextLea.strreps[0]);
+                        selectedEventLines.Add(nextLea.strreps[0].Number, nextLea.strreps[0]);
                     }
                 }
             }
@@ -273,7 +273,7 @@ public partial class 刀轨编缉FORNX1872
             EVENTLINE lastCut = context.Edge.Cuts[context.Edge.Cuts.Count - 1];
             Point3d lastCutEnd = lastCut.linepoi.endpoint;
 
-            int areaIndex = areas.FindIndex(context.IsSameAreaValue);
+            int areaIndex = areas.FindIndex(context.MatchAreaRef);
             Point3d departureEnd = new Point3d(lastCutEnd.X, lastCutEnd.Y, context.Edge.area.stapoi.Z);
             if (areaIndex == 0)
             {
@@ -303,8 +303,8 @@ public partial class 刀轨编缉FORNX1872
             int lastKey = eventLines.Aggregate((left, right) => left.Key > right.Key ? left : right).Key;
             eventLines.Add(lastKey + 1, departureLine);
             // Add is used here without a guard. The key is new, so this cannot collide unless
-            // modifiedEventLines already holds keys beyond eventLines.
-            modifiedEventLines.Add(lastKey + 1, departureLine);
+            // selectedEventLines already holds keys beyond eventLines.
+            selectedEventLines.Add(lastKey + 1, departureLine);
 
             if (areaIndex < areas.Count - 1)
             {
@@ -327,9 +327,9 @@ public partial class 刀轨编缉FORNX1872
                 {
                     curveChains.Add(curf01);
                 }
-                if (!modifiedEventLines.ContainsKey(nextLea.strreps[0].Number))
+                if (!selectedEventLines.ContainsKey(nextLea.strreps[0].Number))
                 {
-                    modifiedEventLines.Add(nextLea.strreps[0].Number, nextLea.strreps[0]);
+                    selectedEventLines.Add(nextLea.strreps[0].Number, nextLea.strreps[0]);
                 }
 
                 // An existing approach only needs its start moved to the link end. Otherwise a new
@@ -344,9 +344,9 @@ public partial class 刀轨编缉FORNX1872
                     {
                         curveChains.Add(curf02);
                     }
-                    if (!modifiedEventLines.ContainsKey(nextLea.approach.Number))
+                    if (!selectedEventLines.ContainsKey(nextLea.approach.Number))
                     {
-                        modifiedEventLines.Add(nextLea.approach.Number, nextLea.approach);
+                        selectedEventLines.Add(nextLea.approach.Number, nextLea.approach);
                     }
                 }
                 else
@@ -369,7 +369,7 @@ public partial class 刀轨编缉FORNX1872
                     approachLine.Number = maxKey + 1;
                     nextLea.approach = approachLine;
                     eventLines.Add(maxKey + 1, approachLine);
-                    modifiedEventLines.Add(maxKey + 1, approachLine);
+                    selectedEventLines.Add(maxKey + 1, approachLine);
                 }
             }
         }

@@ -21,6 +21,34 @@ public partial class 刀轨编缉FORNX1872
     private NXOpen.BlockStyler.Group topGroup; // Block type: Group
     private NXOpen.BlockStyler.SelectObject objectSelector; // Block type: Select Object
     private NXOpen.BlockStyler.CurveCollector curveCollector; // Block type: Curve Collector
+    public 刀轨编缉FORNX1872()
+    {
+        try
+        {
+            session = Session.GetSession();
+            ufSession = UFSession.GetUFSession();
+            ufSession.Ps.SetJournalState(0);
+            ui = UI.GetUI();
+            part = session.Parts.Work;
+            camSetup = part.CAMSetup;
+            listingWindow = session.ListingWindow;
+            // The dialog file name is a hidden string, like the block names initialize_cb finds.
+            displayName = (string)GetSupportObject(2594);
+            blockDialog = ui.CreateDialog(displayName);
+            blockDialog.AddApplyHandler(new BlockDialog.Apply(apply_cb));
+            blockDialog.AddOkHandler(new BlockDialog.Ok(OkCallback));
+            blockDialog.AddUpdateHandler(new BlockDialog.Update(update_cb));
+            blockDialog.AddInitializeHandler(new BlockDialog.Initialize(initialize_cb));
+            blockDialog.AddDialogShownHandler(new BlockDialog.DialogShown(dialogShown_cb));
+            // The user's selection rule is kept so Main can put it back after the dialog.
+            selectionRule = part.SelPref.CreateSelPref().SelectionRuleType;
+        }
+        catch (Exception ex)
+        {
+            throw ex;
+        }
+    }
+
     //------------------------------------------------------------------------------
     // Entry Point
     //------------------------------------------------------------------------------
@@ -32,8 +60,8 @@ public partial class 刀轨编缉FORNX1872
             theNXDialog = new 刀轨编缉FORNX1872();
             // The following method shows the dialog immediately
             theNXDialog.Show();
-            // This runs after Show returns, with the selectionRule field still at its default
-            // value, not the 3 that dialogShown_cb passes to SetSelection.
+            // This runs after Show returns and puts back the rule the constructor kept, not the 3
+            // that dialogShown_cb passes to SetSelection.
             SetSelection3(theNXDialog, theNXDialog.selectionRule);
         }
         catch (Exception ex)
@@ -93,7 +121,7 @@ public partial class 刀轨编缉FORNX1872
     Dictionary<int, EVENTLINE> eventLines = new Dictionary<int, EVENTLINE>();
     List<Curve> createdCurves = new List<Curve>();
     List<List<Curve>> curveChains = new List<List<Curve>>();
-    Dictionary<int, EVENTLINE> savedEventLines = new Dictionary<int, EVENTLINE>();
+    Dictionary<int, EVENTLINE> selectedEventLines = new Dictionary<int, EVENTLINE>();
     Dictionary<int, EVENTLINE> activeEventLines = new Dictionary<int, EVENTLINE>();
     List<Curve[]> curveArrays = new List<Curve[]>();
     List<LoopArea> loopAreaList = new List<LoopArea>();

@@ -228,7 +228,7 @@ public partial class 刀轨编缉FORNX1872
                 Print("----------------------------------------------------next----");
             }
 
-            pathevent = (PathEvent)pathevent.NextEvent;
+            pathevent = (PathEvent)pathevent.GetNext();
             // The check runs after advancing, so the loop stops before printing the last event;
             // that event's handle and type are never printed.
             if (path.IsLastEvent(pathevent))

@@ -244,7 +244,7 @@ public partial class 刀轨编缉FORNX1872 {
                 // Every edit below converts between MCS and absolute coordinates with this one
                 // matrix. It is taken from the stored orientation geometry, not from the current
                 // selection.
-                Matrix4x4 mcsToAbs = BSPLINE.CoordinateSystemMath2.CysGetMat4McsToAbs(mcsCsys);
+                NXOpen.Matrix4x4 mcsToAbs = BSPLINE.CoordinateSystemMath2.CysGetMat4McsToAbs(mcsCsys);
 
                 if (mode == Resources2.StringTable.cCl7oumwfb(2842))
                 {
@@ -288,7 +288,7 @@ public partial class 刀轨编缉FORNX1872 {
                                 // end point are less than 1 unit apart in 2D, the lea is treated
                                 // as closed and gets a plain Reverse. Example: start (0,0) and end
                                 // (0.5,0.5) are 0.71 apart, so the lea counts as closed.
-                                if (Get2dLength(startPoint, endPoint) < 1d)
+                                if (Get2dLen_PoiToPoi(startPoint, endPoint) < 1d)
                                 {
                                     farApart = false;
                                 }
@@ -363,7 +363,7 @@ public partial class 刀轨编缉FORNX1872 {
                         {
                             if (!order.Exists(cursor.MatchIndex))
                             {
-                                double distance = GetLength(loopCuts[order[k]].stapoi, loopCuts[cursor.Index].stapoi);
+                                double distance = GetLen_PoiToPoi(loopCuts[order[k]].stapoi, loopCuts[cursor.Index].stapoi);
                                 if (distance < minDistance)
                                 {
                                     minDistance = distance;
@@ -398,7 +398,7 @@ public partial class 刀轨编缉FORNX1872 {
                     // the next one is placed.
                     for (int i = 0; i < events.Count - 1; i++)
                     {
-                        PathEvent nextEvent = events[i].GetNextEvent();
+                        PathEvent nextEvent = events[i].GetNext();
                         if (nextEvent.Handle != events[i + 1].Handle)
                         {
                             toolPath.MoveEvent(events[i + 1], CamPathToolpathEventLocation.After, events[i]);

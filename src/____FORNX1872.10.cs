@@ -23,13 +23,13 @@ public partial class 刀轨编缉FORNX1872
         AxisPoint = new Point3d(0, 0, 0);
         AxisDir = new Vector3d(0, 0, 1);
         myPlane = (Plane)part.Planes.CreatePlane(AxisPoint, AxisDir, SmartObject.UpdateOption.WithinModeling);
-        moveCopy.TransformPlane = myPlane;
+        moveCopy.Plane = myPlane;
         // Zero deltas with Copy produce a duplicate at the original position rather than a moved
         // one.
         moveCopy.DeltaXc = 0.0;
         moveCopy.DeltaYc = 0.0;
         moveCopy.DeltaZc = 0.0;
-        moveCopy.TransformMotionType = OperationTransformBuilder.Motion.Translate;
+        moveCopy.MotionType = OperationTransformBuilder.Motion.Translate;
         moveCopy.MoveCopyInstance = OperationTransformBuilder.Result.Copy;
         moveCopy.NumOfCopyInstance = 1;
 
@@ -56,7 +56,7 @@ public partial class 刀轨编缉FORNX1872
         for (; ; )
         {
             CamPathToolpathEventType event_type = path.GetToolpathEventType(event1);
-            if (event_type == CamPathToolpathEventType.PathEmpty)
+            if (event_type == CamPathToolpathEventType.Motion)
                 path.DeleteOneEvent(event1);
 
             event1 = (PathEvent)event1.GetPrevious();

@@ -82,7 +82,7 @@ public partial class 刀轨编缉FORNX1872
                     // Dictionary.Add throws on a repeated Number, so ticking the same area twice
                     // fails here, while loopAreaList and curveChains stay free of duplicate areas.
                     if (ell.linepoi != null)
-                        RqS9vefeFZ.Add(ell.Number, ell);
+                        selectedEventLines.Add(ell.Number, ell);
 
 
                 }
@@ -131,7 +131,7 @@ public partial class 刀轨编缉FORNX1872
                     }
 
                     if (ell.linepoi != null)
-                        RqS9vefeFZ.Remove(ell.Number);
+                        selectedEventLines.Remove(ell.Number);
 
 
                 }
@@ -170,7 +170,7 @@ public partial class 刀轨编缉FORNX1872
     {
         int type, subtype;
         mcs = null;
-        ufSession.UFObj.AskTypeAndSubtype(oper.Tag, out type, out subtype);
+        ufSession.Obj.AskTypeAndSubtype(oper.Tag, out type, out subtype);
         if (subtype == 30)
         {
             mcs = (NXOpen.CAM.OrientGeometry)oper;

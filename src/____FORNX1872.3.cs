@@ -16,7 +16,7 @@ public partial class 刀轨编缉FORNX1872
         // The matrix maps absolute coordinates into the MCS of the given orientation, and every
         // end point is converted with it before any comparison.
         MillOrientGeomBuilder builder = (MillOrientGeomBuilder)CreateMillOrientGeomBuilder3(GetCamGroups(camSetup), mcs);
-        Matrix4x4 MATRIX;
+        NXOpen.Matrix4x4 MATRIX;
         CoordinateSystem csreal = builder.Mcs;
         MATRIX = BSPLINE.CoordinateSystemMath2.GetMat4AbsToMcs(csreal);
 
@@ -140,7 +140,7 @@ public partial class 刀轨编缉FORNX1872
                     {
                         // A helix follows the same rule as an arc, and NUM comes from the helix
                         // motion as it stands.
-                        gx = new Helixpoint { CENT = hf.ArcCenter, Radius = GetArcRadius(hf), starpoint = 开始点.Value, endpoint = gw, DIR = hf.Direction, ZVEC = GetArcAxis(hf), MotionType = 类型, Feed = IsCustomFeedrate(hf), NUM = DEQK7yuesg12DLnjdN9(hf), ShapeType = 延长线类型 };
+                        gx = new Helixpoint { CENT = hf.ArcCenter, Radius = GetArcRadius(hf), starpoint = 开始点.Value, endpoint = gw, DIR = hf.Direction, ZVEC = GetArcAxis(hf), MotionType = 类型, Feed = IsCustomFeedrate(hf), NUM = GetHelixTurnCount(hf), ShapeType = 延长线类型 };
                     }
                     else
                     {
@@ -170,8 +170,8 @@ public partial class 刀轨编缉FORNX1872
                             // side flag swaps which of its two points counts as the near start.
                             if (leaIndex == 0)
                             {
-                                nearStart = Get2dLength(gw, loopCuts[cutIndex].areas[areaIndex].stapoi);
-                                nearEnd = Get2dLength(gw, loopCuts[cutIndex].areas[areaIndex].endpoi);
+                                nearStart = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].stapoi);
+                                nearEnd = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].endpoi);
                             }
                             else if (loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].side)
                             {
@@ -180,8 +180,8 @@ public partial class 刀轨编缉FORNX1872
                             }
                             else
                             {
-                                nearStart = Get2dLength(gw, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].endpoi);
-                                nearEnd = Get2dLength(gw, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].stapoi);
+                                nearStart = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].endpoi);
+                                nearEnd = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].stapoi);
                             }
                             // The comparison is strictly less than tooldia. For example, with
                             // tooldia 10, a rapid landing 6 from the reference start joins the
@@ -257,11 +257,11 @@ public partial class 刀轨编缉FORNX1872
                             double gap;
                             if (current.side)
                             {
-                                gap = previous.side ? Get2dLength(leaEnd, previous.endpoi) : Get2dLength(leaEnd, previous.stapoi);
+                                gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.endpoi) : Get2dLen_PoiToPoi(leaEnd, previous.stapoi);
                             }
                             else
                             {
-                                gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.stapoi) : Get2dLength(leaEnd, previous.endpoi);
+                                gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.stapoi) : Get2dLen_PoiToPoi(leaEnd, previous.endpoi);
                             }
                             // Separation happens when the gap is equal to or larger than tooldia.
                             // For example, with tooldia 10, a gap of exactly 10 starts a new cut.
@@ -395,7 +395,7 @@ public partial class 刀轨编缉FORNX1872
                                 flatCheck = true;
                                 if (leaIndex == 0)
                                 {
-                                    nearStart = Get2dLength(gw, area.stapoi);
+                                    nearStart = Get2dLen_PoiToPoi(gw, area.stapoi);
                                     nearEnd = Get2dLen_PoiToPoi(gw, area.endpoi);
                                 }
                                 else
@@ -403,18 +403,18 @@ public partial class 刀轨编缉FORNX1872
                                     LoopLea previous = area.leas[leaIndex - 1];
                                     if (previous.side)
                                     {
-                                        nearStart = Get2dLength(gw, previous.stapoi);
+                                        nearStart = Get2dLen_PoiToPoi(gw, previous.stapoi);
                                         nearEnd = Get2dLen_PoiToPoi(gw, previous.endpoi);
                                     }
                                     else
                                     {
-                                        nearStart = Get2dLength(gw, previous.endpoi);
-                                        nearEnd = Get2dLength(gw, previous.stapoi);
+                                        nearStart = Get2dLen_PoiToPoi(gw, previous.endpoi);
+                                        nearEnd = Get2dLen_PoiToPoi(gw, previous.stapoi);
                                     }
                                     Point3d leaEnd = lea.endpoi;
                                     if (lea.side)
                                     {
-                                        gap = previous.side ? Get2dLength(leaEnd, previous.endpoi) : Get2dLength(leaEnd, previous.stapoi);
+                                        gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.endpoi) : Get2dLen_PoiToPoi(leaEnd, previous.stapoi);
                                     }
                                     else
                                     {
@@ -457,7 +457,7 @@ public partial class 刀轨编缉FORNX1872
                                 regroup = true;
                                 if (leaIndex == 0)
                                 {
-                                    nearStart = Get2dLength(gw, area.stapoi);
+                                    nearStart = Get2dLen_PoiToPoi(gw, area.stapoi);
                                     nearEnd = Get2dLen_PoiToPoi(gw, area.endpoi);
                                 }
                                 else
@@ -465,22 +465,22 @@ public partial class 刀轨编缉FORNX1872
                                     LoopLea previous = area.leas[leaIndex - 1];
                                     if (previous.side)
                                     {
-                                        nearStart = Get2dLength(gw, previous.stapoi);
-                                        nearEnd = Get2dLength(gw, previous.endpoi);
+                                        nearStart = Get2dLen_PoiToPoi(gw, previous.stapoi);
+                                        nearEnd = Get2dLen_PoiToPoi(gw, previous.endpoi);
                                     }
                                     else
                                     {
-                                        nearStart = Get2dLength(gw, previous.endpoi);
-                                        nearEnd = Get2dLength(gw, previous.stapoi);
+                                        nearStart = Get2dLen_PoiToPoi(gw, previous.endpoi);
+                                        nearEnd = Get2dLen_PoiToPoi(gw, previous.stapoi);
                                     }
                                     Point3d leaEnd = lea.endpoi;
                                     if (lea.side)
                                     {
-                                        gap = previous.side ? Get2dLength(leaEnd, previous.endpoi) : Get2dLength(leaEnd, previous.stapoi);
+                                        gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.endpoi) : Get2dLen_PoiToPoi(leaEnd, previous.stapoi);
                                     }
                                     else
                                     {
-                                        gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.stapoi) : Get2dLength(leaEnd, previous.endpoi);
+                                        gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.stapoi) : Get2dLen_PoiToPoi(leaEnd, previous.endpoi);
                                     }
                                 }
                             }
@@ -496,30 +496,30 @@ public partial class 刀轨编缉FORNX1872
                             regroup = true;
                             if (leaIndex == 0)
                             {
-                                nearStart = Get2dLength(gw, area.stapoi);
-                                nearEnd = Get2dLength(gw, area.endpoi);
+                                nearStart = Get2dLen_PoiToPoi(gw, area.stapoi);
+                                nearEnd = Get2dLen_PoiToPoi(gw, area.endpoi);
                             }
                             else
                             {
                                 LoopLea previous = area.leas[leaIndex - 1];
                                 if (previous.side)
                                 {
-                                    nearStart = Get2dLength(gw, previous.stapoi);
-                                    nearEnd = Get2dLength(gw, previous.endpoi);
+                                    nearStart = Get2dLen_PoiToPoi(gw, previous.stapoi);
+                                    nearEnd = Get2dLen_PoiToPoi(gw, previous.endpoi);
                                 }
                                 else
                                 {
-                                    nearStart = Get2dLength(gw, previous.endpoi);
-                                    nearEnd = Get2dLength(gw, previous.stapoi);
+                                    nearStart = Get2dLen_PoiToPoi(gw, previous.endpoi);
+                                    nearEnd = Get2dLen_PoiToPoi(gw, previous.stapoi);
                                 }
                                 Point3d leaEnd = lea.endpoi;
                                 if (lea.side)
                                 {
-                                    gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.endpoi) : Get2dLength(leaEnd, previous.stapoi);
+                                    gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.endpoi) : Get2dLen_PoiToPoi(leaEnd, previous.stapoi);
                                 }
                                 else
                                 {
-                                    gap = previous.side ? Get2dLength(leaEnd, previous.stapoi) : Get2dLen_PoiToPoi(leaEnd, previous.endpoi);
+                                    gap = previous.side ? Get2dLen_PoiToPoi(leaEnd, previous.stapoi) : Get2dLen_PoiToPoi(leaEnd, previous.endpoi);
                                 }
                             }
                             break;
@@ -552,9 +552,9 @@ public partial class 刀轨编缉FORNX1872
                             splitArea.endpoi = movedLea.endpoi;
                             splitArea.loopcut = loopCuts[cutIndex];
                             // flatCheck is set only when a Traversal or Rapid ends the Cut state.
-                            // It picks which distance function measures how far the new point is
-                            // from the start of the moved lea.
-                            double toMoved = flatCheck ? Get2dLen_PoiToPoi(gw, movedLea.stapoi) : Get2dLength(gw, movedLea.stapoi);
+                            // Either way the 2D distance from the new point to the start of the
+                            // moved lea is measured.
+                            double toMoved = flatCheck ? Get2dLen_PoiToPoi(gw, movedLea.stapoi) : Get2dLen_PoiToPoi(gw, movedLea.stapoi);
                             if (toMoved < tooldia)
                             {
                                 LoopLea newLea = new LoopLea();

@@ -22,8 +22,8 @@ public partial class  刀轨编缉FORNX1872
 		CoordinateSystem coordinateSystem = (CoordinateSystem)GetMcs(millOrientGeomBuilder);
 		// Endpoints are collected in MCS coordinates through rotationMatrix. inverseMatrix maps
 		// them back to absolute coordinates when the lines are created.
-		Matrix4x4 rotationMatrix = GetMatrixAbsToMcs(coordinateSystem);
-		Matrix4x4 inverseMatrix = GetMatrixMcsToAbs(coordinateSystem);
+		NXOpen.Matrix4x4 rotationMatrix = GetMatrixAbsToMcs(coordinateSystem);
+		NXOpen.Matrix4x4 inverseMatrix = GetMatrixMcsToAbs(coordinateSystem);
 		PathEvent pathEvent = (PathEvent)GetFirstEvent3(path);
 		Point3d? pstart = null;
 		int num = 0;

@@ -15,7 +15,7 @@ public partial class 刀轨编缉FORNX1872 {
         if (path != null) {
             CAM.MillOrientGeomBuilder mi = (CAM.MillOrientGeomBuilder)CreateMillOrientGeomBuilder3(GetCamGroups(camSetup), mcs);
             NXOpen.CoordinateSystem nm = (NXOpen.CoordinateSystem)GetMcs(mi);
-            Matrix4x4 mat = GetMatrixAbsToMcs(nm);
+            NXOpen.Matrix4x4 mat = GetMatrixAbsToMcs(nm);
             // Both collections are fields and are rebuilt on every call, so results from an
             // earlier call are lost.
             loopCuts.Clear();

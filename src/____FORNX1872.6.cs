@@ -26,7 +26,7 @@ public partial class 刀轨编缉FORNX1872
         CoordinateSystem curMcs = (CoordinateSystem)GetMcs(orientGeomBuilder);
         // Every end point is mapped from absolute coordinates into this MCS, so all points in the
         // loop share one frame.
-        Matrix4x4 inMaX = GetMatrixAbsToMcs(curMcs);
+        NXOpen.Matrix4x4 inMaX = GetMatrixAbsToMcs(curMcs);
         int eventCount = path.NumberOfToolpathEvents;
         // The state starts as rapid. The first cutting or approach move then decides which branch
         // the loop follows.
@@ -43,7 +43,7 @@ public partial class 刀轨编缉FORNX1872
             {
                 CamPathMotionType pathMotionType = default(CamPathMotionType);
                 CamPathMotionShapeType motionShapeType = default(CamPathMotionShapeType);
-                path.IsToolpathEventAMotion(pathEvent, ref pathMotionType, ref motionShapeType);
+                path.IsToolpathEventAMotion(pathEvent, out pathMotionType, out motionShapeType);
                 Linepoint linepoint = null;
                 Point3d endpoint;
                 if (motionShapeType == CamPathMotionShapeType.Linear)
@@ -99,7 +99,7 @@ public partial class 刀轨编缉FORNX1872
                             DIR = GetDirection(pathThreeArc),
                             ZVEC = GetArcAxis(pathThreeArc),
                             MotionType = pathMotionType,
-                            NUM = GetHelixTurns(pathThreeArc),
+                            NUM = GetHelixTurnCount(pathThreeArc),
                             ShapeType = motionShapeType,
                         };
                     }

@@ -26,7 +26,7 @@ public partial class 刀轨编缉FORNX1872
 
         // The MCS-to-absolute matrix is taken before the builder is destroyed. Line and arc start
         // and end points are later passed through this matrix.
-        Matrix4x4 gylmat = CoordinateSystemMath2.CysGetMat4McsToAbs(mcssys);
+        NXOpen.Matrix4x4 gylmat = CoordinateSystemMath2.CysGetMat4McsToAbs(mcssys);
 
         orientGeomBuilder.Destroy();
         //创建直线
@@ -183,7 +183,7 @@ public partial class 刀轨编缉FORNX1872
 
         CartesianCoordinateSystem mcssys = orientGeomBuilder.Mcs;           //加工坐标
 
-        Matrix4x4 gylmat = CoordinateSystemMath2.CysGetMat4McsToAbs(mcssys);
+        NXOpen.Matrix4x4 gylmat = CoordinateSystemMath2.CysGetMat4McsToAbs(mcssys);
 
         orientGeomBuilder.Destroy();
         //创建直线
@@ -347,7 +347,7 @@ public partial class 刀轨编缉FORNX1872
 
         CartesianCoordinateSystem mcssys = orientGeomBuilder.Mcs;           //加工坐标
 
-        Matrix4x4 gylmat = CoordinateSystemMath2.CysGetMat4McsToAbs(mcssys);
+        NXOpen.Matrix4x4 gylmat = CoordinateSystemMath2.CysGetMat4McsToAbs(mcssys);
 
         orientGeomBuilder.Destroy();
         //创建直线
@@ -420,7 +420,7 @@ public partial class 刀轨编缉FORNX1872
         mat3.Zy = vec2.X;
         mat3.Zz = 0.0;
 
-        return MultiplyVectorMatrix(vec1, mat3);
+        return VecMultMat3(vec1, mat3);
     }
 
     /// <summary>
@@ -439,10 +439,10 @@ public partial class 刀轨编缉FORNX1872
     /// <summary>
     ///由XZ向量构建矩阵 列向量X
     /// </summary>
-    public static Matrix4x4 CysGetMat4ByXZ(Vector3d X, Vector3d Z, Point3d cent)
+    public static NXOpen.Matrix4x4 CysGetMat4ByXZ(Vector3d X, Vector3d Z, Point3d cent)
     {
-        var Y = CrossVector(Z, X);
-        Matrix4x4 mat = new Matrix4x4();
+        var Y = VecCrossVec(Z, X);
+        NXOpen.Matrix4x4 mat = new NXOpen.Matrix4x4();
         mat.Rxx = X.X;
         mat.Rxy = Y.X;
         mat.Rxz = Z.X;
@@ -470,7 +470,7 @@ public partial class 刀轨编缉FORNX1872
     }
 
     ///圆弧数据转化
-    public void CalcoArcdate(Matrix4x4 mat41, NXOpen.CoordinateSystem cyc, List<EVENTLINE> arcs)
+    public void CalcoArcdate(NXOpen.Matrix4x4 mat41, NXOpen.CoordinateSystem cyc, List<EVENTLINE> arcs)
     {
         Vector3d Xvec, Yvec;
         // Only the X direction is used. The arc frame takes its Y from the arc axis crossed with
@@ -483,7 +483,7 @@ public partial class 刀轨编缉FORNX1872
             // This Z × X vector becomes AxisY of the stored arc.
             Vector3d XVEC = GetVec_CrossProduct(p.ZVEC, Xvec);
 
-            Matrix4x4 cmat41 = CysGetMat4ByXZ(Xvec, p.ZVEC, p.CENT);
+            NXOpen.Matrix4x4 cmat41 = CysGetMat4ByXZ(Xvec, p.ZVEC, p.CENT);
             double rader = p.Radius;
             double strang, endang;
             // Start and end points go through mat41 before their angles are measured. The centre
@@ -512,7 +512,7 @@ public partial class 刀轨编缉FORNX1872
             // AxisX is the coordinate system's X direction, not a vector derived from the arc. The
             // angles above are measured against that same X, so the two must change together.
             Arcdate arcdate = new Arcdate() { CENT = p.CENT, AxisX = Xvec, AxisY = XVEC, rader = rader, strang = strang, endang = endang };
-            p.ArcDate = arcdate;
+            p.date = arcdate;
         }
 
     }

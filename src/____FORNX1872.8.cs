@@ -33,7 +33,7 @@ public partial class 刀轨编缉FORNX1872
                 }
                 else
                 {
-                    Arc arc = part.Curves.CreateArc(arcpoint.ArcDate.CENT, arcpoint.ArcDate.AxisX, arcpoint.ArcDate.AxisY, arcpoint.ArcDate.rader, arcpoint.ArcDate.strang, arcpoint.ArcDate.endang);
+                    Arc arc = part.Curves.CreateArc(arcpoint.date.CENT, arcpoint.date.AxisX, arcpoint.date.AxisY, arcpoint.date.rader, arcpoint.date.strang, arcpoint.date.endang);
                     arc.SetName(item.Number.ToString());
                     item.curve = arc;
                     createdCurves.Add(arc);
@@ -47,8 +47,8 @@ public partial class 刀轨编缉FORNX1872
                 int subc;
                 ObjectFont subf;
                 // Colour and font come from the motion type. Feed decides between dashed and solid
-                // only for Engage, CutTransferFromPrevious, Stepover and the default case.
-                if (type == CamPathMotionType.Cutting)
+                // only for Engage, Cut, Stepover and the default case.
+                if (type == CamPathMotionType.Rapid)
                 {
                     subc = 186;
                     subf = ObjectFont.Dashed;
@@ -58,7 +58,7 @@ public partial class 刀轨编缉FORNX1872
                     subc = 211;
                     if (feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
                 }
-                else if (type == CamPathMotionType.CutTransferFromPrevious)
+                else if (type == CamPathMotionType.Cut)
                 {
                     subc = 42;
                     if (feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
@@ -68,12 +68,12 @@ public partial class 刀轨编缉FORNX1872
                     subc = 37;
                     if (feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
                 }
-                else if (type == CamPathMotionType.Closes)
+                else if (type == CamPathMotionType.Departure)
                 {
                     subc = 211;
                     subf = ObjectFont.Dashed;
                 }
-                else if (type == CamPathMotionType.Bottom)
+                else if (type == CamPathMotionType.Traversal)
                 {
                     subc = 211;
                     subf = ObjectFont.Dashed;
@@ -101,7 +101,7 @@ public partial class 刀轨编缉FORNX1872
     /// Creates one line per event after mapping both end points through mat4. Each line is named by
     /// its event number and recorded as that event's curve.
     /// </summary>
-    public void CreatelineQK(Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMotionType type, bool feed)
+    public void CreatelineQK(NXOpen.Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMotionType type, bool feed)
     {
         if (evens.Count > 0)
         {
@@ -143,7 +143,7 @@ public partial class 刀轨编缉FORNX1872
                 }
                 else
                 {
-                    Arc arc = part.Curves.CreateArc(arcpoint.ArcDate.CENT, arcpoint.ArcDate.AxisX, arcpoint.ArcDate.AxisY, arcpoint.ArcDate.rader, arcpoint.ArcDate.strang, arcpoint.ArcDate.endang);
+                    Arc arc = part.Curves.CreateArc(arcpoint.date.CENT, arcpoint.date.AxisX, arcpoint.date.AxisY, arcpoint.date.rader, arcpoint.date.strang, arcpoint.date.endang);
                     arc.SetName(item.Number.ToString());
                     item.curve = arc;
                     createdCurves.Add(arc);
@@ -157,7 +157,7 @@ public partial class 刀轨编缉FORNX1872
     /// <summary>
     /// Like CreatelineQK, and then the whole batch is styled together by type and feed.
     /// </summary>
-    public void CreatelineParallel(Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMotionType type, bool feed)
+    public void CreatelineParallel(NXOpen.Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMotionType type, bool feed)
     {
         if (evens.Count > 0)
         {
@@ -175,7 +175,7 @@ public partial class 刀轨编缉FORNX1872
             }
             int subc;
             ObjectFont subf;
-            if (type == CamPathMotionType.Cutting)
+            if (type == CamPathMotionType.Rapid)
             {
                 subc = 186;
                 subf = ObjectFont.Dashed;
@@ -185,7 +185,7 @@ public partial class 刀轨编缉FORNX1872
                 subc = 211;
                 if (feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
             }
-            else if (type == CamPathMotionType.CutTransferFromPrevious)
+            else if (type == CamPathMotionType.Cut)
             {
                 subc = 42;
                 if (feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
@@ -195,12 +195,12 @@ public partial class 刀轨编缉FORNX1872
                 subc = 37;
                 if (feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
             }
-            else if (type == CamPathMotionType.Closes)
+            else if (type == CamPathMotionType.Departure)
             {
                 subc = 211;
                 subf = ObjectFont.Dashed;
             }
-            else if (type == CamPathMotionType.Bottom)
+            else if (type == CamPathMotionType.Traversal)
             {
                 subc = 211;
                 subf = ObjectFont.Dashed;
@@ -251,7 +251,7 @@ public partial class 刀轨编缉FORNX1872
         attributePropertiesBuilder1.Destroy();
 
     }
-    public double GetAngOnArc(Matrix4x4 mat4, Point3d cent, Point3d poi)
+    public double GetAngOnArc(NXOpen.Matrix4x4 mat4, Point3d cent, Point3d poi)
     {
         // Returns the polar angle of poi around cent in the XY plane of mat4, always in [0, 2π).
         // For example, a direction of (-0.5, -0.866) gives acos(0.5) = π/3, and the third-quadrant
@@ -266,7 +266,7 @@ public partial class 刀轨编缉FORNX1872
         vplane.X = 1;
         vplane.Y = 0;
         vplane.Z = 0;
-        Vector3d vec = GetVector2(cent, poi);
+        Vector3d vec = GetVector(cent, poi);
         Vector3d v = GetVec_standard(vec);
         bool flag1 = Math.Abs(v.X - 1) < 0.0000000001;
         bool flag7 = Math.Abs(v.Y - 1) < 0.0000000001;
@@ -293,7 +293,7 @@ public partial class 刀轨编缉FORNX1872
         }
         // The absolute value folds the angle into [0, π/2]. The quadrant branches below then
         // rebuild the full angle from the signs of X and Y.
-        double ang = Math.Acos(Math.Abs(Multiply(vplane, v)));
+        double ang = Math.Acos(Math.Abs(Get_multiply(vplane, v)));
         bool flag3 = (v.Y > 0) && (v.X > 0);
         bool flag4 = (v.Y > 0) && (v.X < 0);
         bool flag6 = (v.Y < 0) && (v.X < 0);
@@ -330,7 +330,7 @@ public partial class 刀轨编缉FORNX1872
                 List<NXOpen.Line> pp = new List<NXOpen.Line>() { curve1 };
                 int subc;
                 ObjectFont subf;
-                if (item.MotionType == CamPathMotionType.Cutting)
+                if (item.MotionType == CamPathMotionType.Rapid)
                 {
                     subc = 186;
                     subf = ObjectFont.Dashed;
@@ -340,7 +340,7 @@ public partial class 刀轨编缉FORNX1872
                     subc = 211;
                     if (item.Feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
                 }
-                else if (item.MotionType == CamPathMotionType.CutTransferFromPrevious)
+                else if (item.MotionType == CamPathMotionType.Cut)
                 {
                     subc = 42;
                     if (item.Feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
@@ -350,12 +350,12 @@ public partial class 刀轨编缉FORNX1872
                     subc = 37;
                     if (item.Feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
                 }
-                else if (item.MotionType == CamPathMotionType.Closes)
+                else if (item.MotionType == CamPathMotionType.Departure)
                 {
                     subc = 211;
                     subf = ObjectFont.Dashed;
                 }
-                else if (item.MotionType == CamPathMotionType.Bottom)
+                else if (item.MotionType == CamPathMotionType.Traversal)
                 {
                     subc = 211;
                     subf = ObjectFont.Dashed;
@@ -396,7 +396,7 @@ public partial class 刀轨编缉FORNX1872
             Vector3d XL = GetVec_CrossProduct(helixpoint.ZVEC, XC);
             // The angles are measured in this frame, so they share the reference X direction (XC)
             // that is passed to Heix as the helix start axis.
-            Matrix4x4 mat4 = BSPLINE.CoordinateSystemMath2.CysGetMat4ByXZ(cyc, XC, helixpoint.ZVEC);
+            NXOpen.Matrix4x4 mat4 = BSPLINE.CoordinateSystemMath2.CysGetMat4ByXZ(cyc, XC, helixpoint.ZVEC);
             double LENEGTH = GetLen_PoiToPoi(helixpoint.starpoint, helixpoint.endpoint);
             // A start and end that meet in plan view are not enough to skip the helix. Only a true
             // 3D distance under 0.01 turns the move into a line, which also covers a head and tail
@@ -447,10 +447,10 @@ public partial class 刀轨编缉FORNX1872
                 int subc;
                 ObjectFont subf;
 
-                // Same style table as the line and arc builders. Cutting, Closes and Bottom are
+                // Same style table as the line and arc builders. Rapid, Departure and Traversal are
                 // always dashed. The other types are dashed only when feed is set and solid
                 // otherwise.
-                if (helixpoint.MotionType == CamPathMotionType.Cutting)
+                if (helixpoint.MotionType == CamPathMotionType.Rapid)
                 {
                     subc = 186;
                     subf = ObjectFont.Dashed;
@@ -460,7 +460,7 @@ public partial class 刀轨编缉FORNX1872
                     subc = 211;
                     if (helixpoint.Feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
                 }
-                else if (helixpoint.MotionType == CamPathMotionType.CutTransferFromPrevious)
+                else if (helixpoint.MotionType == CamPathMotionType.Cut)
                 {
                     subc = 42;
                     if (helixpoint.Feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
@@ -470,12 +470,12 @@ public partial class 刀轨编缉FORNX1872
                     subc = 37;
                     if (helixpoint.Feed) subf = ObjectFont.Dashed; else subf = ObjectFont.Solid;
                 }
-                else if (helixpoint.MotionType == CamPathMotionType.Closes)
+                else if (helixpoint.MotionType == CamPathMotionType.Departure)
                 {
                     subc = 211;
                     subf = ObjectFont.Dashed;
                 }
-                else if (helixpoint.MotionType == CamPathMotionType.Bottom)
+                else if (helixpoint.MotionType == CamPathMotionType.Traversal)
                 {
                     subc = 211;
                     subf = ObjectFont.Dashed;

@@ -41,7 +41,7 @@ public partial class 刀轨编缉FORNX1872
 		// The pitch end value is set from angend, not from pit, so the pitch law's end follows the
 		// angend argument.
 		HelixBuilder.PitchLaw.EndValue.Value = angend;
-		HelixBuilder.LengthMethod = NXOpen.Features.HelixBuilder.LengthMethods.Turns;
+		HelixBuilder.LengthMethod = NXOpen.Features.HelixBuilder.LengthMethods.NumberofTurns;
 		HelixBuilder.Turns.Value = num;
 		
 		HelixBuilder.Spine.DistanceTolerance = 0.001;
@@ -129,8 +129,8 @@ public partial class 刀轨编缉FORNX1872
 	}
 	public void SetSelection(NXOpen.Display.SelPref.SelectionRule rulue)
 	{
-		NXOpen.Display.SelPref selPref = part.SelectionManager.CreateSelPref();
-		selPref.RuleType = rulue;
+		NXOpen.Display.SelPref selPref = part.SelPref.CreateSelPref();
+		selPref.SelectionRuleType = rulue;
 		selPref.Commit();
 		selPref.Destroy();
 		return;
@@ -224,12 +224,12 @@ public partial class 刀轨编缉FORNX1872
 						// Events with no geometry record are skipped and add nothing to the time.
 						if(lle.linepoi != null)
 						{
-							if(lle.linepoi.shap==CamPathMotionShapeType.Linear)
+							if(lle.linepoi.ShapeType==CamPathMotionShapeType.Linear)
 							{
 								
 								PathLinearMotion pathline = toolPath.GetLinearMotion(lle.pathevent);
 								double value = 0; CamPathFeedUnitType feed = default(CamPathFeedUnitType);
-								pathline.GetFeedrate(ref value, ref feed);
+								pathline.GetFeedrate(out value, out feed);
 								if (feed == CamPathFeedUnitType.PerMinute) lle.feedvalue = value;
 								else if (feed == CamPathFeedUnitType.PerRevolution) lle.feedvalue = value * speedvalue;
 								else
@@ -241,11 +241,11 @@ public partial class 刀轨编缉FORNX1872
 								}
 								linelines.Add(lle);
 							}
-							else if (lle.linepoi.shap == CamPathMotionShapeType.Circular)
+							else if (lle.linepoi.ShapeType == CamPathMotionShapeType.Circular)
 							{
 								PathCircularMotion pathline = toolPath.GetCircularMotion(lle.pathevent);
 								double value = 0;CamPathFeedUnitType feed = default(CamPathFeedUnitType);
-								pathline.GetFeedrate(ref value, ref feed);
+								pathline.GetFeedrate(out value, out feed);
 								if (feed == CamPathFeedUnitType.PerMinute) lle.feedvalue = value;
 								else if (feed == CamPathFeedUnitType.PerRevolution) lle.feedvalue = value * speedvalue;
 								else
@@ -254,11 +254,11 @@ public partial class 刀轨编缉FORNX1872
 								}
 								linearcs.Add(lle);
 							}
-							else if (lle.linepoi.shap == CamPathMotionShapeType.Helical)
+							else if (lle.linepoi.ShapeType == CamPathMotionShapeType.Helical)
 							{
 								PathHelixMotion pathline = toolPath.GetHelixMotion(lle.pathevent);
 								double value = 0;CamPathFeedUnitType feed = default(CamPathFeedUnitType);
-								pathline.GetFeedrate(ref value, ref feed);
+								pathline.GetFeedrate(out value, out feed);
 								if (feed == CamPathFeedUnitType.PerMinute) lle.feedvalue = value;
 								else if (feed == CamPathFeedUnitType.PerRevolution) lle.feedvalue = value * speedvalue;
 								else

@@ -14,7 +14,7 @@ public partial class 刀轨编缉FORNX1872
     /// ones into adds, both keyed by event number. Returns the resulting end point in local
     /// coordinates, or the unchanged end point when it is already at or above Hight.
     /// </summary>
-    public Point3d SetLeaEndMoveHei(LoopLea lea, double Hight, Matrix4x4 mat4, ref Dictionary<int, EVENTLINE> edits, ref Dictionary<int, EVENTLINE> adds)
+    public Point3d SetLeaEndMoveHei(LoopLea lea, double Hight, NXOpen.Matrix4x4 mat4, ref Dictionary<int, EVENTLINE> edits, ref Dictionary<int, EVENTLINE> adds)
     {
         EVENTLINE eventline = GetLeaLastMove(lea);
         Point3d starpoint = eventline.linepoi.endpoint;
@@ -44,9 +44,9 @@ public partial class 刀轨编缉FORNX1872
             eventline.linepoi.endpoint = v;
             // The same move may be edited more than once; only the first entry is kept, and it
             // holds the same updated object.
-            if (!edits.ContainsKey(eventline.num))
+            if (!edits.ContainsKey(eventline.Number))
             {
-                edits.Add(eventline.num, eventline);
+                edits.Add(eventline.Number, eventline);
             }
         }
         else
@@ -61,7 +61,7 @@ public partial class 刀轨编缉FORNX1872
             eVENTLINE.linepoi = new Linepoint
             {
                 starpoint = starpoint, endpoint = v,
-                feed = true, shap = CamPathMotionShapeType.Linear, type = CamPathMotionType.Departure
+                Feed = true, ShapeType = CamPathMotionShapeType.Linear, MotionType = CamPathMotionType.Departure
             };
             eVENTLINE.pathevent = pathEvent;
             // New number is one above the highest key in eventLines, e.g. keys 3, 7, 5 give 8.
@@ -69,7 +69,7 @@ public partial class 刀轨编缉FORNX1872
             // adds.
             KeyValuePair<int, EVENTLINE> enevline4 = eventLines.Aggregate((KeyValuePair<int, EVENTLINE> o, KeyValuePair<int, EVENTLINE> p) => o.Key > p.Key ? o : p);
             int key = enevline4.Key;
-            eVENTLINE.num = key + 1;
+            eVENTLINE.Number = key + 1;
             // The new move goes into both departure and leaevens so later lookups of the lea's
             // moves see it.
             lea.departure.Add(eVENTLINE);

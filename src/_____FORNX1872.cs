@@ -14,7 +14,7 @@ public partial class 刀轨编缉FORNX1872
     /// edits. The neighbouring segments are adjusted too, so the linking moves meet at the same
     /// raised points.
     /// </summary>
-    public void SetLeaMoveHei(LoopLea lea, double Hight, Matrix4x4 mat4, ref Dictionary<int, EVENTLINE> edits, ref Dictionary<int, EVENTLINE> adds)
+    public void SetLeaMoveHei(LoopLea lea, double Hight, NXOpen.Matrix4x4 mat4, ref Dictionary<int, EVENTLINE> edits, ref Dictionary<int, EVENTLINE> adds)
     {
         EVENTLINE afterevent = GetLeaFistMove(lea);//入刀动作的刀路运动
         EVENTLINE beforevent = GetLeaLastMove(lea);
@@ -33,17 +33,17 @@ public partial class 刀轨编缉FORNX1872
             movelinear.EndPoint = CoordinateSystemMath2.CysPoi3MultMat4(ptleasom, mat4);
             ModifyLinearMotion3(toolPath, movelinear, afterevent.pathevent);
             afterevent.linepoi.endpoint = ptleasom;
-            if (!edits.ContainsKey(afterevent.num))
+            if (!edits.ContainsKey(afterevent.Number))
             {
-                edits.Add(afterevent.num, afterevent);
+                edits.Add(afterevent.Number, afterevent);
             }
             //入刀运动
             if (lea.approach != null)
             {
                 lea.approach.linepoi.starpoint = ptleasom;
-                if (!edits.ContainsKey(lea.approach.num))
+                if (!edits.ContainsKey(lea.approach.Number))
                 {
-                    edits.Add(lea.approach.num, lea.approach);
+                    edits.Add(lea.approach.Number, lea.approach);
                 }
             }
             else
@@ -61,9 +61,9 @@ public partial class 刀轨编缉FORNX1872
                 {
                     starpoint = ptleasom,
                     endpoint = ptstepom,
-                    feed = true,
-                    shap = NXOpen.CAM.CamPathMotionShapeType.Linear,
-                    type = NXOpen.CAM.CamPathMotionType.FirstCut
+                    Feed = true,
+                    ShapeType = NXOpen.CAM.CamPathMotionShapeType.Linear,
+                    MotionType = NXOpen.CAM.CamPathMotionType.FirstCut
                 };
                 lea.approach = evett;//添加入刀的事件管理
                 // The new approach is placed directly after the lifted first move in leaevens,
@@ -73,7 +73,7 @@ public partial class 刀轨编缉FORNX1872
                 // New event numbers are one past the largest key in eventLines, so keys stay
                 // unique; Aggregate throws if eventLines is empty.
                 int nums = eventLines.Aggregate((x, y) => x.Key > y.Key ? x : y).Key;
-                evett.num = nums + 1;
+                evett.Number = nums + 1;
                 eventLines.Add(nums + 1, evett);
                 adds.Add(nums + 1, evett);
             }
@@ -110,9 +110,9 @@ public partial class 刀轨编缉FORNX1872
             SetEndPoint(lastlinear, TransformPoint(ptleaend, mat4));
             ModifyLinearMotion3(toolPath, lastlinear, beforevent.pathevent);
             beforevent.linepoi.endpoint = ptleaend;
-            if (!edits.ContainsKey(beforevent.num))
+            if (!edits.ContainsKey(beforevent.Number))
             {
-                edits.Add(beforevent.num, beforevent);
+                edits.Add(beforevent.Number, beforevent);
             }
         }
         else
@@ -134,13 +134,13 @@ public partial class 刀轨编缉FORNX1872
             {
                 starpoint = ptlaeomed,
                 endpoint = ptleaend,
-                feed = true,
-                shap = NXOpen.CAM.CamPathMotionShapeType.Linear,
-                type = NXOpen.CAM.CamPathMotionType.Departure
+                Feed = true,
+                ShapeType = NXOpen.CAM.CamPathMotionShapeType.Linear,
+                MotionType = NXOpen.CAM.CamPathMotionType.Departure
             };
             evett.pathevent = movelinearevent;
             int nums = eventLines.Aggregate((x, y) => x.Key > y.Key ? x : y).Key;
-            evett.num = nums + 1;
+            evett.Number = nums + 1;
             eventLines.Add(nums + 1, evett);
             adds.Add(nums + 1, evett);
         }
@@ -164,7 +164,7 @@ public partial class 刀轨编缉FORNX1872
     /// raised, and it becomes the start of this entry. When the entry is not below Hight, only the
     /// start point is relinked.
     /// </summary>
-    public void SetLeaStrMoveHei(LoopLea lea, LoopLea beforlea,double Hight, Matrix4x4 mat4, ref Dictionary<int, EVENTLINE> edits,ref Dictionary<int,EVENTLINE> adds)
+    public void SetLeaStrMoveHei(LoopLea lea, LoopLea beforlea,double Hight, NXOpen.Matrix4x4 mat4, ref Dictionary<int, EVENTLINE> edits,ref Dictionary<int,EVENTLINE> adds)
     {
         EVENTLINE stepom = GetLeaFistMove(lea);
         Point3d ptstepom = stepom.linepoi.endpoint;//开始动作前结束点
@@ -172,9 +172,9 @@ public partial class 刀轨编缉FORNX1872
         if (!morehei)
         {
             stepom.linepoi.starpoint = beforlea.endpoi;
-            if (!edits.ContainsKey(stepom.num))
+            if (!edits.ContainsKey(stepom.Number))
             {
-                edits.Add(stepom.num, stepom);
+                edits.Add(stepom.Number, stepom);
             }
             return;
         }
@@ -186,16 +186,16 @@ public partial class 刀轨编缉FORNX1872
         SetEndPoint(movelinearold, TransformPoint(ptleasom, mat4));
         ModifyLinearMotion3(toolPath, movelinearold, stepom.pathevent);
         stepom.linepoi.endpoint = ptleasom;
-        if (!edits.ContainsKey(stepom.num))
+        if (!edits.ContainsKey(stepom.Number))
         {
-            edits.Add(stepom.num, stepom);
+            edits.Add(stepom.Number, stepom);
         }
         if (lea.approach != null)
         {
             lea.approach.linepoi.starpoint = ptleasom;
-            if (!edits.ContainsKey(lea.approach.num))
+            if (!edits.ContainsKey(lea.approach.Number))
             {
-                edits.Add(lea.approach.num, lea.approach);
+                edits.Add(lea.approach.Number, lea.approach);
             }
         }
         else
@@ -211,13 +211,13 @@ public partial class 刀轨编缉FORNX1872
             {
                 starpoint = ptleasom,
                 endpoint = ptstepom,
-                feed = true,
-                shap = NXOpen.CAM.CamPathMotionShapeType.Linear,
-                type = NXOpen.CAM.CamPathMotionType.FirstCut
+                Feed = true,
+                ShapeType = NXOpen.CAM.CamPathMotionShapeType.Linear,
+                MotionType = NXOpen.CAM.CamPathMotionType.FirstCut
             };
             evett.pathevent = movelinearevent;
             int nums = eventLines.Aggregate((x, y) => x.Key > y.Key ? x : y).Key;
-            evett.num = nums + 1;
+            evett.Number = nums + 1;
             lea.approach = evett;
             lea.leaevens.Insert(lea.leaevens.IndexOf(stepom) + 1, evett);
             eventLines.Add(nums + 1, evett);
