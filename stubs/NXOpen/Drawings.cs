@@ -417,8 +417,8 @@ namespace NXOpen.Annotations
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
     public enum LeaderSide { Default, Left, Right, Inferred }
     public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
-    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly }
-    public enum OrdinateLineArrowDisplayOption { None, Arrow }
+    public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly, WithAxisLabel, NoText, Off = None }
+    public enum OrdinateLineArrowDisplayOption { None, Arrow, NoLineOrArrow, NoDimensionLine = None }
     public enum NarrowDisplayOption { None, Leader }
 
     public partial class Annotation : DisplayableObject
@@ -453,7 +453,7 @@ namespace NXOpen.Annotations
 
     public partial class PlaneBuilder : TaggedObject
     {
-        public enum PlaneMethodType { InferFromContext, XyPlane, XzPlane, YzPlane, ModelView }
+        public enum PlaneMethodType { InferFromContext, XyPlane, XzPlane, YzPlane, ModelView, Drawing }
         public PlaneMethodType PlaneMethod { get; set; }
     }
 
@@ -521,7 +521,7 @@ namespace NXOpen.Annotations
 
     public partial class LeaderData : TaggedObject
     {
-        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, None, CrossArrow }
+        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, None, CrossArrow, Dot }
         public double StubSize { get; set; }
         public ArrowheadType Arrowhead { get; set; }
         public LeaderVerticalAttachment VerticalAttachment { get; set; }
