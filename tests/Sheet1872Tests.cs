@@ -151,6 +151,36 @@ public class Sheet1872Tests : IDisposable
     }
 
     [Fact]
+    public void Apply_CopiesTheNcToTheChosenFolder_WhileAUsbDriveCheckEndsAtWmi()
+    {
+        string part = HostRun.CopySample("sheet1872.prt.xml");
+        string target = Path.Combine(Path.GetDirectoryName(part), "out");
+        Directory.CreateDirectory(target);
+        var output = new StringWriter();
+        后处理程式单FORNX1872 sheet = Open(part, output, "SHEET1872");
+        string[] blocks = { "replaceExisting=Toggle=Value=\"0\"", "includeToggle=Toggle=Value=\"0\"", "reverseToggle=Toggle=Value=\"0\"",
+            "addFooterToggle=Toggle=Value=\"0\"", "sameAsToggle=Toggle=Value=\"0\"", "includeCommentsToggle=Toggle=Value=\"1\"",
+            "addHeaderToggle=Toggle=Value=\"0\"", "includeSubfolders=Toggle=Value=\"1\"", "commentBlock=String=Value=\".nc\"",
+            "listBox=ListBox=ListItems=\"MILL_3_AXIS\" SelectedItems=\"MILL_3_AXIS\"", "folderSelector=FolderSelection=Path=\"" + target + "\"" };
+        Blocks(sheet, part, blocks);
+
+        // A folder that is no drive root gets the NC in a folder named after the part; the separator
+        // is a hidden string, so that folder is the chosen one's name, the key and the part name.
+        Assert.True(sheet.apply_cb() == 0, output.ToString());
+        string copied = Directory.GetDirectories(Path.GetDirectoryName(part), "out*").Single(d => d != target);
+        Assert.EndsWith("sheet1872", copied);
+        Assert.Single(Directory.GetFiles(copied, "*SHEET1872*.nc"));
+
+        // A drive root that is not removable is looked up among the optical drives through WMI,
+        // which Mono does not implement: apply shows the failure and stays open.
+        blocks[blocks.Length - 1] = "folderSelector=FolderSelection=Path=\"E:\\NC\"";
+        Blocks(sheet, part, blocks);
+        Assert.Equal(1, sheet.apply_cb());
+        Assert.Contains("NotImplementedException", output.ToString());
+        Assert.Contains("GetListDisk", output.ToString());
+    }
+
+    [Fact]
     public void NcRepeatAndJoin_RunOnPostedNc_UntilTheirHiddenPatterns()
     {
         string part = HostRun.CopySample("sheet1872.prt.xml");
