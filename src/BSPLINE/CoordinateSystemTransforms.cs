@@ -64,10 +64,10 @@ public abstract class CoordinateSystemTransforms
         /// the frame's axes, and Sx, Sy and Sz hold the translation. Xt, Yt and Zt stay 0 and Ss
         /// stays 1.
         /// </summary>
-        public static Matrix4x4 CysGetMat4McsToAbs(NXOpen.CoordinateSystem mcs)
+        public static global::Matrix4x4 CysGetMat4McsToAbs(NXOpen.CoordinateSystem mcs)
         {
             NXOpen.Matrix3x3 m = mcs.Orientation.Element;
-            Matrix4x4 mat4;
+            global::Matrix4x4 mat4;
             mat4.Rxx = m.Xx;
             mat4.Rxy = m.Xy;
             mat4.Rxz = m.Xz;
@@ -109,10 +109,10 @@ public abstract class CoordinateSystemTransforms
         /// Inverse of CysGetMat4McsToAbs. The rotation is transposed, and the translation is minus
         /// the origin projected onto each axis.
         /// </summary>
-        public static Matrix4x4 GetMat4AbsToMcs(NXOpen.CoordinateSystem mcs)
+        public static global::Matrix4x4 GetMat4AbsToMcs(NXOpen.CoordinateSystem mcs)
         {
             NXOpen.Matrix3x3 m = mcs.Orientation.Element;
-            Matrix4x4 mat4;
+            global::Matrix4x4 mat4;
             mat4.Rxx = m.Xx;
             mat4.Rxy = m.Yx;
             mat4.Rxz = m.Zx; 
@@ -150,11 +150,11 @@ public abstract class CoordinateSystemTransforms
         /// The rotation part is the dot products of from_coor's axis rows with to_coor's axis rows.
         /// The translation is the plain difference of the two origins.
         /// </summary>
-        public static Matrix4x4 CysGetMat4CycToCyc(NXOpen.CoordinateSystem from_coor, NXOpen.CoordinateSystem to_coor)
+        public static global::Matrix4x4 CysGetMat4CycToCyc(NXOpen.CoordinateSystem from_coor, NXOpen.CoordinateSystem to_coor)
         {
             NXOpen.Matrix3x3 M1 = from_coor.Orientation.Element;
             NXOpen.Matrix3x3 M2 = to_coor.Orientation.Element;
-            Matrix4x4 mat4 = new Matrix4x4();
+            global::Matrix4x4 mat4 = new global::Matrix4x4();
 
             mat4.Rxx = M1.Xx * M2.Xx + M1.Xy * M2.Xy + M1.Xz * M2.Xz;
             mat4.Rxy = M1.Xx * M2.Yx + M1.Xy * M2.Yy + M1.Xz * M2.Yz;
@@ -178,9 +178,9 @@ public abstract class CoordinateSystemTransforms
         /// <summary>
         /// Identity transform for the absolute frame.
         /// </summary>
-        public static Matrix4x4 CysGetMat4ABS()
+        public static global::Matrix4x4 CysGetMat4ABS()
         {
-            Matrix4x4 mat4;
+            global::Matrix4x4 mat4;
             mat4.Rxx = 1;
             mat4.Rxy = 0;
             mat4.Rxz = 0;
@@ -204,13 +204,13 @@ public abstract class CoordinateSystemTransforms
         /// Builds a rotation-only matrix from the frame's axes against X and Z. Translation stays
         /// zero.
         /// </summary>
-        public static Matrix4x4 CysGetMat4ByXZ(NXOpen.CoordinateSystem from_coor, NXOpen.Vector3d X, NXOpen.Vector3d Z)
+        public static global::Matrix4x4 CysGetMat4ByXZ(NXOpen.CoordinateSystem from_coor, NXOpen.Vector3d X, NXOpen.Vector3d Z)
         {
             NXOpen.Matrix3x3 m = from_coor.Orientation.Element;
             // Y is Z cross X, so X, Y, Z are right-handed when X and Z are perpendicular unit
             // vectors. Parallel inputs give a zero Y.
             NXOpen.Vector3d Y = PointVectorMath.VecCrossVec(Z, X);
-            Matrix4x4 nm = new Matrix4x4();
+            global::Matrix4x4 nm = new global::Matrix4x4();
 
             nm.Rxx = m.Xx * X.X + m.Xy * X.Y + m.Xz * X.Z;
             nm.Rxy = m.Xx * Y.X + m.Xy * Y.Y + m.Xz * Y.Z;
@@ -235,7 +235,7 @@ public abstract class CoordinateSystemTransforms
         /// Row-vector product: each output component is the point dotted with one matrix column,
         /// plus the translation S. Xt, Yt, Zt and Ss are ignored, so no perspective divide happens.
         /// </summary>
-        public static NXOpen.Point3d CysPoi3MultMat4(NXOpen.Point3d poi4, Matrix4x4 mat4)
+        public static NXOpen.Point3d CysPoi3MultMat4(NXOpen.Point3d poi4, global::Matrix4x4 mat4)
         {
             NXOpen.Point3d P;
             P.X = poi4.X * mat4.Rxx + poi4.Y * mat4.Ryx + poi4.Z * mat4.Rzx + mat4.Sx;
