@@ -297,8 +297,8 @@ public partial class 后处理程式单FORNX1872
 
     /// <summary>
     /// The program sheet of the groups gathered by apply_cb: the column titles, then one row per
-    /// group, drawn as notes and lines; the part's job information follows when the style is
-    /// the one named by resource 6160.
+    /// group, drawn as notes and lines; the part's job information follows, unless the style is
+    /// the one named by resource 6160, for which Main asks none.
     /// </summary>
     public void sheel(string name, DialogParams iof)
     {
