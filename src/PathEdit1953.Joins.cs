@@ -84,7 +84,7 @@ public partial class 刀轨编缉FORNX1953
     }
 
     /// <summary>
-    /// Reverses one lead of an alternating area (反转以单粗光模式重排轨迹): its cuts run the other way,
+    /// 反转以单粗光模式重排轨迹: reverses one lead of an alternating area. Its cuts run the other way,
     /// the link before it ends where they now start, an inner lead loses its approach and departure,
     /// and the last lead's departure (made if missing) rises to the area's start height, with the next
     /// area's link re-ended to match. Edited links go to eventLines2 and curveGroups to be redrawn.
@@ -129,7 +129,7 @@ public partial class 刀轨编缉FORNX1953
         {
             List<EVENTLINE> strreps = new List<EVENTLINE>();
             EVENTLINE rep = lea.strreps[0];
-            PathLinearMotion repMotion = path.GetLinearMotion(rep.pathevent);
+            PathLinearMotion repMotion = (PathLinearMotion)GetPathLinearMotion(path, rep.pathevent);
             Point3d repEnd = new Point3d(finish.X, finish.Y, lea.stapoi.Z);
             repMotion.EndPoint = TransformPoint(repEnd, mat4);
             rep.linepoi.endpoint = repEnd;
@@ -140,7 +140,15 @@ public partial class 刀轨编缉FORNX1953
                 lea.stapoi = lea.area.loopcut.areas[areaIndex - 1].endpoi;
                 lea.area.stapoi = lea.area.loopcut.areas[areaIndex - 1].endpoi;
             }
-            PathEvent repEvent = (PathEvent)AddPathLinearMotion(path, repMotion, CamPathToolpathEventLocation.Before, lea.approach.pathevent);
+            PathEvent repEvent;
+            if (lea.approach == null || !le)
+            {
+                repEvent = (PathEvent)AddPathLinearMotion(path, repMotion, CamPathToolpathEventLocation.Before, lea.cuts[0].pathevent);
+            }
+            else
+            {
+                repEvent = (PathEvent)AddPathLinearMotion(path, repMotion, CamPathToolpathEventLocation.Before, lea.approach.pathevent);
+            }
             DeleteSingleEvent(path, rep.pathevent);
             rep.pathevent = repEvent;
             strreps.Add(rep);
@@ -162,7 +170,7 @@ public partial class 刀轨编缉FORNX1953
         {
             List<EVENTLINE> strreps = new List<EVENTLINE>();
             EVENTLINE rep = lea.strreps[0];
-            PathLinearMotion repMotion = path.GetLinearMotion(rep.pathevent);
+            PathLinearMotion repMotion = (PathLinearMotion)GetPathLinearMotion(path, rep.pathevent);
             repMotion.EndPoint = TransformPoint(lea.cuts[lea.cuts.Count - 1].linepoi.endpoint, mat4);
             rep.linepoi.endpoint = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint;
             int leaIndex = lea.area.leas.FindIndex(holder.MatchesTarget);
@@ -206,120 +214,179 @@ public partial class 刀轨编缉FORNX1953
         {
             path.MoveEvent(reversed[i].pathevent, CamPathToolpathEventLocation.After, reversed[i - 1].pathevent);
         }
-        List<LoopArea> areas = lea.area.loopcut.areas;
-        Point3d cutEnd = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint;
         if (single && GetEventLineCount(lea.departure) > 0)
         {
             EVENTLINE departure = lea.departure[0];
-            // A departure below the area's start height rises to it, and the next area's link is
-            // re-ended at that height; one at or above it only follows the new last cut in XY.
-            bool lift = departure.linepoi.endpoint.Z < lea.area.stapoi.Z;
-            PathLinearMotion motion = path.GetLinearMotion(departure.pathevent);
-            Point3d departureEnd = new Point3d(cutEnd.X, cutEnd.Y, lift ? lea.area.stapoi.Z : departure.linepoi.endpoint.Z);
-            motion.EndPoint = TransformPoint(departureEnd, mat4);
-            ModifyPathLinearMotion(path, motion, departure.pathevent);//修改刀位
-            departure.linepoi.endpoint = departureEnd;
-            departure.linepoi.starpoint = cutEnd;
-            lea.endpoi = departureEnd;
-            lea.area.endpoi = departureEnd;
-            int areaIndex = areas.FindIndex(holder.IsTargetArea);
-            if (areaIndex < areas.Count - 1)
+            if (departure.linepoi.endpoint.Z < lea.area.stapoi.Z)
             {
-                LoopLea nextLea = areas[areaIndex + 1].leas[0];
-                if (lift)
+                PathLinearMotion motion = (PathLinearMotion)GetPathLinearMotion(path, departure.pathevent);
+                Point3d cutEnd = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint;
+                Point3d departureEnd = new Point3d(cutEnd.X, cutEnd.Y, lea.area.stapoi.Z);
+                motion.EndPoint = TransformPoint(departureEnd, mat4);
+                ModifyPathLinearMotion(path, motion, departure.pathevent);//修改刀位
+                departure.linepoi.endpoint = departureEnd;
+                departure.linepoi.starpoint = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint;
+                lea.endpoi = departureEnd;
+                lea.area.endpoi = departureEnd;
+                int areaIndex = lea.area.loopcut.areas.FindIndex(holder.IsTargetArea);
+                if (areaIndex < GetLoopAreaCount(lea.area.loopcut.areas) - 1)
                 {
-                    Point3d nextSta = areas[areaIndex + 1].stapoi;
+                    Point3d nextSta = lea.area.loopcut.areas[areaIndex + 1].stapoi;
                     Point3d nextStart = new Point3d(nextSta.X, nextSta.Y, lea.area.stapoi.Z);
+                    LoopLea nextLea = lea.area.loopcut.areas[areaIndex + 1].leas[0];
                     PathLinearMotion nextMotion = path.GetLinearMotion(nextLea.strreps[0].pathevent);
                     nextMotion.EndPoint = TransformPoint(nextStart, mat4);
-                    ModifyPathLinearMotion(path, nextMotion, nextLea.strreps[0].pathevent);
+                    ModifyPathLinearMotion(path, nextMotion, nextLea.strreps[0].pathevent);//修改刀位
                     nextLea.strreps[0].linepoi.endpoint = nextStart;
+                    nextLea.strreps[0].linepoi.starpoint = departure.linepoi.endpoint;
                     nextLea.stapoi = nextStart;
-                    areas[areaIndex + 1].stapoi = nextStart;
+                    lea.area.loopcut.areas[areaIndex + 1].stapoi = nextStart;
+                    List<Curve> chain = new List<Curve>() { nextLea.strreps[0].curve };
+                    if (!curveGroups.Contains(chain))
+                    {
+                        curveGroups.Add(chain);
+                    }
+                    if (!eventLines2.ContainsKey(nextLea.strreps[0].num))
+                    {
+                        eventLines2.Add(nextLea.strreps[0].num, nextLea.strreps[0]);
+                    }
                 }
-                nextLea.strreps[0].linepoi.starpoint = departureEnd;
-                KeepForRedraw(nextLea.strreps[0]);
+            }
+            else
+            {
+                PathLinearMotion motion = path.GetLinearMotion(departure.pathevent);
+                Point3d cutEnd = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint;
+                Point3d departureEnd = new Point3d(cutEnd.X, cutEnd.Y, departure.linepoi.endpoint.Z);
+                motion.EndPoint = TransformPoint(departureEnd, mat4);
+                ModifyPathLinearMotion(path, motion, departure.pathevent);//修改刀位
+                departure.linepoi.endpoint = departureEnd;
+                departure.linepoi.starpoint = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint;
+                lea.endpoi = departureEnd;
+                lea.area.endpoi = departureEnd;
+                int areaIndex = lea.area.loopcut.areas.FindIndex(holder.IsTargetArea);
+                if (areaIndex < lea.area.loopcut.areas.Count - 1)
+                {
+                    LoopLea nextLea = lea.area.loopcut.areas[areaIndex + 1].leas[0];
+                    nextLea.strreps[0].linepoi.starpoint = departureEnd;
+                    List<Curve> chain = new List<Curve>() { nextLea.strreps[0].curve };
+                    if (!curveGroups.Contains(chain))
+                    {
+                        curveGroups.Add(chain);
+                    }
+                    if (!eventLines2.ContainsKey(nextLea.strreps[0].num))
+                    {
+                        eventLines2.Add(nextLea.strreps[0].num, nextLea.strreps[0]);
+                    }
+                }
             }
         }
-        else if (single && lea.area.stapoi.Z > start.Z)
+        else if (single)
         {
-            int areaIndex = areas.FindIndex(holder.IsTargetArea);
-            Point3d departureEnd = new Point3d(cutEnd.X, cutEnd.Y, lea.area.stapoi.Z);
-            if (areaIndex == 0)
+            if (lea.area.stapoi.Z > start.Z)
             {
-                departureEnd.Z -= 0.01;
+                int areaIndex = lea.area.loopcut.areas.FindIndex(holder.IsTargetArea);
+                Point3d cutEnd = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint;
+                Point3d departureEnd = new Point3d(cutEnd.X, cutEnd.Y, lea.area.stapoi.Z);
+                if (areaIndex == 0)
+                {
+                    departureEnd.Z -= 0.01;
+                }
+                //新建退刀
+                PathLinearMotion motion = (PathLinearMotion)CreateLinearMotion(path);
+                motion.EndPoint = TransformPoint(departureEnd, mat4);
+                SetLinearMotionType(motion, CamPathMotionType.Departure);
+                SetCustomFeedrate(motion, true);
+                PathEvent departureEvent = path.AddLinearMotion(motion, CamPathToolpathEventLocation.After, lea.cuts[GetEventLineCount(lea.cuts) - 1].pathevent);
+                EVENTLINE departure = new EVENTLINE();
+                departure.Loop = lea;
+                departure.linepoi = new Linepoint
+                {
+                    starpoint = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint,
+                    endpoint = departureEnd,
+                    feed = true,
+                    shap = CamPathMotionShapeType.Linear,
+                    type = CamPathMotionType.Departure
+                };
+                departure.pathevent = departureEvent;
+                lea.departure.Add(departure);
+                lea.endpoi = departureEnd;
+                lea.area.endpoi = departureEnd;
+                int key = eventLines.Aggregate((x, y) => x.Key > y.Key ? x : y).Key;
+                eventLines.Add(key + 1, departure);
+                eventLines2.Add(key + 1, departure);
+                if (areaIndex < lea.area.loopcut.areas.Count - 1)
+                {
+                    LoopLea nextLea = lea.area.loopcut.areas[areaIndex + 1].leas[0];
+                    Point3d nextSta = nextLea.stapoi;
+                    Point3d nextStart = new Point3d(nextSta.X, nextSta.Y, lea.area.stapoi.Z);
+                    nextLea.stapoi = nextStart;
+                    nextLea.area.stapoi = nextStart;
+                    PathLinearMotion nextMotion = (PathLinearMotion)GetPathLinearMotion(path, nextLea.strreps[0].pathevent);
+                    nextMotion.EndPoint = TransformPoint(nextStart, mat4);
+                    ModifyPathLinearMotion(path, nextMotion, nextLea.strreps[0].pathevent);//修改刀位
+                    nextLea.strreps[0].linepoi.endpoint = nextStart;
+                    nextLea.strreps[0].linepoi.starpoint = departureEnd;
+                    List<Curve> chain = new List<Curve>() { nextLea.strreps[0].curve };
+                    if (!curveGroups.Contains(chain))
+                    {
+                        curveGroups.Add(chain);
+                    }
+                    if (!eventLines2.ContainsKey(nextLea.strreps[0].num))
+                    {
+                        eventLines2.Add(nextLea.strreps[0].num, nextLea.strreps[0]);
+                    }
+                    if (nextLea.approach != null)
+                    {
+                        nextLea.approach.linepoi.starpoint = nextStart;
+                        List<Curve> approachChain = new List<Curve>() { nextLea.approach.curve };
+                        if (!curveGroups.Contains(approachChain))
+                        {
+                            curveGroups.Add(approachChain);
+                        }
+                        if (!eventLines2.ContainsKey(nextLea.approach.num))
+                        {
+                            eventLines2.Add(nextLea.approach.num, nextLea.approach);
+                        }
+                    }
+                    else
+                    {
+                        //新建进刀
+                        PathLinearMotion approachMotion = (PathLinearMotion)CreateLinearMotion(path);
+                        approachMotion.EndPoint = TransformPoint(nextSta, mat4);
+                        SetLinearMotionType(approachMotion, CamPathMotionType.FirstCut);
+                        SetCustomFeedrate(approachMotion, true);
+                        PathEvent approachEvent = (PathEvent)AddPathLinearMotion(path, approachMotion, CamPathToolpathEventLocation.After, nextLea.strreps[0].pathevent);
+                        EVENTLINE approach = new EVENTLINE();
+                        approach.Loop = nextLea;
+                        approach.pathevent = approachEvent;
+                        approach.linepoi = new Linepoint
+                        {
+                            starpoint = nextStart,
+                            endpoint = nextSta,
+                            feed = true,
+                            shap = CamPathMotionShapeType.Linear,
+                            type = CamPathMotionType.FirstCut
+                        };
+                        int nextKey = eventLines.Aggregate((x, y) => x.Key > y.Key ? x : y).Key;
+                        approach.num = nextKey + 1;
+                        nextLea.approach = approach;
+                        eventLines.Add(nextKey + 1, approach);
+                        eventLines2.Add(nextKey + 1, approach);
+                    }
+                }
             }
-            //新建退刀
-            PathLinearMotion motion = (PathLinearMotion)CreateLinearMotion(path);
-            motion.EndPoint = TransformPoint(departureEnd, mat4);
-            SetLinearMotionType(motion, CamPathMotionType.Departure);
-            SetCustomFeedrate(motion, true);
-            PathEvent departureEvent = (PathEvent)AddPathLinearMotion(path, motion, CamPathToolpathEventLocation.After, lea.cuts[GetEventLineCount(lea.cuts) - 1].pathevent);
-            EVENTLINE departure = new EVENTLINE();
-            departure.Loop = lea;
-            departure.linepoi = new Linepoint { starpoint = cutEnd, endpoint = departureEnd, feed = true, shap = CamPathMotionShapeType.Linear, type = CamPathMotionType.Departure };
-            departure.pathevent = departureEvent;
-            lea.departure.Add(departure);
-            lea.endpoi = departureEnd;
-            lea.area.endpoi = departureEnd;
-            int key = eventLines.Keys.Max();
-            eventLines.Add(key + 1, departure);
-            eventLines2.Add(key + 1, departure);
-            if (areaIndex < areas.Count - 1)
+            else
             {
-                LoopLea nextLea = areas[areaIndex + 1].leas[0];
-                Point3d nextSta = nextLea.stapoi;
-                Point3d nextStart = new Point3d(nextSta.X, nextSta.Y, lea.area.stapoi.Z);
-                nextLea.stapoi = nextStart;
-                nextLea.area.stapoi = nextStart;
-                PathLinearMotion nextMotion = path.GetLinearMotion(nextLea.strreps[0].pathevent);
-                nextMotion.EndPoint = TransformPoint(nextStart, mat4);
-                ModifyPathLinearMotion(path, nextMotion, nextLea.strreps[0].pathevent);
-                nextLea.strreps[0].linepoi.endpoint = nextStart;
-                nextLea.strreps[0].linepoi.starpoint = departureEnd;
-                KeepForRedraw(nextLea.strreps[0]);
-                if (nextLea.approach != null)
-                {
-                    nextLea.approach.linepoi.starpoint = nextStart;
-                    KeepForRedraw(nextLea.approach);
-                }
-                else
-                {
-                    //新建进刀
-                    PathLinearMotion approachMotion = (PathLinearMotion)CreateLinearMotion(path);
-                    approachMotion.EndPoint = TransformPoint(nextSta, mat4);
-                    SetLinearMotionType(approachMotion, CamPathMotionType.FirstCut);
-                    SetCustomFeedrate(approachMotion, true);
-                    EVENTLINE approach = new EVENTLINE();
-                    approach.Loop = nextLea;
-                    approach.pathevent = (PathEvent)AddPathLinearMotion(path, approachMotion, CamPathToolpathEventLocation.After, nextLea.strreps[0].pathevent);
-                    approach.linepoi = new Linepoint { starpoint = nextStart, endpoint = nextSta, feed = true, shap = CamPathMotionShapeType.Linear, type = CamPathMotionType.FirstCut };
-                    approach.num = eventLines.Keys.Max() + 1;
-                    nextLea.approach = approach;
-                    eventLines.Add(approach.num, approach);
-                    eventLines2.Add(approach.num, approach);
-                }
+                Point3d cutEnd = lea.cuts[lea.cuts.Count - 1].linepoi.endpoint;
+                lea.endpoi = cutEnd;
+                lea.area.endpoi = cutEnd;
             }
         }
         else
         {
-            lea.endpoi = cutEnd;
-            lea.area.endpoi = cutEnd;
+            lea.endpoi = lea.cuts[GetEventLineCount(lea.cuts) - 1].linepoi.endpoint;
+            lea.area.endpoi = lea.endpoi;
         }
         lea.side = !lea.side;
-    }
-
-    /// <summary>A link or approach that Reverse01 moved: its curve and line are kept to be redrawn.</summary>
-    void KeepForRedraw(EVENTLINE line)
-    {
-        List<Curve> chain = new List<Curve>() { line.curve };
-        if (!curveGroups.Contains(chain))
-        {
-            curveGroups.Add(chain);
-        }
-        if (!eventLines2.ContainsKey(line.num))
-        {
-            eventLines2.Add(line.num, line);
-        }
     }
 }
