@@ -135,7 +135,6 @@ namespace NXOpen.BlockStyler
         public int GetInteger(string name) { object v; return Values.TryGetValue(name, out v) ? Convert.ToInt32(v, CultureInfo.InvariantCulture) : 0; }
         public void SetInteger(string name, int value) { Values[name] = value; }
         public double GetDouble(string name) { object v; return Values.TryGetValue(name, out v) ? Convert.ToDouble(v, CultureInfo.InvariantCulture) : 0; }
-        public void SetDouble(string name, double value) { Values[name] = value; }
         public bool GetLogical(string name) { object v; return Values.TryGetValue(name, out v) && (v is bool ? (bool)v : v as string == "1" || string.Equals(v as string, "true", StringComparison.OrdinalIgnoreCase)); }
         public void SetLogical(string name, bool value) { Values[name] = value; }
         public string[] GetStrings(string name) { object v; return Values.TryGetValue(name, out v) ? (v as string[] ?? Convert.ToString(v).Split('|')) : new string[0]; }
@@ -155,18 +154,14 @@ namespace NXOpen.BlockStyler
 
         internal UIBlock(BlockDialog dialog, XElement e)
         {
-            Dialog = dialog;
             Name = (string)e.Attribute("id") ?? "";
-            Type = (string)e.Attribute("type") ?? "";
             foreach (XAttribute a in e.Attributes())
                 if (a.Name != "id" && a.Name != "type") properties.SetText(a.Name.LocalName, a.Value);
             if (!properties.Values.ContainsKey("Show")) properties.SetLogical("Show", true);
             if (!properties.Values.ContainsKey("Enable")) properties.SetLogical("Enable", true);
         }
 
-        internal BlockDialog Dialog { get; private set; }
         public string Name { get; private set; }
-        public string Type { get; private set; }
         public PropertyList GetProperties() { return properties; }
 
         public string Label { get { return properties.GetString("Label"); } set { properties.SetString("Label", value); } }
@@ -224,7 +219,6 @@ namespace NXOpen.BlockStyler
     {
         internal Enumeration(BlockDialog d, XElement e) : base(d, e) { }
         public string ValueAsString { get { return GetProperties().GetString("Value"); } set { GetProperties().SetString("Value", value); } }
-        public string[] GetEnumMembers() { return GetProperties().GetStrings("Members"); }
         public void SetEnumMembers(string[] members) { GetProperties().SetStrings("Members", members); }
         public bool RetainValue { get; set; }
     }
@@ -244,7 +238,7 @@ namespace NXOpen.BlockStyler
     public partial class DoubleBlock : UIBlock
     {
         internal DoubleBlock(BlockDialog d, XElement e) : base(d, e) { }
-        public double Value { get { return GetProperties().GetDouble("Value"); } set { GetProperties().SetDouble("Value", value); } }
+        public double Value { get { return GetProperties().GetDouble("Value"); } }
     }
 
     public partial class Button : UIBlock { internal Button(BlockDialog d, XElement e) : base(d, e) { } }
@@ -264,7 +258,7 @@ namespace NXOpen.BlockStyler
     public partial class FolderSelection : UIBlock
     {
         internal FolderSelection(BlockDialog d, XElement e) : base(d, e) { }
-        public string Path { get { return GetProperties().GetString("Path"); } set { GetProperties().SetString("Path", value); } }
+        public string Path { get { return GetProperties().GetString("Path"); } }
     }
 
     public partial class ListBox : UIBlock

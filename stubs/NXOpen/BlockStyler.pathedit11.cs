@@ -31,9 +31,8 @@ namespace NXOpen.BlockStyler
 
         internal readonly Dictionary<string, object> Data = new Dictionary<string, object>();
         internal readonly Dictionary<int, string> Columns = new Dictionary<int, string>();
-        internal Node(Tree tree, string text) { Tree = tree; DisplayText = text; }
+        internal Node(string text) { DisplayText = text; }
 
-        internal Tree Tree { get; private set; }
         internal Node Parent { get; set; }
         public string DisplayText { get; set; }
         public string DisplayIcon { get; set; }
@@ -41,7 +40,6 @@ namespace NXOpen.BlockStyler
         public bool Expanded { get; private set; }
         public DataContainer GetNodeData() { return new DataContainer(Data); }
         public void SetColumnDisplayText(int columnID, string text) { Columns[columnID] = text; }
-        public string GetColumnDisplayText(int columnID) { string s; return Columns.TryGetValue(columnID, out s) ? s : ""; }
         public void Expand(ExpandOption option) { Expanded = option == ExpandOption.Expand || (option == ExpandOption.Toggle && !Expanded); }
         public void ScrollTo(int columnID, Scroll scroll) { }
     }
@@ -49,7 +47,6 @@ namespace NXOpen.BlockStyler
     public partial class Tree : UIBlock
     {
         public enum NodeInsertOption { First, Last, AlwaysFirst, AlwaysLast, Sort }
-        public enum ColumnResizePolicy { ResizeWithContents, ResizeWithTree, ConstantWidth }
         public delegate void OnSelectCallback(Tree tree, Node node, int columnID, bool selected);
 
         OnSelectCallback onSelect;
@@ -61,7 +58,7 @@ namespace NXOpen.BlockStyler
         public void SetOnSelectHandler(OnSelectCallback cb) { onSelect = cb; }
         public int InsertColumn(int columnID, string columnTitle, int columnWidth) { ColumnTitles.Insert(Math.Min(columnID, ColumnTitles.Count), columnTitle); return columnID; }
 
-        public Node CreateNode(string displayText) { return new Node(this, displayText); }
+        public Node CreateNode(string displayText) { return new Node(displayText); }
 
         /// <summary>Inserts under parent (null: at the top), first or last among its siblings.</summary>
         public void InsertNode(Node node, Node parentNode, Node afterNode, NodeInsertOption option)

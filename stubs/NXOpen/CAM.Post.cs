@@ -206,11 +206,6 @@ namespace NXOpen.CAM
         readonly CAMObject owner;
         internal Notes(CAMObject owner) { this.owner = owner; }
         public string[] GetText() { return owner.Element.Elements("note").Select(e => e.Value).ToArray(); }
-        public void SetText(string[] lines)
-        {
-            owner.Element.Elements("note").Remove();
-            foreach (string l in lines) owner.Element.Add(new XElement("note", l));
-        }
     }
 }
 

@@ -18,7 +18,7 @@ namespace NXOpen
         {
             get
             {
-                if (camSetup == null && Document.Root.Element("cam") != null) camSetup = new NXOpen.CAM.CAMSetup(this, Document.Root.Element("cam"));
+                if (camSetup == null && Document.Root.Element("cam") != null) camSetup = new NXOpen.CAM.CAMSetup(Document.Root.Element("cam"));
                 return camSetup;
             }
         }
@@ -46,14 +46,12 @@ namespace NXOpen.CAM
     {
         public enum View { ProgramOrder, MachineTool, Geometry, MachineMethod }
 
-        internal CAMSetup(Part part, XElement cam) : base(cam)
+        internal CAMSetup(XElement cam) : base(cam)
         {
-            OwnerPart = part;
             CAMGroupCollection = new NCGroupCollection(this);
             CAMOperationCollection = new OperationCollection(this);
         }
 
-        internal Part OwnerPart { get; private set; }
         public NCGroupCollection CAMGroupCollection { get; private set; }
         public OperationCollection CAMOperationCollection { get; private set; }
 

@@ -69,8 +69,7 @@ namespace NXOpen.CAM
 
     public partial class CAMSetup
     {
-        CAMObject[] buffer = new CAMObject[0];
-        public void BufferObjects(View view, CAMObject[] objects) { buffer = objects; }
+        public void BufferObjects(View view, CAMObject[] objects) { }
 
         /// <summary>Pastes a copy of each given object before, after or inside the target (as MoveObjects places them).</summary>
         public CAMObject[] CopyObjects(View view, CAMObject[] objects, CAMObject target, Paste paste)

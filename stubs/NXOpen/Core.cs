@@ -14,10 +14,8 @@ namespace NXOpen
 
     public class NXException : ApplicationException
     {
-        public NXException(string message) : base(message) { }
         public NXException(int errorCode, string message) : base(message) { ErrorCode = errorCode; }
         public int ErrorCode { get; private set; }
-        public static NXException Create(int errorCode) { return new NXException(errorCode, "NX error " + errorCode); }
     }
 
     /// <summary>What the host runner tells the stand-in: where the plug-in lies, the user's actions.</summary>
@@ -120,13 +118,7 @@ namespace NXOpen
         public void SetDoubles(string name, IEnumerable<double> v) { Set(name, Model.Text(v)); }
     }
 
-    public interface INXObject
-    {
-        Tag Tag { get; }
-        string Name { get; }
-    }
-
-    public partial class NXObject : TaggedObject, INXObject
+    public partial class NXObject : TaggedObject
     {
         public NXObject(XElement element) : base(element) { }
 
@@ -153,7 +145,7 @@ namespace NXOpen
         public bool IsBlanked { get { return GetBool("blanked"); } }
         public void Blank() { Set("blanked", "1"); }
         public void Unblank() { Set("blanked", null); }
-        public int Layer { get { return GetInt("layer", 1); } set { Set("layer", value); } }
+        public int Layer { get { return GetInt("layer", 1); } }
         public int Color { get { return GetInt("color", 1); } set { Set("color", value); } }
         public void Highlight() { }
         public void Unhighlight() { }
@@ -174,12 +166,6 @@ namespace NXOpen
         public double X, Y, Z;
         public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public override string ToString() { return "(" + X + ", " + Y + ", " + Z + ")"; }
-    }
-
-    public struct Point2d
-    {
-        public double X, Y;
-        public Point2d(double x, double y) { X = x; Y = y; }
     }
 
     public struct Vector3d

@@ -130,12 +130,6 @@ namespace NXOpen
         public NXOpen.Drafting.DraftingApplicationManager DraftingManager { get { return draftingManager ?? (draftingManager = new NXOpen.Drafting.DraftingApplicationManager(this)); } }
     }
 
-    public partial class Builder
-    {
-        public NXObject GetCommittedObject() { return committed; }
-        internal NXObject committed;
-    }
-
     public partial class FontCollection
     {
         public enum Type { Nx, Standard }
@@ -224,7 +218,6 @@ namespace NXOpen.Drawings
     public partial class DrawingSheet : DisplayableObject
     {
         public DrawingSheet(XElement e) : base(e) { }
-        public void Open() { OwningPart.MakeCurrentSheet(Element); }
     }
 
     public partial class DraftingDrawingSheet : DrawingSheet { public DraftingDrawingSheet(XElement e) : base(e) { } }
@@ -382,7 +375,7 @@ namespace NXOpen.Drawings
             Point3d p = Placement.Placement.PickPoint;
              XElement e = part.AddToSheet(new XElement("draftingview", new XAttribute("kind", Kind), new XAttribute("origin", Model.Text(new[] { p.X, p.Y, p.Z })),
                 new XAttribute("scale", Model.S(Style.ViewStyleGeneral.Scale.Numerator / Style.ViewStyleGeneral.Scale.Denominator))));
-            return committed = Kind == "base" ? (NXObject)new BaseView(e) : new ProjectedView(e);
+            return Kind == "base" ? (NXObject)new BaseView(e) : new ProjectedView(e);
         }
     }
 
@@ -476,7 +469,6 @@ namespace NXOpen.Annotations
         public double GeneralTextSize { get; set; } = 3.5;
         public double GeneralTextAspectRatio { get; set; } = 1;
         public double GeneralTextCharSpaceFactor { get; set; } = 1;
-        public LineWidth GeneralTextLineWidth { get; set; }
     }
 
     public partial class StyleBuilder : TaggedObject { public LetteringStyleBuilder LetteringStyle { get; } = new LetteringStyleBuilder(); }
@@ -485,7 +477,6 @@ namespace NXOpen.Annotations
     {
         public string[] Text { get; private set; } = new string[0];
         public void SetText(string[] lines) { Text = lines; }
-        public string[] GetText() { return Text; }
     }
 
     public partial class TextWithEditControlsBuilder : TaggedObject { public TextWithSymbolsBuilder TextBlock { get; } = new TextWithSymbolsBuilder(); }
@@ -515,7 +506,7 @@ namespace NXOpen.Annotations
             n.Set("size", s.GeneralTextSize);
             n.Set("font", s.GeneralTextFont);
             if (s.GeneralTextColor != null) n.Set("color", s.GeneralTextColor.Index);
-            return committed = n;
+            return n;
         }
     }
 
@@ -551,13 +542,13 @@ namespace NXOpen.Annotations
         {
             CustomSymbol s = new CustomSymbol(part.AddToSheet(new XElement("symbol", new XAttribute("name", SymbolName ?? ""))));
             s.AnnotationOrigin = Origin.Origin.PickPoint;
-            return committed = s;
+            return s;
         }
     }
 
     public partial class DraftingCustomSymbolBuilder : BaseCustomSymbolBuilder { internal DraftingCustomSymbolBuilder(BasePart part) : base(part) { } }
 
-    public partial class SmashCustomSymbolBuilder : Builder { public CustomSymbol Symbol { get; set; } }
+    public partial class SmashCustomSymbolBuilder : Builder { public SelectDisplayableObjectList Symbol { get { return SmashSymbol; } } }
 
     public partial class CustomSymbolCollection
     {

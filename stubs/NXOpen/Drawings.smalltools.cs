@@ -16,13 +16,11 @@ namespace NXOpen
 
     public partial class Part
     {
-        public PlotManager PlotManager { get { return new PlotManager(this); } }
+        public PlotManager PlotManager { get { return new PlotManager(); } }
     }
 
     public partial class PlotManager
     {
-        readonly Part part;
-        internal PlotManager(Part part) { this.part = part; }
         public PrintPDFBuilder CreatePrintPdfbuilder() { return new PrintPDFBuilder(); }
     }
 

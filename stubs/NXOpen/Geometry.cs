@@ -56,9 +56,7 @@ namespace NXOpen
         public static double[] Cross(double[] a, double[] b) { return new[] { a[1] * b[2] - a[2] * b[1], a[2] * b[0] - a[0] * b[2], a[0] * b[1] - a[1] * b[0] }; }
         public static double[] Unit(double[] a) { double l = Math.Sqrt(Dot(a, a)); return new[] { a[0] / l, a[1] / l, a[2] / l }; }
         public static double[] Of(Point3d p) { return new[] { p.X, p.Y, p.Z }; }
-        public static double[] Of(Vector3d v) { return new[] { v.X, v.Y, v.Z }; }
         public static Point3d P(double[] a) { return new Point3d(a[0], a[1], a[2]); }
-        public static Vector3d V(double[] a) { return new Vector3d(a[0], a[1], a[2]); }
 
         /// <summary>The rows X, Y, Z of a frame given by its X and Y directions (made orthonormal).</summary>
         public static double[][] Frame(double[] x, double[] y)
@@ -150,7 +148,6 @@ namespace NXOpen
     public partial class Body
     {
         public Face[] GetFaces() { return Element.Elements("face").Select(Model.Wrap<Face>).ToArray(); }
-        public Edge[] GetEdges() { return Element.Descendants("edge").Select(Model.Wrap<Edge>).ToArray(); }
 
         /// <summary>The features named by the body's feature attribute, found in its part.</summary>
         public Feature[] GetFeatures()
@@ -210,9 +207,7 @@ namespace NXOpen
 
     public partial class Xform
     {
-        public Point3d Origin { get { return Geom.P(GetDoubles("origin")); } }
         public Matrix3x3 Orientation { get { double[] d = GetDoubles("matrix"); return Geom.Matrix(new[] { new[] { d[0], d[1], d[2] }, new[] { d[3], d[4], d[5] }, new[] { d[6], d[7], d[8] } }); } }
-        public double Scale { get { return GetDouble("scale", 1); } }
     }
 
     public partial class XformCollection
@@ -290,7 +285,6 @@ namespace NXOpen
         internal readonly List<NXObject> Objects = new List<NXObject>();
         public bool Add(NXObject selection) { if (Objects.Contains(selection)) return false; Objects.Add(selection); return true; }
         public bool Add(NXObject[] objects) { bool added = false; foreach (NXObject o in objects) added |= Add(o); return added; }
-        public NXObject[] GetArray() { return Objects.ToArray(); }
     }
 
     public partial class SelectionIntentRule { }
@@ -400,17 +394,15 @@ namespace NXOpen.Features
     {
         readonly BasePart part;
         internal BaseFeatureCollection(BasePart part) { this.part = part; }
-        public MoveObjectBuilder CreateMoveObjectBuilder(MoveObject moveObject) { return new MoveObjectBuilder(part); }
+        public MoveObjectBuilder CreateMoveObjectBuilder(MoveObject moveObject) { return new MoveObjectBuilder(); }
         public WaveLinkBuilder CreateWaveLinkBuilder(Feature feature) { return new WaveLinkBuilder(part); }
     }
 
     /// <summary>Move Object: with the CSYS-to-CSYS option, Commit carries the objects from FromCsys onto ToCsys.</summary>
     public partial class MoveObjectBuilder : Builder
     {
-        readonly BasePart part;
-        internal MoveObjectBuilder(BasePart part)
+        internal MoveObjectBuilder()
         {
-            this.part = part;
             TransformMotion = new NXOpen.GeometricUtilities.ModlMotion();
             ObjectToMoveObject = new SelectNXObjectList();
         }
@@ -519,7 +511,6 @@ namespace NXOpen.BlockStyler
     {
         internal FaceCollector(BlockDialog d, XElement e) : base(d, e) { }
         public TaggedObject[] GetSelectedObjects() { return GetProperties().GetTaggedObjectVector("SelectedObjects"); }
-        public void SetSelectedObjects(TaggedObject[] objects) { GetProperties().SetTaggedObjectVector("SelectedObjects", objects); }
     }
 
     public partial class BlockDialog : TransientObject { }

@@ -197,7 +197,7 @@ namespace NXOpen.Drafting
                 part.AddToSheet(copy);
                 last = Model.Wrap(copy);
             }
-            return committed = last;
+            return last;
         }
     }
 }

@@ -64,9 +64,9 @@ namespace NXOpen
         public Curve[] ToArray() { return part.Section("curves").Elements().Select(e => (Curve)Model.WrapAs(e, x => new Curve(x))).ToArray(); }
     }
 
-    public partial class TaggedObjectCollection : IEnumerable
+    public abstract partial class TaggedObjectCollection : IEnumerable
     {
-        public virtual IEnumerator GetEnumerator() { return new TaggedObject[0].GetEnumerator(); }
+        public abstract IEnumerator GetEnumerator();
     }
 }
 

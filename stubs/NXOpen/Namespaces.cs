@@ -1,25 +1,15 @@
 // Stand-in for NX Open: the namespaces the plug-in names, each marked so that its using stands.
-namespace NXOpen.Annotations { public static class NamespaceMarker { } }
-namespace NXOpen.Assemblies { public static class NamespaceMarker { } }
 namespace NXOpen.Base { public static class NamespaceMarker { } }
 namespace NXOpen.BlockStyler.UI { public static class NamespaceMarker { } }
 namespace NXOpen.CAF { public static class NamespaceMarker { } }
-namespace NXOpen.CAM.FBM { public static class NamespaceMarker { } }
 namespace NXOpen.CAM.MillingOperations { public static class NamespaceMarker { } }
-namespace NXOpen.Display { public static class NamespaceMarker { } }
-namespace NXOpen.Drafting { public static class NamespaceMarker { } }
-namespace NXOpen.Drawings { public static class NamespaceMarker { } }
 namespace NXOpen.Facet { public static class NamespaceMarker { } }
-namespace NXOpen.Features { public static class NamespaceMarker { } }
 namespace NXOpen.Gateway { public static class NamespaceMarker { } }
-namespace NXOpen.GeometricUtilities { public static class NamespaceMarker { } }
-namespace NXOpen.Layer { public static class NamespaceMarker { } }
 namespace NXOpen.Machining { public static class NamespaceMarker { } }
 namespace NXOpen.MenuBar { public static class NamespaceMarker { } }
 namespace NXOpen.Motion { public static class NamespaceMarker { } }
 namespace NXOpen.PMI { public static class NamespaceMarker { } }
 namespace NXOpen.Positioning { public static class NamespaceMarker { } }
-namespace NXOpen.Preferences { public static class NamespaceMarker { } }
 namespace NXOpen.Routing { public static class NamespaceMarker { } }
 namespace NXOpen.SIM { public static class NamespaceMarker { } }
 namespace NXOpen.Scenario3D { public static class NamespaceMarker { } }

@@ -32,10 +32,8 @@ namespace NXOpen
             return Environment.GetEnvironmentVariable(name) ?? "";
         }
 
-        int nextMark;
-        public UndoMarkId SetUndoMark(MarkVisibility visibility, string name) { return new UndoMarkId { Value = ++nextMark }; }
+        public UndoMarkId SetUndoMark(MarkVisibility visibility, string name) { return new UndoMarkId(); }
         public void DeleteUndoMark(UndoMarkId mark, string name) { }
-        public int UpdateManagerDoUpdate(UndoMarkId mark) { return 0; }
         public void ApplicationSwitchImmediate(string application) { }
     }
 
@@ -43,9 +41,7 @@ namespace NXOpen
     {
         public bool IsOpen { get; private set; }
         public void Open() { IsOpen = true; }
-        public void Close() { IsOpen = false; }
         public void WriteLine(string line) { Host.Out.WriteLine(line); }
-        public void WriteFullline(string line) { Host.Out.WriteLine(line); }
     }
 
     public partial class PartCollection : IEnumerable<BasePart>
@@ -53,15 +49,12 @@ namespace NXOpen
         readonly List<BasePart> parts = new List<BasePart>();
 
         public Part Work { get; private set; }
-        public Part Display { get; private set; }
-        public BasePart BaseWork { get { return Work; } }
-        public BasePart BaseDisplay { get { return Display; } }
 
-        /// <summary>Opens a part file (the XML the stand-in keeps) and makes it the work and display part.</summary>
+        /// <summary>Opens a part file (the XML the stand-in keeps) and makes it the work part.</summary>
         public Part OpenWork(string fileName)
         {
             Part p = Open(fileName);
-            Work = Display = p;
+            Work = p;
             return p;
         }
 
@@ -75,9 +68,6 @@ namespace NXOpen
             parts.Add(p);
             return p;
         }
-
-        public void SetWork(Part p) { Work = p; }
-        public void SetDisplay(Part p) { Display = p; }
 
         public IEnumerator<BasePart> GetEnumerator() { return parts.GetEnumerator(); }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
@@ -123,7 +113,6 @@ namespace NXOpen
 
     public partial class PartSaveStatus : IDisposable
     {
-        public int NumberUnsavedParts { get { return 0; } }
         public void Dispose() { }
     }
 }

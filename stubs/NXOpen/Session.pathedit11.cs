@@ -8,16 +8,11 @@ namespace NXOpen
 {
     public partial class Session
     {
-        public struct UndoMarkId
-        {
-            internal int Value;
-            public static implicit operator UndoMarkId(int mark) { return new UndoMarkId { Value = mark }; }
-            public static implicit operator int(UndoMarkId mark) { return mark.Value; }
-        }
+        public struct UndoMarkId { }
 
         Update updateManager;
         public Update UpdateManager { get { return updateManager ?? (updateManager = new Update()); } }
-        public UndoMarkId NewestVisibleUndoMark { get { return new UndoMarkId { Value = nextMark }; } }
+        public UndoMarkId NewestVisibleUndoMark { get { return new UndoMarkId(); } }
     }
 
     public partial class Update

@@ -17,7 +17,6 @@ namespace NXOpen.UF
         public UFUiOnt UiOnt { get; } = new UFUiOnt();
         public UFParam Param { get; } = new UFParam();
         public UFVec3 Vec3 { get; } = new UFVec3();
-        public UFMtx3 Mtx3 { get; } = new UFMtx3();
         public UFMtx4 Mtx4 { get; } = new UFMtx4();
         public UFModl Modl { get; } = new UFModl();
         public UFDisp Disp { get; } = new UFDisp();
@@ -26,17 +25,6 @@ namespace NXOpen.UF
         public UFDraw Draw { get; } = new UFDraw();
         public UFView View { get; } = new UFView();
         public UFUi Ui { get; } = new UFUi();
-        public UFSetup Setup { get; } = new UFSetup();
-        public UFNcgroup Ncgroup { get; } = new UFNcgroup();
-        public UFOper Oper { get; } = new UFOper();
-        public UFClsf Clsf { get; } = new UFClsf();
-        public UFPath Path { get; } = new UFPath();
-        public UFCsys Csys { get; } = new UFCsys();
-        public UFTrns Trns { get; } = new UFTrns();
-        public UFSo So { get; } = new UFSo();
-        public UFEval Eval { get; } = new UFEval();
-        public UFCurve Curve { get; } = new UFCurve();
-        public UFTool Tool { get; } = new UFTool();
     }
 
     public partial class UFUf
@@ -80,7 +68,6 @@ namespace NXOpen.UF
 
     public partial class UFParam { }
     public partial class UFVec3 { }
-    public partial class UFMtx3 { }
     public partial class UFMtx4 { }
     public partial class UFModl { }
     public partial class UFDisp { }
@@ -89,17 +76,6 @@ namespace NXOpen.UF
     public partial class UFDraw { }
     public partial class UFView { }
     public partial class UFUi { }
-    public partial class UFSetup { }
-    public partial class UFNcgroup { }
-    public partial class UFOper { }
-    public partial class UFClsf { }
-    public partial class UFPath { }
-    public partial class UFCsys { }
-    public partial class UFTrns { }
-    public partial class UFSo { }
-    public partial class UFEval { }
-    public partial class UFCurve { }
-    public partial class UFTool { }
 }
 
 namespace NXOpen

@@ -10,6 +10,5 @@ namespace NXOpen.UF
     public static class UFConstants
     {
         public const int UF_UI_SEL_ACCEPT = 1;
-        public const int UF_UI_SEL_REJECT = 2;
     }
 }

@@ -32,7 +32,5 @@ namespace NXOpen
                 return int.Parse(Host.Actions.Dequeue().Substring(7));
             return 1;
         }
-
-        public int Show(string title, DialogType type, string[] messages) { return Show(title, type, string.Join(Environment.NewLine, messages)); }
     }
 }
