@@ -60,10 +60,10 @@ namespace NXOpen.CAM
                 string lastFeed = null;
                 foreach (PathMotion m in op.GetPath().Motions)
                 {
-                    string g = m.Type == CamPathMotionType.Rapid ? "G0" : m.Shape == CamPathMotionShapeType.Linear ? "G1" : m.Direction == CamPathDir.Clockwise ? "G2" : "G3";
+                    string g = m.MotionType == CamPathMotionType.Rapid ? "G0" : m.Shape == CamPathMotionShapeType.Linear ? "G1" : m.Direction == CamPathDir.Clockwise ? "G2" : "G3";
                     string line = g + " X" + F(m.EndPoint.X) + " Y" + F(m.EndPoint.Y) + " Z" + F(m.EndPoint.Z);
                     if (m.Shape != CamPathMotionShapeType.Linear) line += " I" + F(m.ArcCenter.X - m.StartPoint.X) + " J" + F(m.ArcCenter.Y - m.StartPoint.Y);
-                    if (m.Type != CamPathMotionType.Rapid && F(m.Feed) != lastFeed) { lastFeed = F(m.Feed); line += " F" + lastFeed; }
+                    if (m.MotionType != CamPathMotionType.Rapid && F(m.Feed) != lastFeed) { lastFeed = F(m.Feed); line += " F" + lastFeed; }
                     nc.AppendLine(line);
                 }
                 nc.AppendLine("M05");
@@ -86,7 +86,7 @@ namespace NXOpen.CAM
                 cl.AppendLine("FEDRAT/MMPM," + F(op.GetDouble("feed")));
                 foreach (PathMotion m in op.GetPath().Motions)
                 {
-                    if (m.Type == CamPathMotionType.Rapid) cl.AppendLine("RAPID");
+                    if (m.MotionType == CamPathMotionType.Rapid) cl.AppendLine("RAPID");
                     Point3d p = m.EndPoint;
                     cl.AppendLine("GOTO/" + F(p.X) + "," + F(p.Y) + "," + F(p.Z) + ",0.0000000,0.0000000,1.0000000");
                     cl.AppendLine("$$ X: " + F(p.X) + " Y: " + F(p.Y) + " Z: " + F(p.Z));

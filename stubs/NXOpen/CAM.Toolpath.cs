@@ -94,7 +94,6 @@ namespace NXOpen.CAM
         public CamPathDir Direction { get; set; } = CamPathDir.CounterClockwise;
         public double NumberOfRevolutions { get; set; } = 1;
 
-        internal CamPathMotionType Type { get { return MotionType; } }
         internal CamPathMotionShapeType Shape { get { return this is PathHelixMotion ? CamPathMotionShapeType.Helix : this is PathCircularMotion ? CamPathMotionShapeType.Circular : CamPathMotionShapeType.Linear; } }
 
         public void GetFeedrate(out double value, out CamPathFeedUnitType unit) { value = Feed; unit = FeedUnit; }

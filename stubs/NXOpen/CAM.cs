@@ -115,7 +115,7 @@ namespace NXOpen.CAM
         }
     }
 
-    public partial class NCGroupCollection : IEnumerable<NCGroup>
+    public partial class NCGroupCollection
     {
         public enum UseDefaultName { False, True }
 
@@ -136,12 +136,9 @@ namespace NXOpen.CAM
             parent.Element.Add(e);
             return (NCGroup)Model.Wrap(e);
         }
-
-        public IEnumerator<NCGroup> GetEnumerator() { return setup.All.Where(x => x.Name != "operation").Select(x => (NCGroup)Model.Wrap(x)).GetEnumerator(); }
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public partial class OperationCollection : IEnumerable<Operation>
+    public partial class OperationCollection
     {
         readonly CAMSetup setup;
         internal OperationCollection(CAMSetup setup) { this.setup = setup; }
@@ -152,8 +149,5 @@ namespace NXOpen.CAM
             if (e == null) throw new NXException(3515000, "No object found with this name: " + name);
             return (Operation)Model.Wrap(e);
         }
-
-        public IEnumerator<Operation> GetEnumerator() { return setup.All.Where(x => x.Name == "operation").Select(x => (Operation)Model.Wrap(x)).GetEnumerator(); }
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 }

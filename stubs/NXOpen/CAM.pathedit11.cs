@@ -19,11 +19,6 @@ namespace NXOpen.CAM
         internal MillOrientGeomBuilder(NCGroup geometry) : base(geometry) { }
     }
 
-    public partial class NCGroupCollection
-    {
-        public MillOrientGeomBuilder CreateMillOrientGeomBuilder(NCGroup geometry) { return new MillOrientGeomBuilder(geometry); }
-    }
-
     public partial class OperationTransformBuilder : Builder
     {
         public enum Motion { Translate, Rotate, Mirror }
@@ -49,11 +44,7 @@ namespace NXOpen.CAM
             foreach (CAMObject o in objects)
                 for (int i = 0; i < NumOfCopyInstance; i++)
                 {
-                    XElement copy = new XElement(o.Element);
-                    XElement root = o.Element.Document != null ? o.Element.Document.Root : o.Element.AncestorsAndSelf().Last();
-                    string name = o.Name + "_COPY";
-                    for (int n = 1; root.Descendants().Any(x => (string)x.Attribute("name") == name); n++) name = o.Name + "_COPY_" + n;
-                    copy.SetAttributeValue("name", name);
+                    XElement copy = CAMSetup.CopyOf(o);
                     o.Element.AddAfterSelf(copy);
                     made.Add(Model.Wrap(copy));
                 }
@@ -77,10 +68,26 @@ namespace NXOpen.CAM
             foreach (CAMObject o in objects.Reverse())
             {
                 o.Element.Remove();
-                if (paste == Paste.Before) group.Element.AddBeforeSelf(o.Element);
-                else if (paste == Paste.After) group.Element.AddAfterSelf(o.Element);
-                else group.Element.AddFirst(o.Element);
+                Place(o.Element, group, paste);
             }
+        }
+
+        static void Place(XElement e, CAMObject target, Paste paste)
+        {
+            if (paste == Paste.Before) target.Element.AddBeforeSelf(e);
+            else if (paste == Paste.After) target.Element.AddAfterSelf(e);
+            else target.Element.AddFirst(e);
+        }
+
+        /// <summary>A copy of the object's element named NAME_COPY, else NAME_COPY_1, NAME_COPY_2, ... (the first name free in the part).</summary>
+        internal static XElement CopyOf(CAMObject o)
+        {
+            XElement copy = new XElement(o.Element);
+            XElement root = o.Element.Document != null ? o.Element.Document.Root : o.Element.AncestorsAndSelf().Last();
+            string name = o.Name + "_COPY";
+            for (int n = 1; root.Descendants().Any(x => (string)x.Attribute("name") == name); n++) name = o.Name + "_COPY_" + n;
+            copy.SetAttributeValue("name", name);
+            return copy;
         }
 
         public void ApproveObjects(CAMObject[] objects) { foreach (CAMObject o in objects) o.Set("approved", "1"); }

@@ -3,7 +3,7 @@
 // copy/paste buffer and tool path divide, extracted edges and points on edges,
 // attributes set by the builder's Commit.
 // No new part file elements: a modified motion rewrites its <motion> element (CAM.Toolpath.cs),
-// a copied operation is a sibling <operation> element named <name>_COPY (as OperationTransformBuilder).
+// a copied operation is a sibling <operation> element named as OperationTransformBuilder names its copies.
 using System.Linq;
 using System.Xml.Linq;
 
@@ -76,9 +76,8 @@ namespace NXOpen.CAM
         {
             return objects.Select(o =>
             {
-                XElement copy = new XElement(o.Element);
-                copy.SetAttributeValue("name", o.Name + "_COPY");
-                if (paste == Paste.Before) target.Element.AddBeforeSelf(copy); else if (paste == Paste.After) target.Element.AddAfterSelf(copy); else target.Element.AddFirst(copy);
+                XElement copy = CopyOf(o);
+                Place(copy, target, paste);
                 return (CAMObject)Model.Wrap(copy);
             }).ToArray();
         }

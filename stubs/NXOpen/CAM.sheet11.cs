@@ -2,7 +2,7 @@
 // UF and block calls the FORNX11 program sheet makes. Part-file data read here:
 //   <operation partstock="0.2" floorstock="0" wallstock="0" cutcom="0|1" stepover="1" topoffset="0" bottomoffset="0"
 //              gouges="0">            stock, cutter compensation, the cycle's stepover, hole offsets, gouges found
-//     <hole><attr title="..." value="10"/></hole>   a hole feature of a drilling operation with its attributes
+//     <hole><attribute title="..." value="10"/></hole>   a hole feature of a drilling operation with its attributes
 //     <member name="..."/>            an object its wall geometry collects (face milling)
 //   </operation>
 //   <geometry class="mcs" fixture="1" origin="x y z" xdir= ydir=/>   an MCS with its fixture offset
@@ -207,7 +207,7 @@ namespace NXOpen.CAM.FBM
         /// <summary>The feature's attribute of that title; NX throws when the feature has none.</summary>
         public double GetAttributeDoubleValue(string title)
         {
-            XElement a = element.Elements("attr").FirstOrDefault(x => (string)x.Attribute("title") == title);
+            XElement a = element.Elements("attribute").FirstOrDefault(x => (string)x.Attribute("title") == title);
             if (a == null) throw new NXException(512008, "The attribute " + title + " was not found");
             return Model.D((string)a.Attribute("value"));
         }

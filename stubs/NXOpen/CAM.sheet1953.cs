@@ -1,6 +1,5 @@
 // Stand-in for NX Open: members the FORNX1953 program sheet calls beside CAM.sheet11.cs's operation
-// builders (a hole machining builder's holes as its FBM feature geometry), the curves as a collection
-// and the hidden-line names of the drafting view style.
+// builders (a hole machining builder's holes as its FBM feature geometry) and the hidden-line names of the drafting view style.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,15 +19,6 @@ namespace NXOpen.CAM.FBM
     public partial class FeatureSet
     {
         public Feature FirstFeature { get { return GetFeature(); } }
-    }
-}
-
-namespace NXOpen
-{
-    public partial class CurveCollection : IEnumerable<Curve>
-    {
-        public IEnumerator<Curve> GetEnumerator() { return part.Section("curves").Elements().ToList().Select(e => Model.WrapAs(e, x => new Curve(x))).GetEnumerator(); }
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 }
 

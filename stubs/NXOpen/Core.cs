@@ -153,12 +153,11 @@ namespace NXOpen
     }
 
     /// <summary>A builder keeps what callers set; Commit creates or changes the object.</summary>
-    public partial class Builder : IDisposable
+    public partial class Builder
     {
         public NXObject Commit() { return CommitObject(); }
         protected virtual NXObject CommitObject() { return null; }
         public void Destroy() { }
-        public void Dispose() { }
     }
 
     public struct Point3d

@@ -1,6 +1,6 @@
 // Stand-in for NX Open: the members of the operation builders, orient geometry builder, gouge
 // check and hole features that the 1980 program sheet calls beyond CAM.sheet11.cs (whose part-file
-// data it reads: hole features as <hole><attr title= value=/></hole> under an operation).
+// data it reads: hole features as <hole><attribute title= value=/></hole> under an operation).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,9 +56,7 @@ namespace NXOpen.CAM.FBM
     /// <summary>The hole features of an operation, as geometry sets (the feature geometry kind of CAM.FeatureGeometry).</summary>
     public partial class FeatureGeometry : NXOpen.CAM.FeatureGeometry
     {
-        readonly XElement owner;
-        internal FeatureGeometry(XElement owner) : base(owner) { this.owner = owner; }
-        public NXOpen.CAM.GeometrySetList GeometryList { get { return new NXOpen.CAM.GeometrySetList(owner); } }
+        internal FeatureGeometry(XElement owner) : base(owner) { }
     }
 
     public partial class FeatureSet

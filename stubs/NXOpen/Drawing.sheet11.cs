@@ -41,7 +41,7 @@ namespace NXOpen
     {
         readonly BasePart part;
         internal BodyCollection(BasePart part) { this.part = part; }
-        public IEnumerator<Body> GetEnumerator() { return part.Document.Root.Elements("body").ToList().Select(e => Model.WrapAs(e, x => new Body(x))).GetEnumerator(); }
+        public IEnumerator<Body> GetEnumerator() { return part.Document.Root.Elements("body").ToList().Select(Model.Wrap<Body>).GetEnumerator(); }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
@@ -86,7 +86,7 @@ namespace NXOpen.Features
     {
         public Feature[] ToArray() { return Enumerable.ToArray(this); }
         public DatumCsysBuilder CreateDatumCsysBuilder(Feature feature) { return new DatumCsysBuilder(part, feature); }
-        public IEnumerator<Feature> GetEnumerator() { return part.Document.Root.Elements("feature").ToList().Select(e => Model.WrapAs(e, x => new Feature(x))).GetEnumerator(); }
+        public IEnumerator<Feature> GetEnumerator() { return part.Document.Root.Elements("feature").ToList().Select(Model.Wrap<Feature>).GetEnumerator(); }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
@@ -97,7 +97,7 @@ namespace NXOpen.Features
         {
             string name = feature == null ? null : feature.Get("csys");
             XElement e = part.Document.Root.Descendants("csys").FirstOrDefault(x => (string)x.Attribute("name") == name);
-            Csys = e == null ? null : Model.WrapAs(e, x => new CartesianCoordinateSystem(x));
+            Csys = e == null ? null : Model.Wrap<CartesianCoordinateSystem>(e);
         }
         public CartesianCoordinateSystem Csys { get; set; }
     }
@@ -240,7 +240,7 @@ namespace NXOpen.Annotations
         protected override NXObject CommitObject()
         {
             Point3d at = Origin.Origin.PickPoint;
-            return new OrdinateDimension(part.AddToSheet(new XElement("dimension", new XAttribute("origin", Model.Text(new[] { at.X, at.Y, at.Z })))));
+            return new OrdinateDimension(part.AddToSheet(new XElement("dimension", new XAttribute("origin", Model.P(at)))));
         }
     }
 }

@@ -23,7 +23,7 @@ namespace NXOpen
 
     public partial class ModelingView : View { public ModelingView(XElement e) : base(e) { } }
 
-    public partial class ViewCollection : IEnumerable<View>
+    public partial class ViewCollection
     {
         readonly BasePart part;
         View work;
@@ -47,9 +47,6 @@ namespace NXOpen
                 return work;
             }
         }
-
-        public IEnumerator<View> GetEnumerator() { return part.ModelingViewElements().Select(e => (View)Model.WrapAs(e, x => new ModelingView(x))).GetEnumerator(); }
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     public partial class ModelingViewCollection
@@ -373,7 +370,7 @@ namespace NXOpen.Drawings
         protected override NXObject CommitObject()
         {
             Point3d p = Placement.Placement.PickPoint;
-             XElement e = part.AddToSheet(new XElement("draftingview", new XAttribute("kind", Kind), new XAttribute("origin", Model.Text(new[] { p.X, p.Y, p.Z })),
+             XElement e = part.AddToSheet(new XElement("draftingview", new XAttribute("kind", Kind), new XAttribute("origin", Model.P(p)),
                 new XAttribute("scale", Model.S(Style.ViewStyleGeneral.Scale.Numerator / Style.ViewStyleGeneral.Scale.Denominator))));
             return Kind == "base" ? (NXObject)new BaseView(e) : new ProjectedView(e);
         }
@@ -420,7 +417,7 @@ namespace NXOpen.Annotations
         public Point3d AnnotationOrigin
         {
             get { double[] d = GetDoubles("origin"); return d.Length == 3 ? new Point3d(d[0], d[1], d[2]) : new Point3d(); }
-            set { SetDoubles("origin", new[] { value.X, value.Y, value.Z }); }
+            set { Set("origin", Model.P(value)); }
         }
     }
 

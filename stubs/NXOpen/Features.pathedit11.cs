@@ -13,19 +13,17 @@ namespace NXOpen
     {
         public Xform CreateXform(Point3d origin, Vector3d xDirection, Vector3d yDirection, SmartObject.UpdateOption update, double scale)
         {
-            Vector3d z = new Vector3d(xDirection.Y * yDirection.Z - xDirection.Z * yDirection.Y, xDirection.Z * yDirection.X - xDirection.X * yDirection.Z, xDirection.X * yDirection.Y - xDirection.Y * yDirection.X);
-            return new Xform(new XElement("xform", new XAttribute("origin", Model.P(origin)),
-                new XAttribute("matrix", Model.Text(new[] { xDirection.X, xDirection.Y, xDirection.Z, yDirection.X, yDirection.Y, yDirection.Z, z.X, z.Y, z.Z }))));
+            return Make(Geom.Of(origin), Geom.Frame(Geom.Of(xDirection), Geom.Of(yDirection)), scale);
         }
     }
 
     public partial class CoordinateSystemCollection
     {
-        /// <summary>A coordinate system at the transform's origin and axes, kept in the part's &lt;csys&gt; section.</summary>
+        /// <summary>A coordinate system at the transform's origin and axes: a new &lt;csys&gt; of the part.</summary>
         public CartesianCoordinateSystem CreateCoordinateSystem(Xform xform, SmartObject.UpdateOption update)
         {
             XElement e = new XElement("csys", new XAttribute("origin", xform.Get("origin")), new XAttribute("matrix", xform.Get("matrix")));
-            part.Section("csys").Add(e);
+            part.Document.Root.Add(e);
             return new CartesianCoordinateSystem(e);
         }
     }
@@ -141,8 +139,7 @@ namespace NXOpen.Features
         /// <summary>Adds the helix's curve: a spline element holding the builder's values.</summary>
         protected override NXObject CommitObject()
         {
-            XElement e = new XElement("spline", new XAttribute("kind", "helix"), new XAttribute("csys", CoordinateSystem == null ? "" : Model.Text(new[] {
-                    CoordinateSystem.Origin.X, CoordinateSystem.Origin.Y, CoordinateSystem.Origin.Z })),
+            XElement e = new XElement("spline", new XAttribute("kind", "helix"), new XAttribute("csys", CoordinateSystem == null ? "" : Model.P(CoordinateSystem.Origin)),
                 new XAttribute("size", Model.S(SizeLaw.Value.Value)), new XAttribute("pitch", Model.S(PitchLaw.Value.Value)),
                 new XAttribute("startangle", Model.S(StartAngle.Value)), new XAttribute("turns", NumberOfTurns ?? Model.S(Turns.Value)), new XAttribute("hand", TurnDirection.ToString()));
             part.Section("curves").Add(e);

@@ -18,7 +18,7 @@
 //     <attribute title value/>                           file lies beside the work part's file
 //   <attribute title value/> under any object: its user attributes (GetUserAttributeAsString).
 // Xforms and builders' motion data live on elements outside the part file; coordinate systems made
-// from xforms are kept in the part's <csys> section (Features.pathedit11.cs).
+// from xforms are new <csys> elements of the part (Features.pathedit11.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,6 +56,7 @@ namespace NXOpen
         public static double[] Cross(double[] a, double[] b) { return new[] { a[1] * b[2] - a[2] * b[1], a[2] * b[0] - a[0] * b[2], a[0] * b[1] - a[1] * b[0] }; }
         public static double[] Unit(double[] a) { double l = Math.Sqrt(Dot(a, a)); return new[] { a[0] / l, a[1] / l, a[2] / l }; }
         public static double[] Of(Point3d p) { return new[] { p.X, p.Y, p.Z }; }
+        public static double[] Of(Vector3d v) { return new[] { v.X, v.Y, v.Z }; }
         public static Point3d P(double[] a) { return new Point3d(a[0], a[1], a[2]); }
 
         /// <summary>The rows X, Y, Z of a frame given by its X and Y directions (made orthonormal).</summary>

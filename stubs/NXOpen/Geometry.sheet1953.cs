@@ -24,7 +24,7 @@ namespace NXOpen
         public Point3d Origin
         {
             get { double[] d = GetDoubles("origin"); return d.Length == 3 ? new Point3d(d[0], d[1], d[2]) : new Point3d(); }
-            set { SetDoubles("origin", new[] { value.X, value.Y, value.Z }); }
+            set { Set("origin", Model.P(value)); }
         }
 
         public NXMatrix Orientation
@@ -53,7 +53,7 @@ namespace NXOpen
         internal CoordinateSystemCollection(BasePart part) { this.part = part; }
         public IEnumerator<CoordinateSystem> GetEnumerator()
         {
-            return part.Document.Root.Descendants("csys").ToList().Select(e => (CoordinateSystem)Model.WrapAs(e, x => new CartesianCoordinateSystem(x))).GetEnumerator();
+            return part.Document.Root.Descendants("csys").ToList().Select(Model.Wrap<CoordinateSystem>).GetEnumerator();
         }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
         public CoordinateSystem[] ToArray() { return this.AsEnumerable().ToArray(); }

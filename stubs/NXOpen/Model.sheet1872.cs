@@ -24,7 +24,7 @@ namespace NXOpen
     {
         public void SetOriginAndMatrix(Point3d origin, Matrix3x3 matrix)
         {
-            SetDoubles("origin", new[] { origin.X, origin.Y, origin.Z });
+            Set("origin", Model.P(origin));
             SetDoubles("matrix", new[] { matrix.Xx, matrix.Xy, matrix.Xz, matrix.Yx, matrix.Yy, matrix.Yz, matrix.Zx, matrix.Zy, matrix.Zz });
         }
 
@@ -35,7 +35,7 @@ namespace NXOpen
             XElement csys = new XElement("csys", new XAttribute("name", "WCS_" + (root.Elements("csys").Count() + 1)));
             foreach (string a in new[] { "origin", "matrix" }) if (Element.Attribute(a) != null) csys.SetAttributeValue(a, Element.Attribute(a).Value);
             root.Add(csys);
-            return Model.WrapAs(csys, x => new CartesianCoordinateSystem(x));
+            return Model.Wrap<CartesianCoordinateSystem>(csys);
         }
     }
 

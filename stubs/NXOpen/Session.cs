@@ -44,7 +44,7 @@ namespace NXOpen
         public void WriteLine(string line) { Host.Out.WriteLine(line); }
     }
 
-    public partial class PartCollection : IEnumerable<BasePart>
+    public partial class PartCollection
     {
         readonly List<BasePart> parts = new List<BasePart>();
 
@@ -68,9 +68,6 @@ namespace NXOpen
             parts.Add(p);
             return p;
         }
-
-        public IEnumerator<BasePart> GetEnumerator() { return parts.GetEnumerator(); }
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     public partial class BasePart : NXObject
@@ -111,8 +108,5 @@ namespace NXOpen
         internal Part(XDocument doc, string fullPath) : base(doc, fullPath) { }
     }
 
-    public partial class PartSaveStatus : IDisposable
-    {
-        public void Dispose() { }
-    }
+    public partial class PartSaveStatus { }
 }

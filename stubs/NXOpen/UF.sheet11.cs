@@ -47,12 +47,18 @@ namespace NXOpen.UF
 
     public partial class UFModl
     {
-        /// <summary>The body's box as the part file gives it (box="x0 y0 z0 x1 y1 z1").</summary>
+        /// <summary>The body's box as the part file gives it (box="x0 y0 z0 x1 y1 z1"), else the box of its stored points (AskBoundingBoxExact).</summary>
         public void AskBoundingBox(Tag body, double[] box)
         {
             TaggedObject o = Model.Get(body);
-            double[] b = o == null ? new double[0] : o.GetDoubles("box");
-            if (b.Length < 6) throw new NXException(1150001, "No bounding box for this object");
+            if (o == null) throw new NXException(1150001, "No bounding box for this object");
+            double[] b = o.GetDoubles("box");
+            if (b.Length < 6)
+            {
+                double[] min = new double[3], size = new double[3];
+                AskBoundingBoxExact(body, Tag.Null, min, new double[3, 3], size);
+                b = new[] { min[0], min[1], min[2], min[0] + size[0], min[1] + size[1], min[2] + size[2] };
+            }
             Array.Copy(b, box, 6);
         }
     }
