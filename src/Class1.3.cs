@@ -38,7 +38,7 @@ public partial class 后处理程式单FORNX1980
                 }
 
                 //(3)----整理程序组及其下的工序
-                string programName = CamSetup.GetRoot(CAMSetup.View.ProgramOrder).Name;
+                string programName = Resources2.StringTable.cCl7oumwfb(1928);
                 foreach (NCGroup nCGroup in selobjs)
                 {
                     // Skips the root program group itself and any group already added, so a group

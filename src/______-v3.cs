@@ -59,7 +59,7 @@ public partial class 刀轨编缉FORNX12
 			workPart = (NXOpen.Part)GetWorkPart(GetSessionParts(session));
 			camSetup = (NXOpen.CAM.CAMSetup)GetCamSetup(workPart);
 			listingWindow = (NXOpen.ListingWindow)GetListingWindow(session);
-			pathSetting = "刀轨编缉FORNX12.dlx";
+			pathSetting = Resources2Strings(2594);
 			blockDialog = (NXOpen.BlockStyler.BlockDialog)ui.CreateDialog(pathSetting);
 			AddApplyHandler8(blockDialog, new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
 			AddOkHandler8(blockDialog, new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));

@@ -245,14 +245,14 @@ public partial class 后处理程式单FORNX12
             return;
         }
         StreamReader sr = new StreamReader(file, Encoding.Default);
-        Regex r = new Regex(@"<(.*?)>(.*?)<(.*?)>");
+        Regex r = new Regex(Resources2.StringTable.GetString(1222));
         string line = sr.ReadLine();
-        if (line != "#NC路径配置")
+        if (line != Resources2.StringTable.GetString(1600))
         {
             sr.Close();
             sr = new StreamReader(file, Encoding.Unicode);
             line = sr.ReadLine();
-            if (line != "#NC路径配置")
+            if (line != Resources2.StringTable.GetString(1600))
             {
                 sr.Close();
                 sr = new StreamReader(file, Encoding.UTF8);
@@ -262,10 +262,10 @@ public partial class 后处理程式单FORNX12
         while (line != null)
         {
             Match m = r.Match(line);
-            if (m.Success && m.Groups["1"].Value == setname)
+            if (m.Success && m.Groups[Resources2.StringTable.GetString(1626)].Value == setname)
             {
                 have = true;
-                value = m.Groups["2"].Value;
+                value = m.Groups[Resources2.StringTable.GetString(1638)].Value;
                 break;
             }
             line = sr.ReadLine();
