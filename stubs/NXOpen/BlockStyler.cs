@@ -10,7 +10,7 @@ using System.Xml.Linq;
 
 namespace NXOpen.UIStyler
 {
-    public enum DialogResponse { Invalid = 0, Ok = 1, Apply = 2, Cancel = 3, Back = 4 }
+    public enum DialogResponse { Ok = 1, Cancel = 3, Back = 4 }
 }
 
 namespace NXOpen.BlockStyler
@@ -24,7 +24,7 @@ namespace NXOpen.BlockStyler
         public delegate void Initialize();
         public delegate void DialogShown();
         public delegate int Filter(UIBlock block, TaggedObject selectedObject);
-        public enum DialogResponse { Invalid = 0, Ok = 1, Apply = 2, Cancel = 3, Back = 4 }
+        public enum DialogResponse { Ok = 1, Cancel = 3, Back = 4 }
 
         Apply apply; Ok ok; Cancel cancel; Update update; Initialize initialize; DialogShown shown; Filter filter;
 

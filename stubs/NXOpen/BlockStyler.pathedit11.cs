@@ -26,7 +26,7 @@ namespace NXOpen.BlockStyler
 {
     public partial class Node
     {
-        public enum ExpandOption { Collapse, Expand, Toggle }
+        public enum ExpandOption { Expand = 1, Toggle }
         public enum Scroll { Center, Top, Bottom }
 
         internal readonly Dictionary<string, object> Data = new Dictionary<string, object>();
@@ -46,7 +46,7 @@ namespace NXOpen.BlockStyler
 
     public partial class Tree : UIBlock
     {
-        public enum NodeInsertOption { First, Last, AlwaysFirst, AlwaysLast, Sort }
+        public enum NodeInsertOption { First, Last, AlwaysFirst }
         public delegate void OnSelectCallback(Tree tree, Node node, int columnID, bool selected);
 
         OnSelectCallback onSelect;

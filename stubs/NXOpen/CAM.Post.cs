@@ -30,9 +30,9 @@ namespace NXOpen.CAM
 {
     public partial class CAMSetup
     {
-        public enum OutputUnits { Metric, English, PostDefined }
-        public enum PostprocessSettingsOutputWarning { False, True, PostDefined }
-        public enum PostprocessSettingsReviewTool { False, True, PostDefined }
+        public enum OutputUnits { Metric, PostDefined = 2 }
+        public enum PostprocessSettingsOutputWarning { PostDefined = 2 }
+        public enum PostprocessSettingsReviewTool { PostDefined = 2 }
 
         /// <summary>Whether NC points are the ball's centre; kept, the stand-in's tool tip and centre coincide.</summary>
         public bool OutputBallCenter { get; set; }

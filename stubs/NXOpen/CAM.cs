@@ -117,7 +117,7 @@ namespace NXOpen.CAM
 
     public partial class NCGroupCollection
     {
-        public enum UseDefaultName { False, True }
+        public enum UseDefaultName { False }
 
         readonly CAMSetup setup;
         internal NCGroupCollection(CAMSetup setup) { this.setup = setup; }

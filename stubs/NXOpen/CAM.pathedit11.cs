@@ -21,8 +21,8 @@ namespace NXOpen.CAM
 
     public partial class OperationTransformBuilder : Builder
     {
-        public enum Motion { Translate, Rotate, Mirror }
-        public enum Result { Move, Copy, Instance }
+        public enum Motion { Translate }
+        public enum Result { Copy = 1 }
 
         readonly CAMObject[] objects;
         NXObject[] committed = new NXObject[0];

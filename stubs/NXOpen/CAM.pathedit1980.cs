@@ -56,7 +56,7 @@ namespace NXOpen.CAM
 
     public partial class NcmEngRetBuilder
     {
-        public enum EngageRetractTypes { None, Linear, Arc }
+        public enum EngageRetractTypes { None, Linear }
         public EngageRetractTypes Method { get; set; }
     }
 

@@ -51,13 +51,13 @@ namespace NXOpen.CAM
 
     public partial class NcmPlanarBuilder
     {
-        public enum CutcomTypes { None, Wall, All }
+        public enum CutcomTypes { None }
         public CutcomTypes CutcomType { get; set; }
     }
 
     public partial class NcmHoleMachining
     {
-        public enum CutcomTypes { None, On }
+        public enum CutcomTypes { None }
         public CutcomTypes CutcomType { get; set; }
     }
 

@@ -10,8 +10,8 @@ namespace NXOpen
 {
     public partial class DisplayableObject
     {
-        public enum ObjectFont { Invisible = 0, Solid = 1, Dashed = 2, Phantom = 3, Centerline = 4, Dotted = 5, LongDashed = 6, DottedDashed = 7 }
-        public enum ObjectWidth { Normal = -1, Thin = 0, Thick = 1, One = 5, Two = 6, Three = 7, Four = 8, Five = 9, Six = 10, Seven = 11, Eight = 12, Nine = 13 }
+        public enum ObjectFont { Solid = 1, Dashed = 2 }
+        public enum ObjectWidth { One = 5, Six = 10 }
     }
 
     public partial class Curve : DisplayableObject { public Curve(XElement e) : base(e) { } }

@@ -7,7 +7,7 @@ namespace NXOpen.Display
 {
     public partial class SelPref : Builder
     {
-        public enum SelectionRule { SingleCurve = 0, ConnectedCurves = 1, TangentCurves = 2, FeatureCurves = 3, InsideCrossing = 4 }
+        public enum SelectionRule { FeatureCurves = 3, InsideCrossing = 4 }
         readonly SelPrefCollection owner;
         internal SelPref(SelPrefCollection owner) { this.owner = owner; SelectionRuleType = owner.Rule; }
         public SelectionRule SelectionRuleType { get; set; }

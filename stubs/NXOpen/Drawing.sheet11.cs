@@ -53,7 +53,7 @@ namespace NXOpen
 
     public partial class InferSnapType
     {
-        public enum SnapType { None, Start, End, Mid, Center, SpatialPoint, Inferred, Intersection }
+        public enum SnapType { None, Start, End, SpatialPoint = 5, Inferred, Intersection }
     }
 
     public partial class Session
@@ -126,9 +126,9 @@ namespace NXOpen.Drawings
 
 namespace NXOpen.Annotations
 {
-    public enum TextOrientation { Horizontal, Aligned, Over, OverDimensionLine, Perpendicular }
+    public enum TextOrientation { Aligned = 1, Over, OverDimensionLine, Perpendicular }
     public enum OrdinatePositiveDirection { Up, Quadrant1, Quadrant2, Right, Down, Normal, Positive }
-    public enum OrdinateDoglegCreationOption { No, Yes, Automatic }
+    public enum OrdinateDoglegCreationOption { Yes = 1, Automatic }
 
     public partial class CustomSymbol
     {

@@ -205,9 +205,9 @@ namespace NXOpen
 
 namespace NXOpen.Preferences
 {
-    public enum Width { Original, Thin, Normal, Thick, One, Two, Three, Four, Five, Six, Seven, Eight, Nine }
-    public enum Font { Original, Invisible, Solid, Dashed, Phantom, Centerline, Dotted, LongDashed, DottedDashed }
-    public enum GeneralExtractedEdgesOption { None, Associative, NonAssociative }
+    public enum Width { One = 4, Two, Three, Five = 8, Six }
+    public enum Font { Invisible = 1, Dashed = 3 }
+    public enum GeneralExtractedEdgesOption { None, Associative }
 }
 
 namespace NXOpen.Drawings
@@ -286,7 +286,7 @@ namespace NXOpen.Drawings
 
     public partial class ViewPlacementBuilder : TaggedObject
     {
-        public enum Method { None, Horizontally, Vertically, PerpendicularToLine, Overlay, Infer, PerpendicularToHingeLine }
+        public enum Method { None, Infer = 5, PerpendicularToHingeLine }
         public enum Option { ModelPoint, ViewCenter, ToView }
         public Method AlignmentMethod { get; set; }
         public Option AlignmentOption { get; set; }
@@ -299,7 +299,7 @@ namespace NXOpen.Drawings
 
     public partial class DraftingComponentSelectionBuilder : TaggedObject
     {
-        public enum Geometry { PrimaryGeometry, SecondaryGeometry }
+        public enum Geometry { PrimaryGeometry }
         public Geometry ObjectType { get; set; }
     }
 
@@ -406,10 +406,10 @@ namespace NXOpen.Annotations
 {
     public enum LeaderVerticalAttachment { Top, Center, Bottom }
     public enum LeaderSide { Default, Left, Right, Inferred }
-    public enum LineWidth { Normal, Thin, Thick, One, Two, Three }
+    public enum LineWidth { Normal, Two = 4 }
     public enum OrdinateOriginDisplayOption { None, NameOrSymbol, BowtiePrimaryName, NameLabelValue, DistanceOnly, WithAxisLabel, NoText, Off = None }
-    public enum OrdinateLineArrowDisplayOption { None, Arrow, NoLineOrArrow, NoDimensionLine = None }
-    public enum NarrowDisplayOption { None, Leader }
+    public enum OrdinateLineArrowDisplayOption { None, NoLineOrArrow = 2, NoDimensionLine = None }
+    public enum NarrowDisplayOption { None }
 
     public partial class Annotation : DisplayableObject
     {
@@ -443,13 +443,13 @@ namespace NXOpen.Annotations
 
     public partial class PlaneBuilder : TaggedObject
     {
-        public enum PlaneMethodType { InferFromContext, XyPlane, XzPlane, YzPlane, ModelView, Drawing }
+        public enum PlaneMethodType { InferFromContext, XyPlane, Drawing = 5 }
         public PlaneMethodType PlaneMethod { get; set; }
     }
 
     public partial class OriginBuilder : TaggedObject
     {
-        public enum AlignmentPosition { TopLeft, TopCenter, TopRight, MidLeft, MidCenter, MidRight, BottomLeft, BottomCenter, BottomRight }
+        public enum AlignmentPosition { MidCenter = 4 }
         public AlignmentPosition Anchor { get; set; }
         public PlaneBuilder Plane { get; } = new PlaneBuilder();
         public SelectDisplayableObject Origin { get; } = new SelectDisplayableObject();
@@ -509,7 +509,7 @@ namespace NXOpen.Annotations
 
     public partial class LeaderData : TaggedObject
     {
-        public enum ArrowheadType { FilledArrow, ClosedArrow, OpenArrow, None, CrossArrow, Dot }
+        public enum ArrowheadType { FilledArrow, None = 3, CrossArrow, Dot }
         public double StubSize { get; set; }
         public ArrowheadType Arrowhead { get; set; }
         public LeaderVerticalAttachment VerticalAttachment { get; set; }

@@ -32,7 +32,7 @@ namespace NXOpen
 
     public partial class AttributePropertiesBaseBuilder : Builder
     {
-        public enum DataTypeOptions { Integer, Number, String, Date, Boolean }
+        public enum DataTypeOptions { Integer, String = 2 }
         internal NXObject[] objects;
         public string Title { get; set; }
         public string Category { get; set; }
@@ -50,7 +50,7 @@ namespace NXOpen
 
     public partial class AttributePropertiesBuilder : AttributePropertiesBaseBuilder
     {
-        public enum OperationType { None, Create, Delete }
+        public enum OperationType { None }
         internal AttributePropertiesBuilder(NXObject[] objects) { this.objects = objects; }
     }
 
@@ -115,8 +115,8 @@ namespace NXOpen.Features
     public partial class HelixBuilder : Builder
     {
         public enum OrientationOptions { Specified, AlignWithSpine }
-        public enum SizeOptions { Radius, Diameter }
-        public enum LengthMethods { Limits, NumberofTurns, Turns = NumberofTurns, NumberOfTurns = NumberofTurns }
+        public enum SizeOptions { Diameter = 1 }
+        public enum LengthMethods { NumberofTurns = 1, Turns = NumberofTurns, NumberOfTurns = NumberofTurns }
         public enum TurnDirections { RightHand, LeftHand }
 
         readonly Part part;

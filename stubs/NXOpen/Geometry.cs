@@ -123,7 +123,7 @@ namespace NXOpen
 
     public partial class NXObject
     {
-        public enum AttributeType { Invalid, Null, Boolean, Integer, Real, String, Time, Reference, Any }
+        public enum AttributeType { Integer = 3, String = 5 }
 
         /// <summary>A user attribute from an &lt;attribute title value/&gt; child; NX fails on a missing one.</summary>
         public string GetUserAttributeAsString(string title, AttributeType type, int index)
@@ -138,7 +138,7 @@ namespace NXOpen
     public partial class SmartObject : DisplayableObject
     {
         public SmartObject(XElement element) : base(element) { }
-        public enum UpdateOption { DontUpdate, WithinModeling, AfterModeling, AfterParentBody, Mixed }
+        public enum UpdateOption { WithinModeling = 1, AfterModeling }
     }
 
     public partial class Point
@@ -267,8 +267,8 @@ namespace NXOpen
 
     public partial class View
     {
-        public enum Canned { Top, Front, Right, Back, Bottom, Left, Isometric, Trimetric, Unused }
-        public enum ScaleAdjustment { Keep, Fit }
+        public enum Canned { Top, Front, Right, Back, Bottom, Left, Isometric }
+        public enum ScaleAdjustment { Fit = 1 }
         public void Orient(Canned canned, ScaleAdjustment scaleAdjustment) { }
         public void ZoomAboutPoint(double scale, Point3d zoomPoint, Point3d viewCenter) { }
     }
@@ -456,9 +456,9 @@ namespace NXOpen.Features
     {
         internal ExtractFaceBuilder() { ExtractBodyCollector = new ScCollector(Geom.Loose("collector")); }
 
-        public enum FaceOptionType { SingleFace, AdjacentFaces, FaceChain, BodyFaces, RegionFaces, FacesOfFeatures, AllFaces }
-        public enum ParentPartType { WorkPart, OtherPart }
-        public enum FeatureOptionType { OneFeatureForAllBodies, SeparateFeatureForEachBody }
+        public enum FaceOptionType { FaceChain = 2, AllFaces = 6 }
+        public enum ParentPartType { OtherPart = 1 }
+        public enum FeatureOptionType { OneFeatureForAllBodies }
 
         public FaceOptionType FaceOption { get; set; }
         public double AngleTolerance { get; set; }
@@ -489,7 +489,7 @@ namespace NXOpen.GeometricUtilities
 
     public partial class ModlMotion
     {
-        public enum Delta { ReferenceWcsWorkPart, ReferenceAcsWorkPart, ReferenceWcsDisplayPart, ReferenceAcsDisplayPart }
+        public enum Delta { ReferenceAcsWorkPart = 1 }
 
         public Delta DeltaEnum { get; set; }
         public Expression DistanceValue { get; } = new Expression();

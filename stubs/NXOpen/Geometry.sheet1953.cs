@@ -117,8 +117,8 @@ namespace NXOpen.GeometricUtilities
 {
     public partial class OrientXpressBuilder : TaggedObject
     {
-        public enum Axis { Passive, X, Y, Z }
-        public enum Plane { Passive, XY, YZ, ZX, Zx = ZX }
+        public enum Axis { Passive, Z = 3 }
+        public enum Plane { Passive, ZX = 3, Zx = ZX }
         public Axis AxisOption { get; set; }
         public Plane PlaneOption { get; set; }
     }
@@ -135,7 +135,7 @@ namespace NXOpen.GeometricUtilities
     /// <summary>A motion: kept as its option, plane and (for paste) the translation the leader carries.</summary>
     public partial class ModlMotion : TaggedObject
     {
-        public enum Options { Angle, Distance, PointToPoint, Dynamic, CsysToCsys, DeltaXyz, DistanceBetweenPoints }
+        public enum Options { Angle, PointToPoint = 2, CsysToCsys = 4, DistanceBetweenPoints = 6 }
         public Options Option { get; set; }
         public ModlDistanceAngle DistanceAngle { get; } = new ModlDistanceAngle();
         public ModlAlongCurveAngle AlongCurveAngle { get; } = new ModlAlongCurveAngle();
@@ -168,7 +168,7 @@ namespace NXOpen.Drafting
     public partial class CutCopyPasteBuilder : Builder
     {
         public enum TypeOperation { Transformation, Copy, Cut, Delete }
-        public enum TypePaste { PasteToOrigin, PasteToPoint, Move, PositionOnly }
+        public enum TypePaste { PasteToOrigin, Move = 2, PositionOnly }
 
         readonly Part part;
         internal CutCopyPasteBuilder(Part part) { this.part = part; }

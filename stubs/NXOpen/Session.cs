@@ -11,7 +11,7 @@ namespace NXOpen
     {
         static Session current;
 
-        public enum LibraryUnloadOption { Explicitly = 0, Immediately = 1, AtTermination = 2 }
+        public enum LibraryUnloadOption { Explicitly = 0, Immediately = 1 }
         public enum MarkVisibility { Visible, Invisible }
 
         Session()
@@ -100,7 +100,7 @@ namespace NXOpen
         public PartSaveStatus Save() { return Save(SaveComponents.True, CloseAfterSave.False); }
 
         public enum SaveComponents { False, True }
-        public enum CloseAfterSave { False, True }
+        public enum CloseAfterSave { False }
     }
 
     public partial class Part : BasePart
