@@ -39,12 +39,12 @@ namespace NXOpen.UF
 
     public partial class UFObj
     {
-        /// <summary>Type and subtype as the part file records them (attributes type and subtype).</summary>
+        /// <summary>Type and subtype as the part file records them (attributes type and subtype; 0 when absent).</summary>
         public void AskTypeAndSubtype(Tag objectTag, out int type, out int subtype)
         {
             TaggedObject o = Model.Get(objectTag);
             if (o == null) throw new NXException(3900009, "Invalid object tag");
-            type = o.GetInt("type", Model.DefaultType(o));
+            type = o.GetInt("type");
             subtype = o.GetInt("subtype", 0);
         }
     }
@@ -84,19 +84,5 @@ namespace NXOpen
     {
         /// <summary>Names of the objects selected in the operation navigator.</summary>
         public static readonly List<string> NavigatorSelection = new List<string>();
-    }
-
-    public static partial class Model
-    {
-        /// <summary>The UF type of an object whose part file gives none.</summary>
-        public static int DefaultType(TaggedObject o)
-        {
-            string kind = o is NXObject && ((NXObject)o).Element != null ? ((NXObject)o).Element.Name.LocalName : "";
-            int t;
-            return DefaultTypes.TryGetValue(kind, out t) ? t : 0;
-        }
-
-        /// <summary>Element name -> UF type, for objects whose part file gives no type attribute.</summary>
-        public static readonly Dictionary<string, int> DefaultTypes = new Dictionary<string, int>();
     }
 }

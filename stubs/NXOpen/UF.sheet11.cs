@@ -34,7 +34,7 @@ namespace NXOpen.UF
         public void GetInputDoubles(string title, string[] items, int count, double[] values, out int response)
         {
             Host.Out.WriteLine("[Input] " + title + ": " + string.Join(", ", items));
-            response = 3;
+            response = Host.Actions.Count > 0 && Host.Actions.Peek().StartsWith("answer:", StringComparison.Ordinal) ? int.Parse(Host.Actions.Dequeue().Substring(7)) : 3;
         }
     }
 

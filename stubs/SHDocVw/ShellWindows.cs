@@ -14,7 +14,6 @@ namespace SHDocVw
     public class ShellWindows : IEnumerable
     {
         readonly List<InternetExplorer> windows = new List<InternetExplorer>();
-        public int Count { get { return windows.Count; } }
         public IEnumerator GetEnumerator() { return windows.GetEnumerator(); }
     }
 }
