@@ -53,8 +53,8 @@ public class PathEdit12Tests
     static Path OpenPath()
     {
         NXOpen.Host.Reset();
-        Part part = Session.GetSession().Parts.OpenWork(HostRun.CopySample("pathedit12.prt.xml"));
-        return part.CAMSetup.CAMOperationCollection.FindObject("LOOP").GetPath();
+        Session.GetSession().Parts.OpenWork(HostRun.CopySample("pathedit12.prt.xml"));
+        return ((Operation)NXOpen.BlockStyler.HostSelection.ByName("LOOP")).GetPath();
     }
 
     static PathEvent Event(Path path, int index)

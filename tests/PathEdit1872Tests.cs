@@ -163,8 +163,8 @@ public class PathEdit1872Tests
     static NXOpen.CAM.Path OpenPath()
     {
         Host.Reset();
-        Part part = Session.GetSession().Parts.OpenWork(HostRun.CopySample("pathedit11.prt.xml"));
-        return part.CAMSetup.CAMOperationCollection.FindObject("CAV_ROUGH").GetPath();
+        Session.GetSession().Parts.OpenWork(HostRun.CopySample("pathedit11.prt.xml"));
+        return ((Operation)NXOpen.BlockStyler.HostSelection.ByName("CAV_ROUGH")).GetPath();
     }
 
     static PathEvent Event(NXOpen.CAM.Path path, int index)

@@ -171,8 +171,8 @@ public class PathEdit1953Tests
     public void ReversingAMoveEndsItAtItsOldStartAndSwapsEntryForExitOrTurnsTheArc()
     {
         Host.Reset();
-        Part part = Session.GetSession().Parts.OpenWork(HostRun.CopySample("pathedit11.prt.xml"));
-        NXOpen.CAM.Path path = part.CAMSetup.CAMOperationCollection.FindObject("CAV_ROUGH").GetPath();
+        Session.GetSession().Parts.OpenWork(HostRun.CopySample("pathedit11.prt.xml"));
+        NXOpen.CAM.Path path = ((NXOpen.CAM.Operation)HostSelection.ByName("CAV_ROUGH")).GetPath();
         Matrix4x4 abs = BSPLINE.CoordinateSystemTransforms.CysGetMat4ABS();
 
         var engage = new 刀轨编缉FORNX1953.EVENTLINE

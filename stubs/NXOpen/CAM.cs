@@ -49,7 +49,7 @@ namespace NXOpen.CAM
         internal CAMSetup(XElement cam) : base(cam)
         {
             CAMGroupCollection = new NCGroupCollection(this);
-            CAMOperationCollection = new OperationCollection(this);
+            CAMOperationCollection = new OperationCollection();
         }
 
         public NCGroupCollection CAMGroupCollection { get; private set; }
@@ -138,16 +138,5 @@ namespace NXOpen.CAM
         }
     }
 
-    public partial class OperationCollection
-    {
-        readonly CAMSetup setup;
-        internal OperationCollection(CAMSetup setup) { this.setup = setup; }
-
-        public Operation FindObject(string name)
-        {
-            XElement e = setup.All.FirstOrDefault(x => x.Name == "operation" && (string)x.Attribute("name") == name);
-            if (e == null) throw new NXException(3515000, "No object found with this name: " + name);
-            return (Operation)Model.Wrap(e);
-        }
-    }
+    public partial class OperationCollection { }
 }
