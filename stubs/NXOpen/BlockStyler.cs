@@ -15,7 +15,7 @@ namespace NXOpen.UIStyler
 
 namespace NXOpen.BlockStyler
 {
-    public partial class BlockDialog : IDisposable
+    public partial class BlockDialog : TransientObject
     {
         public delegate int Apply();
         public delegate int Ok();
@@ -110,8 +110,6 @@ namespace NXOpen.BlockStyler
             if (b == null) throw new ArgumentException("no block " + id + " in " + FileName);
             return b;
         }
-
-        public void Dispose() { }
     }
 
     /// <summary>Objects picked by the host's select: action, found by name in the work part.</summary>

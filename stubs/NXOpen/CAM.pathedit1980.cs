@@ -1,6 +1,6 @@
 // Stand-in for NX Open: what 刀轨编缉FORNX1980 calls beyond the tool path edit of NX11: motions
 // modified in place on their event, an operation's manual moves (move to point), the CAM
-// copy/paste buffer and tool path divide, extracted edges and points on edges,
+// copy and paste (CopyObjects pastes the objects it is given) and tool path divide, extracted edges and points on edges,
 // attributes set by the builder's Commit.
 // No new part file elements: a modified motion rewrites its <motion> element (CAM.Toolpath.cs),
 // a copied operation is a sibling <operation> element named as OperationTransformBuilder names its copies.

@@ -25,10 +25,10 @@ namespace NXOpen
         internal static string V(Vector3d v) { return Text(new[] { v.X, v.Y, v.Z }); }
     }
 
-    public partial class Part
+    public partial class BasePart
     {
         CurveCollection curves;
-        public CurveCollection Curves { get { return curves ?? (curves = new CurveCollection(this)); } }
+        public CurveCollection Curves { get { return curves ?? (curves = new CurveCollection((Part)this)); } }
     }
 
     public partial class CurveCollection

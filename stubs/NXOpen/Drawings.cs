@@ -225,7 +225,7 @@ namespace NXOpen.Drawings
         readonly Part part;
         internal SheetTemplateCollection(Part part) { this.part = part; }
 
-        public DrawingSheet Create(string templateFile)
+        public override DrawingSheet Create(string templateFile)
         {
             if (!System.IO.File.Exists(templateFile)) throw new NXException(1020001, "File not found: " + templateFile);
             XElement drawing = part.Section("drawing");

@@ -513,8 +513,6 @@ namespace NXOpen.BlockStyler
         internal FaceCollector(BlockDialog d, XElement e) : base(d, e) { }
         public TaggedObject[] GetSelectedObjects() { return GetProperties().GetTaggedObjectVector("SelectedObjects"); }
     }
-
-    public partial class BlockDialog : TransientObject { }
 }
 
 namespace NXOpen.UF

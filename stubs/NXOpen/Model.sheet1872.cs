@@ -80,7 +80,7 @@ namespace NXOpen.Utilities
 
 namespace NXOpen.Drawings
 {
-    public partial class SheetTemplateManager { public DrawingSheet Create(string templateFile) { return ((SheetTemplateCollection)this).Create(templateFile); } }
+    public abstract partial class SheetTemplateManager { public abstract DrawingSheet Create(string templateFile); }
     public partial class SheetTemplateCollection : SheetTemplateManager { }
 }
 

@@ -1,12 +1,6 @@
-// Stand-in for NX Open: the journal manager and the part's curves seen from BasePart, as the 1980
-// program sheet calls them.
+// Stand-in for NX Open: the journal manager, as the 1980 program sheet calls it.
 namespace NXOpen
 {
-    public partial class BasePart
-    {
-        public CurveCollection Curves { get { return ((Part)this).Curves; } }
-    }
-
     public partial class Session
     {
         public JournalManager JournalManager { get; } = new JournalManager();
