@@ -42,8 +42,7 @@ namespace NXOpen.Annotations
 {
     public partial class OriginBuilder
     {
-        public bool Associative { get; private set; }
-        public void SetAssociative(bool associative) { Associative = associative; }
+        public void SetAssociative(bool associative) { }
     }
     public partial class DraftingCustomSymbolBuilder { public void SelectSymbol(string symbolName, string folder) { SelectPartSymbol(folder, symbolName); } }
 }
@@ -55,8 +54,7 @@ namespace NXOpen.Drafting
     {
         public NXOpen.Plane Plane { get; set; }
         public TypePaste TypeOfPaste { get; set; }
-        public Point3d PastePoint { get; private set; }
-        public void SetPastePoint(Point3d point) { PastePoint = point; }
+        public void SetPastePoint(Point3d point) { }
         public void UpdateTransform() { }
         /// <summary>The paste motion; its translation moves the copies like the leader's.</summary>
         public CutCopyPasteMotion Motion { get { return new CutCopyPasteMotion(CutCopyPasteLeader); } }

@@ -24,8 +24,7 @@ namespace NXOpen.CAM
     public partial class ReferencePoint
     {
         public Point Point { get; set; }
-        public ManualMove ManualMove { get; private set; }
-        public void GetReferencePoints(ManualMove move) { ManualMove = move; }
+        public void GetReferencePoints(ManualMove move) { }
     }
 
     public partial class MoveToPointBuilder : Builder
@@ -97,8 +96,7 @@ namespace NXOpen
 
     public partial class PointCollection
     {
-        /// <summary>A point on the edge: its first vertex.</summary>
-        public Point CreatePoint(Edge edge, SmartObject.UpdateOption update) { Point3d v1, v2; edge.GetVertices(out v1, out v2); return new Point(v1); }
+        public Point CreatePoint(Edge edge, SmartObject.UpdateOption update) { return new Point(); }
         public void DeletePoint(Point point) { }
     }
 

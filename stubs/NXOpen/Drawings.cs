@@ -143,20 +143,19 @@ namespace NXOpen
 
     public partial class NXColor : TaggedObject
     {
-        internal NXColor(int index, string name) { Index = index; ColorName = name; }
+        internal NXColor(int index) { Index = index; }
         public int Index { get; private set; }
-        public string ColorName { get; private set; }
     }
 
     /// <summary>The part's colour palette: colours by number or by name (any name is a new entry).</summary>
     public partial class ColorManager
     {
         readonly Dictionary<string, NXColor> byName = new Dictionary<string, NXColor>();
-        public NXColor Find(int index) { return new NXColor(index, ""); }
+        public NXColor Find(int index) { return new NXColor(index); }
         public NXColor Find(string name)
         {
             NXColor c;
-            if (!byName.TryGetValue(name, out c)) byName[name] = c = new NXColor(200 + byName.Count, name);
+            if (!byName.TryGetValue(name, out c)) byName[name] = c = new NXColor(200 + byName.Count);
             return c;
         }
     }
@@ -261,8 +260,7 @@ namespace NXOpen.Drawings
 
     public partial class DraftingManager
     {
-        public bool InDrafting { get; private set; }
-        public void EnterDraftingApplication() { InDrafting = true; }
+        public void EnterDraftingApplication() { }
         public void SetTemplateInstantiationIsComplete(bool complete) { }
     }
 
@@ -453,9 +451,8 @@ namespace NXOpen.Annotations
         public AlignmentPosition Anchor { get; set; }
         public PlaneBuilder Plane { get; } = new PlaneBuilder();
         public SelectDisplayableObject Origin { get; } = new SelectDisplayableObject();
-        public bool InferRelativeToGeometry { get; private set; }
-        public void SetInferRelativeToGeometry(bool infer) { InferRelativeToGeometry = infer; }
-        public void SetInferRelativeToGeometryFromLeader(bool infer) { InferRelativeToGeometry = infer; }
+        public void SetInferRelativeToGeometry(bool infer) { }
+        public void SetInferRelativeToGeometryFromLeader(bool infer) { }
     }
 
     public partial class LetteringStyleBuilder : TaggedObject

@@ -2,7 +2,7 @@
 // drafting cut/copy/paste builder the FORNX1953 program sheet calls. Part file schema:
 //   <csys name="" origin="x y z" matrix="xx xy xz yx yy yz zx zy zz" blanked="1"/>  a coordinate system
 //   <wcs origin="x y z" matrix="..."/>                                              the work coordinate system
-// Directions, planes and points made by the code are kept in memory only.
+// Directions, planes and points made by the code are objects outside the part file (nothing reads their data).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,39 +66,25 @@ namespace NXOpen
         public CartesianCoordinateSystem CoordinateSystem { get { return Model.WrapAs(Element, x => new CartesianCoordinateSystem(x)) ; } }
     }
 
-    public partial class Direction : NXObject
-    {
-        internal Direction(Point3d origin, Vector3d vector) : base(null) { Origin = origin; Vector = vector; }
-        public Point3d Origin { get; private set; }
-        public Vector3d Vector { get; private set; }
-    }
+    public partial class Direction : NXObject { internal Direction() : base(null) { } }
 
     public partial class DirectionCollection
     {
-        public Direction CreateDirection(Point3d origin, Vector3d vector, SmartObject.UpdateOption update) { return new Direction(origin, vector); }
+        public Direction CreateDirection(Point3d origin, Vector3d vector, SmartObject.UpdateOption update) { return new Direction(); }
     }
 
-    public partial class Plane : NXObject
-    {
-        internal Plane(Point3d origin, Vector3d normal) : base(null) { Origin = origin; Normal = normal; }
-        public Point3d Origin { get; private set; }
-        public Vector3d Normal { get; private set; }
-    }
+    public partial class Plane : NXObject { internal Plane() : base(null) { } }
 
     public partial class PlaneCollection
     {
-        public Plane CreatePlane(Point3d origin, Vector3d normal, SmartObject.UpdateOption update) { return new Plane(origin, normal); }
+        public Plane CreatePlane(Point3d origin, Vector3d normal, SmartObject.UpdateOption update) { return new Plane(); }
     }
 
-    public partial class Point : DisplayableObject
-    {
-        internal Point(Point3d p) : base(null) { Coordinates = p; }
-        public Point3d Coordinates { get; private set; }
-    }
+    public partial class Point : DisplayableObject { internal Point() : base(null) { } }
 
     public partial class PointCollection
     {
-        public Point CreatePoint(Point3d coordinates) { return new Point(coordinates); }
+        public Point CreatePoint(Point3d coordinates) { return new Point(); }
     }
 
     public partial class BasePart
@@ -141,9 +127,8 @@ namespace NXOpen.GeometricUtilities
         public ModlAlongCurveAngle AlongCurveAngle { get; } = new ModlAlongCurveAngle();
         public OrientXpressBuilder OrientXpress { get; } = new OrientXpressBuilder();
         public SmartObject.UpdateOption UpdateOption { get; set; }
-        public NXOpen.Plane TwoDimensionsPlane { get; private set; }
         public void SetUpdateOption(SmartObject.UpdateOption option) { UpdateOption = option; }
-        public void SetMotionToTwoDimensions(NXOpen.Plane plane) { TwoDimensionsPlane = plane; }
+        public void SetMotionToTwoDimensions(NXOpen.Plane plane) { }
     }
 }
 

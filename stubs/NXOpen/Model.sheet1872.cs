@@ -46,11 +46,11 @@ namespace NXOpen
         public ExpressionCollection Expressions { get; } = new ExpressionCollection();
     }
 
-    public partial class Unit : TaggedObject { internal Unit(string name) { Name = name; } public string Name { get; private set; } }
+    public partial class Unit : TaggedObject { }
 
     public partial class UnitCollection
     {
-        public Unit FindObject(string name) { return new Unit(name); }
+        public Unit FindObject(string name) { return new Unit(); }
     }
 
     public partial class ExpressionCollection
