@@ -15,8 +15,7 @@ namespace NXOpen.Annotations
     public partial class SmashCustomSymbolBuilder { public SmashSymbolList Symbols { get; } = new SmashSymbolList(); }
     public partial class SmashSymbolList
     {
-        public readonly List<CustomSymbol> Items = new List<CustomSymbol>();
-        public void CreateSmashAss(CustomSymbol symbol, View view, Point3d point) { Items.Add(symbol); }
+        public void CreateSmashAss(CustomSymbol symbol, View view, Point3d point) { }
     }
 }
 

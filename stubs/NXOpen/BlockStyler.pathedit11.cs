@@ -1,4 +1,4 @@
-// Stand-in for NX Open's Block UI Styler: the tree list (nodes with column texts, icons and data)
+// Stand-in for NX Open's Block UI Styler: the tree list (nodes with their text, icons and data)
 // and the curve collector (its picks are the host's select: action).
 using System;
 using System.Collections.Generic;
@@ -30,7 +30,6 @@ namespace NXOpen.BlockStyler
         public enum Scroll { Center, Top, Bottom }
 
         internal readonly Dictionary<string, object> Data = new Dictionary<string, object>();
-        internal readonly Dictionary<int, string> Columns = new Dictionary<int, string>();
         internal Node(string text) { DisplayText = text; }
 
         internal Node Parent { get; set; }
@@ -39,7 +38,7 @@ namespace NXOpen.BlockStyler
         public string SelectedIcon { get; set; }
         public bool Expanded { get; private set; }
         public DataContainer GetNodeData() { return new DataContainer(Data); }
-        public void SetColumnDisplayText(int columnID, string text) { Columns[columnID] = text; }
+        public void SetColumnDisplayText(int columnID, string text) { }
         public void Expand(ExpandOption option) { Expanded = option == ExpandOption.Expand || (option == ExpandOption.Toggle && !Expanded); }
         public void ScrollTo(int columnID, Scroll scroll) { }
     }
@@ -51,12 +50,11 @@ namespace NXOpen.BlockStyler
 
         OnSelectCallback onSelect;
         readonly List<Node> nodes = new List<Node>();
-        internal readonly List<string> ColumnTitles = new List<string>();
         internal Tree(BlockDialog d, XElement e) : base(d, e) { }
 
         public int MaximumHeight { get; set; }
         public void SetOnSelectHandler(OnSelectCallback cb) { onSelect = cb; }
-        public int InsertColumn(int columnID, string columnTitle, int columnWidth) { ColumnTitles.Insert(Math.Min(columnID, ColumnTitles.Count), columnTitle); return columnID; }
+        public int InsertColumn(int columnID, string columnTitle, int columnWidth) { return columnID; }
 
         public Node CreateNode(string displayText) { return new Node(displayText); }
 

@@ -197,8 +197,7 @@ namespace NXOpen
 
     public partial class SelectDisplayableObjectList : TaggedObject
     {
-        public readonly List<DisplayableObject> Objects = new List<DisplayableObject>();
-        public bool Add(DisplayableObject o, View view, Point3d point) { Objects.Add(o); return true; }
+        public bool Add(DisplayableObject o, View view, Point3d point) { return true; }
     }
 }
 
@@ -515,8 +514,7 @@ namespace NXOpen.Annotations
 
     public partial class LeaderDataList : TaggedObject
     {
-        public readonly List<LeaderData> Items = new List<LeaderData>();
-        public void Append(LeaderData d) { Items.Add(d); }
+        public void Append(LeaderData d) { }
     }
 
     public partial class LeaderBuilder : TaggedObject { public LeaderDataList Leaders { get; } = new LeaderDataList(); }
