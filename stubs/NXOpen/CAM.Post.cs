@@ -2,9 +2,10 @@
 // the CLSF writer, tool paths as motions, operation parameters by UF index, feeds and notes.
 // Part-file schema added here (see CAM.cs for <cam>, <program>, <tool>, <operation>):
 //   <operation name= tool= geometry= method= rpm="3000" feed="1200" time="2.5" type= subtype=>
-//     <param index="1038" value="3"/>      a UF parameter by index (int or double, from the text);
+//     <param index="1041" value="3"/>      a UF parameter by index (int or double, from the text);
 //                                          one not on the operation is looked for on its tool,
-//                                          then its method; missing everywhere, the ask throws
+//                                          then its method; missing everywhere, the ask throws;
+//                                          the tool number (1038) is the tool's number attribute
 //     <note>first line</note>...           the operation's notes (ObjectNotes)
 //     <path>                               the generated tool path (no <path>: none generated),
 //       <motion type= shape= x= y= z= .../>  its motions and events: see CAM.Toolpath.cs
@@ -125,12 +126,13 @@ namespace NXOpen.CAM
             return Path.Of(this, Element.Element("path"));
         }
 
-        /// <summary>A UF parameter: on the object, else on its tool, then its method.</summary>
+        /// <summary>A UF parameter: on the object, else on its tool, then its method; a tool's number (1038) is its number attribute.</summary>
         internal string ParamText(int index)
         {
             string key = index.ToString(CultureInfo.InvariantCulture);
             foreach (XElement holder in ParamHolders())
             {
+                if (index == 1038 && holder.Name == "tool" && holder.Attribute("number") != null) return (string)holder.Attribute("number");
                 XElement p = holder.Elements("param").FirstOrDefault(x => (string)x.Attribute("index") == key);
                 if (p != null) return (string)p.Attribute("value");
             }
@@ -159,8 +161,7 @@ namespace NXOpen.CAM
             get
             {
                 string t = ParamText(1038);
-                NCGroup tool = GetParent(CAMSetup.View.MachineTool);
-                return t != null ? (int)Model.D(t) : tool == null ? 0 : tool.GetInt("number");
+                return t == null ? 0 : (int)Model.D(t);
             }
         }
     }
