@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
 using BSPLINE;
@@ -27,23 +26,8 @@ public class PathEdit1980Tests
 
         public Tool(string partFile)
         {
-            Host.Reset();
-            Host.Out = Out;
-            Host.PluginDirectory = HostRun.Dir;
-            part = Session.GetSession().Parts.OpenWork(partFile);
-            const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
-            Type t = typeof(刀轨编缉FORNX1980);
-            t.GetField("session", all).SetValue(null, Session.GetSession());
-            t.GetField("UfSession", all).SetValue(null, NXOpen.UF.UFSession.GetUFSession());
-            t.GetField("UserInterface", all).SetValue(null, UI.GetUI());
-            t.GetField("workPart", all).SetValue(null, part);
-            t.GetField("camSetup", all).SetValue(null, part.CAMSetup);
-            t.GetField("listingWindow", all).SetValue(null, Session.GetSession().ListingWindow);
-            dialog = UI.GetUI().CreateDialog(Path.Combine(HostRun.Dir, "data", "pathedit1980.dlx"));
-            t.GetField("dialog", all).SetValue(tool, dialog);
-            foreach (FieldInfo f in t.GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-                if (typeof(UIBlock).IsAssignableFrom(f.FieldType)) f.SetValue(tool, dialog.TopBlock.FindBlock(f.Name));
-                else if (f.FieldType.IsGenericType && f.FieldType.Namespace == "System.Collections.Generic") f.SetValue(tool, Activator.CreateInstance(f.FieldType));
+            dialog = HostRun.SetUpTool(tool, partFile, Out, "pathedit1980.dlx", "dialog", "session", "UfSession", "UserInterface", "workPart", "camSetup", "listingWindow");
+            part = Session.GetSession().Parts.Work;
             dialog.AddApplyHandler(tool.apply_cb);
             dialog.AddOkHandler(tool.HandleOk);
             dialog.AddUpdateHandler(tool.update_cb);
