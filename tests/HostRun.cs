@@ -23,6 +23,16 @@ public static class HostRun
         return path;
     }
 
+    /// <summary>A fresh copy of the folder samples/name (user settings, templates) in a new temporary folder; returns it with a trailing separator.</summary>
+    public static string CopySampleFolder(string name)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "camtools-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        Directory.CreateDirectory(dir);
+        foreach (string file in Directory.GetFiles(Path.Combine(Dir, "samples", name)))
+            File.Copy(file, dir + Path.GetFileName(file));
+        return dir;
+    }
+
     /// <summary>Runs NXHost with these arguments after the plug-in and part; returns what it printed.</summary>
     public static string Run(string part, string className, params string[] rest)
     {
