@@ -56,33 +56,26 @@ public class AlignTests
         Assert.Contains("[Error] Block Styler: System.NullReferenceException", output);
     }
 
-    [Fact]
-    public void InAnAssemblyOnlyALinkedBodyIsSquaredAsItIsAnOtherBodyWaitsForTheComponentsHiddenAttribute()
+    [Theory]
+    [InlineData("工件摆正FORNX11", "faceCollector1")]
+    [InlineData("工件摆正FORNX12", "Face_1")]
+    [InlineData("工件摆正FORNX1872", "5338")]
+    public void InAnAssemblyThePickWaveLinksTheComponentsBodyNamedByItsAttributeAndSquaresTheLink(string tool, string faceBlock)
     {
-        // With a child component, a body whose first feature is no EXTRACT_FACE of the work part is
-        // looked for among the components by a user attribute whose title is a hidden string.
-        string part = HostRun.CopySample("align.prt.xml");
-        XDocument doc = HostRun.Saved(part);
-        doc.Root.Add(new XElement("component", new XAttribute("name", "CHILD"), new XAttribute("part", "child.prt.xml")));
-        doc.Save(part);
-        string before = Box(part);
-        string output = HostRun.Run(part, "工件摆正FORNX11", "--save", "select:faceCollector1=TOP", "cancel");
-        Assert.Contains("[Error] Block Styler: NXOpen.NXException: Attribute not found: 5574", output);
-        Assert.Equal(before, Box(part));
-
-        doc = HostRun.Saved(part);
-        doc.Root.Element("feature").SetAttributeValue("type", "EXTRACT_FACE");
-        doc.Save(part);
-        output = HostRun.Run(part, "工件摆正FORNX11", "--save", "select:faceCollector1=TOP", "cancel");
-        Assert.DoesNotContain("[Error]", output);
-        Assert.Equal("x[-50.000,50.000] y[-20.000,20.000] z[-20.000,0.000]", Box(part));
+        // The component whose attribute titled 5574 (hidden) holds the picked body's name is linked.
+        string part = HostRun.CopySampleFolder("alignasm") + "alignasm.prt.xml";
+        HostRun.Run(part, tool, "--save", "select:" + faceBlock + "=TOP");
+        Assert.Equal("LINKED_BODY(1)", (string)HostRun.Saved(part).Root.Elements("body").Single(e => (string)e.Attribute("name") == "WORKPIECE").Attribute("feature"));
+        Assert.Equal("x[-50.000,50.000] y[-20.000,20.000] z[-20.000,0.000]", Box(part, "WORKPIECE"));
     }
 
     [Fact]
-    public void FORNX1872EndsWhereItsHiddenDialogNameIsNotFound()
+    public void FORNX1872SquaresTurnsAndMovesACornerToTheOriginWithItsHiddenNamedDialog()
     {
-        string output = HostRun.Run(HostRun.CopySample("align.prt.xml"), "工件摆正FORNX1872");
-        Assert.Contains("[Error] 716: NXOpen.NXException: Dialog file not found: 5318", output);
+        string part = HostRun.CopySample("align.prt.xml");
+        HostRun.Run(part, "工件摆正FORNX1872", "--save", "select:1804=P1", "select:5338=TOP", "press:5406", "press:5366");
+        Assert.Equal("x[0.000,40.000] y[0.000,100.000] z[-20.000,0.000]", Box(part));
+        Assert.Equal("40.000 0.000 10.000", Point(part, "P1"));
     }
 
     [Fact]
