@@ -1023,7 +1023,11 @@ public class 程序组FORNX1926
                 if (SFCY)
                     return;
 
+                int depth = treeIndexes.Count;
                 Cyc_for_get_programtree(obje, group);
+                // Found below: the counters left by the call are the path, so this level stops too.
+                if (treeIndexes.Count > depth)
+                    return;
             }
             else
             {

@@ -19,13 +19,13 @@ public class SmallToolsTests
     public void CreatesAGroupWithLetteredChildrenUnderProgram()
     {
         string part = HostRun.CopySample("progroup.prt.xml");
-        string env = Path.GetDirectoryName(part) + Path.DirectorySeparatorChar;
-        string output = HostRun.Run(part, ProGroup, "--env", "652=" + env, "--save", "name=DRILL", "seporator=-", "serialnumber_integer=3");
+        string user = HostRun.CopySampleFolder("user");
+        HostRun.Run(part, ProGroup, "--env", "652=" + user, "--save", "name=DRILL", "seporator=-", "serialnumber_integer=3");
         Assert.Contains("DRILL", Children(part, "PROGRAM"));
         Assert.Equal(new[] { "DRILL-A", "DRILL-B", "DRILL-C" }, Children(part, "DRILL"));
-        // The macro template is named by a hidden string: not found, so no macro is played.
-        Assert.Contains("FileNotFoundException", output);
-        Assert.Contains(env + "2118", output);
+        // The macro 2048 is the template 2118 and a line selecting the new group by its tree path 1, 2, 5
+        // (prefix 2182, separator 1780, suffix 2244: hidden strings).
+        Assert.Equal(File.ReadAllLines(user + "2118").Concat(new[] { "2182" + "1" + "1780" + "2" + "1780" + "5" + "2244" }), File.ReadAllLines(user + "2048"));
     }
 
     [Fact]

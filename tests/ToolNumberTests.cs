@@ -11,15 +11,15 @@ public class ToolNumberTests
     }
 
     [Fact]
-    public void CreatesGroupWithNumberedOrLetteredChildrenThenStopsAtTheMacroTemplate()
+    public void CreatesGroupWithNumberedOrLetteredChildrenThenStopsAtTheLicenceCheckBehindTheMacrosIdLine()
     {
         string part = HostRun.CopySample("progroup11.prt.xml");
-        string output = HostRun.Run(part, "程序组FORNX11", "--save", "direction=转到程序组", "tdc_text=NEWG", "tsc_text=_", "start=2");
+        string output = HostRun.Run(part, "程序组FORNX11", "--env", "652=" + HostRun.CopySampleFolder("user"), "--save", "direction=转到程序组", "tdc_text=NEWG", "tsc_text=_", "start=2");
         XElement created = HostRun.Saved(part).Descendants("program").Single(e => (string)e.Attribute("name") == "NEWG");
         Assert.Equal("NC_PROGRAM", (string)created.Parent.Attribute("name"));
         Assert.Equal(new[] { "NEWG_A", "NEWG_B" }, created.Elements("program").Select(e => (string)e.Attribute("name")));
-        // The macro template is named by a hidden string, so it is not found here.
-        Assert.Contains("FileNotFoundException", output);
+        // The macro's id line is joined by IntArrayExtensions, whose static constructor checks the licence.
+        Assert.Contains("TypeInitializationException: The type initializer for 'IntArrayExtensions' threw", output);
     }
 
     [Fact]
