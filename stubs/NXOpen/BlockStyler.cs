@@ -94,6 +94,7 @@ namespace NXOpen.BlockStyler
             int dot = target.IndexOf('.');
             if (dot > 0) { prop = target.Substring(dot + 1); target = target.Substring(0, dot); }
             UIBlock block = Find(target);
+            if (select && block is Tree) { ((Tree)block).SelectByText(value.Split(',')); return block; }
             if (select)
             {
                 TaggedObject[] objs = value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(HostSelection.ByName).ToArray();

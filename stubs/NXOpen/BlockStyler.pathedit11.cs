@@ -1,5 +1,5 @@
 // Stand-in for NX Open's Block UI Styler: the tree list (nodes with their text, icons and data)
-// and the curve collector (its picks are the host's select: action).
+// and the curve collector (their picks are the host's select: action).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,8 +76,8 @@ namespace NXOpen.BlockStyler
         /// <summary>The first top node.</summary>
         public Node RootNode { get { return nodes.FirstOrDefault(n => n.Parent == null); } }
 
-        /// <summary>The nodes in display order.</summary>
-        public Node[] GetNodes() { return nodes.ToArray(); }
+        /// <summary>The host's select: action on a tree: the nodes of these texts are selected, the handler told.</summary>
+        internal void SelectByText(string[] texts) { SelectNodes(nodes.Where(n => texts.Contains(n.DisplayText)).ToArray(), true, true); }
 
         /// <summary>Selects or deselects nodes; with notify the select handler hears of each, as NX calls it.</summary>
         public void SelectNodes(Node[] selectNodes, bool select, bool notify)
