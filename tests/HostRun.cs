@@ -1,9 +1,6 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Xml.Linq;
-using NXOpen;
-using NXOpen.BlockStyler;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -50,28 +47,4 @@ public static class HostRun
     }
 
     public static XDocument Saved(string part) { return XDocument.Load(part); }
-
-    /// <summary>
-    /// Sets a tool up as its constructor does, where the constructor stops at a hidden dialog name:
-    /// opens the part as the work part, sets the class's static fields named (in this order) for the
-    /// session, UF session, UI, work part, CAM setup and listing window, loads tests/data/dlx as its
-    /// dialog field, and fills each block field with the block of its name and each list field anew.
-    /// </summary>
-    public static BlockDialog SetUpTool(object tool, string partFile, TextWriter output, string dlx, string dialogField, params string[] staticFields)
-    {
-        Host.Reset();
-        Host.Out = output;
-        Host.PluginDirectory = Dir;
-        Part part = Session.GetSession().Parts.OpenWork(partFile);
-        object[] values = { Session.GetSession(), NXOpen.UF.UFSession.GetUFSession(), UI.GetUI(), part, part.CAMSetup, Session.GetSession().ListingWindow };
-        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
-        Type t = tool.GetType();
-        for (int i = 0; i < values.Length; i++) t.GetField(staticFields[i], all).SetValue(null, values[i]);
-        BlockDialog dialog = UI.GetUI().CreateDialog(Path.Combine(Dir, "data", dlx));
-        t.GetField(dialogField, all).SetValue(tool, dialog);
-        foreach (FieldInfo f in t.GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-            if (typeof(UIBlock).IsAssignableFrom(f.FieldType)) f.SetValue(tool, dialog.TopBlock.FindBlock(f.Name));
-            else if (f.FieldType.IsGenericType && f.FieldType.Namespace == "System.Collections.Generic") f.SetValue(tool, Activator.CreateInstance(f.FieldType));
-        return dialog;
-    }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Xml.Linq;
 using BSPLINE;
 using NXOpen;
@@ -10,61 +8,20 @@ using NXOpen.CAM;
 using Xunit;
 
 /// <summary>
-/// 刀轨编缉FORNX1872 (tool path edit for NX1872): Main through the host ends where its hidden dialog
-/// name is not found. Its callbacks run on a tool set up as its constructor does, but with
-/// tests/data/pathedit1872.dlx (block ids: the class's block field names): loading an operation is
-/// refused by the licence check of BSPLINE.CoordinateSystemMath2, apply's gouge report is not behind
+/// 刀轨编缉FORNX1872 (tool path edit for NX1872): Main with the shipped dialog 2594; loading an operation
+/// is refused by the licence check of BSPLINE.CoordinateSystemMath2, apply's gouge report is not behind
 /// it. Then the rules of the math in VectorMath and PathExtensions that is not behind the check.
 /// </summary>
 public class PathEdit1872Tests
 {
-    sealed class Tool
-    {
-        readonly 刀轨编缉FORNX1872 tool = (刀轨编缉FORNX1872)FormatterServices.GetUninitializedObject(typeof(刀轨编缉FORNX1872));
-        readonly BlockDialog dialog;
-        public readonly StringWriter Out = new StringWriter();
-
-        public Tool(string partFile)
-        {
-            dialog = HostRun.SetUpTool(tool, partFile, Out, "pathedit1872.dlx", "blockDialog", "session", "ufSession", "ui", "part", "camSetup", "listingWindow");
-            dialog.AddApplyHandler(tool.apply_cb);
-            dialog.AddOkHandler(tool.OkCallback);
-            dialog.AddUpdateHandler(tool.update_cb);
-            dialog.AddDialogShownHandler(tool.dialogShown_cb);
-        }
-
-        public string Show(params string[] actions)
-        {
-            foreach (string a in actions) Host.Actions.Enqueue(a);
-            dialog.Show();
-            return Out.ToString();
-        }
-    }
-
     [Fact]
-    public void MainEndsWhereTheHiddenDialogNameIsNotFound()
+    public void LoadIsRefusedByTheLicenceApplyReportsTheGougesAndItsPathTransformIsRefused()
     {
-        string output = HostRun.Run(HostRun.CopySample("pathedit11.prt.xml"), "刀轨编缉FORNX1872");
-        Assert.Contains("[Error] 716: NXOpen.NXException: Dialog file not found: 2594", output);
-    }
-
-    [Fact]
-    public void LoadingAnOperationIsRefusedByTheLicenceCheckOnFirstUseOfTheCoordinateMath()
-    {
-        string output = new Tool(HostRun.CopySample("pathedit11.prt.xml")).Show("select:objectSelector=CAV_ROUGH", "cancel");
-        Assert.Contains("[Error] 716: System.TypeInitializationException: The type initializer for 'BSPLINE.CoordinateSystemMath2' threw an exception.", output);
-        Assert.Contains("metadata token 33554550", output);
-    }
-
-    [Fact]
-    public void ApplyReportsTheGougesAndItsPathTransformIsRefused()
-    {
-        Tool t = new Tool(HostRun.CopySample("pathedit11.prt.xml"));
-        t.Show("select:objectSelector=CAV_ROUGH", "cancel");
+        string output = HostRun.Run(HostRun.CopySample("pathedit11.prt.xml"), "刀轨编缉FORNX1872", "select:1804=CAV_ROUGH", "830=1", "ok");
+        Assert.Contains("[Error] 716: System.TypeInitializationException: The type initializer for 'BSPLINE.CoordinateSystemMath2' threw an exception. ---> System.TypeLoadException: metadata token 33554550", output);
         // the gouge check runs on the picked operation: its 2 stored gouges between hidden strings 2786 and 2796
-        Assert.Contains("[Error] 716: 278622796", t.Show("ok"));
+        Assert.Contains("[Error] 716: 278622796", output);
         // with the toggle on, apply goes on to draw the path, which needs the coordinate math
-        string output = t.Show("retainValueToggle=1", "ok");
         Assert.Contains("[Error] 2806: System.TypeInitializationException: The type initializer for 'BSPLINE.CoordinateSystemMath2'", output);
     }
 

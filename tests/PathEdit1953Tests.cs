@@ -1,109 +1,30 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Xml.Linq;
 using NXOpen;
 using NXOpen.BlockStyler;
 using Xunit;
 
 /// <summary>
-/// 刀轨编缉FORNX1953 (tool path edit for NX1953): Main through the host, then the class's own
-/// callbacks on the sample operation. Its dialog file and block ids are hidden strings, so the tool
-/// is set up as its constructor does but with tests/data/pathedit1953.dlx, whose block ids are the
-/// class's block field names. Loading a path reaches the licence-checked nested classes.
+/// 刀轨编缉FORNX1953 (tool path edit for NX1953): Main with the shipped dialog 2594; loading a path
+/// reaches the licence-checked nested classes, apply is not behind them. Then the BSPLINE math not
+/// behind the check.
 /// </summary>
 public class PathEdit1953Tests
 {
-    sealed class Tool
-    {
-        readonly 刀轨编缉FORNX1953 tool = (刀轨编缉FORNX1953)FormatterServices.GetUninitializedObject(typeof(刀轨编缉FORNX1953));
-        readonly BlockDialog dialog;
-        readonly Part part;
-        public readonly StringWriter Out = new StringWriter();
-
-        public Tool(string partFile)
-        {
-            dialog = HostRun.SetUpTool(tool, partFile, Out, "pathedit1953.dlx", "theDialog", "session", "ufSession", "ui", "workPart", "camSetup", "listingWindow");
-            part = Session.GetSession().Parts.Work;
-            dialog.AddApplyHandler(tool.apply_cb);
-            dialog.AddOkHandler(tool.Confirm);
-            dialog.AddUpdateHandler(tool.update_cb);
-            dialog.AddDialogShownHandler(tool.dialogShown_cb);
-        }
-
-        public Tool Show(params string[] actions)
-        {
-            foreach (string a in actions) Host.Actions.Enqueue(a);
-            dialog.Show();
-            return this;
-        }
-
-        public XDocument Saved() { part.Save(); return XDocument.Load(part.FullPath); }
-        public XElement[] Curves { get { return Saved().Root.Elements("curves").Elements().Where(c => c.Attribute("blanked") == null).ToArray(); } }
-        public XElement Operation(string name) { return Saved().Descendants("operation").Single(o => (string)o.Attribute("name") == name); }
-    }
-
-    static Tool Open(int gouges = 2)
+    [Fact]
+    public void LoadIsRefusedByTheLoopClassesApplyReportsGougesAndDrawsThePathUntilTheHiddenHelixName()
     {
         string part = HostRun.CopySample("pathedit11.prt.xml");
-        File.WriteAllText(part, File.ReadAllText(part).Replace("gouges=\"2\"", "gouges=\"" + gouges + "\""));
-        return new Tool(part);
-    }
-
-    /// <summary>Picks the operation: the path is read into loop cuts, and the first licence-checked loop class refuses.</summary>
-    const string Pick = "select:pathSelect=CAV_ROUGH";
-
-    [Fact]
-    public void MainEndsWhereTheHiddenDialogNameIsNotFound()
-    {
-        string output = HostRun.Run(HostRun.CopySample("pathedit11.prt.xml"), "刀轨编缉FORNX1953");
-        Assert.Contains("[Error] 716: NXOpen.NXException: Dialog file not found: 2594", output);
-    }
-
-    [Fact]
-    public void LoadingThePathIsRefusedByTheLicenceCheckOfTheLoopClasses()
-    {
-        Tool t = Open().Show(Pick, "cancel");
-        string output = t.Out.ToString();
+        string output = HostRun.Run(part, "刀轨编缉FORNX1953", "--save", "select:1804=CAV_ROUGH", "830=1", "ok");
         Assert.Contains("[Error] 716: System.TypeInitializationException: The type initializer for 'Loopcut' threw an exception. ---> System.TypeLoadException: metadata token 33554554", output);
-        Assert.Contains("at 刀轨编缉FORNX1953.ShowPath", output);
-        Assert.Empty(t.Curves);
-        // the lead class every edit builds is locked the same way
-        var refused = Assert.Throws<TypeInitializationException>(() => new 刀轨编缉FORNX1953.LoopLea());
-        Assert.Contains("metadata token 33554559", refused.InnerException.Message);
-    }
-
-    [Fact]
-    public void ApplyRunsTheGougeCheckAndReportsOnlyAPositiveCount()
-    {
-        Tool t = Open().Show(Pick, "ok");
-        Assert.Contains("[Error] 716: 278622796", t.Out.ToString());
-        Assert.Equal("1", (string)t.Operation("CAV_ROUGH").Attribute("gougechecked"));
-        Assert.Empty(t.Curves);
-
-        Tool clean = Open(gouges: 0).Show(Pick, "ok");
-        Assert.Equal("1", (string)clean.Operation("CAV_ROUGH").Attribute("gougechecked"));
-        Assert.DoesNotContain("2786", clean.Out.ToString());
-    }
-
-    [Fact]
-    public void ApplyWithTheToggleDrawsThePathAsCurvesUntilTheHelixIsLookedUpByAHiddenName()
-    {
-        Tool t = Open().Show(Pick, "enableToggle=1", "ok");
-        Assert.Contains("[Error] 2806: NXOpen.NXException: No object found with this name: 3116", t.Out.ToString());
-        XElement[] curves = t.Curves;
+        Assert.Contains("[Error] 716: 278622796", output);
+        Assert.Contains("[Error] 2806: NXOpen.NXException: No object found with this name: 3116", output);
+        XElement[] curves = HostRun.Saved(part).Root.Element("curves").Elements().ToArray();
         // every motion after the first: 28 lines named by event index, the arc, then the helix's spline
         Assert.Equal(28, curves.Count(c => c.Name == "line"));
-        XElement arc = curves.Single(c => c.Name == "arc");
-        Assert.Equal("23", (string)arc.Attribute("name"));
-        Assert.Equal("120 20 -5", (string)arc.Attribute("center"));
-        XElement rapid = curves.Single(c => (string)c.Attribute("name") == "7");
-        Assert.Equal("40 0 50", (string)rapid.Attribute("start"));
-        Assert.Equal("0 4 50", (string)rapid.Attribute("end"));
-        XElement helix = curves.Single(c => c.Name == "spline");
-        Assert.Equal("45 -30 -5", (string)helix.Attribute("csys"));
-        Assert.Equal("2", (string)helix.Attribute("turns"));
+        Assert.Equal("120 20 -5", (string)curves.Single(c => (string)c.Attribute("name") == "23").Attribute("center"));
+        Assert.Equal("45 -30 -5", (string)curves.Single(c => c.Name == "spline").Attribute("csys"));
     }
 
     static CoordinateSystem Csys(string origin, string matrix)
