@@ -10,16 +10,17 @@ public class Sheet12Tests
     const string Tool = "后处理程式单FORNX12";
 
     /// <summary>
-    /// Runs the tool with one postprocessor installed and the current directory in the part's folder:
-    /// the NC folder the code falls back to (its settings file is named by a hidden string, so not
-    /// found) is a relative path.
+    /// Runs the tool with one postprocessor installed, a copy of the sample user folder as `$<652>`
+    /// (settings file 678, template 6126) and the current directory in the part's folder: the NC
+    /// folder the code falls back to (hidden string 768) is a relative path.
     /// </summary>
     static string Run(string part, params string[] actions)
     {
         string cwd = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(Path.GetDirectoryName(part));
         string posts = Path.Combine(HostRun.Dir, "samples", "sheet12_post") + Path.DirectorySeparatorChar;
-        try { return HostRun.Run(part, Tool, new[] { "--env", "UGII_CAM_POST_DIR=" + posts }.Concat(actions).ToArray()); }
+        string[] env = { "--env", "UGII_CAM_POST_DIR=" + posts, "--env", "652=" + HostRun.CopySampleFolder("user") };
+        try { return HostRun.Run(part, Tool, env.Concat(actions).ToArray()); }
         finally { Directory.SetCurrentDirectory(cwd); }
     }
 
@@ -47,7 +48,7 @@ public class Sheet12Tests
     }
 
     [Fact]
-    public void HidesThePartsCoordinateSystemsBeforeOutput()
+    public void HidesTheDatumCoordinateSystemsBeforeOutput()
     {
         string part = HostRun.CopySample("sheet12.prt.xml");
         Run(part, "--save", "select:selectedNCgroup=O1001", "ok");
@@ -109,14 +110,26 @@ public class Sheet12Tests
     }
 
     [Fact]
-    public void TheSheetWithJobInfoEndsAtTheHiddenDialogAndStyleNames()
+    public void MakesTheSetupSheetFromTheStylesTemplateAfterTheJobInfoDialog()
     {
         string part = HostRun.CopySample("sheet12.prt.xml");
-        string output = Run(part, "select:selectedNCgroup=O1001", "updagdadagdasdsstop=0", "NCGROUPPOSTDAGE=1", "ok");
+        string output = Run(part, "--save", "select:selectedNCgroup=O1001", "updagdadagdasdsstop=0", "NCGROUPPOSTDAGE=1", "POSTSEEEDMODE=6116", "ok", "ok");
 
-        Assert.Contains("Dialog file not found: 10872", output);
-        Assert.Contains("NullReferenceException", output);
-        Assert.Contains("sheelFist", output);
+        // imformation runs on its shipped dialog 10872; the sheet is made from template 6126 and
+        // named after the group, then sheelFist ends at the setting 6398 no line of 678 gives.
+        Assert.DoesNotContain("[Error] 716", output);
+        Assert.Equal("O1001", (string)HostRun.Saved(part).Descendants("sheet").Single().Attribute("name"));
+        Assert.Contains("FormatException", output);
+    }
+
+    [Fact]
+    public void RefusesASubgroupHoldingTwoTools()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        string output = Run(part, "select:selectedNCgroup=O3003", "ok");
+
+        Assert.Contains("[Error] 7764: 7778O3003A", output);
+        Assert.DoesNotContain(Directory.GetFiles(Path.GetDirectoryName(part)), f => f.Contains("O3003"));
     }
 
     [Fact]
