@@ -10,9 +10,9 @@ public class Sheet12Tests
     const string Tool = "后处理程式单FORNX12";
 
     /// <summary>
-    /// Runs the tool with one postprocessor installed, a copy of the sample user folder as `$<652>`
-    /// (settings file 678, template 6126) and the current directory in the part's folder: the NC
-    /// folder the code falls back to (hidden string 768) is a relative path.
+    /// Runs the tool with one postprocessor installed, a copy of the sample user folder as the folder
+    /// named by environment variable 652 (settings file 678, template 6126) and the current directory
+    /// in the part's folder: the NC folder the code falls back to (hidden string 768) is relative.
     /// </summary>
     static string Run(string part, params string[] actions)
     {
