@@ -39,9 +39,10 @@ public class Sheet1980Tests : IDisposable
     string[] NcFiles() { return Directory.GetFiles(dir, "*.nc", SearchOption.AllDirectories); }
 
     [Fact]
-    public void Post_WritesTheGroupsNcFile_AndEchoesItToTheListingWindow()
+    public void Post_HidesTheDatumCsys_WritesTheGroupsNcFile_AndEchoesItToTheListingWindow()
     {
-        string shown = Run("--nodes", "P1", "toggle25=1", "ok");
+        string shown = Run("--nodes", "P1", "--save", "toggle25=1", "ok");
+        Assert.Equal("1", (string)HostRun.Saved(part).Descendants("csys").Single().Attribute("blanked"));
         Assert.Equal(new[] { dir + "PostNCPath/sheet1980996P17884.nc" }, NcFiles());
         Assert.Contains("7890P17884.nc7896\nO0001 (P1)", shown.Replace("\r", "").Replace("%\n", ""));
     }
@@ -52,13 +53,6 @@ public class Sheet1980Tests : IDisposable
         Assert.Contains("[Error] 7764: 7778P2B", Run("--nodes", "P2", "ok"));
         Assert.Contains("[Error] 8006: System.Exception: ROUGH2发现碰撞，碰撞数量1请检查", Run("--nodes", "P2", "toggle16=1", "ok"));
         Assert.Empty(NcFiles());
-    }
-
-    [Fact]
-    public void Output_HidesTheDatumCoordinateSystem()
-    {
-        Run("--nodes", "P1", "--save", "ok");
-        Assert.Equal("1", (string)HostRun.Saved(part).Descendants("csys").Single().Attribute("blanked"));
     }
 
     [Fact]
