@@ -115,6 +115,7 @@ public partial class 后处理程式单FORNX11
             camSetup = workPart.CAMSetup;
 
             nxUi = UI.GetUI();
+            Instance = this;
 
             listingWindow = nxSession.ListingWindow;
 

@@ -678,7 +678,7 @@ public partial class 后处理程式单FORNX11
 
     internal static object GetNcGroupParent(object group) => ((NXOpen.CAM.NCGroup)group).GetParent();
 
-    internal static object GetFeedsBuilder(object builder) => ((NXOpen.CAM.ObjectsFeedsBuilder)builder).FeedsBuilder;
+    internal static object GetFeedsBuilder(object builder) => ((NXOpen.CAM.HoleMachiningBuilder)builder).FeedsBuilder;
 
     internal static object GetUfObj(object session) => ((NXOpen.UF.UFSession)session).Obj;
 
