@@ -217,8 +217,14 @@ public partial class 后处理程式单FORNX1872
                 millBuilder.Destroy();
             }
 
-            ufSession.Param.AskIntValue(operation.Tag, 230, out int cutcomType);
-            cutcom = cutcom || cutcomType != 0;
+            try
+            {
+                ufSession.Param.AskIntValue(operation.Tag, 230, out int cutcomType);
+                cutcom = cutcom || cutcomType != 0;
+            }
+            catch (Exception)
+            {
+            }
             if (operSubtype == 450 || operSubtype == 3000)
             {
                 cujin = GetResourceString(8602);
