@@ -294,11 +294,11 @@ public partial class 后处理程式单FORNX1953
                 Match m_Point = reg_Point.Match(sLine);
                 if (m_Point.Success)
                 {
-                    // Group 3 is the third number of the record. Its captured text ends in the
-                    // comma that the pattern requires after it.
+                    // Group 3 is the third number of the record, read without the comma that the
+                    // pattern requires after it.
                     if (m_Point.Groups["3"].Value != "")
                     {
-                        double dZ = Convert.ToDouble(m_Point.Groups["3"].Value);
+                        double dZ = Convert.ToDouble(m_Point.Groups["3"].Value.TrimEnd(','));
                         if (dZ < dZmin)
                             dZmin = dZ;
                     }

@@ -23,9 +23,9 @@ public partial class 后处理程式单FORNX1953
             if (member is Operation)
             {
                 Operation oper = (Operation)member;
-                // The parent in the MachineMethod view is stored as the tool. Operations without
+                // The parent in the MachineTool view is stored as the tool. Operations without
                 // one are skipped.
-                NCGroup tool = (NCGroup)oper.GetParent(CAMSetup.View.MachineMethod);
+                NCGroup tool = (NCGroup)oper.GetParent(CAMSetup.View.MachineTool);
                 if (tool != null)
                 {
                     ToolOper toolOper = new ToolOper();

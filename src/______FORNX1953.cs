@@ -75,7 +75,7 @@ public partial class 后处理程式单FORNX1953
     public double PageYmin;
     private int plfl;
 
-    private const string SubDialogStyle = "STYLE_PLACEHOLDER";
+    private static readonly string SubDialogStyle = GetString(6160);
 
     [System.Runtime.InteropServices.DllImport("libugui.dll", EntryPoint = "?MACRO_playback_from_usertool@@YAXPEBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.Ansi)]
     static extern void PlaybackMacroFromUserTool(string macName);
