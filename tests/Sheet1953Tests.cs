@@ -1,37 +1,88 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 /// <summary>
-/// 后处理程式单FORNX1953 from Main through the host. Its settings file is named by a hidden string
-/// (UGII_USER_DIR + key 678), so every job ends at the code's own error path when it first reads it.
+/// 后处理程式单FORNX1953 from Main through the host, with its shipped dialogs and the sample user
+/// folder (settings file 678, template 6126) as UGII_USER_DIR and as the template folder (variable 652).
 /// </summary>
 public class Sheet1953Tests
 {
-    [Fact]
-    public void PostOutputEndsAtTheHiddenSettingsFileAndWritesNothing()
+    /// <summary>A copy of the sample part in a new folder; returns the folder.</summary>
+    static string Copy() { return Path.GetDirectoryName(HostRun.CopySample("sheet1953.prt.xml")) + Path.DirectorySeparatorChar; }
+
+    /// <summary>Runs on the copy in dir, from dir (the NC folder is relative to the current one).</summary>
+    static string Run(string dir, params string[] actions)
     {
-        string part = HostRun.CopySample("sheet1953.prt.xml");
-        string dir = Path.GetDirectoryName(part);
-        string output = HostRun.Run(part, "后处理程式单FORNX1953", "--nodes", "P1", "--env", "UGII_USER_DIR=" + dir + Path.DirectorySeparatorChar, "--save");
-        // dialogShown_cb (the NC path) and apply_cb (Getmcs) both stop at the missing settings file.
-        Assert.Contains("[Error] 716: System.IO.FileNotFoundException", output);
-        Assert.Contains("[Error] 8006: System.IO.FileNotFoundException", output);
-        Assert.Contains(Path.Combine(dir, "678"), output);
-        Assert.DoesNotContain("Main ended with", output);
-        // Nothing was posted, and the coordinate systems were not hidden (that step follows Getmcs).
-        Assert.DoesNotContain(Directory.GetFiles(dir), f => !f.EndsWith(".prt.xml"));
-        Assert.Null(HostRun.Saved(part).Root.Element("csys").Attribute("blanked"));
+        string user = HostRun.CopySampleFolder("user");
+        var args = new List<string> { "--env", "UGII_USER_DIR=" + user, "--env", "652=" + user, "--env", "SETTINGS_DIR=" + dir, "--save" };
+        args.AddRange(actions);
+        string cwd = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = dir;
+        try { return HostRun.Run(dir + "sheet1953.prt.xml", "后处理程式单FORNX1953", args.ToArray()); }
+        finally { Environment.CurrentDirectory = cwd; }
+    }
+
+    static string Saved(string dir) { return File.ReadAllText(dir + "sheet1953.prt.xml"); }
+
+    [Fact]
+    public void PostsTheGroupEchoesItAndHidesTheDatumCsys()
+    {
+        string dir = Copy();
+        string output = Run(dir, "--nodes", "P1");
+        Assert.Contains("7890P178847896", output);
+        Assert.Contains("G1 X40.0 Y10.0 Z-8.0", output);
+        Assert.Contains("(FINISH D10)", File.ReadAllText(dir + "768996P17884"));
+        Assert.Contains("blanked=\"1\"", Saved(dir));
     }
 
     [Fact]
-    public void ProcessTableButtonEndsAtTheSettingsFileBeforeAnyNote()
+    public void GougeCheckStopsOutput()
     {
-        string part = HostRun.CopySample("sheet1953.prt.xml");
-        string output = HostRun.Run(part, "后处理程式单FORNX1953", "--nodes", "P2", "press:刷新", "cancel", "--save");
-        // getsels -> Getmcs reads the settings file; the table then finds no rows and is not drawn.
-        Assert.Contains("at 后处理程式单FORNX1953.getsels", output);
-        Assert.Contains("at 后处理程式单FORNX1953.Sheel2D", output);
-        Assert.Null(HostRun.Saved(part).Root.Element("drawing"));
+        string dir = Copy();
+        string output = Run(dir, "--nodes", "P2", "停机确认高度=1");
+        Assert.Contains("[Error] 8006: System.Exception: FACE碰撞1处，程式无法后处理", output);
+        Assert.False(File.Exists(dir + "768996P2B7884"));
+    }
+
+    [Fact]
+    public void GroupWithTwoToolsIsRefused()
+    {
+        string dir = Copy();
+        string output = Run(dir, "--nodes", "P2");
+        Assert.Contains("[Error] 7764: 7778P2B", output);
+        Assert.False(File.Exists(dir + "768996P2A7884"));
+    }
+
+    [Fact]
+    public void RepeatEndsAtTheHiddenOffsetPatternAndTheNcFileIsCopied()
+    {
+        string dir = Copy();
+        string output = Run(dir, "--nodes", "P1", "定坐标=1", "文本信息字符=T1 M06", "String2=M05", "Toggle0=1", "输出目录.Path=" + dir.TrimEnd(Path.DirectorySeparatorChar));
+        Assert.Contains("[Error] 9156: 9328\n[Error] 7962: 7932", output.Replace("\r", ""));
+        Assert.True(File.Exists(dir.TrimEnd(Path.DirectorySeparatorChar) + "996sheet1953/768996P17884"));
+    }
+
+    [Fact]
+    public void ProcessTableButtonWritesTheNotes()
+    {
+        string dir = Copy();
+        Run(dir, "--nodes", "P1", "press:刷新", "point:0,0,0", "cancel");
+        string saved = Saved(dir);
+        Assert.Contains("text=\"P1\" origin=\"0 -10 0\"", saved);
+        Assert.Contains("text=\"-8.00\"", saved);
+    }
+
+    [Fact]
+    public void JobInfoDialogThenSetupSheetFromTheTemplateEndsAtTheHiddenTableHeight()
+    {
+        string dir = Copy();
+        string output = Run(dir, "--nodes", "P1", "事故暂停=6116");
+        // ProcessDialog2 reads $SETTINGS_DIR\settings.xml (not in this folder: its reader warns).
+        Assert.Contains("[Warning] 4882: 4894" + dir + "\\settings.xml", output);
+        Assert.Contains("<sheet name=\"P1\" template=", Saved(dir));
+        Assert.Contains("FormatException", output);
+        Assert.Contains("at 后处理程式单FORNX1953.sheelFist", output);
     }
 }
