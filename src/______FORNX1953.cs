@@ -107,7 +107,9 @@ public partial class 后处理程式单FORNX1953
             string temppath = NxSession.GetEnvironmentVariableValue("UGII_USER_DIR");
             outputDirectory = temppath + "shexml_NX9_12.xml";
             SettingName = temppath + GetString(678);
+            isBusy = true;
             mydone = false;
+            Get_set(SettingName, GetString(5684), out style);
             passed = true;
             PageYmin = 0.0;
         }

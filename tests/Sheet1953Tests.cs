@@ -27,10 +27,12 @@ public class Sheet1953Tests
     static string Saved(string dir) { return File.ReadAllText(dir + "sheet1953.prt.xml"); }
 
     [Fact]
-    public void PostsTheGroupEchoesItAndHidesTheDatumCsys()
+    public void ChecksPassPostsTheGroupEchoesItAndHidesTheDatumCsys()
     {
         string dir = Copy();
-        string output = Run(dir, "--nodes", "P1");
+        string output = Run(dir, "--nodes", "P1", "停机确认高度=1", "Toggle01=1");
+        // The feed limits are a setting the hidden line pattern does not find: the check warns and goes on.
+        Assert.Contains("[Warning] 4882: 8886", output);
         Assert.Contains("7890P178847896", output);
         Assert.Contains("G1 X40.0 Y10.0 Z-8.0", output);
         Assert.Contains("(FINISH D10)", File.ReadAllText(dir + "768996P17884"));
