@@ -75,7 +75,7 @@ public partial class 后处理程式单FORNX1953
     public double PageYmin;
     private int plfl;
 
-    private const string SubDialogStyle = "STYLE_PLACEHOLDER";
+    private static readonly string SubDialogStyle = GetString(6160);
 
     [System.Runtime.InteropServices.DllImport("libugui.dll", EntryPoint = "?MACRO_playback_from_usertool@@YAXPEBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet=System.Runtime.InteropServices.CharSet.Ansi)]
     static extern void PlaybackMacroFromUserTool(string macName);
@@ -107,7 +107,9 @@ public partial class 后处理程式单FORNX1953
             string temppath = NxSession.GetEnvironmentVariableValue("UGII_USER_DIR");
             outputDirectory = temppath + "shexml_NX9_12.xml";
             SettingName = temppath + GetString(678);
+            isBusy = true;
             mydone = false;
+            Get_set(SettingName, GetString(5684), out style);
             passed = true;
             PageYmin = 0.0;
         }
