@@ -22,13 +22,13 @@ public class Sheet11Tests
         File.Copy(Path.Combine(HostRun.Dir, "samples", "sheet11.bookmarks"), dir + "bookmarks");
         string samples = Path.Combine(HostRun.Dir, "samples") + Path.DirectorySeparatorChar;
         string cwd = Directory.GetCurrentDirectory();
-        string[] vars = { "UGII_TMP_DIR", "UGII_CAM_POST_DIR", "UGII_CAM_USER_DIR" };
+        string[] vars = { "UGII_TMP_DIR", "UGII_CAM_POST_DIR" };
         string[] saved = vars.Select(Environment.GetEnvironmentVariable).ToArray();
         Directory.SetCurrentDirectory(dir);
         try
         {
-            return HostRun.Run(part, Tool, new[] { "--env", vars[0] + "=" + dir, "--env", vars[1] + "=" + samples + "sheet11.post/",
-                "--env", vars[2] + "=" + samples + "sheet11.user/", "--save" }.Concat(actions).ToArray());
+            return HostRun.Run(part, Tool, new[] { "--env", vars[0] + "=" + dir, "--env", vars[1] + "=" + samples + "sheet12_post/",
+                "--save" }.Concat(actions).ToArray());
         }
         finally
         {
@@ -116,14 +116,14 @@ public class Sheet11Tests
     }
 
     [Fact]
-    public void SetupSheetStartsFromTheStyleTemplateAndEndsAtThePageSetupSetting()
+    public void SetupSheetFindsNoStyleAndEndsInSheelFist()
     {
         string part;
         string output = Run(out part, "select:1804=SHEET11", "1842=MO", "5886=1");
-        XElement sheet = HostRun.Saved(part).Descendants("sheet").Single();
-        Assert.Equal("SHEET11", (string)sheet.Attribute("name"));
-        Assert.EndsWith("MO图框.prt", (string)sheet.Attribute("template"));
-        Assert.Contains("[Error] 716: System.FormatException", output);
+        // The style block is disabled and the style setting reads empty: no template sheet is made.
+        Assert.Contains("block 1842 is disabled", output);
+        Assert.Contains("[Error] 716: System.NullReferenceException", output);
+        Assert.Contains("at 后处理程式单FORNX11.sheelFist", output);
     }
 
     [Fact]

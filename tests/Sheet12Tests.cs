@@ -110,16 +110,17 @@ public class Sheet12Tests
     }
 
     [Fact]
-    public void MakesTheSetupSheetFromTheStylesTemplateAfterTheJobInfoDialog()
+    public void ShowsTheJobInfoDialogThenFindsNoStyleForTheSetupSheet()
     {
         string part = HostRun.CopySample("sheet12.prt.xml");
         string output = Run(part, "--save", "select:selectedNCgroup=O1001", "updagdadagdasdsstop=0", "NCGROUPPOSTDAGE=1", "POSTSEEEDMODE=6116", "ok", "ok");
 
-        // imformation runs on its shipped dialog 10872; the sheet is made from template 6126 and
-        // named after the group, then sheelFist ends at the setting 6398 no line of 678 gives.
+        // imformation runs on its shipped dialog 10872; the style block is disabled and its setting
+        // (5684) is not read, so no template sheet is made and sheelFist finds no current sheet.
+        Assert.Contains("block POSTSEEEDMODE is disabled", output);
         Assert.DoesNotContain("[Error] 716", output);
-        Assert.Equal("O1001", (string)HostRun.Saved(part).Descendants("sheet").Single().Attribute("name"));
-        Assert.Contains("FormatException", output);
+        Assert.Contains("[Error] Error: System.NullReferenceException", output);
+        Assert.Empty(HostRun.Saved(part).Descendants("sheet"));
     }
 
     [Fact]

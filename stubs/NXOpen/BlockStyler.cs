@@ -71,7 +71,7 @@ namespace NXOpen.BlockStyler
                 if (action == "cancel") { if (cancel != null) cancel(); return DialogResponse.Cancel; }
                 if (action == "ok") return PressOk();
                 UIBlock block = Act(action);
-                if (update != null) update(block);
+                if (update != null && block != null) update(block);
             }
             return PressOk();
         }
@@ -84,6 +84,8 @@ namespace NXOpen.BlockStyler
 
         UIBlock Act(string action)
         {
+            string id = (action.StartsWith("press:", StringComparison.Ordinal) || action.StartsWith("select:", StringComparison.Ordinal) ? action.Substring(action.IndexOf(':') + 1) : action).Split('=', '.')[0];
+            if (!Find(id).Enable) { Host.Out.WriteLine("[Host] " + action + ": block " + id + " is disabled, the user cannot change it"); return null; }
             if (action.StartsWith("press:", StringComparison.Ordinal)) return Find(action.Substring(6));
             bool select = action.StartsWith("select:", StringComparison.Ordinal);
             if (select) action = action.Substring(7);
