@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Xml.Linq;
 using Xunit;
@@ -30,9 +31,16 @@ public static class HostRun
         return dir;
     }
 
-    /// <summary>Runs NXHost with these arguments after the plug-in and part; returns what it printed.</summary>
+    /// <summary>
+    /// Runs NXHost with these arguments after the plug-in and part, in the part's folder (where the NC folders
+    /// the tools fall back to are relative); returns what it printed. The environment set by --env ends with the
+    /// run, as with a new NX process.
+    /// </summary>
     public static string Run(string part, string className, params string[] rest)
     {
+        string cwd = Directory.GetCurrentDirectory();
+        IDictionary env = Environment.GetEnvironmentVariables();
+        Directory.SetCurrentDirectory(Path.GetDirectoryName(Path.GetFullPath(part)));
         NXOpen.Host.Reset();
         var output = new StringWriter();
         NXOpen.Host.Out = output;
@@ -42,7 +50,14 @@ public static class HostRun
         args[2] = className;
         rest.CopyTo(args, 3);
         try { NXHost.Program.Main(args); }
-        finally { NXOpen.Host.Out = Console.Out; }
+        finally
+        {
+            NXOpen.Host.Out = Console.Out;
+            Directory.SetCurrentDirectory(cwd);
+            foreach (DictionaryEntry e in Environment.GetEnvironmentVariables())
+                if (!env.Contains(e.Key)) Environment.SetEnvironmentVariable((string)e.Key, null);
+            foreach (DictionaryEntry e in env) Environment.SetEnvironmentVariable((string)e.Key, (string)e.Value);
+        }
         return output.ToString();
     }
 

@@ -10,10 +10,8 @@ public class Sheet11Tests
     const string Tool = "后处理程式单FORNX11";
 
     /// <summary>
-    /// Runs the tool on a copy of the sample part, in the part's folder (the NC folder the code falls
-    /// back to is a relative path), with the sample bookmarks in UGII_TMP_DIR (that folder), one
-    /// postprocessor installed and the sample CAM user folder (sheet templates); the part is saved.
-    /// The variables are set back afterwards.
+    /// Runs the tool on a copy of the sample part, with the sample bookmarks in UGII_TMP_DIR (the
+    /// part's folder) and one postprocessor installed; the part is saved.
     /// </summary>
     static string Run(out string part, params string[] actions)
     {
@@ -21,20 +19,8 @@ public class Sheet11Tests
         string dir = Path.GetDirectoryName(part) + Path.DirectorySeparatorChar;
         File.Copy(Path.Combine(HostRun.Dir, "samples", "sheet11.bookmarks"), dir + "bookmarks");
         string samples = Path.Combine(HostRun.Dir, "samples") + Path.DirectorySeparatorChar;
-        string cwd = Directory.GetCurrentDirectory();
-        string[] vars = { "UGII_TMP_DIR", "UGII_CAM_POST_DIR" };
-        string[] saved = vars.Select(Environment.GetEnvironmentVariable).ToArray();
-        Directory.SetCurrentDirectory(dir);
-        try
-        {
-            return HostRun.Run(part, Tool, new[] { "--env", vars[0] + "=" + dir, "--env", vars[1] + "=" + samples + "sheet12_post/",
-                "--save" }.Concat(actions).ToArray());
-        }
-        finally
-        {
-            Directory.SetCurrentDirectory(cwd);
-            for (int i = 0; i < vars.Length; i++) Environment.SetEnvironmentVariable(vars[i], saved[i]);
-        }
+        return HostRun.Run(part, Tool, new[] { "--env", "UGII_TMP_DIR=" + dir, "--env", "UGII_CAM_POST_DIR=" + samples + "sheet12_post/",
+            "--save" }.Concat(actions).ToArray());
     }
 
     static string[] NcFiles(string part) { return Directory.GetFiles(Path.GetDirectoryName(part), "*.nc"); }
@@ -130,9 +116,7 @@ public class Sheet11Tests
     public void WithoutTheBookmarksFileTheConstructorFails()
     {
         string part = HostRun.CopySample("sheet11.prt.xml");
-        string saved = Environment.GetEnvironmentVariable("UGII_TMP_DIR");
         string output = HostRun.Run(part, Tool, "--env", "UGII_TMP_DIR=" + Path.GetDirectoryName(part) + "/");
-        Environment.SetEnvironmentVariable("UGII_TMP_DIR", saved);
         Assert.Contains("[Error] Block Styler: System.IO.FileNotFoundException", output);
     }
 }

@@ -11,17 +11,13 @@ public class Sheet12Tests
 
     /// <summary>
     /// Runs the tool with one postprocessor installed, a copy of the sample user folder as the folder
-    /// named by environment variable 652 (settings file 678, template 6126) and the current directory
-    /// in the part's folder: the NC folder the code falls back to (hidden string 768) is relative.
+    /// named by environment variable 652 (settings file 678, template 6126).
     /// </summary>
     static string Run(string part, params string[] actions)
     {
-        string cwd = Directory.GetCurrentDirectory();
-        Directory.SetCurrentDirectory(Path.GetDirectoryName(part));
         string posts = Path.Combine(HostRun.Dir, "samples", "sheet12_post") + Path.DirectorySeparatorChar;
         string[] env = { "--env", "UGII_CAM_POST_DIR=" + posts, "--env", "652=" + HostRun.CopySampleFolder("user") };
-        try { return HostRun.Run(part, Tool, env.Concat(actions).ToArray()); }
-        finally { Directory.SetCurrentDirectory(cwd); }
+        return HostRun.Run(part, Tool, env.Concat(actions).ToArray());
     }
 
     [Fact]

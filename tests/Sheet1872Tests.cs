@@ -10,16 +10,11 @@ public class Sheet1872Tests
     const string Tool = "后处理程式单FORNX1872";
 
     /// <summary>
-    /// Runs the tool with the sample user folder as the folder named by hidden 652 (settings file 678)
-    /// and the current directory in the part's folder, where the NC folder of hidden names is relative;
-    /// the variable is cleared afterwards, as other versions read files under it too.
+    /// Runs the tool with the sample user folder as the folder named by hidden 652 (settings file 678).
     /// </summary>
     static string Run(string part, params string[] actions)
     {
-        string cwd = Directory.GetCurrentDirectory();
-        Directory.SetCurrentDirectory(Path.GetDirectoryName(part));
-        try { return HostRun.Run(part, Tool, new[] { "--env", "652=" + HostRun.CopySampleFolder("user") }.Concat(actions).ToArray()); }
-        finally { Directory.SetCurrentDirectory(cwd); Environment.SetEnvironmentVariable("652", null); }
+        return HostRun.Run(part, Tool, new[] { "--env", "652=" + HostRun.CopySampleFolder("user") }.Concat(actions).ToArray());
     }
 
     static XElement Sheet(string part) { return HostRun.Saved(part).Root.Element("drawing").Element("sheet"); }

@@ -12,16 +12,13 @@ public class Sheet1953Tests
     /// <summary>A copy of the sample part in a new folder; returns the folder.</summary>
     static string Copy() { return Path.GetDirectoryName(HostRun.CopySample("sheet1953.prt.xml")) + Path.DirectorySeparatorChar; }
 
-    /// <summary>Runs on the copy in dir, from dir (the NC folder is relative to the current one).</summary>
+    /// <summary>Runs on the copy in dir.</summary>
     static string Run(string dir, params string[] actions)
     {
         string user = HostRun.CopySampleFolder("user");
         var args = new List<string> { "--env", "UGII_USER_DIR=" + user, "--env", "652=" + user, "--env", "SETTINGS_DIR=" + dir, "--save" };
         args.AddRange(actions);
-        string cwd = Environment.CurrentDirectory;
-        Environment.CurrentDirectory = dir;
-        try { return HostRun.Run(dir + "sheet1953.prt.xml", "后处理程式单FORNX1953", args.ToArray()); }
-        finally { Environment.CurrentDirectory = cwd; }
+        return HostRun.Run(dir + "sheet1953.prt.xml", "后处理程式单FORNX1953", args.ToArray());
     }
 
     static string Saved(string dir) { return File.ReadAllText(dir + "sheet1953.prt.xml"); }

@@ -7,12 +7,10 @@ using Xunit;
 /// <summary>
 /// 后处理程式单FORNX1980 (issues 3, 20) through Main on a copy of samples/sheet1980.prt.xml, with the shipped dialog,
 /// the sample user folder (settings file 678) and the sample postprocessor list. The NC folder the settings name
-/// (PostNCPath) is relative, so each test runs in its part's folder.
+/// (PostNCPath) is relative to the part's folder, where HostRun runs.
 /// </summary>
-public class Sheet1980Tests : IDisposable
+public class Sheet1980Tests
 {
-    readonly string cwd = Environment.CurrentDirectory;
-    readonly string[] env = { Environment.GetEnvironmentVariable("UGII_USER_DIR"), Environment.GetEnvironmentVariable("UGII_CAM_POST_DIR") };
     readonly string part = HostRun.CopySample("sheet1980.prt.xml");
     readonly string user = HostRun.CopySampleFolder("user");
     readonly string dir;
@@ -20,14 +18,6 @@ public class Sheet1980Tests : IDisposable
     public Sheet1980Tests()
     {
         dir = Path.GetDirectoryName(part) + Path.DirectorySeparatorChar;
-        Environment.CurrentDirectory = dir;
-    }
-
-    public void Dispose()
-    {
-        Environment.CurrentDirectory = cwd;
-        Environment.SetEnvironmentVariable("UGII_USER_DIR", env[0]);
-        Environment.SetEnvironmentVariable("UGII_CAM_POST_DIR", env[1]);
     }
 
     string Run(params string[] rest)
