@@ -84,18 +84,17 @@ namespace NXOpen.BlockStyler
 
         UIBlock Act(string action)
         {
-            string id = (action.StartsWith("press:", StringComparison.Ordinal) || action.StartsWith("select:", StringComparison.Ordinal) ? action.Substring(action.IndexOf(':') + 1) : action).Split('=', '.')[0];
-            if (!Find(id).Enable) { Host.Out.WriteLine("[Host] " + action + ": block " + id + " is disabled, the user cannot change it"); return null; }
-            if (action.StartsWith("press:", StringComparison.Ordinal)) return Find(action.Substring(6));
+            if (action.StartsWith("press:", StringComparison.Ordinal)) return Usable(action.Substring(6), action);
             bool select = action.StartsWith("select:", StringComparison.Ordinal);
-            if (select) action = action.Substring(7);
-            int eq = action.IndexOf('=');
-            if (eq < 0) throw new ArgumentException("dialog action not understood: " + action);
-            string target = action.Substring(0, eq), value = action.Substring(eq + 1);
+            string given = select ? action.Substring(7) : action;
+            int eq = given.IndexOf('=');
+            if (eq < 0) throw new ArgumentException("dialog action not understood: " + given);
+            string target = given.Substring(0, eq), value = given.Substring(eq + 1);
             string prop = "Value";
             int dot = target.IndexOf('.');
             if (dot > 0) { prop = target.Substring(dot + 1); target = target.Substring(0, dot); }
-            UIBlock block = Find(target);
+            UIBlock block = Usable(target, action);
+            if (block == null) return null;
             if (select && block is Tree) { ((Tree)block).SelectByText(value.Split(',')); return block; }
             if (select)
             {
@@ -105,6 +104,15 @@ namespace NXOpen.BlockStyler
             }
             else block.GetProperties().SetText(prop, value);
             return block;
+        }
+
+        /// <summary>The block the action names; null where the code disabled it, as the user cannot change it in NX.</summary>
+        UIBlock Usable(string id, string action)
+        {
+            UIBlock b = Find(id);
+            if (b.Enable) return b;
+            Host.Out.WriteLine("[Host] " + action + ": block " + id + " is disabled, the user cannot change it");
+            return null;
         }
 
         UIBlock Find(string id)
