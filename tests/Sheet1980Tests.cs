@@ -72,11 +72,15 @@ public class Sheet1980Tests
     }
 
     [Fact]
-    public void SetupSheet_NamesTheSheet_ThenEndsAtTheImageFontSetting()
+    public void SetupSheet_NamesTheSheet_ThenEndsAtTheImageFontSetting_AndTheGroupIsStillPostedByName()
     {
         string shown = Run("--nodes", "P1", "--save", "toggle12=1", "enumeration2=6160", "ok");
         Assert.Contains("[Error] Error: System.FormatException", shown);
         Assert.Equal("P1", (string)HostRun.Saved(part).Descendants("sheet").Single().Attribute("name"));
+        // the navigator holds groups and operations only: the sheet now named P1 is not picked in the next run
+        foreach (string nc in NcFiles()) File.Delete(nc);
+        Run("--nodes", "P1", "ok");
+        Assert.Single(NcFiles());
     }
 
     [Fact]

@@ -126,10 +126,14 @@ namespace NXOpen.BlockStyler
     /// <summary>Objects picked by the host's select: action, found by name in the work part.</summary>
     public static class HostSelection
     {
-        public static TaggedObject ByName(string name)
+        public static TaggedObject ByName(string name) { return ByName(name, Session.GetSession().Parts.Work.Document.Root); }
+
+        /// <summary>An object of the operation navigator (a CAM group or operation), found by name.</summary>
+        public static TaggedObject NodeByName(string name) { return ByName(name, Session.GetSession().Parts.Work.Document.Root.Element("cam")); }
+
+        static TaggedObject ByName(string name, XElement within)
         {
-            Part work = Session.GetSession().Parts.Work;
-            XElement e = work.Document.Root.Descendants().FirstOrDefault(x => (string)x.Attribute("name") == name);
+            XElement e = within == null ? null : within.Descendants().FirstOrDefault(x => (string)x.Attribute("name") == name);
             if (e == null) throw new ArgumentException("no object named " + name + " in the work part");
             return Model.Wrap(e);
         }

@@ -89,7 +89,7 @@ namespace NXOpen.CAM
     public partial class PlungeMillingBuilder : MillOperationBuilder { internal PlungeMillingBuilder(CAMObject o) : base(o) { } }
     public partial class VazlMillingBuilder : MillOperationBuilder { internal VazlMillingBuilder(CAMObject o) : base(o) { } }
     public partial class MillUserDefinedBuilder : MillOperationBuilder { internal MillUserDefinedBuilder(CAMObject o) : base(o) { } }
-    public partial class PointToPointBuilder : OperationBuilder { internal PointToPointBuilder(CAMObject o) : base(o) { } }
+    public partial class PointToPointBuilder : MillOperationBuilder { internal PointToPointBuilder(CAMObject o) : base(o) { } }
 
     public partial class HoleMachiningBuilder : OperationBuilder
     {

@@ -12,7 +12,7 @@ namespace NXOpen
     public partial class Selection
     {
         public int GetNumSelectedObjects() { return Host.NavigatorSelection.Count; }
-        public TaggedObject GetSelectedTaggedObject(int index) { return NXOpen.BlockStyler.HostSelection.ByName(Host.NavigatorSelection[index]); }
+        public TaggedObject GetSelectedTaggedObject(int index) { return NXOpen.BlockStyler.HostSelection.NodeByName(Host.NavigatorSelection[index]); }
     }
 
     public partial class UI

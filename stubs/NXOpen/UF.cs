@@ -59,7 +59,7 @@ namespace NXOpen.UF
         /// <summary>The operation navigator's selection: the host's --nodes names.</summary>
         public void AskSelectedNodes(out int count, out Tag[] objects)
         {
-            objects = Host.NavigatorSelection.Select(n => NXOpen.BlockStyler.HostSelection.ByName(n).Tag).ToArray();
+            objects = Host.NavigatorSelection.Select(n => NXOpen.BlockStyler.HostSelection.NodeByName(n).Tag).ToArray();
             count = objects.Length;
         }
 
