@@ -253,7 +253,7 @@ public partial class 后处理程式单FORNX12
             speedvalue = objectsFeedsBuilder1.FeedsBuilder.SpindleRpmBuilder.Value;
 
             //读取每个工序的进给值
-            feedvalue = objectsFeedsBuilder1.FeedsBuilder.FeedRapidBuilder.Value;
+            feedvalue = objectsFeedsBuilder1.FeedsBuilder.FeedCutBuilder.Value;
 
             // The builder is destroyed once speed and feed are read, so it is not left behind for
             // each operation.
