@@ -366,15 +366,15 @@ public partial class 后处理程式单FORNX12
                 else
                 {
                     MillOperationBuilder millBuilder = operBuilder as MillOperationBuilder;
-                    ps = millBuilder.CutParameters.PartStock.Value;
-                    fs = millBuilder.CutParameters.FloorStock.Value;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
                     if (millBuilder == null)
                     {
                         UI.GetUI().NXMessageBox.Show(StringTable.Get(4882), NXMessageBox.DialogType.Error, StringTable.Get(8690) + oper.Name);
                         operBuilder.Destroy();
                         return false;
                     }
+                    ps = millBuilder.CutParameters.PartStock.Value;
+                    fs = millBuilder.CutParameters.FloorStock.Value;
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
                     feedvalue = millBuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = millBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     millBuilder.Destroy();

@@ -93,6 +93,19 @@ public class Sheet12Tests
     }
 
     [Fact]
+    public void ChecksRefuseAPointToPointOperationWhoseHoleMakingBuilderIsNoMillBuilder()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        XDocument doc = XDocument.Load(part);
+        doc.Descendants("operation").Single(o => (string)o.Attribute("name") == "ZLEVEL_PROFILE").SetAttributeValue("subtype", "450");
+        doc.Save(part);
+        string output = Run(part, "select:selectedNCgroup=O1001", "exelcellpostFOROPER=1", "updagdadagdasdsstop=0", "ok");
+
+        Assert.Contains("[Error] 4882: 8690ZLEVEL_PROFILE", output);
+        Assert.DoesNotContain(Directory.GetFiles(Path.GetDirectoryName(part)), f => Path.GetFileName(f).Contains("O1001"));
+    }
+
+    [Fact]
     public void WritesTheProcessTableAsNotesFromTheGroupsOperations()
     {
         string part = HostRun.CopySample("sheet12.prt.xml");
