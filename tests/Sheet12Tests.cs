@@ -117,12 +117,12 @@ public class Sheet12Tests
         Assert.Contains("-12.50", notes);
         Assert.Contains("G41", notes);
 
-        // one row per subgroup (CycNcOper): speed, cut feed and cutter compensation (UF parameter 230) of its operation
+        // one row per subgroup (CycNcOper): speed, cut feed, lowest Z and depth from the CLSF and cutter compensation (UF parameter 230) of its operation
         part = HostRun.CopySample("sheet12.prt.xml");
         Run(part, "--save", "select:selectedNCgroup=O1001", "press:NCGROUPPOSTBtDA", "cancel");
         notes = HostRun.Saved(part).Descendants("note").Select(n => (string)n.Attribute("text")).ToArray();
         Assert.Equal(new[] { "O1001A", "D10", "1", "D10", "3000", "1500" }, notes.SkipWhile(t => t != "O1001A").Take(6));
-        Assert.Equal(new[] { "O1001B", "D6", "2", "D6", "6000", "2000" }, notes.SkipWhile(t => t != "O1001B").Take(6));
+        Assert.Equal(new[] { "O1001B", "D6", "2", "D6", "6000", "2000", "-12.50", "16" }, notes.SkipWhile(t => t != "O1001B").Take(8));
         Assert.Equal("G41", notes.Last());
     }
 

@@ -17,8 +17,9 @@
 // then per operation "(<operation> <tool>)", "T<n> M06", "S<rpm> M03", a block per motion
 // ("G0/G1/G2/G3 X.. Y.. Z.. [I.. J..] [F..]"), "M05", and at the end "M30", "%".
 // CLSF text (OutputClsf): "TOOL PATH/<operation>,TOOL,<tool>", "LOADTL/<n>", "FEDRAT/MMPM,<feed>",
-// "RAPID" before a rapid motion, a "GOTO/x,y,z,i,j,k" line per motion followed by a
-// "$$ X: x Y: y Z: z" comment line, and "END-OF-PATH".
+// "RAPID" before a rapid motion, a "GOTO/x,y,z,i,j,k" line per motion followed by the comment
+// lines "$$ X: x Y: y Z: z" and "$$ Zz Z=z" (the Z in every form the releases' readers look for),
+// and "END-OF-PATH".
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -91,6 +92,7 @@ namespace NXOpen.CAM
                     Point3d p = m.EndPoint;
                     cl.AppendLine("GOTO/" + F(p.X) + "," + F(p.Y) + "," + F(p.Z) + ",0.0000000,0.0000000,1.0000000");
                     cl.AppendLine("$$ X: " + F(p.X) + " Y: " + F(p.Y) + " Z: " + F(p.Z));
+                    cl.AppendLine("$$ Z" + F(p.Z) + " Z=" + F(p.Z));
                 }
                 cl.AppendLine("END-OF-PATH");
             }
