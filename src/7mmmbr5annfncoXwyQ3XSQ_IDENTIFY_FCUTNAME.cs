@@ -190,8 +190,8 @@ public partial class 后处理程式单FORNX12
         draftingNoteBuilder.Origin.Plane.PlaneMethod = NXOpen.Annotations.PlaneBuilder.PlaneMethodType.XyPlane;
         draftingNoteBuilder.Origin.SetInferRelativeToGeometry(true);
 
-        int gbk = workPart.Fonts.AddFont("宋体", NXOpen.FontCollection.Type.Nx);
-        int windows = workPart.Fonts.AddFont("黑体", NXOpen.FontCollection.Type.Nx);
+        int gbk = workPart.Fonts.AddFont("宋体", NXOpen.FontCollection.Type.Standard);
+        int windows = workPart.Fonts.AddFont("黑体", NXOpen.FontCollection.Type.Standard);
         bool isGbk=font==1;
         if (isGbk)
         {
