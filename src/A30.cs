@@ -57,7 +57,7 @@ public partial class 后处理程式单FORNX12
             }
             // The raw line is written before the substitution below, so the header keeps its
             // original text and only the matching uses the normalised form.
-            bytes = Encoding.Default.GetBytes(context + StringTable.GetString(9150));
+            bytes = Encoding.UTF8.GetBytes(context + StringTable.GetString(9150));
             fs1f.Write(bytes, 0, bytes.Length);
             context = Regex.Replace(context, StringTable.GetString(9118), StringTable.GetString(5654));
             // markCount counts matches of this pattern across header, body and tail. A total above
@@ -100,7 +100,7 @@ public partial class 后处理程式单FORNX12
             {
                 markCount++;
             }
-            bytes = Encoding.Default.GetBytes(context + StringTable.GetString(9150));
+            bytes = Encoding.UTF8.GetBytes(context + StringTable.GetString(9150));
             fs2f.Write(bytes, 0, bytes.Length);
         }
         if (!hasToolLine)
@@ -128,7 +128,7 @@ public partial class 后处理程式单FORNX12
                 fs3f.Close();
                 return 1;
             }
-            bytes = Encoding.Default.GetBytes(context + StringTable.GetString(9150));
+            bytes = Encoding.UTF8.GetBytes(context + StringTable.GetString(9150));
             fs3f.Write(bytes, 0, bytes.Length);
             context = sr.ReadLine();
             if (context != null && Regex.IsMatch(context, endnc))
