@@ -178,6 +178,7 @@ public static class ADD
         {
             if (evenline.linepoi.shap == CamPathMotionShapeType.Line)
             {
+                NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
                 PathLinearMotion lin = (PathLinearMotion)(path.GetLinearMotion(evenline.pathevent));
                 lin.EndPoint = evenline.linepoi.starpoint;
                 lin.MotionType = CamPathMotionType.Departure;
@@ -186,9 +187,9 @@ public static class ADD
                 PathEvent pevent = (path.AddLinearMotion(lin, CamPathToolpathEventLocation.AtPrevious, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
-                // Only the record's end point is updated in the line branch; its start point and
-                // type keep their old values. The arc and helix branches also swap the start point
-                // and set type and direction.
+                // Only the record's start and end points are swapped in the line branch; its type
+                // keeps its old value. The arc and helix branches also set type and direction.
+                evenline.linepoi.starpoint = endpoi;
                 evenline.linepoi.endpoint = lin.EndPoint;
             }
             else if (evenline.linepoi.shap == CamPathMotionShapeType.Arc)
