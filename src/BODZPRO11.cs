@@ -210,7 +210,7 @@ public partial class 后处理程式单FORNX11
         Regex reg;
         while ((str = d.ReadLine()) != null)
         {
-            reg = new Regex("(z(-|-)?\\d+(.)?\\d+(E(-|\\+)\\d+)?)");
+            reg = new Regex("z(?<z>(-|-)?\\d+(.)?\\d+(E(-|\\+)\\d+)?)");
             Match match = reg.Match(str);
             if (match.Success)
             {
