@@ -123,15 +123,15 @@ namespace BSPLINE
             n.X = poi.X * (d.Xx * c.Xx + d.Xy * c.Xy + d.Xz * c.Xz) + poi.Y * (d.Yx * c.Xx + d.Yy * c.Xy + d.Yz * c.Xz) + poi.Z * (d.Zx * c.Xx + d.Zy * c.Xy + d.Zz * c.Xz);
             n.Y = poi.X * (d.Xx * c.Yx + d.Xy * c.Yy + d.Xz * c.Yz) + poi.Y * (d.Yx * c.Yx + d.Yy * c.Yy + d.Yz * c.Yz) + poi.Z * (d.Zx * c.Yx + d.Zy * c.Yy + d.Zz * c.Yz);
             n.Z = poi.X * (d.Xx * c.Zx + d.Xy * c.Zy + d.Xz * c.Zz) + poi.Y * (d.Yx * c.Zx + d.Yy * c.Zy + d.Yz * c.Zz) + poi.Z * (d.Zx * c.Zx + d.Zy * c.Zy + d.Zz * c.Zz);
-            n.X += from_coor.Origin.X - to_coor.Origin.X;
-            n.Y += from_coor.Origin.Y - to_coor.Origin.Y;
-            n.Z += from_coor.Origin.Z - to_coor.Origin.Z;
-            return poi;
+            n.X += (from_coor.Origin.X - to_coor.Origin.X) * c.Xx + (from_coor.Origin.Y - to_coor.Origin.Y) * c.Xy + (from_coor.Origin.Z - to_coor.Origin.Z) * c.Xz;
+            n.Y += (from_coor.Origin.X - to_coor.Origin.X) * c.Yx + (from_coor.Origin.Y - to_coor.Origin.Y) * c.Yy + (from_coor.Origin.Z - to_coor.Origin.Z) * c.Yz;
+            n.Z += (from_coor.Origin.X - to_coor.Origin.X) * c.Zx + (from_coor.Origin.Y - to_coor.Origin.Y) * c.Zy + (from_coor.Origin.Z - to_coor.Origin.Z) * c.Zz;
+            return n;
         }
 
         /// <summary>
         /// Rotation entries are dot products between the axes of from_coor and to_coor. The
-        /// translation row holds the plain absolute difference of the two origins.
+        /// translation row holds the difference of the two origins projected onto the axes of to_coor.
         /// </summary>
         public static Matrix4 CysGetMat4CycToCyc(NXOpen.CoordinateSystem from_coor, NXOpen.CoordinateSystem to_coor)
         {
@@ -151,9 +151,9 @@ namespace BSPLINE
                 Rzy = d.Zx * e.Yx + d.Zy * e.Yy + d.Zz * e.Yz,
                 Rzz = d.Zx * e.Zx + d.Zy * e.Zy + d.Zz * e.Zz,
                 Zt = 0.0,
-                Sx = from_coor.Origin.X - to_coor.Origin.X,
-                Sy = from_coor.Origin.Y - to_coor.Origin.Y,
-                Sz = from_coor.Origin.Z - to_coor.Origin.Z,
+                Sx = (from_coor.Origin.X - to_coor.Origin.X) * e.Xx + (from_coor.Origin.Y - to_coor.Origin.Y) * e.Xy + (from_coor.Origin.Z - to_coor.Origin.Z) * e.Xz,
+                Sy = (from_coor.Origin.X - to_coor.Origin.X) * e.Yx + (from_coor.Origin.Y - to_coor.Origin.Y) * e.Yy + (from_coor.Origin.Z - to_coor.Origin.Z) * e.Yz,
+                Sz = (from_coor.Origin.X - to_coor.Origin.X) * e.Zx + (from_coor.Origin.Y - to_coor.Origin.Y) * e.Zy + (from_coor.Origin.Z - to_coor.Origin.Z) * e.Zz,
                 Ss = 1.0
             };
             return b;
