@@ -33,10 +33,10 @@ namespace BSPLINE
         {
             Matrix3x3 mcs1;
             mcs1 = coor.Orientation.Element;
-            mcs1.Yy = mcs1.Yy * Math.Cos(Math.PI * ang / 180);
-            mcs1.Yz = mcs1.Yz * Math.Sin(Math.PI * ang / 180);
-            mcs1.Zy = mcs1.Zy * -Math.Sin(Math.PI * ang / 180);
-            mcs1.Zz = mcs1.Zz * Math.Cos(Math.PI * ang / 180);
+            double c = Math.Cos(Math.PI * ang / 180);
+            double s = Math.Sin(Math.PI * ang / 180);
+            var newY = new Vector3d(mcs1.Yx * c + mcs1.Zx * s, mcs1.Yy * c + mcs1.Zy * s, mcs1.Yz * c + mcs1.Zz * s);
+            coor.SetDirections(new Vector3d(mcs1.Xx, mcs1.Xy, mcs1.Xz), newY);
 
             return coor;
         }
@@ -179,20 +179,20 @@ namespace BSPLINE
                + poi1.Z * (from_mcs.Zx * to_mcs.Xx + from_mcs.Zy * to_mcs.Xy + from_mcs.Zz * to_mcs.Xz)
             };
 
-            poi2.X += from_coor.Origin.X - to_coor.Origin.X;
+            poi2.X += (from_coor.Origin.X - to_coor.Origin.X) * to_mcs.Xx + (from_coor.Origin.Y - to_coor.Origin.Y) * to_mcs.Xy + (from_coor.Origin.Z - to_coor.Origin.Z) * to_mcs.Xz;
 
             poi2.Y = poi1.X * (from_mcs.Xx * to_mcs.Yx + from_mcs.Xy * to_mcs.Yy + from_mcs.Xz * to_mcs.Yz)
                + poi1.Y * (from_mcs.Yx * to_mcs.Yx + from_mcs.Yy * to_mcs.Yy + from_mcs.Yz * to_mcs.Yz)
                + poi1.Z * (from_mcs.Zx * to_mcs.Yx + from_mcs.Zy * to_mcs.Yy + from_mcs.Zz * to_mcs.Yz)
             ;
 
-            poi2.Y += from_coor.Origin.Y - to_coor.Origin.Y;
+            poi2.Y += (from_coor.Origin.X - to_coor.Origin.X) * to_mcs.Yx + (from_coor.Origin.Y - to_coor.Origin.Y) * to_mcs.Yy + (from_coor.Origin.Z - to_coor.Origin.Z) * to_mcs.Yz;
 
             poi2.Z = poi1.X * (from_mcs.Xx * to_mcs.Zx + from_mcs.Xy * to_mcs.Zy + from_mcs.Xz * to_mcs.Zz)
                + poi1.Y * (from_mcs.Yx * to_mcs.Zx + from_mcs.Yy * to_mcs.Zy + from_mcs.Yz * to_mcs.Zz)
                + poi1.Z * (from_mcs.Zx * to_mcs.Zx + from_mcs.Zy * to_mcs.Zy + from_mcs.Zz * to_mcs.Zz);
 
-            poi2.Z += from_coor.Origin.Z - to_coor.Origin.Z;
+            poi2.Z += (from_coor.Origin.X - to_coor.Origin.X) * to_mcs.Zx + (from_coor.Origin.Y - to_coor.Origin.Y) * to_mcs.Zy + (from_coor.Origin.Z - to_coor.Origin.Z) * to_mcs.Zz;
 
             return poi2;
         }
@@ -222,10 +222,10 @@ namespace BSPLINE
             mcsmat4.Rzz = from_mcs.Zx * to_mcs.Zx + from_mcs.Zy * to_mcs.Zy + from_mcs.Zz * to_mcs.Zz;
             mcsmat4.Zt = 0;
 
-            // The translation is the raw difference of the two origins in absolute coordinates.
-            mcsmat4.Sx = from_coor.Origin.X - to_coor.Origin.X;
-            mcsmat4.Sy = from_coor.Origin.Y - to_coor.Origin.Y;
-            mcsmat4.Sz = from_coor.Origin.Z - to_coor.Origin.Z;
+            // The translation is the difference of the two origins, expressed along the to-frame axes.
+            mcsmat4.Sx = (from_coor.Origin.X - to_coor.Origin.X) * to_mcs.Xx + (from_coor.Origin.Y - to_coor.Origin.Y) * to_mcs.Xy + (from_coor.Origin.Z - to_coor.Origin.Z) * to_mcs.Xz;
+            mcsmat4.Sy = (from_coor.Origin.X - to_coor.Origin.X) * to_mcs.Yx + (from_coor.Origin.Y - to_coor.Origin.Y) * to_mcs.Yy + (from_coor.Origin.Z - to_coor.Origin.Z) * to_mcs.Yz;
+            mcsmat4.Sz = (from_coor.Origin.X - to_coor.Origin.X) * to_mcs.Zx + (from_coor.Origin.Y - to_coor.Origin.Y) * to_mcs.Zy + (from_coor.Origin.Z - to_coor.Origin.Z) * to_mcs.Zz;
             mcsmat4.Ss = 1;
 
             return mcsmat4;

@@ -43,6 +43,12 @@ namespace NXOpen
             xDirection = new Vector3d(m.Xx, m.Xy, m.Xz);
             yDirection = new Vector3d(m.Yx, m.Yy, m.Yz);
         }
+
+        /// <summary>Sets the orientation from an X and a Y direction (made orthonormal).</summary>
+        public void SetDirections(Vector3d xDirection, Vector3d yDirection)
+        {
+            Set("matrix", Model.Text(Geom.Frame(Geom.Of(xDirection), Geom.Of(yDirection)).SelectMany(r => r)));
+        }
     }
 
     public partial class CartesianCoordinateSystem : CoordinateSystem { public CartesianCoordinateSystem(XElement e) : base(e) { } }
