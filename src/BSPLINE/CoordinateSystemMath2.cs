@@ -146,10 +146,10 @@ namespace BSPLINE{
 			transPoint.X=poi.X*(element.Xx*element2.Xx+element.Xy*element2.Xy+element.Xz*element2.Xz)+poi.Y*(element.Yx*element2.Xx+element.Yy*element2.Xy+element.Yz*element2.Xz)+poi.Z*(element.Zx*element2.Xx+element.Zy*element2.Xy+element.Zz*element2.Xz);
 			transPoint.Y=poi.X*(element.Xx*element2.Yx+element.Xy*element2.Yy+element.Xz*element2.Yz)+poi.Y*(element.Yx*element2.Yx+element.Yy*element2.Yy+element.Yz*element2.Yz)+poi.Z*(element.Zx*element2.Yx+element.Zy*element2.Yy+element.Zz*element2.Yz);
 			transPoint.Z=poi.X*(element.Xx*element2.Zx+element.Xy*element2.Zy+element.Xz*element2.Zz)+poi.Y*(element.Yx*element2.Zx+element.Yy*element2.Zy+element.Yz*element2.Zz)+poi.Z*(element.Zx*element2.Zx+element.Zy*element2.Zy+element.Zz*element2.Zz);
-			// The offset added afterwards is the difference of the two origins in absolute terms.
-			transPoint.X+=from_coor.Origin.X-to_coor.Origin.X;
-			transPoint.Y+=GetOrigin(from_coor).Y-to_coor.Origin.Y;
-			transPoint.Z+=GetOrigin(from_coor).Z-GetOrigin(to_coor).Z;
+			// The offset added afterwards is the difference of the two origins projected onto the to_coor axes.
+			transPoint.X+=(GetOrigin(from_coor).X-GetOrigin(to_coor).X)*element2.Xx+(GetOrigin(from_coor).Y-GetOrigin(to_coor).Y)*element2.Xy+(GetOrigin(from_coor).Z-GetOrigin(to_coor).Z)*element2.Xz;
+			transPoint.Y+=(GetOrigin(from_coor).X-GetOrigin(to_coor).X)*element2.Yx+(GetOrigin(from_coor).Y-GetOrigin(to_coor).Y)*element2.Yy+(GetOrigin(from_coor).Z-GetOrigin(to_coor).Z)*element2.Yz;
+			transPoint.Z+=(GetOrigin(from_coor).X-GetOrigin(to_coor).X)*element2.Zx+(GetOrigin(from_coor).Y-GetOrigin(to_coor).Y)*element2.Zy+(GetOrigin(from_coor).Z-GetOrigin(to_coor).Z)*element2.Zz;
 			return_point=transPoint;
 			return return_point;
 		}
@@ -163,7 +163,7 @@ namespace BSPLINE{
 			matrix3x2=GetMatrixElement(GetOrientation(to_coor));
 			matrix4x=default(global::NXOpen.Matrix4x4);
 			// The rotation entries hold the same dot products as CysGetPointFromCycToCyc. The S
-			// row holds the absolute origin difference, which keeps the two methods consistent
+			// row holds the origin difference projected onto the to_coor axes, which keeps the two methods consistent
 			// under CysPoi3MultMat4.
 			matrix4x.Rxx=matrix3x.Xx*matrix3x2.Xx+matrix3x.Xy*matrix3x2.Xy+matrix3x.Xz*matrix3x2.Xz;
 			matrix4x.Rxy=matrix3x.Xx*matrix3x2.Yx+matrix3x.Xy*matrix3x2.Yy+matrix3x.Xz*matrix3x2.Yz;
@@ -177,9 +177,9 @@ namespace BSPLINE{
 			matrix4x.Rzy=matrix3x.Zx*matrix3x2.Yx+matrix3x.Zy*matrix3x2.Yy+matrix3x.Zz*matrix3x2.Yz;
 			matrix4x.Rzz=matrix3x.Zx*matrix3x2.Zx+matrix3x.Zy*matrix3x2.Zy+matrix3x.Zz*matrix3x2.Zz;
 			matrix4x.Zt=0.0;
-			matrix4x.Sx=GetOrigin(from_coor).X-GetOrigin(to_coor).X;
-			matrix4x.Sy=GetOrigin(from_coor).Y-GetOrigin(to_coor).Y;
-			matrix4x.Sz=GetOrigin(from_coor).Z-GetOrigin(to_coor).Z;
+			matrix4x.Sx=(GetOrigin(from_coor).X-GetOrigin(to_coor).X)*matrix3x2.Xx+(GetOrigin(from_coor).Y-GetOrigin(to_coor).Y)*matrix3x2.Xy+(GetOrigin(from_coor).Z-GetOrigin(to_coor).Z)*matrix3x2.Xz;
+			matrix4x.Sy=(GetOrigin(from_coor).X-GetOrigin(to_coor).X)*matrix3x2.Yx+(GetOrigin(from_coor).Y-GetOrigin(to_coor).Y)*matrix3x2.Yy+(GetOrigin(from_coor).Z-GetOrigin(to_coor).Z)*matrix3x2.Yz;
+			matrix4x.Sz=(GetOrigin(from_coor).X-GetOrigin(to_coor).X)*matrix3x2.Zx+(GetOrigin(from_coor).Y-GetOrigin(to_coor).Y)*matrix3x2.Zy+(GetOrigin(from_coor).Z-GetOrigin(to_coor).Z)*matrix3x2.Zz;
 			matrix4x.Ss=1.0;
 			matrix4x2=matrix4x;
 			matrix4x3=matrix4x2;
