@@ -28,10 +28,16 @@ public abstract class CoordinateSystemTransforms
         public static NXOpen.CoordinateSystem CysRotateByX(NXOpen.CoordinateSystem coor, double ang)
         {
             NXOpen.Matrix3x3 R = coor.Orientation.Element;
-            R.Yy = R.Yy * Math.Cos((Math.PI * ang) / 180);
-            R.Zz = R.Zz * Math.Cos((Math.PI * ang) / 180);
-            R.Zy = R.Zy * -Math.Sin((Math.PI * ang) / 180);
-            R.Yz = R.Yz * Math.Sin((Math.PI * ang) / 180);
+            NXOpen.Matrix3x3 N = R;
+            double c = Math.Cos((Math.PI * ang) / 180);
+            double s = Math.Sin((Math.PI * ang) / 180);
+            N.Yx = c * R.Yx + s * R.Zx;
+            N.Yy = c * R.Yy + s * R.Zy;
+            N.Yz = c * R.Yz + s * R.Zz;
+            N.Zx = -s * R.Yx + c * R.Zx;
+            N.Zy = -s * R.Yy + c * R.Zy;
+            N.Zz = -s * R.Yz + c * R.Zz;
+            coor.SetDirections(new NXOpen.Vector3d(N.Xx, N.Xy, N.Xz), new NXOpen.Vector3d(N.Yx, N.Yy, N.Yz));
            return coor;
         }
         public static NXOpen.CoordinateSystem CysRotateByZ(NXOpen.CoordinateSystem coor, double ang)
@@ -138,17 +144,17 @@ public abstract class CoordinateSystemTransforms
             NXOpen.Matrix3x3 M1 = from_coor.Orientation.Element;
             NXOpen.Matrix3x3 M2 = to_coor.Orientation.Element;
             P.X = poi.X *(M1.Xx * M2.Xx + M1.Xy * M2.Xy + M1.Xz * M2.Xz)+ poi.Y *(M1.Yx * M2.Xx + M1.Yy * M2.Xy + M1.Yz * M2.Xz)+ poi.Z *(M1.Zx * M2.Xx + M1.Zy * M2.Xy + M1.Zz * M2.Xz);
-            P.X += from_coor.Origin.X - to_coor.Origin.X;
+            P.X += (from_coor.Origin.X - to_coor.Origin.X) * M2.Xx + (from_coor.Origin.Y - to_coor.Origin.Y) * M2.Xy + (from_coor.Origin.Z - to_coor.Origin.Z) * M2.Xz;
             P.Y = poi.X *(M1.Xx * M2.Yx + M1.Xy * M2.Yy + M1.Xz * M2.Yz)+ poi.Y *(M1.Yx * M2.Yx + M1.Yy * M2.Yy + M1.Yz * M2.Yz)+ poi.Z *(M1.Zx * M2.Yx + M1.Zy * M2.Yy + M1.Zz * M2.Yz);
-            P.Y += from_coor.Origin.Y - to_coor.Origin.Y;
+            P.Y += (from_coor.Origin.X - to_coor.Origin.X) * M2.Yx + (from_coor.Origin.Y - to_coor.Origin.Y) * M2.Yy + (from_coor.Origin.Z - to_coor.Origin.Z) * M2.Yz;
             P.Z = poi.X * (M1.Xx * M2.Zx + M1.Xy * M2.Zy + M1.Xz * M2.Zz) + poi.Y * (M1.Yx * M2.Zx + M1.Yy * M2.Zy + M1.Yz * M2.Zz) + poi.Z *(M1.Zx * M2.Zx + M1.Zy * M2.Zy + M1.Zz * M2.Zz);
-            P.Z += from_coor.Origin.Z - to_coor.Origin.Z;
+            P.Z += (from_coor.Origin.X - to_coor.Origin.X) * M2.Zx + (from_coor.Origin.Y - to_coor.Origin.Y) * M2.Zy + (from_coor.Origin.Z - to_coor.Origin.Z) * M2.Zz;
 
-            return poi;
+            return P;
         }
         /// <summary>
         /// The rotation part is the dot products of from_coor's axis rows with to_coor's axis rows.
-        /// The translation is the plain difference of the two origins.
+        /// The translation is the difference of the two origins projected onto to_coor's axis rows.
         /// </summary>
         public static global::Matrix4x4 CysGetMat4CycToCyc(NXOpen.CoordinateSystem from_coor, NXOpen.CoordinateSystem to_coor)
         {
@@ -169,9 +175,9 @@ public abstract class CoordinateSystemTransforms
             mat4.Yt = 0;
             mat4.Zt = 0;
             mat4.Ss = 1;
-            mat4.Sx = from_coor.Origin.X - to_coor.Origin.X;
-            mat4.Sy = from_coor.Origin.Y - to_coor.Origin.Y;
-            mat4.Sz = from_coor.Origin.Z - to_coor.Origin.Z;
+            mat4.Sx = (from_coor.Origin.X - to_coor.Origin.X) * M2.Xx + (from_coor.Origin.Y - to_coor.Origin.Y) * M2.Xy + (from_coor.Origin.Z - to_coor.Origin.Z) * M2.Xz;
+            mat4.Sy = (from_coor.Origin.X - to_coor.Origin.X) * M2.Yx + (from_coor.Origin.Y - to_coor.Origin.Y) * M2.Yy + (from_coor.Origin.Z - to_coor.Origin.Z) * M2.Yz;
+            mat4.Sz = (from_coor.Origin.X - to_coor.Origin.X) * M2.Zx + (from_coor.Origin.Y - to_coor.Origin.Y) * M2.Zy + (from_coor.Origin.Z - to_coor.Origin.Z) * M2.Zz;
 
             return mat4;
         }
