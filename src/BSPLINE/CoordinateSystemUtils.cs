@@ -132,11 +132,11 @@ namespace BSPLINE
 			Matrix3x3 element = from_coor.Orientation.Element;
 			Matrix3x3 element2 = to_coor.Orientation.Element;
 			result.X = poi.X * (element.Xx * element2.Xx + element.Xy * element2.Xy + element.Xz * element2.Xz) + poi.Y * (element.Yx * element2.Xx + element.Yy * element2.Xy + element.Yz * element2.Xz) + poi.Z * (element.Zx * element2.Xx + element.Zy * element2.Xy + element.Zz * element2.Xz);
-			result.X += from_coor.Origin.X - to_coor.Origin.X;
+			result.X += (from_coor.Origin.X - to_coor.Origin.X) * element2.Xx + (from_coor.Origin.Y - to_coor.Origin.Y) * element2.Xy + (from_coor.Origin.Z - to_coor.Origin.Z) * element2.Xz;
 			result.Y = poi.X * (element.Xx * element2.Yx + element.Xy * element2.Yy + element.Xz * element2.Yz) + poi.Y * (element.Yx * element2.Yx + element.Yy * element2.Yy + element.Yz * element2.Yz) + poi.Z * (element.Zx * element2.Yx + element.Zy * element2.Yy + element.Zz * element2.Yz);
-			result.Y += from_coor.Origin.Y - to_coor.Origin.Y;
+			result.Y += (from_coor.Origin.X - to_coor.Origin.X) * element2.Yx + (from_coor.Origin.Y - to_coor.Origin.Y) * element2.Yy + (from_coor.Origin.Z - to_coor.Origin.Z) * element2.Yz;
 			result.Z = poi.X * (element.Xx * element2.Zx + element.Xy * element2.Zy + element.Xz * element2.Zz) + poi.Y * (element.Yx * element2.Zx + element.Yy * element2.Zy + element.Yz * element2.Zz) + poi.Z * (element.Zx * element2.Zx + element.Zy * element2.Zy + element.Zz * element2.Zz);
-			result.Z += from_coor.Origin.Z - to_coor.Origin.Z;
+			result.Z += (from_coor.Origin.X - to_coor.Origin.X) * element2.Zx + (from_coor.Origin.Y - to_coor.Origin.Y) * element2.Zy + (from_coor.Origin.Z - to_coor.Origin.Z) * element2.Zz;
 			return result;
 		}
 
@@ -161,9 +161,9 @@ namespace BSPLINE
 			result.Ryz = from.Yx * to.Zx + from.Yy * to.Zy + from.Yz * to.Zz;
 			result.Rzz = from.Zx * to.Zx + from.Zy * to.Zy + from.Zz * to.Zz;
 			result.Zt = 0.0;
-			result.Sx = from_coor.Origin.X - to_coor.Origin.X;
-			result.Sy = from_coor.Origin.Y - to_coor.Origin.Y;
-			result.Sz = from_coor.Origin.Z - to_coor.Origin.Z;
+			result.Sx = (from_coor.Origin.X - to_coor.Origin.X) * to.Xx + (from_coor.Origin.Y - to_coor.Origin.Y) * to.Xy + (from_coor.Origin.Z - to_coor.Origin.Z) * to.Xz;
+			result.Sy = (from_coor.Origin.X - to_coor.Origin.X) * to.Yx + (from_coor.Origin.Y - to_coor.Origin.Y) * to.Yy + (from_coor.Origin.Z - to_coor.Origin.Z) * to.Yz;
+			result.Sz = (from_coor.Origin.X - to_coor.Origin.X) * to.Zx + (from_coor.Origin.Y - to_coor.Origin.Y) * to.Zy + (from_coor.Origin.Z - to_coor.Origin.Z) * to.Zz;
 			result.Ss = 1.0;
 			return result;
 		}
