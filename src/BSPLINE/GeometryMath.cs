@@ -519,6 +519,7 @@ namespace BSPLINE
 			double a = Cosine(3.141592653589793 * ang / 180.0);
 			double b = Sine(3.141592653589793 * ang / 180.0);
 			Point4d point4d = SubtractPointsHelper(poi4, Q);
+			point4d.W = poi4.W;
 			Point4d point4d2 = SubtractPointsHelper(Q, Origin);
 			double arg = 1.0 - a;
 			double f = arg * k.X;
@@ -625,7 +626,7 @@ namespace BSPLINE
 		{
 			Z = Poi4Standard(Z);
 			X = NormalizePointHelper(X);
-			Point4d a4d = PointCrossHelper(Z, X);
+			Point4d a4d = Poi4Standard(PointCrossHelper(Z, X));
 			// The factor 2 moves the point twice its signed distance, landing on the opposite side
 			// of the plane.
 			double num = 2.0;
