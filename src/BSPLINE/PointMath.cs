@@ -618,6 +618,7 @@ namespace BSPLINE
             // non-unit k would also scale the point.
             k = VecStandard(k);
             point4d = Poi4SubPoi4(poi4, Q);
+            point4d.W = poi4.W;
             point4d3 = SubPoi4Direct(Q, Origin);
             num3 = 1.0 - num;
             num4 = num3 * k.X;
