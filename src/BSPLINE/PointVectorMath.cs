@@ -541,9 +541,8 @@ namespace BSPLINE
         /// <summary>
         /// Rotates d = P − Q with the axis-angle (Rodrigues) matrix for unit k, then adds Q −
         /// Origin. The result therefore equals rotation about Q only when Origin is the zero point.
-        /// Because d has W = 0, the translation row enters only through the input W difference.
-        /// Here d.W is 0 when P and Q both have W = 1, so the added offset e comes from the Sx row
-        /// only when that W is nonzero.
+        /// d takes the W of the input point, so the offset e from the Sx row is added to a
+        /// position (W = 1) and skipped for a direction (W = 0).
         /// </summary>
         public static Point4d Poi4RotateAny(Point4d poi4, Point4d Q, Point4d Origin, Vector3d k, double ang)
         {
@@ -566,6 +565,7 @@ namespace BSPLINE
             a = Math.Cos(Math.PI * ang / 180);
             b = Math.Sin(Math.PI * ang / 180);
             d = Poi4SubPoi4(poi4, Q);
+            d.W = poi4.W;
             e = Poi4SubPoi4(Q, Origin);
             n = 1.0 - a;
             x = n * k.X;
