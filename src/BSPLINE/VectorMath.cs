@@ -381,6 +381,7 @@ namespace BSPLINE
 			double cos = Math.Cos(Math.PI * ang / 180.0);
 			double sin = Math.Sin(Math.PI * ang / 180.0);
 			Point4d moved = Poi4SubPoi4(poi4, Q);
+			moved.W = poi4.W;
 			Point4d offset = Poi4SubPoi4(Q, Origin);
 			double versin = 1.0 - cos;
 			double vx = versin * k.X;
