@@ -51,10 +51,9 @@ public partial class 后处理程式单FORNX1980
                         bool parentSelected = false;
                         NCGroup parentGroup = (NCGroup)nCGroup.GetParent();
                         int num = 0;
-                        // parentGroup is never reassigned inside the loop, so this checks the same
-                        // direct parent each pass; num caps it at 9 passes, which is what ends the
-                        // loop when the parent is not the program root.
-                        while (parentGroup.Name != programName && num < 9)
+                        // Walks up the ancestor chain until the program root or the top group; num
+                        // caps it at 9 levels.
+                        while (parentGroup != null && parentGroup.Name != programName && num < 9)
                         {
                             if (selobjs.Contains(parentGroup))
                             {
@@ -62,6 +61,7 @@ public partial class 后处理程式单FORNX1980
                                 selgroups.Add(parentGroup);
                                 parentSelected = true;
                             }
+                            parentGroup = (NCGroup)parentGroup.GetParent();
                             num++;
                         }
                         // With no selected parent, the group is its own owner, so its operations
