@@ -72,9 +72,8 @@ public partial class 刀轨编缉FORNX11
                     }
                     if (value.linepoi != null)
                     {
-                        // Dictionary.Add throws if the same num is already present, so selecting a
-                        // region whose event lines are already recorded raises an exception.
-                        this.EventLinesById.Add(value.num, value);
+                        // Assigning by key replaces any entry already present for the same num.
+                        this.EventLinesById[value.num] = value;
                     }
                 }
                 this.CurveChains.Add(lpp);
@@ -97,11 +96,10 @@ public partial class 刀轨编缉FORNX11
                 return;
             }
             this.SelectedRegions.Remove(i3);
-            // Builds one fresh list for the whole region and removes it by reference, so it never
-            // equals any list added on selection and CurveChains keeps those lists.
-            List<Curve> lpp = new List<Curve>();
+            // Builds one list per lea and removes every list in CurveChains with the same curves.
             foreach (LoopLea lep in i3.leas)
             {
+                List<Curve> lpp = new List<Curve>();
                 foreach (EVENTLINE value in lep.leaevens)
                 {
                     if (value.curve != null)
@@ -115,8 +113,8 @@ public partial class 刀轨编缉FORNX11
                         this.EventLinesById.Remove(value.num);
                     }
                 }
+                this.CurveChains.RemoveAll(c => c.SequenceEqual(lpp));
             }
-            this.CurveChains.Remove(lpp);
         }
     }
     public NXOpen.BlockStyler.PropertyList GetBlockProperties(string blockID)
