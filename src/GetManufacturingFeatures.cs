@@ -47,7 +47,7 @@ public partial class 后处理程式单FORNX1926
                       NXOpen.CAM.NCGroup parentg = null;
                       bool found = false;
                       NXOpen.CAM.NCGroup ancestor = m_obj.GetParent();
-                      for (int depth = 0; ancestor.Name != LookupString(1928) && depth < 9; depth++)
+                      for (int depth = 0; ancestor != null && ancestor.Name != LookupString(1928) && depth < 9; depth++)
                       {
                           if (selobjs.Contains(ancestor))
                           {
@@ -55,6 +55,7 @@ public partial class 后处理程式单FORNX1926
                               selgroups.Add(ancestor);
                               found = true;
                           }
+                          ancestor = ancestor.GetParent();
                       }
                       if (!found)
                           parentg = m_obj;
