@@ -86,7 +86,7 @@ public class 改刀号FORNX12
         }
         catch (Exception ex)
         {
-            theUI.NXMessageBox.Show("Block Styler", NXOpen.NXMessageBox.DialogType.Error, ex.ToString());
+            UI.GetUI().NXMessageBox.Show("Block Styler", NXOpen.NXMessageBox.DialogType.Error, ex.ToString());
         }
         finally
         {
@@ -458,8 +458,10 @@ public class 改刀号FORNX12
             bool nPvLoadSheetr = block == PvLoadSheetr;
             if (nSelectobject1)
             {
-                // Changing the selection does not clear the dictionary, so tools from an earlier
-                // selection stay listed with their old numbers.
+                // Changing the selection clears the dictionary and restarts the counter, so only
+                // tools from the current selection are listed.
+                toolnumber = ItBegNum.Value;
+                hashtool.Clear();
                 FruseToolList();// 刷新刀具列表
             }
             else if (nEnumPlane)
