@@ -52,9 +52,9 @@ public partial class 后处理程式单FORNX11
                             NXOpen.CAM.NCGroup owner = null;
                             bool found = false;
                             NXOpen.CAM.NCGroup parent = (NXOpen.CAM.NCGroup)GetNcGroupParent(selobj);
-                            // The walk stops at a parent named LookupString(1928) or after 9
-                            // steps, whichever comes first.
-                            for (int depth = 0; AreStringsNotEqual(GetObjectName(parent), LookupString(1928)) && depth < 9; depth++)
+                            // The walk stops at a parent named LookupString(1928), above the top
+                            // group or after 9 steps, whichever comes first.
+                            for (int depth = 0; parent != null && AreStringsNotEqual(GetObjectName(parent), LookupString(1928)) && depth < 9; depth++)
                             {
                                 // A selected ancestor becomes the owner, so the operations are
                                 // gathered once at the higher group.
@@ -64,6 +64,7 @@ public partial class 后处理程式单FORNX11
                                     selgroups.Add(parent);
                                     found = true;
                                 }
+                                parent = (NXOpen.CAM.NCGroup)GetNcGroupParent(parent);
                             }
                             // With no selected ancestor, the selection itself is the owner.
                             if (!found)
