@@ -178,8 +178,8 @@ public partial class 后处理程式单FORNX1980
                 if (matches.Count > 0)
                 {
                     foreach (Match m in matches)
-                        if (m.Groups["1"].Value == filt)
-                            filtvalues.Add(m.Groups["1"].Value);
+                        if (m.Groups["s1"].Value == filt)
+                            filtvalues.Add(m.Groups["s1"].Value);
                 }
             }
         }
