@@ -21,10 +21,10 @@ public partial class 后处理程式单FORNX1926
         {
             Operation oper1 = (Operation)oper;
 
-           // An operation with no parent in the machine tool view has no tool, so it is reported
-           // and checking stops.
+           // An operation whose parent in the machine tool view is no tool has no tool, so it is
+           // reported and checking stops.
            NXOpen.CAM.NCGroup mainup = oper1.GetParent(CAMSetup.View.MachineTool);
-            bool parflag = (mainup != null);
+            bool parflag = (mainup is Tool);
             if (!parflag)
             {
                 Print(oper1.Name + " 未指定刀具，请检查!!");
