@@ -52,7 +52,7 @@ public partial class 后处理程式单FORNX1926
                         NCGroup mynode = null;
                         bool exist = false;
                         NCGroup parent = (NCGroup)ob.GetParent();
-                        for (int id = 0; parent.Name != "MPOST_COLLECTOR" && id < 9; id++)
+                        for (int id = 0; parent != null && parent.Name != "MPOST_COLLECTOR" && id < 9; id++)
                         {
                             if (selobjs.Contains(parent))
                             {
@@ -60,6 +60,7 @@ public partial class 后处理程式单FORNX1926
                                 selgroups.Add(parent);
                                 exist = true;
                             }
+                            parent = (NCGroup)parent.GetParent();
                         }
                         // If no selected ancestor was found, the group becomes its own merge key.
                         if (!exist)
