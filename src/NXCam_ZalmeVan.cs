@@ -72,6 +72,7 @@ public partial class 后处理程式单FORNX1872
     {
         ClearSettings();
         RunStartup();
+        bool journalPaused = false;
         try
         {
             nxSession = Session.GetSession();
@@ -83,6 +84,7 @@ public partial class 后处理程式单FORNX1872
             // Journal recording is paused for the whole life of the dialog, and Dispose turns it
             // back on, so every path out of Main has to reach Dispose.
             SetJournalPaused(GetJournalManager(nxSession), true);
+            journalPaused = true;
             ghseelgroups = new List<后处理程式单FORNX1872.GroupInfo>();
 
             dialogFileName = (string)GetResourceString(5660);
@@ -137,6 +139,10 @@ public partial class 后处理程式单FORNX1872
         }
         catch (Exception ex)
         {
+            if (journalPaused)
+            {
+                Dispose();
+            }
             throw ex;
         }
     }
