@@ -375,6 +375,7 @@ public partial class 刀轨编缉FORNX12
         CreatelineQK(mat4, qklinear1_linear, CamPathMotionType.Rapid, false);
         //圆弧类型
         CalcoArcdate(mat4, cart, qkarc1_arc);
+        CalcoArcdate(mat4, cart, qkarc2_arc);
         CreateArcQK(qkarc2_arc, CamPathMotionType.Rapid, true);
         CreateArcQK(qkarc1_arc, CamPathMotionType.Rapid, false);
 
