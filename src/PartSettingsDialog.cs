@@ -61,8 +61,8 @@ public class PartSettingsDialog
     /// These flags are static so the static DoPerformOK can read them. isDialogShown is set only
     /// after the pick lists are filled. isDialogFinished is set by OK, Apply or Cancel.
     /// </summary>
-    private static Boolean isDialogFinished = false;
-    private static Boolean isDialogShown = false;
+    private static volatile Boolean isDialogFinished = false;
+    private static volatile Boolean isDialogShown = false;
 
 
     private DialogParams selectedParams;//返回选中值
@@ -112,6 +112,7 @@ public class PartSettingsDialog
             // If the operator cancels, GetSelectedObject returns this default value.
             selectedParams = default(DialogParams);
             isDialogShown = false;
+            isDialogFinished = false;
         }
         catch (Exception ex)
         {
@@ -438,9 +439,9 @@ public class PartSettingsDialog
     {
         try
         {
-            // There is no timeout on this wait. It returns only after dialogShown_cb has
-            // completed.
-            while (isDialogShown == false)
+            // There is no timeout on this wait. It returns after dialogShown_cb has completed, or
+            // once the dialog has finished.
+            while (isDialogShown == false && isDialogFinished == false)
             {
                 System.Threading.Thread.Sleep(100);
             }
