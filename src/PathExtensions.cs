@@ -159,8 +159,8 @@ public static class PathExtensions
 			if (flag)
 			{
 				PathLinearMotion pathLinearMotion = (PathLinearMotion)path.GetLinearMotion(evenline.pathevent);
-				// In the linear branch only the end point is updated in the cache, so the cached
-				// start stays the original start. It is not swapped as in the other branches.
+				// In the linear branch the cached start and end are swapped as in the other
+				// branches.
 				pathLinearMotion.EndPoint = evenline.linepoi.starpoint;
 				pathLinearMotion.MotionType = CamPathMotionType.Departure;
 				// The new event must be added while the old event still exists, because it is the
@@ -170,6 +170,7 @@ public static class PathExtensions
 				// The old event handle is no longer valid after deletion, so the line must point
 				// at the replacement event.
 				evenline.pathevent = pathevent;
+				evenline.linepoi.starpoint = endpoint;
 				evenline.linepoi.endpoint = pathLinearMotion.EndPoint;
 			}
 			else if (flag2)
@@ -227,8 +228,7 @@ public static class PathExtensions
 	}
 
 	/// <summary>
-	/// Same as ReaveToDeparture but marks the new move as Approach, and the linear branch swaps
-	/// both cached points.
+	/// Same as ReaveToDeparture but marks the new move as Approach.
 	/// </summary>
 	public static EVENTLINE ReaveToAppro(this EVENTLINE evenline, Path path)
 	{
