@@ -46,7 +46,7 @@ public class ProcessDialog2
 		private NXOpen.BlockStyler.DoubleBlock diangao;
 		private NXOpen.BlockStyler.Label label0;
 		private static bool settingsChanged;
-		private static bool dialogShown;
+		private static volatile bool dialogShown;
 		private IOperationHandler SelectedOption;
 		private string eDialogFileName;
 
@@ -195,11 +195,12 @@ public class ProcessDialog2
                 // Shows the name of the work part captured in the constructor, not the part that
                 // is current when the dialog appears.
                 lingjian.Value = workPart.Name;
-                // Set last, so an exception in any earlier step leaves DoPerformOK waiting.
+                // Set last; the catch block below also sets it, so DoPerformOK can proceed.
                 dialogShown = true;
             }
             catch (Exception ex)
             {
+                dialogShown = true;
                 theUI.NXMessageBox.Show("Block Styler", NXOpen.NXMessageBox.DialogType.Error, ex.ToString());
             }
         }
