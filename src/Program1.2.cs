@@ -62,6 +62,7 @@ using System.Management;
                         // On failure the coordinate system is still added, with an empty list, so
                         // callers find the key but no groups.
                         seeldic.Add(ws, list);
+                        result = 1;
                     }
                     else if (nclist.Length > 0)
                     {
