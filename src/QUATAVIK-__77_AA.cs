@@ -193,7 +193,7 @@ public class 打开NC文件夹
             {
                 System.Threading.Thread thread1 = new System.Threading.Thread(new System.Threading.ThreadStart(theCAMUserExit.Opendoc));
                 thread1.Start();
-                while (!thread1.IsAlive)
+                while (!thread1.IsAlive && (thread1.ThreadState & System.Threading.ThreadState.Stopped) == 0)
                 {
                 }
                 // Main returns only after Opendoc has finished.
