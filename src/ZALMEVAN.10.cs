@@ -33,7 +33,7 @@ public partial class 后处理程式单FORNX1980
             System.IO.Directory.CreateDirectory(destfolderdir);
         // The pattern uses Directory.GetFiles wildcards, such as "*.*" or "*.prt". It filters
         // files only, not the folders that are recursed into below.
-        string[] filenames = System.IO.Directory.GetFiles(srcPath, pattern, System.IO.SearchOption.AllDirectories);
+        string[] filenames = System.IO.Directory.GetFiles(srcPath, pattern, System.IO.SearchOption.TopDirectoryOnly);
         string srcfile;
         for (int i = 0; (i < filenames.Length); i = (i + 1))
         {
@@ -46,10 +46,10 @@ public partial class 后处理程式单FORNX1980
 
         System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(srcPath);
         System.IO.DirectoryInfo[] subs = dir.GetDirectories();
-        // Each subfolder is passed with tarPath + name as its target, and the recursive call then
-        // appends the subfolder name again as folderName.
+        // Each subfolder is passed with the copied folder as its target, and the recursive call then
+        // appends the subfolder name as folderName.
         foreach (System.IO.DirectoryInfo subdir in subs)
-            CopyFolder(((srcPath + "\\") + subdir.Name), (tarPath + "\\") + subdir.Name, pattern);
+            CopyFolder(((srcPath + "\\") + subdir.Name), destfolderdir, pattern);
     }
 
     /// <summary>
