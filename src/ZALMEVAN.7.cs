@@ -59,7 +59,7 @@ public partial class 后处理程式单FORNX11
                     // twice is collected twice.
                     if (tn == toolname)
                     {
-                        tools.Add(m.Groups["1"].ToString());
+                        tools.Add(line);
                         have = true;
                     }
                 }
