@@ -462,11 +462,10 @@ public class 程序组FORNX1926
                             return 1;
                         }
 
-                        // This pre-check tests only numeric suffixes, whichever naming style is
-                        // chosen below.
+                        // This pre-check tests the suffixes of the naming style chosen below.
                         for (int i = 0; i < sonGroups.Length; i++)
                         {
-                            string sonName = name.Value + separator.Value + string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1);
+                            string sonName = name.Value + separator.Value + (ncjlname_enmuration.ValueAsString == Resources2.StringTable.cCl7oumwfb(1996) ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i));
                             if (grp1.Contains(sonName))
                             {
                                 theUI.NXMessageBox.Show("Block Styler", NXMessageBox.DialogType.Error, sonName + Resources2.StringTable.cCl7oumwfb(2020));
@@ -513,6 +512,16 @@ public class 程序组FORNX1926
                         // goes to the topmost selected group.
                         groups3 = Paixu(allGroups, groups3);
 
+                        for (int i = 0; i < groups3.Length; i++)
+                        {
+                            string name3 = name.Value + separator.Value + (ncjlname_enmuration.ValueAsString == Resources2.StringTable.cCl7oumwfb(1996) ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i));
+                            if (grp1.Contains(name3))
+                            {
+                                theUI.NXMessageBox.Show("Block Styler", NXMessageBox.DialogType.Error, name3 + Resources2.StringTable.cCl7oumwfb(2020));
+                                return 1;
+                            }
+                        }
+
                         //先改成临时名称，避免重名
                         int tempNo = 0;
                         foreach (NXOpen.CAM.CAMObject grp in groups3)
@@ -527,8 +536,8 @@ public class 程序组FORNX1926
                             string suffix = sfsz ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i);
                             string name3 = name.Value + separator.Value + suffix;
 
-                            // Checked during renaming, so groups renamed before a conflict keep
-                            // their new names while the rest keep temporary names.
+                            // Checked again during renaming; the check before the temporary
+                            // names already stops on a conflict.
                             if (grp1.Contains(name3))
                             {
                                 theUI.NXMessageBox.Show("Block Styler", NXMessageBox.DialogType.Error, name3 + Resources2.StringTable.cCl7oumwfb(2020));
@@ -581,7 +590,7 @@ public class 程序组FORNX1926
                     }
 
                     // The last name decides the style: a numeric match continues numbering,
-                    // otherwise lettering is used.
+                    // a letter match continues lettering, and a name with neither starts numbering from 1.
                     if (pattern.IsMatch(lastName))
                     {
                         if (sonGroups.Length != 0)
@@ -598,8 +607,8 @@ public class 程序组FORNX1926
                             // Holds the ASCII code of the captured letter, e.g. 'B' gives 66; the
                             // letter branch subtracts 65 to get its zero-based index.
                             maxNumber = letter[0];
+                            sfsz = false;
                         }
-                        sfsz = false;
                     }
 
                     string baseName = GetGroupNameWithoutNumber(selectgroup);
@@ -620,7 +629,7 @@ public class 程序组FORNX1926
                                     return 1;
                                 }
 
-                                ncgroups.CreateProgram(selectgroup.GetParent(), Resources2.StringTable.cCl7oumwfb(1952), Resources2.StringTable.cCl7oumwfb(1978), NXOpen.CAM.NCGroupCollection.UseDefaultName.False, newName);
+                                ncgroups.CreateProgram(parent, Resources2.StringTable.cCl7oumwfb(1952), Resources2.StringTable.cCl7oumwfb(1978), NXOpen.CAM.NCGroupCollection.UseDefaultName.False, newName);
                             }
                         }
                         else

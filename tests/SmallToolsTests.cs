@@ -60,8 +60,9 @@ public class SmallToolsTests
     {
         string part = HostRun.CopySample("progroup.prt.xml");
         HostRun.Run(part, ProGroup, "--save", "seporator=-", "select:spoints_0=ROUGH-B", "serialnumber_integer=3");
-        // The letter pattern is a hidden string and matches nothing, so the letters count from 0, not from 'B'.
-        Assert.Equal(new[] { "ROUGH-A", "ROUGH-B", "ROUGH-5", "ROUGH-6" }, Children(part, "ROUGH"));
+        // The number and letter patterns are hidden strings and match nothing, so the groups are numbered from 1
+        // with the hidden format 2004, which has no placeholder.
+        Assert.Equal(new[] { "ROUGH-A", "ROUGH-B", "ROUGH-B-2004", "ROUGH-B-2004", "ROUGH-B-2004" }, Children(part, "ROUGH"));
     }
 
     [Fact]
