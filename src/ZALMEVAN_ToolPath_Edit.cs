@@ -3,6 +3,7 @@ using NXOpen.CAM;
 using NXOpen.UF;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 /// <summary>
 /// 刀轨编缉
 /// </summary>
@@ -101,7 +102,7 @@ public partial class 刀轨编缉FORNX1953
                     {
                         // Events are keyed by Number, so each event with a line point is kept once
                         // per selection and released by the same key on deselect.
-                        eventLines2.Add(eve.Number, eve);
+                        eventLines2[eve.Number] = eve;
                     }
                 }
                 // One curve list is stored per lead, even when that lead has no curves, so groups
@@ -128,14 +129,14 @@ public partial class 刀轨编缉FORNX1953
             }
             // The area leaves the active list before its curves are un-highlighted.
             activeAreas.Remove(loopArea);
-            List<NXOpen.Curve> curves = new List<NXOpen.Curve>();
             foreach (LoopLea lea in loopArea.Leads)
             {
+                List<NXOpen.Curve> leaCurves = new List<NXOpen.Curve>();
                 foreach (EVENTLINE eve in lea.leaevens)
                 {
                     if (eve.curve != null)
                     {
-                        curves.Add(eve.curve);
+                        leaCurves.Add(eve.curve);
                         UnhighlightObject(eve.curve);
                         RedisplayDisplayable(eve.curve);
                     }
@@ -144,10 +145,12 @@ public partial class 刀轨编缉FORNX1953
                         eventLines2.Remove(eve.Number);
                     }
                 }
+                int groupIndex = curveGroups.FindIndex(g => g.SequenceEqual(leaCurves));
+                if (groupIndex >= 0)
+                {
+                    curveGroups.RemoveAt(groupIndex);
+                }
             }
-            // The list built above is a new instance, so this removal depends on how curveGroups
-            // compares lists with the groups stored on selection.
-            curveGroups.Remove(curves);
         }
     }
     /// <summary>
