@@ -324,13 +324,13 @@ public partial class 刀轨编缉FORNX1953
             {
             CutContainer ordered=new CutContainer();
             double minX=double.MaxValue;
-            double maxY=double.MinValue;
+            double maxY=double.MaxValue;
             int startIndex=0;
             for (int i = 0; i < GetLoopCutCount(LoopCuts); i++)
             {
                 // A cut replaces the start candidate only when its X is a new minimum and its Y is
-                // below the lowest Y kept so far. maxY begins at double.MinValue, and nothing is
-                // ever below that, so startIndex only moves once maxY has been assigned.
+                // below the lowest Y kept so far. maxY begins at double.MaxValue, so the first
+                // cut with a new minimum X is always taken.
                 if (LoopCuts[i].stapoi.X < minX)
                 {
                     minX = LoopCuts[i].stapoi.X;
@@ -663,6 +663,7 @@ public partial class 刀轨编缉FORNX1953
                 {
                     TreeControl.DeleteNode(area.node);
                     area.loopcut.areas.Remove(area);
+                    loopAreas.Remove(area.key);
                 }
                 if (GetLoopAreaCount(area.loopcut.areas) == 0)
                 {
