@@ -684,7 +684,7 @@ public class 改刀号FORNX1953
             {
                 // In sequential mode numbers run 1, 2, 3 in tool order, ignoring the plan file and
                 // the start and end values.
-                tools.Add(item, toolnum);
+                tools[item] = toolnum;
                 toolnum++;
             }
         }
