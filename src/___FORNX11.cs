@@ -656,6 +656,15 @@ public class 程序组FORNX11
                         // order in which the groups were picked.
                         selectedgroups = ExcludeSelected(allgroups, selectedgroups);
 
+                        for (int i = 0; i < selectedgroups.Length; i++)
+                        {
+                            if (othernames.Contains(SequenceName(i)))
+                            {
+                                theUI.NXMessageBox.Show("Message", NXMessageBox.DialogType.Error, SequenceName(i) + GetString(2020));
+                                return 1;
+                            }
+                        }
+
                         //先改为临时名字，避免重名
                         int tempno = 0;
                         foreach (CAMObject item in selectedgroups)
@@ -669,9 +678,7 @@ public class 程序组FORNX11
                             for (int i = 0; i < selectedgroups.Length; i++)
                             {
                                 string newname = 子程序.Value + 前缀.Value + string.Format(GetString(2004), i + 1);
-                                // This check runs after the temporary renames. A clash found here
-                                // returns early and leaves the remaining groups under their
-                                // temporary names.
+                                // This check repeats the one made before the temporary renames.
                                 if (othernames.Contains(newname))
                                 {
                                     theUI.NXMessageBox.Show("Message", NXMessageBox.DialogType.Error, newname + GetString(2020));
@@ -791,15 +798,13 @@ public class 程序组FORNX11
                                     theUI.NXMessageBox.Show(GetString(2390), NXMessageBox.DialogType.Error, newname + GetString(2370));
                                     return 1;
                                 }
-                                // New numbered groups are always created under the parent of the
-                                // selected group, even when parentgroup is the selected group
-                                // itself.
-                                ncgroupcollection.CreateProgram(selgroup.GetParent(), GetString(1952), GetString(1978), NCGroupCollection.UseDefaultName.False, newname);
+                                // New numbered groups are created under parentgroup.
+                                ncgroupcollection.CreateProgram(parentgroup, GetString(1952), GetString(1978), NCGroupCollection.UseDefaultName.False, newname);
                             }
                         }
                         else
                         {
-                            for (int i = 1; i < 分隔.Value; i++)
+                            for (int i = 1; i <= 分隔.Value; i++)
                             {
                                 // maxnumber holds the ASCII code of the last suffix letter, so
                                 // subtracting 65 gives its zero-based position. For example, a
@@ -1048,6 +1053,20 @@ public class 程序组FORNX11
             }
         }
         return groupstring;
+    }
+
+    private string SequenceName(int i)
+    {
+        if (排列样式.ValueAsString == GetString(1996))
+        {
+            return 子程序.Value + 前缀.Value + string.Format(GetString(2004), i + 1);
+        }
+        string letters = "";
+        for (int kk = (int)Math.Floor(i / 26d); kk > 0; kk--)
+        {
+            letters = letters + GetString(2042);
+        }
+        return 子程序.Value + 前缀.Value + letters + Convert.ToChar(65 + i % 26).ToString();
     }
 
     private static string GetString(int id)

@@ -56,7 +56,7 @@ public class ToolNumberTests
         string part = HostRun.CopySample("progroup11.prt.xml");
         HostRun.Run(part, "程序组FORNX11", "--save", "select:group1=ROUGH_2", "direction=根据孔加工数量由多到少排列", "tsc_text=_", "start=2");
         XElement rough = HostRun.Saved(part).Descendants("program").Single(e => (string)e.Attribute("name") == "ROUGH");
-        Assert.Equal(3, rough.Elements("program").Count());
+        Assert.Equal(4, rough.Elements("program").Count());
     }
 
     [Fact]
