@@ -633,11 +633,10 @@ public class 改刀号FORNX1980
         foreach (Tool t in tools)
         {
             // In any mode but the plan mode, tools are simply numbered 1, 2, 3 in the order they
-            // were found. Dictionary.Add throws if a tool is already present, so this branch
-            // expects tooltohave to have been cleared first.
+            // were found. A tool already present in tooltohave has its number overwritten.
             if (ifleed0.ValueAsString != GetString(4380))
             {
-                tooltohave.Add(t, index);
+                tooltohave[t] = index;
                 index++;
                 continue;
             }
@@ -657,9 +656,8 @@ public class 改刀号FORNX1980
             // the counter steps to 6, this tool takes 6 and the counter moves on to 7.
             if (intBuf == 0 && toggle0.Value && IsThatTool(t.Name, multiline1.GetValue()) && Maxtoolnumber <= maxnumber)
             {
-                // Steps over at most one number already in use; a run of taken numbers can still
-                // give a duplicate.
-                if (Maxtoolnumber < maxnumber && tooltohave.ContainsValue(Maxtoolnumber))
+                // Steps over every number already in use, up to the maximum.
+                while (Maxtoolnumber < maxnumber && tooltohave.ContainsValue(Maxtoolnumber))
                 {
                     Maxtoolnumber++;
                 }
@@ -909,6 +907,10 @@ public class 改刀号FORNX1980
     {
         have = false;
         value = "";
+        if (!File.Exists(file))
+        {
+            return;
+        }
         StreamReader reader = new StreamReader(file, Encoding.Default);
         // This pattern defines no "value" group, so value stays an empty string even on a match.
         Regex reg = new Regex(@"[^\x00-\xff]{2}\x20\[(?<name>Mach_Mill_Tool[a-zA-Z]+)\]");
