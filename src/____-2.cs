@@ -640,6 +640,7 @@ public partial class 刀轨编缉FORNX1872 {
                         {
                             nodeTree.DeleteNode(area.node);
                             area.loopcut.areas.Remove(area);
+                            loopAreas.Remove(area.key);
                         }
                         if (area.loopcut.areas.Count == 0)
                         {
