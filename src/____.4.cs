@@ -183,13 +183,14 @@ public partial class 刀轨编缉FORNX1980
         {
             bool isMotionEvent;
             isMotionEvent = (path.GetToolpathEventType(pathEvent) == NXOpen.CAM.CamPathToolpathEventType.Motion);
+            NXOpen.CAM.PathEvent previousEvent = pathEvent.GetPrevious();
             if (isMotionEvent)
             {
                 DeletePathEvent(path, pathEvent);
             }
             // Stepping backward means deletions happen behind the walk rather than ahead of it, so
             // events not yet visited keep their order.
-            pathEvent = pathEvent.GetPrevious();
+            pathEvent = previousEvent;
             cnt = cnt -1;
         }
     }
