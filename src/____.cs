@@ -610,10 +610,10 @@ public partial class 刀轨编缉FORNX11
             {
                 Arcpoint ar = (Arcpoint)item.linepoi;
                 double lenth = GetLen_PoiToPoi(ar.starpoint, ar.endpoint);
-                // A start and end closer than 0.01 cannot define a usable arc, so the move is
-                // drawn as a straight line instead. Such a line is not named, not stored on
-                // item.curve and not given this group's colour or font.
-                if (Math.Abs(lenth) < 0.01)
+                // A start and end closer than 0.01 cannot define a usable arc unless the move is a
+                // full circle, so such a move is drawn as a straight line instead. Such a line is
+                // not named, not stored on item.curve and not given this group's colour or font.
+                if (Math.Abs(lenth) < 0.01 && Math.Abs(ar.date.endang - ar.date.strang - 2 * Math.PI) > 0.000000001)
                 {
                     List<Linepoint> linelist = new List<Linepoint>();
                     Linepoint lin = new Linepoint();
