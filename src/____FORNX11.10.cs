@@ -371,8 +371,7 @@ public partial class 刀轨编缉FORNX11
 
     /// <summary>
     /// Builds a fixed-radius, left-hand helix feature in a new coordinate system at CENT with the
-    /// given X and Y axes. The size option is Diameter, yet the value passed in is named as a
-    /// radius.
+    /// given X and Y axes. The size option is Radius, matching the value passed in.
     /// </summary>
     public Helix Heix(Point3d CENT, Vector3d xvec, Vector3d y, double rader, double angstr, double angend, double pit, double num)
     {
@@ -386,7 +385,7 @@ public partial class 刀轨编缉FORNX11
         helixBuilder1.OrientationOption = HelixBuilder.OrientationOptions.AlignWithSpine;
         helixBuilder1.StartAngle.Value = angstr;
 
-        helixBuilder1.SizeOption = HelixBuilder.SizeOptions.Diameter;
+        helixBuilder1.SizeOption = HelixBuilder.SizeOptions.Radius;
         helixBuilder1.SizeLaw.Value.Value = rader;
         helixBuilder1.SizeLaw.StartValue.Value = rader;
         helixBuilder1.SizeLaw.EndValue.Value = rader;

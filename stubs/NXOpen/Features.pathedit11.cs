@@ -115,7 +115,7 @@ namespace NXOpen.Features
     public partial class HelixBuilder : Builder
     {
         public enum OrientationOptions { Specified, AlignWithSpine }
-        public enum SizeOptions { Diameter = 1 }
+        public enum SizeOptions { Radius, Diameter }
         public enum LengthMethods { NumberofTurns = 1, Turns = NumberofTurns, NumberOfTurns = NumberofTurns }
         public enum TurnDirections { RightHand, LeftHand }
 
