@@ -181,6 +181,20 @@ public partial class 刀轨编缉FORNX11
                             }
                         }
                     }
+                    // A lea that is both first and last also needs the lift to the safe height.
+                    if (bo1)
+                    {
+                        var ppp = GetLeaLastMove(hl[he]);
+                        if (ppp != null && ppp.linepoi != null && ppp.linepoi.endpoint.Z < mh)
+                        {
+                            Point3d kk = new Point3d(ppp.linepoi.endpoint.X, ppp.linepoi.endpoint.Y, mh);
+                            PathLinearMotion lift = path.NewPathLinearMotion();
+                            lift.EndPoint = TransformPoint(kk, mat4);
+                            lift.MotionType = CamPathMotionType.Departure;
+                            SetCustomFeedrate(lift, true);
+                            path.AppendLinearMotion(lift);
+                        }
+                    }
                 }
                 else if (bo1)
                 {
