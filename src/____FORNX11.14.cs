@@ -38,7 +38,7 @@ public partial class 工件摆正FORNX11
 								// A component matches when its string attribute, whose title comes
 								// from GetStringById(5574), equals the body's name. A body with no
 								// match is used as it is.
-								string sourceName = component.GetUserAttributeAsString(GetStringById(5574), NXObject.AttributeType.String, 0);
+								string sourceName = component.HasUserAttribute(GetStringById(5574), NXObject.AttributeType.String, -1) ? component.GetUserAttributeAsString(GetStringById(5574), NXObject.AttributeType.String, 0) : null;
 								if (sourceName == body.Name)
 								{
 									Tag prototypeTag = ufSession.Assem.AskPrototypeOfOcc(component.Tag);

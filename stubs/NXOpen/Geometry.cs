@@ -132,6 +132,11 @@ namespace NXOpen
             if (a == null) throw new NXException(512008, "Attribute not found: " + title);
             return (string)a.Attribute("value") ?? "";
         }
+
+        public bool HasUserAttribute(string title, AttributeType type, int index)
+        {
+            return Element != null && Element.Elements("attribute").Any(x => (string)x.Attribute("title") == title);
+        }
     }
 
     /// <summary>A class, as in NX (so "using NXOpen.SmartObject;" does not stand: "using static NXOpen.SmartObject;" does).</summary>
