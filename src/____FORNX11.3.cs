@@ -99,7 +99,7 @@ public partial class 刀轨编缉FORNX11
             刀轨编缉FORNX11.LoopLea beforlea = GetBeforLea(lea);
             // The previous lead is raised at its end so the first move of this lead runs from that
             // lifted end to this lifted start.
-            NXOpen.Point3d beforpoi = SetLeaEndMoveHei(beforlea, Hight, mat4, ref edits, ref adds);
+            NXOpen.Point3d beforpoi = beforlea != lea ? SetLeaEndMoveHei(beforlea, Hight, mat4, ref edits, ref adds) : movepoi;
             lea.stapoi = movepoi;
             temelr.linepoi.starpoint = beforpoi;
 
