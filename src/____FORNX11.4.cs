@@ -81,16 +81,16 @@ public partial class 刀轨编缉FORNX11
             SetLeaStrMoveHei(afterlea, lea, Hight, mat4, ref edits, ref adds);
         }
 
-        // The area's end point follows only when this area is the last one in its cut, and the
-        // cut's end point only when the cut is the last in loopCuts.
+        // The area's end point follows only when this lead is the last one in its area, and the
+        // cut's end point only when this lead is the last one in its cut.
         int n = lea.area.loopcut.areas.IndexOf(lea.area);
-        if (n == lea.area.loopcut.areas.Count - 1)
+        if (lea == GetLastLea(lea.area))
         {
             lea.area.endpoi = newendpoi;
         }
 
         int s = loopCuts.IndexOf(lea.area.loopcut);
-        if (s == loopCuts.Count - 1)
+        if (n == lea.area.loopcut.areas.Count - 1 && lea == GetLastLea(lea.area))
         {
             lea.area.loopcut.endpoi = newendpoi;
         }
