@@ -396,6 +396,8 @@ public partial class 刀轨编缉FORNX11
                 // used.
                 int key = eventLines.Aggregate(DelegateCache.Instance.PickMaxEventE).Key;
 
+                departure.num = key + 1;
+
                 eventLines.Add(key + 1, departure);
 
                 EventLinesById.Add(key + 1, departure);
