@@ -443,6 +443,8 @@ public partial class 刀轨编缉FORNX11
                             // A traversal or rapid below clearance height after cutting ends the
                             // current lead. ContinueRegion decides whether the motion opens a new
                             // lead, splits the region or starts a new region.
+                            currentLea.endpoi = previousPoint.Value;
+                            currentArea.endpoi = previousPoint.Value;
                             ContinueRegion(eventLine, endPoint);
                         }
                         else
@@ -496,11 +498,14 @@ public partial class 刀轨编缉FORNX11
             else
             {
                 // Non-motion events are kept in the current lead's event list only. They are not
-                // added to eventLines and do not change previousPoint. This assumes a motion has
-                // already created a lead before any non-motion event arrives.
-                LoopLea currentLea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
-                EVENTLINE eventLine = new EVENTLINE() { pathevent = pathEvent, linepoi = null, Lead = currentLea, num = eventIndex };
-                currentLea.leaevens.Add(eventLine);
+                // added to eventLines and do not change previousPoint. Non-motion events that
+                // arrive before any lead exists are not attached to a lead.
+                if (cutIndex >= 0)
+                {
+                    LoopLea currentLea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
+                    EVENTLINE eventLine = new EVENTLINE() { pathevent = pathEvent, linepoi = null, Lead = currentLea, num = eventIndex };
+                    currentLea.leaevens.Add(eventLine);
+                }
             }
 
             // The loop runs for eventIndex 0 through eventCount, so eventCount + 1 events are
