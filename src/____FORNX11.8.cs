@@ -249,7 +249,7 @@ public partial class 刀轨编缉FORNX11
                                     // When both leas have the same side, compare end with end.
                                     // When they run in opposite directions, compare this end with
                                     // the previous start.
-                                    double backdis = GetTwoDLength(curLea.endpoi, curLea.side == prevLea.side ? prevLea.endpoi : prevLea.stapoi);
+                                    double backdis = GetTwoDLength(poi, curLea.side == prevLea.side ? prevLea.endpoi : prevLea.stapoi);
                                     keepLea = backdis < tcd;
                                 }
                                 EVENTLINE evl = new EVENTLINE { pathevent = toolevent, linepoi = pthline, Lead = curLea, num = eventIndex };
@@ -533,7 +533,7 @@ public partial class 刀轨编缉FORNX11
                     }
                     prevPoi = poi;
                 }
-                else
+                else if (cutIndex >= 0)
                 {
                     // Non-motion events join the current lea's leaevens with no geometry, so the
                     // lea's event list stays in path order.
