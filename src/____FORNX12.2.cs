@@ -92,7 +92,7 @@ public partial class 刀轨编缉FORNX12
                 LoopLea beforlea = GetBeforLea(lea);
                 // The previous loop's lead-out is lifted first, and its returned end becomes the
                 // start of this loop's first move.
-                Point3d beforEnd = SetLeaEndMoveHei(beforlea, Hight, mat4, ref edits, ref adds);
+                Point3d beforEnd = ReferenceEquals(beforlea, lea) ? curPoint : SetLeaEndMoveHei(beforlea, Hight, mat4, ref edits, ref adds);
                 lea.stapoi = curPoint;
                 FristMove.linepoi.starpoint = beforEnd;
 
