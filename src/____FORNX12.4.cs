@@ -1339,9 +1339,9 @@ public partial class 刀轨编缉FORNX12
             #endregion
 
             #region 参数(Tool Path Events)
-            else
+            else if (cutIndex >= 0)
             {
-                // Non-motion events are attached to the lead that is open at that moment. They are
+                // Non-motion events are attached to the lead that is open at that moment, if any. They are
                 // not added to eventLines2, so its keys skip their event numbers.
                 EVENTLINE paramLine = new EVENTLINE()
                 {
