@@ -317,10 +317,10 @@ public partial class 刀轨编缉FORNX12
                 {
                     LoopCutHolder ordered = new LoopCutHolder();
                     // minX starts at double.MaxValue so the first cut always replaces it, and
-                    // boundY starts at double.MinValue. startIndex changes only when both tests
+                    // boundY starts at double.MaxValue. startIndex changes only when both tests
                     // pass, and it stays 0 when no cut does, so the list keeps its current head.
                     double minX = double.MaxValue;
-                    double boundY = double.MinValue;
+                    double boundY = double.MaxValue;
                     int startIndex = 0;
                     for (int i = 0; i < GetLoopCutCount(loopCuts); i++)
                     {
