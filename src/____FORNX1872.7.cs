@@ -395,8 +395,9 @@ public partial class 刀轨编缉FORNX1872
 
 
 
-        // Fills ArcDate for the arcs in this list before CreateArcQK is called.
+        // Fills ArcDate for the arcs in these lists before CreateArcQK is called.
         CalcoArcdate(gylmat, mcssys, arc);
+        CalcoArcdate(gylmat, mcssys, arct);
         CreateArcQK(arct, CamPathMotionType.Rapid, true);
         CreateArcQK(arc, CamPathMotionType.Rapid, false);
     }
