@@ -15,7 +15,7 @@ public partial class 刀轨编缉FORNX1872
     {
         if (arcs.Count > 0)
         {
-            List<Arc> curves = new List<Arc>();
+            List<DisplayableObject> curves = new List<DisplayableObject>();
             foreach (EVENTLINE item in arcs)
             {
                 Arcpoint arcpoint = (Arcpoint)item.linepoi;
@@ -24,12 +24,14 @@ public partial class 刀轨编缉FORNX1872
                 // straight line instead of an arc.
                 if (Math.Abs(value) < 0.01)
                 {
-                    List<Linepoint> li = new List<Linepoint>();
                     Linepoint ki = new Linepoint();
                     ki.starpoint = arcpoint.starpoint;
                     ki.endpoint = arcpoint.endpoint;
-                    li.Add(ki);
-                    Createline(li);
+                    NXOpen.Line line = part.Curves.CreateLine(ki.starpoint, ki.endpoint);
+                    line.SetName(item.Number.ToString());
+                    item.curve = line;
+                    createdCurves.Add(line);
+                    curves.Add(line);
                 }
                 else
                 {
@@ -41,7 +43,7 @@ public partial class 刀轨编缉FORNX1872
                 }
 
             }
-            // Skipped when every event became a line, since there would be no arcs to restyle.
+            // Skipped when there are no curves to restyle.
             if (curves.Count > 0)
             {
                 int subc;
@@ -134,12 +136,13 @@ public partial class 刀轨编缉FORNX1872
                 double value = GetLen_PoiToPoi(arcpoint.starpoint, arcpoint.endpoint);
                 if (Math.Abs(value) < 0.01)
                 {
-                    List<Linepoint> li = new List<Linepoint>();
                     Linepoint ki = new Linepoint();
                     ki.starpoint = arcpoint.starpoint;
                     ki.endpoint = arcpoint.endpoint;
-                    li.Add(ki);
-                    Createline(li);
+                    NXOpen.Line line = part.Curves.CreateLine(ki.starpoint, ki.endpoint);
+                    line.SetName(item.Number.ToString());
+                    item.curve = line;
+                    createdCurves.Add(line);
                 }
                 else
                 {
