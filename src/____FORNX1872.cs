@@ -88,18 +88,16 @@ public partial class 刀轨编缉FORNX1872
             SetLeaStrMoveHei(afterLea, lea, Hight, mat4, ref edits, ref adds);
         }
 
-        // The area's and cut's end points follow the lea only when it belongs to the last area or
-        // the last cut.
-        int num = lea.area.loopcut.areas.IndexOf(lea.area);
-        int num2 = GetLoopAreaCount(lea.area.loopcut.areas);
+        // The area's and cut's end points follow the lea only when it is the last lea of that area
+        // or of that cut.
+        int num = lea.area.leas.IndexOf(lea);
+        int num2 = GetLoopLeafCount(lea.area.leas);
         if (num == num2 - 1)
         {
             lea.area.endpoi = v;
         }
 
-        int num3 = loopCuts.IndexOf(lea.area.loopcut);
-        int num4 = GetLoopCutCount2(loopCuts);
-        if (num3 == num4 - 1)
+        if (ReferenceEquals(GetLastLea(lea.area.loopcut), lea))
         {
             lea.area.loopcut.endpoi = v;
         }
