@@ -134,13 +134,14 @@ public partial class 刀轨编缉FORNX1953
             // Only motion events are deleted; every other event type is stepped over and stays in
             // the path.
             bool mark = evetntype == CamPathToolpathEventType.Motion ? true : false;
+            // The next event to examine is always taken as the one before the current one, whether
+            // or not the current one was deleted.
+            PathEvent previousEvent = (PathEvent)GetPreviousPathEvent(lastEvent);
             if (mark)
             {
                 path.DeleteOneEvent(lastEvent);
             }
-            // The next event to examine is always taken as the one before the current one, whether
-            // or not the current one was deleted.
-            lastEvent = (PathEvent)GetPreviousPathEvent(lastEvent);
+            lastEvent = previousEvent;
             count--;
             Descending = count > 0;
         }
