@@ -295,12 +295,13 @@ public partial class 工件摆正FORNX1953
                             objects.Add(nxObject);
                         }
                     }
+                    var previousObjects = SelectedObjects;
                     SelectedObjects = objects.ToArray();
                     if (AlignmentCsys != null)
                     {
                         // Newly chosen objects are moved through AlignmentCsys at once, catching
                         // them up with an alignment already applied to the target.
-                        Transfrom(objects.ToArray(), AlignmentCsys);
+                        Transfrom(objects.Where(o => previousObjects == null || !previousObjects.Contains(o)).ToArray(), AlignmentCsys);
                     }
                 }
             }
