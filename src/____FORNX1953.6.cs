@@ -96,15 +96,18 @@ public partial class 刀轨编缉FORNX1953
 				if (GetEventToolpathType(path, path2) != CamPathToolpathEventType.Motion)
 				{
 					// Non-motion events are attached to the current segment. A non-motion event
-					// before the first cut is created would index LoopCuts with -1.
+					// before the first cut is created has no segment and is not attached.
 					EVENTLINE otherEvent = new EVENTLINE
 					{
 						pathevent = path2,
 						linepoi = null,
-						Loop = LoopCuts[cutIndex].areas[areaIndex].Leads[leaIndex],
+						Loop = cutIndex >= 0 ? LoopCuts[cutIndex].areas[areaIndex].Leads[leaIndex] : null,
 						Number = eventIndex
 					};
-					LoopCuts[cutIndex].areas[areaIndex].Leads[leaIndex].leaevens.Add(otherEvent);
+					if (cutIndex >= 0)
+					{
+						LoopCuts[cutIndex].areas[areaIndex].Leads[leaIndex].leaevens.Add(otherEvent);
+					}
 				}
 				else
 				{
@@ -365,7 +368,7 @@ public partial class 刀轨编缉FORNX1953
 									lea.leaevens.Add(eventLine);
 									leastate = Leastate.approach;
 								}
-								else if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.Retract)
+								else if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.Retract || motionType == CamPathMotionType.Approach)
 								{
 									lea.Cuts.Add(eventLine);
 									lea.leaevens.Add(eventLine);
@@ -599,7 +602,7 @@ public partial class 刀轨编缉FORNX1953
 				{
 					leacount--;
 				}
-				if (leacount == 0)
+				if (leacount == 0 && GetEventLineCount(items[num].Cuts) > 0)
 				{
 					break;
 				}
