@@ -406,6 +406,7 @@ public partial class 刀轨编缉FORNX1953
 
         //创建圆弧---计算圆弧的信息
         CalcoArcdate(mat41, cyc, larcpf);
+        CalcoArcdate(mat41, cyc, larcpfr);
 
         // These calls follow CalcoArcdate because they read the date it stores on each Arcpoint.
         CreateArcQK(larcpfr, CamPathMotionType.Rapid, true);
