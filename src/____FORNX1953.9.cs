@@ -29,10 +29,10 @@ public partial class 刀轨编缉FORNX1953
             {
                 Arcpoint nn = (Arcpoint)line.linepoi;
                 double len = GetLen_PoiToPoi(nn.starpoint, nn.endpoint);
-                // An arc whose start and end are under 0.01 apart is drawn as a line through
-                // Createline. It gets no move name, its curve is not recorded on the EVENTLINE,
-                // and it is not added to createdCurves.
-                if (Math.Abs(len) < 0.01)
+                // An arc whose start and end are under 0.01 apart and whose sweep is under half a
+                // turn is drawn as a line through Createline. It gets no move name, its curve is
+                // not recorded on the EVENTLINE, and it is not added to createdCurves.
+                if (Math.Abs(len) < 0.01 && Math.Abs(nn.date.endang - nn.date.strang) < Math.PI)
                 {
                     List<Linepoint> points = new List<刀轨编缉FORNX1953.Linepoint>();
                     Linepoint newLinepoint = new Linepoint();
@@ -155,7 +155,7 @@ public partial class 刀轨编缉FORNX1953
             {
                 Arcpoint nn = (Arcpoint)line.linepoi;
                 double len = GetLen_PoiToPoi(nn.starpoint, nn.endpoint);
-                if (Math.Abs(len) < 0.01)
+                if (Math.Abs(len) < 0.01 && Math.Abs(nn.date.endang - nn.date.strang) < Math.PI)
                 {
                     List<Linepoint> points = new List<刀轨编缉FORNX1953.Linepoint>();
                     Linepoint newLinepoint = new Linepoint();
