@@ -243,7 +243,7 @@ public partial class 刀轨编缉FORNX1980
             if (DotProduct(GetVec_standard(D6), normal) < 0)
                 return 0;
             double LinePoiTyp2 = GetVectorMagnitude(D6) / k1;
-            LinePoiTyp2 /= k2;
+            LinePoiTyp2 /= GetVectorMagnitude(D4);
             if (LinePoiTyp2 > 1)
                 return 0;
             // The point is placed on the first segment by its parameter; this is always written to
