@@ -603,6 +603,7 @@ public partial class 刀轨编缉FORNX1980
                         }
                         if (GetLoopLeafCount(area.leas) == 0)
                         {
+                            loopAreas.Remove(area.key);
                             DeleteTreeNode(operationTree, area.node);
                             area.loopcut.areas.Remove(area);
                         }
