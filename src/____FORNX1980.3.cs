@@ -89,7 +89,7 @@ public partial class 刀轨编缉FORNX1980
             LoopLea beforleaa = GetBeforLea(lea);
             // The previous region must end at Hight too, and its returned end point becomes the
             // start of this region's first move. This keeps the connecting move continuous.
-            Point3d beforendpoi = SetLeaEndMoveHei(beforleaa, Hight, mat4, ref edits, ref adds);
+            Point3d beforendpoi = beforleaa != lea ? SetLeaEndMoveHei(beforleaa, Hight, mat4, ref edits, ref adds) : starpoi;
             lea.stapoi = starpoi;
             fistmove.linepoi.starpoint = beforendpoi;
             // Only the first area of a loop takes its start point from this region, and only the
@@ -160,7 +160,10 @@ public partial class 刀轨编缉FORNX1980
             LoopLea afterlea = GetAfterLea(lea);
             // The next region is passed this region as beforlea, so it starts from lea.endpoi,
             // which is set just above, rather than recursing backwards again.
-            SetLeaStrMoveHei(afterlea, lea, Hight, mat4, ref edits, ref adds);
+            if (afterlea != lea)
+            {
+                SetLeaStrMoveHei(afterlea, lea, Hight, mat4, ref edits, ref adds);
+            }
             int areaindex = lea.area.loopcut.areas.IndexOf(lea.area);
             // Only the last area of a loop, and only the last loop, take their end point from this
             // region.
@@ -193,6 +196,14 @@ public partial class 刀轨编缉FORNX1980
         {
             // The first move already ends at or above Hight, so only its start is relinked to the
             // previous region's end.
+            if (beforlea == null)
+            {
+                beforlea = GetBeforLea(lea);
+            }
+            if (beforlea == lea)
+            {
+                return;
+            }
             fistmove.linepoi.starpoint = beforlea.endpoi;
             if (!edits.ContainsKey(fistmove.num))
             {
