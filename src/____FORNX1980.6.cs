@@ -107,9 +107,9 @@ public partial class 刀轨编缉FORNX1980
             {
                 // Un-picking an area that was never recorded still unhighlights its curves.
                 loopAreaList.Remove(loopArea2);
-                List<Curve> list2 = new List<Curve>();
                 foreach (LoopLea loopLea2 in loopArea2.leas)
                 {
+                    List<Curve> list2 = new List<Curve>();
                     foreach (EVENTLINE eventLine2 in loopLea2.leaevens)
                     {
                         bool flag15 = eventLine2.curve != null;
@@ -126,8 +126,12 @@ public partial class 刀轨编缉FORNX1980
                             eventLinesById.Remove(eventLine2.num);
                         }
                     }
+                    int chainIndex = curveChains.FindIndex(c => IsSameChain(c, list2));
+                    if (chainIndex >= 0)
+                    {
+                        curveChains.RemoveAt(chainIndex);
+                    }
                 }
-                curveChains.Remove(list2);
             }
         }
     }
@@ -206,5 +210,21 @@ public partial class 刀轨编缉FORNX1980
         {
             tool = (Tool)operation.GetParent(CAMSetup.View.MachineTool);
         }
+    }
+
+    private static bool IsSameChain(List<Curve> a, List<Curve> b)
+    {
+        if (a.Count != b.Count)
+        {
+            return false;
+        }
+        for (int i = 0; i < a.Count; i++)
+        {
+            if (!ReferenceEquals(a[i], b[i]))
+            {
+                return false;
+            }
+        }
+        return true;
     }
 }
