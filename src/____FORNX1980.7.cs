@@ -200,6 +200,7 @@ public partial class 刀轨编缉FORNX1980
 		// event, including index eventCount, in step with eventIndex.
 		pathEvent = (PathEvent)GetFirstEvent4(path);
 		eventIndex = 0;
+		pathEvents.Clear();
 		pathEvents.Add(pathEvent);
 		while (true)
 		{
