@@ -115,11 +115,14 @@ public partial class 刀轨编缉FORNX1980
             {
                 if (path.GetToolpathEventType(pathevent) != CamPathToolpathEventType.Motion)
                 {
-                    // A non-motion event is attached to whatever segment is current. This assumes
-                    // a motion has already opened a Loopcut, area and segment. The event keeps its
-                    // running index in num.
-                    LoopLea owner = loopCuts[cutnow].areas[arnow].leas[leanow];
-                    owner.leaevens.Add(new EVENTLINE() { pathevent = pathevent, linepoi = null, lea = owner, num = evant });
+                    // A non-motion event is attached to whatever segment is current. Events that
+                    // come before any motion has opened a segment are not attached. The event keeps
+                    // its running index in num.
+                    if (cutnow >= 0)
+                    {
+                        LoopLea owner = loopCuts[cutnow].areas[arnow].leas[leanow];
+                        owner.leaevens.Add(new EVENTLINE() { pathevent = pathevent, linepoi = null, lea = owner, num = evant });
+                    }
                 }
                 else
                 {
