@@ -77,9 +77,8 @@ public partial class 后处理程式单FORNX12
         }
         else if (Directory.Exists(Resources2.StringTable.cCl7oumwfb(744)))
         {
-            // This relative path resolves against the process working directory, not the part's
-            // folder.
-            savePath = "Save In Project";
+            // The output goes beside the work part, in the part's own folder.
+            savePath = System.IO.Path.GetDirectoryName(workPart.FullPath);
             if (!Directory.Exists(savePath))
             {
                 System.IO.Directory.CreateDirectory(savePath);
@@ -256,10 +255,10 @@ public partial class 后处理程式单FORNX12
             bool b = o != null;
             if (b)
             {
-                // Takes the operation's parent in the machine tool view; the cast to Tool assumes
-                // that parent is always a tool.
+                // Takes the operation's parent in the machine tool view; only a parent that is a
+                // tool is added.
                 g = (NCGroup)o.GetParent(CAMSetup.View.MachineTool);
-                b = g != null;
+                b = g is Tool;
                 if (b)
                     toolList.Add((Tool)g);
             }
