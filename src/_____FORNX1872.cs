@@ -171,6 +171,16 @@ public partial class 刀轨编缉FORNX1872
         bool morehei = ptstepom.Z < Hight;
         if (!morehei)
         {
+            // Without beforlea the previous segment is looked up, as below; a single-segment loop
+            // has none to link to.
+            if (beforlea == null)
+            {
+                beforlea = GetBeforLea(lea);
+                if (beforlea == lea)
+                {
+                    return;
+                }
+            }
             stepom.linepoi.starpoint = beforlea.endpoi;
             if (!edits.ContainsKey(stepom.Number))
             {
