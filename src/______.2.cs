@@ -53,6 +53,8 @@ public partial class 后处理程式单FORNX11
         int inputResponse = 0;
         string[] items = new string[] { (string)LookupString(10000) };
         ufSession.Ui.GetInputDoubles((string)LookupString(10006), items, 1, ss, out inputResponse);
+        if (inputResponse == UFConstants.UF_UI_BACK || inputResponse == UFConstants.UF_UI_CANCEL)
+            return;
         // The table rows come from the list of the first seeldic entry only, while the preview
         // height used the entry count.
         Text2D(seeldic.ElementAt(0).Value, screenPos, ss[0], space_point[2]);

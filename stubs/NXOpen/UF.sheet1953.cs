@@ -10,5 +10,7 @@ namespace NXOpen.UF
     public static class UFConstants
     {
         public const int UF_UI_SEL_ACCEPT = 1;
+        public const int UF_UI_BACK = 1;
+        public const int UF_UI_CANCEL = 2;
     }
 }
