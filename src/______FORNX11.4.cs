@@ -31,7 +31,7 @@ public partial class 后处理程式单FORNX11
         // cutComNum too.
         switch (type)
         {
-            // Drill tools need the second switch on p2, while Mill, Barrel, T and Form map one
+            // Drill tools need the second switch on p2, while Mill, Barrel, T and MillForm map one
             // type to one builder regardless of subtype.
             case Tool.Types.Drill:
                 switch (p2)
@@ -201,7 +201,7 @@ public partial class 后处理程式单FORNX11
                     cutComNum = Tin.TlCutcomRegBuilder.Value;
                 }
                 break;
-            case Tool.Types.Form:
+            case Tool.Types.MillForm:
                 millform = nCGroups.CreateMillFormToolBuilder(tool);
                 {
                     toolbuild = millform;
@@ -211,7 +211,7 @@ public partial class 后处理程式单FORNX11
                     cutComNum = millform.TlCutcomRegBuilder.Value;
                 }
                 break;
-            // Any tool type other than Drill, Mill, Barrel, T and Form lands here, with the same
+            // Any tool type other than Drill, Mill, Barrel, T and MillForm lands here, with the same
             // report and the same -1 and null results as an unknown drill subtype, so callers can
             // handle both cases the same way.
             default:
