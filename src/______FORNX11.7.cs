@@ -64,7 +64,7 @@ public partial class 后处理程式单FORNX11
         {
             // The head file gets the raw line, including the one matching startnc, before the
             // normalising replace below; only the copy used for matching is altered.
-            byte[] data = Encoding.Default.GetBytes(line + lineEnd);
+            byte[] data = Encoding.UTF8.GetBytes(line + lineEnd);
             headStream.Write(data, 0, data.Length);
             line = Regex.Replace(line, (string)LookupString(9118), (string)LookupString(5654));
             if (Regex.IsMatch(line, counterPattern))
@@ -105,7 +105,7 @@ public partial class 后处理程式单FORNX11
             }
             // The endnc line is tested before counting and writing, so it never goes into the
             // body; it is carried into the tail loop instead, as line is still set on exit.
-            if (Regex.IsMatch(line, endnc))
+            if (Regex.IsMatch(Regex.Replace(line, (string)LookupString(9118), (string)LookupString(5654)), endnc))
             {
                 break;
             }
@@ -113,7 +113,7 @@ public partial class 后处理程式单FORNX11
             {
                 count++;
             }
-            byte[] data = Encoding.Default.GetBytes(line + lineEnd);
+            byte[] data = Encoding.UTF8.GetBytes(line + lineEnd);
             bodyStream.Write(data, 0, data.Length);
         }
         if (!found)
@@ -142,7 +142,7 @@ public partial class 后处理程式单FORNX11
                 tailStream.Close();
                 return 1;
             }
-            byte[] data = Encoding.Default.GetBytes(line + lineEnd);
+            byte[] data = Encoding.UTF8.GetBytes(line + lineEnd);
             tailStream.Write(data, 0, data.Length);
             line = sr.ReadLine();
             // The null check is needed because ReadLine returns null at end of file and
