@@ -76,6 +76,7 @@ public partial class 后处理程式单FORNX11
                 if (sWork == null)
                 {
                     nxUi.NXMessageBox.Show((string)LookupString(9592), NXMessageBox.DialogType.Error, (string)LookupString(9602));
+                    temp1.Close(); temp2.Close(); temp3.Close(); sr.Close(); sw.Close();
                     return "";
                 }
                 // The line is written to the head file before normalization, so the head keeps its
@@ -96,9 +97,10 @@ public partial class 后处理程式单FORNX11
                 if (sWork == null)
                 {
                     nxUi.NXMessageBox.Show((string)LookupString(9156), NXMessageBox.DialogType.Error, (string)LookupString(9628));
+                    temp1.Close(); temp2.Close(); temp3.Close(); sr.Close(); sw.Close();
                     return "";
                 }
-                if (Regex.IsMatch(sWork, endnc))
+                if (Regex.IsMatch(Regex.Replace(sWork, (string)LookupString(9118), (string)LookupString(5654)), endnc))
                     break;
                 bs = Encoding.Default.GetBytes(sWork + (string)LookupString(9150));
                 temp2.Write(bs, 0, bs.Length);
@@ -112,6 +114,7 @@ public partial class 后处理程式单FORNX11
                 if (Regex.IsMatch(sWork, (string)LookupString(9348)))
                 {
                     nxUi.NXMessageBox.Show((string)LookupString(9592), NXMessageBox.DialogType.Error, (string)LookupString(9358));
+                    temp1.Close(); temp2.Close(); temp3.Close(); sr.Close(); sw.Close();
                     return "";
                 }
                 bs = Encoding.Default.GetBytes(sWork + (string)LookupString(9150));
@@ -122,6 +125,7 @@ public partial class 后处理程式单FORNX11
                 if (Regex.IsMatch(sWork, endnc))
                 {
                     nxUi.NXMessageBox.Show((string)LookupString(9592), NXMessageBox.DialogType.Error, (string)LookupString(9386));
+                    temp1.Close(); temp2.Close(); temp3.Close(); sr.Close(); sw.Close();
                     return "";
                 }
             }
@@ -132,7 +136,7 @@ public partial class 后处理程式单FORNX11
             sr.Close();
             fst.Close();
 
-            StreamReader srHead = new StreamReader(clsfPath + (string)LookupString(9024));
+            StreamReader srHead = new StreamReader(clsfPath + (string)LookupString(9024), Encoding.Default);
             while ((sWork = srHead.ReadLine()) != null)
             {
                 // For every file after the first, head lines matching this pattern are skipped, so
@@ -144,7 +148,7 @@ public partial class 后处理程式单FORNX11
             srHead.Close();
             count++;
 
-            StreamReader srBody = new StreamReader(clsfPath + (string)LookupString(9062));
+            StreamReader srBody = new StreamReader(clsfPath + (string)LookupString(9062), Encoding.Default);
             sWork = srBody.ReadLine();
             while (sWork != null)
             {
@@ -154,7 +158,7 @@ public partial class 后处理程式单FORNX11
             srBody.Close();
         }
 
-        StreamReader srEnd = new StreamReader(clsfPath + (string)LookupString(9090));
+        StreamReader srEnd = new StreamReader(clsfPath + (string)LookupString(9090), Encoding.Default);
         sWork = srEnd.ReadLine();
         while (sWork != null)
         {
