@@ -51,15 +51,14 @@ public partial class 后处理程式单FORNX11
             {
                 Directory.CreateDirectory(tarPath + "\\" + folder);
             }
-            // AllDirectories gathers matches from every nested level, and all of them are written
-            // flat into the one target folder, so files with the same name in different subfolders
-            // overwrite each other in the order GetFiles returns them.
-            string[] patterns = Directory.GetFiles(srcPath, pattern,SearchOption.AllDirectories);
+            // TopDirectoryOnly gathers matches from this level only; nested levels are handled by
+            // the recursive pass below.
+            string[] patterns = Directory.GetFiles(srcPath, pattern,SearchOption.TopDirectoryOnly);
             for (int j = 0; j < patterns.Length; j++)
             {
                 string tarpath = patterns[j];
-                // Only the file name is kept from each match, which is what flattens the nested
-                // tree into a single folder.
+                // Only the file name is kept from each match, since every match sits directly in
+                // srcPath.
                 string outtopath = tarPath + "\\" + folder + "\\" + tarpath.Substring(tarpath.LastIndexOf(@"\")+1,tarpath.Length- tarpath.LastIndexOf(@"\") - 1);
                 File.Copy(tarpath, outtopath, true);
             }
@@ -68,10 +67,9 @@ public partial class 后处理程式单FORNX11
             DirectoryInfo[] dirs = dir.GetDirectories();
             foreach (DirectoryInfo dirinfo in dirs)
             {
-                // Each subfolder is copied again with the same pattern, into tarPath plus the
-                // subfolder name, so its files go through both the flat copy above and this
-                // recursive pass.
-                CopyFolder(srcPath + @"\" + dirinfo.Name, tarPath + @"\" + dirinfo.Name,pattern);
+                // Each subfolder is copied with the same pattern into the copied folder, which
+                // recreates it there under its own name.
+                CopyFolder(srcPath + @"\" + dirinfo.Name, tarPath + @"\" + folder,pattern);
             }
         }
     }
