@@ -42,7 +42,7 @@ public partial class 后处理程式单FORNX11
 				NCGroup key = null;
 				bool flag = false;
 				NCGroup parent = (NCGroup)item.GetParent();
-				for (int j = 0; parent.Name != (string)LookupString(1928) && j < 9; j++)
+				for (int j = 0; parent != null && parent.Name != (string)LookupString(1928) && j < 9; j++, parent = (NCGroup)parent.GetParent())
 				{
 					if (selobjs.Contains(parent))
 					{
