@@ -37,14 +37,14 @@ public partial class 后处理程式单FORNX12
         StreamReader sr = new StreamReader(file, Encoding.Default);
         // Group 1 is the name at the start of a line, which must be followed by "=" or whitespace.
         // Group 2 is the text after an optional "(" or ":" up to the first ")".
-        Regex r = new Regex("^([\\w\\.\\-][^\\(，：、；，：]*(?=[=\\s]))[(\\:]?([^\\)]*)(?<=[\\)]?)$");
+        Regex r = new Regex("^([\\w\\.\\-][^\\(，：、；，：]*(?=[=\\s]))[(\\:]?([^\\)]*)\\)?$");
         s = sr.ReadLine();
-        if (s.Contains("/*"))
+        if (s != null && s.Contains("/*"))
         {
             sr.Dispose();
             sr = new StreamReader(file, Encoding.Unicode);
             s = sr.ReadLine();
-            if (s.Contains("/*"))
+            if (s != null && s.Contains("/*"))
             {
                 sr.Close();
                 sr = new StreamReader(file, Encoding.UTF8);
