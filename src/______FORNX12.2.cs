@@ -197,13 +197,13 @@ public partial class 后处理程式单FORNX12
                 int anchor;
                 Point3d point3d;
                 // This column is laid out differently from the others. With no tool, the group
-                // name is placed 2 in from the left edge with anchor 3. x then moves by the width
-                // minus 2, so the column still spans exactly one width: 2 plus (w − 2).
+                // name is placed 2 in from the left edge with anchor 3. x then moves by the full
+                // width, so the column still spans exactly one width.
                 if (group.tool == null)
                 {
                     anchor = 3;
                     point3d = new Point3d(x + 2.0, reow, 0.0);
-                    x += keyValuePair.Value * scan - 2.0;
+                    x += keyValuePair.Value * scan;
                 }
                 else if (after)
                 {
