@@ -58,7 +58,7 @@ public partial class 后处理程式单FORNX12
 						}
 						// The header line is stored as read, before the rewrite. The rewritten
 						// copy is used only to test for the start marker.
-						byte[] bytes = Encoding.Default.GetBytes(str2 + newLine);
+						byte[] bytes = Encoding.UTF8.GetBytes(str2 + newLine);
 						headStream.Write(bytes, 0, bytes.Length);
 						str2 = Regex.Replace(str2, Resources2.StringTable.cCl7oumwfb(9118), Resources2.StringTable.cCl7oumwfb(5654));
 						if (Regex.IsMatch(str2, startnc))
@@ -67,9 +67,9 @@ public partial class 后处理程式单FORNX12
 					}
 					//程序主体：直到结束标记
 					str2 = streamReader1.ReadLine();
-					while (str2 != null && !Regex.IsMatch(str2, endnc))
+					while (str2 != null && !Regex.IsMatch(Regex.Replace(str2, Resources2.StringTable.cCl7oumwfb(9118), Resources2.StringTable.cCl7oumwfb(5654)), endnc))
 					{
-						byte[] bytes = Encoding.Default.GetBytes(str2 + newLine);
+						byte[] bytes = Encoding.UTF8.GetBytes(str2 + newLine);
 						bodyStream.Write(bytes, 0, bytes.Length);
 						str2 = streamReader1.ReadLine();
 					}
@@ -89,11 +89,11 @@ public partial class 后处理程式单FORNX12
 							H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9358));
 							return "";
 						}
-						byte[] bytes = Encoding.Default.GetBytes(str2 + newLine);
+						byte[] bytes = Encoding.UTF8.GetBytes(str2 + newLine);
 						tailStream.Write(bytes, 0, bytes.Length);
 						str2 = streamReader1.ReadLine();
 						// A second end marker after the first one is rejected.
-						if (str2 != null && Regex.IsMatch(str2, endnc))
+						if (str2 != null && Regex.IsMatch(Regex.Replace(str2, Resources2.StringTable.cCl7oumwfb(9118), Resources2.StringTable.cCl7oumwfb(5654)), endnc))
 						{
 							H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9386));
 							return "";
