@@ -69,11 +69,11 @@ public partial class 后处理程式单FORNX12
             DirectoryInfo[] array = dir;
             foreach (DirectoryInfo info in array)
             {
-                // The recursion target is tarPath\info.Name, not tarPath\spath\info.Name. The
-                // recursive call then appends the subfolder's own name again, so a subfolder sub
-                // lands at tarPath\sub\sub. Its files were already copied flat by the
-                // AllDirectories search above, so each nested file is written more than once.
-                CopyFolder(srcPath + '\\' + info.Name, tarPath + '\\' + info.Name, pattern);
+                // The recursion target is tarPath\spath. The recursive call then appends the
+                // subfolder's own name, so a subfolder sub lands at tarPath\spath\sub. Its files
+                // were already copied flat by the AllDirectories search above, so each nested file
+                // is written more than once.
+                CopyFolder(srcPath + '\\' + info.Name, tarPath + '\\' + spath, pattern);
             }
         }
     }
