@@ -44,12 +44,15 @@ public partial class 后处理程式单FORNX1872
                     }
                 }
 
+                OrientGeometry orientGeometry = null;
                 if (passed)
                 {
-                    OrientGeometry orientGeometry;
-                    // passed from Getmcs is only checked after the WCS and coordinate systems have
-                    // already been changed below, so those edits happen even when it fails.
+                    // The WCS and coordinate systems below are only changed when Getmcs succeeds.
                     passed = Getmcs(opers, out orientGeometry);
+                }
+
+                if (passed)
+                {
                     // Snapshot taken before the WCS is moved, so the loop below works on the
                     // coordinate systems that existed at this point.
                     CoordinateSystem[] coordinateSystems = WorkPart.CoordinateSystems.ToArray();
@@ -206,10 +209,9 @@ public partial class 后处理程式单FORNX1872
                                     return 1;
                                 }
 
-                                // childOpers.Length is added once per operation here, so
-                                // countedOpers grows by n×n for a child with n operations; for
-                                // example, 3 operations add 9, not 3.
-                                countedOpers += childOpers.Length;
+                                // One is added per operation here, so countedOpers grows by n
+                                // for a child with n operations.
+                                countedOpers += 1;
 
                                 GroupInfo info = new GroupInfo();
                                 // Only the first per-operation entry carries the child group, and
@@ -219,7 +221,7 @@ public partial class 后处理程式单FORNX1872
                                 {
                                     info.group = child;
                                 }
-                                info.opers = childOpers;
+                                info.opers = single;
                                 info.speed = speed;
                                 info.feed = feed;
                                 info.MinZ = minZ;
