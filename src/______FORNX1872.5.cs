@@ -53,6 +53,7 @@ public partial class 后处理程式单FORNX1872
                 if (line == null)
                 {
                     nxUi.NXMessageBox.Show((string)GetResourceString(9592), NXMessageBox.DialogType.Error, (string)GetResourceString(9602));
+                    CloseAll(reader, startFs, middleFs, endFs, sw);
                     // Every failure returns an empty string, while success returns the output
                     // path, so callers can test for an empty result.
                     return a;
@@ -70,12 +71,13 @@ public partial class 后处理程式单FORNX1872
                 if (line == null)
                 {
                     nxUi.NXMessageBox.Show((string)GetResourceString(9156), NXMessageBox.DialogType.Error, (string)GetResourceString(9628));
+                    CloseAll(reader, startFs, middleFs, endFs, sw);
                     return a;
                 }
 
                 // The line matching endnc is not part of the body. It becomes the first line of
                 // the ending, written by the loop below.
-                if (Regex.IsMatch(line, endnc))
+                if (Regex.IsMatch(Regex.Replace(line, (string)GetResourceString(9118), (string)GetResourceString(5654)), endnc))
                 {
                     break;
                 }
@@ -89,6 +91,7 @@ public partial class 后处理程式单FORNX1872
                 if (Regex.IsMatch(line, (string)GetResourceString(9348)))
                 {
                     nxUi.NXMessageBox.Show((string)GetResourceString(9592), NXMessageBox.DialogType.Error, (string)GetResourceString(9358));
+                    CloseAll(reader, startFs, middleFs, endFs, sw);
                     return a;
                 }
 
@@ -99,6 +102,7 @@ public partial class 后处理程式单FORNX1872
                 if (line != null && Regex.IsMatch(line, endnc))
                 {
                     nxUi.NXMessageBox.Show((string)GetResourceString(9592), NXMessageBox.DialogType.Error, (string)GetResourceString(9386));
+                    CloseAll(reader, startFs, middleFs, endFs, sw);
                     return a;
                 }
             }
@@ -148,6 +152,17 @@ public partial class 后处理程式单FORNX1872
         sw.Close();
         outputStream.Close();
         return path0;
+    }
+
+    private static void CloseAll(params IDisposable[] items)
+    {
+        foreach (IDisposable item in items)
+        {
+            if (item != null)
+            {
+                item.Dispose();
+            }
+        }
     }
 
     public int AddO(string path, int num)
