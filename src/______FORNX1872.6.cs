@@ -38,10 +38,9 @@ public partial class 后处理程式单FORNX1872
 
         // 拷贝指定类型的文件
         string[] files = Directory.GetFiles(srcPath, pattern,
-                SearchOption.AllDirectories);
-        // AllDirectories already collects matches from every subfolder, and all of them are
-        // flattened into tarPath\tarmfd; same-named files overwrite one another, the last found
-        // wins.
+                SearchOption.TopDirectoryOnly);
+        // Only matches directly in srcPath are collected and copied into tarPath\tarmfd;
+        // subfolders are handled by the recursion below.
         for (int i = 0; i < files.Length; i++)
         {
             string file = files[i];
@@ -55,9 +54,9 @@ public partial class 后处理程式单FORNX1872
         DirectoryInfo[] dirSons = di.GetDirectories();
         foreach (DirectoryInfo dir in dirSons)
         {
-            // The recursion targets tarPath\dir.Name, not tarPath\tarmfd\dir.Name, so each
-            // subfolder lands beside the copied folder rather than inside it.
-            this.CopyFolder(srcPath + '\\' + dir.Name, tarPath + '\\' + dir.Name, pattern);
+            // The recursion targets tarPath\tarmfd, so each subfolder lands inside the copied
+            // folder under its own name.
+            this.CopyFolder(srcPath + '\\' + dir.Name, tarPath + '\\' + tarmfd, pattern);
         }
     }
 
