@@ -68,7 +68,9 @@ public void Sheel2D()
     int n = 0;
     UfSession.Ui.GetInputDoubles(StringTable.cCl7oumwfb(10006), new string[] { StringTable.cCl7oumwfb(10000) }, 1, Mtdata, out n);
 
-    // Only the first geometry entry's groups are printed; ElementAt throws if seeldic is empty.
+    // Only the first geometry entry's groups are printed; nothing is printed if seeldic is empty.
+    if (seeldic.Count == 0)
+        return;
     KeyValuePair<OrientGeometry, List<OrientGroup>> kvp = seeldic.ElementAt(0);
     // The top of the body (max[2]) is used as zmax for the clamp height column.
     Text2D(kvp.Value, pos, Mtdata[0], max[2]);   
