@@ -124,12 +124,11 @@ public List<后处理程式单FORNX1926.Linepoint> MakeR(double r1, double r2)
                         Point3d texrpos;
                         int notemode;
                         // A row with no tool uses note mode 3 and starts its text 2 units from the
-                        // left. That step of width - 2 plus the starting +2 still totals exactly
-                        // one column width.
+                        // left. The cursor still advances by exactly one column width.
                         if (group.tool == null) {
                             notemode = 3;
                             texrpos = new Point3d(qishix + 2, reow, 0);
-                            qishix = qishix + a.Value * scan-2;
+                            qishix = qishix + a.Value * scan;
 
                         } else
                         {
