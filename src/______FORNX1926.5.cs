@@ -68,8 +68,8 @@ public partial class 后处理程式单FORNX1926
         // Number of the previous matching group; null until the first match, so the first name is
         // never compared.
         int? b = null;
-        var re1 = new Regex($@"\b[A-Z]+[-][A-Z]+[-][0-9][0-9][0-9]+[-][0-9][0-9]\b");
-        var re2 = new Regex(@"\b[U][R][-][V][R]\b");
+        var re1 = new Regex($@"\b[A-Z]+[-][A-Z]+[-][0-9][0-9][0-9]+[-](?<{LookupString(2360)}>[0-9][0-9])\b");
+        var re2 = new Regex($@"\b[U][R][-](?<{LookupString(2360)}>[V])[R]\b");
 
         CAMObject[] groupnames = groups;
         bool isMatchall = true;
