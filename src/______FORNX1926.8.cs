@@ -75,6 +75,8 @@ public partial class 后处理程式单FORNX1926
                 FileStream1.Close();
                 FileStream2.Close();
                 FileStream3.Close();
+                sr.Close();
+                FileStream0.Close();
                 return 1;
             }
             // The raw line goes to the head file; only the escaped copy below is tested against
@@ -103,6 +105,8 @@ public partial class 后处理程式单FORNX1926
                 FileStream1.Close();
                 FileStream2.Close();
                 FileStream3.Close();
+                sr.Close();
+                FileStream0.Close();
                 return 1;
             }
             if (Regex.IsMatch(curline, toolPattern))
@@ -131,6 +135,8 @@ public partial class 后处理程式单FORNX1926
             FileStream1.Close();
             FileStream2.Close();
             FileStream3.Close();
+            sr.Close();
+            FileStream0.Close();
             return 1;
         }
 
@@ -149,6 +155,8 @@ public partial class 后处理程式单FORNX1926
                 FileStream1.Close();
                 FileStream2.Close();
                 FileStream3.Close();
+                sr.Close();
+                FileStream0.Close();
                 return 1;
             }
             WriteText(FileStream3, curline + lineEnd);
@@ -161,6 +169,8 @@ public partial class 后处理程式单FORNX1926
                 FileStream1.Close();
                 FileStream2.Close();
                 FileStream3.Close();
+                sr.Close();
+                FileStream0.Close();
                 return 1;
             }
         }
