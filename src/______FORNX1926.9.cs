@@ -75,9 +75,10 @@ public partial class 后处理程式单FORNX1926
                 if (line == null)
                 {
                     UserInterface.NXMessageBox.Show((string)LookupString(9592), NXMessageBox.DialogType.Error, (string)LookupString(9602));
+                    CloseAll(head, body, tail, sr, ncFile, sw, output);
                     return failed;
                 }
-                byte[] headBuffer = Encoding.Default.GetBytes(line + (string)LookupString(9150));
+                byte[] headBuffer = Encoding.UTF8.GetBytes(line + (string)LookupString(9150));
                 head.Write(headBuffer, 0, headBuffer.Length);
                 line = (string)ReplaceByPattern(line, LookupString(9118), LookupString(5654));
                 if (IsPatternMatch(line, startnc))
@@ -96,15 +97,16 @@ public partial class 后处理程式单FORNX1926
                 if (line == null)
                 {
                     UserInterface.NXMessageBox.Show((string)LookupString(9156), NXMessageBox.DialogType.Error, (string)LookupString(9628));
+                    CloseAll(head, body, tail, sr, ncFile, sw, output);
                     return failed;
                 }
-                if (!IsPatternMatch(line, endnc))
+                if (!IsPatternMatch((string)ReplaceByPattern(line, LookupString(9118), LookupString(5654)), endnc))
                 {
-                    byte[] bodyBuffer = Encoding.Default.GetBytes(line + (string)LookupString(9150));
+                    byte[] bodyBuffer = Encoding.UTF8.GetBytes(line + (string)LookupString(9150));
                     body.Write(bodyBuffer, 0, bodyBuffer.Length);
                 }
             }
-            while (!IsPatternMatch(line, endnc));
+            while (!IsPatternMatch((string)ReplaceByPattern(line, LookupString(9118), LookupString(5654)), endnc));
 
             //结束标记之后
             while (line != null)
@@ -112,15 +114,17 @@ public partial class 后处理程式单FORNX1926
                 if (IsPatternMatch(line, LookupString(9348)))
                 {
                     UserInterface.NXMessageBox.Show((string)LookupString(9592), NXMessageBox.DialogType.Error, (string)LookupString(9358));
+                    CloseAll(head, body, tail, sr, ncFile, sw, output);
                     return failed;
                 }
-                byte[] tailBuffer = Encoding.Default.GetBytes(line + (string)LookupString(9150));
+                byte[] tailBuffer = Encoding.UTF8.GetBytes(line + (string)LookupString(9150));
                 tail.Write(tailBuffer, 0, tailBuffer.Length);
                 line = sr.ReadLine();
                 // Checked only for lines after the first end marker, which already began the tail.
-                if (line != null && IsPatternMatch(line, endnc))
+                if (line != null && IsPatternMatch((string)ReplaceByPattern(line, LookupString(9118), LookupString(5654)), endnc))
                 {
                     UserInterface.NXMessageBox.Show((string)LookupString(9592), NXMessageBox.DialogType.Error, (string)LookupString(9386));
+                    CloseAll(head, body, tail, sr, ncFile, sw, output);
                     return failed;
                 }
             }
@@ -208,6 +212,17 @@ public partial class 后处理程式单FORNX1926
         tofile.Close();
         To.Close();
         return 0;
+    }
+
+    private static void CloseAll(params IDisposable[] items)
+    {
+        foreach (IDisposable item in items)
+        {
+            if (item != null)
+            {
+                item.Dispose();
+            }
+        }
     }
 
     /// <summary>
