@@ -297,6 +297,8 @@ public partial class 后处理程式单FORNX1953
                     speedvalue = GetInheritableDoubleValue(GetSpindleRpmBuilder(GetHoleFeedsBuilder(threadBuilder)));
                     NXOpen.Vector3d[] threadAxes;
                     GetDrillFeatureZz(threadBuilder, out threadAxes, out feanum);
+                    ps = 0d;
+                    fs = 0d;
                     if (!useNameRules || !MatchCutTypeByName(out cujin))
                     {
                         cujin = GetStockCategory(operationType, ps);
@@ -446,18 +448,18 @@ public partial class 后处理程式单FORNX1953
                 else
                 {
                     NXOpen.CAM.MillOperationBuilder millBuilder = builder as NXOpen.CAM.MillOperationBuilder;
-                    ps = GetInheritableDoubleValue(((NXOpen.CAM.CutParameters)GetMillCutParameters(millBuilder)).PartStock);
-                    fs = ((NXOpen.CAM.MillCutParameters)GetMillCutParameters(millBuilder)).FloorStock.Value;
-                    if (!useNameRules || !MatchCutTypeByName(out cujin))
-                    {
-                        cujin = GetStockCategory(operationType, ps);
-                    }
-
                     if (millBuilder == null)
                     {
                         ShowMessageBox(GetNXMessageBox(nxUi), GetString(4882), NXMessageBox.DialogType.Error, ConcatStrings(GetString(8690), operation.Name));
                         builder.Destroy();
                         return false;
+                    }
+
+                    ps = GetInheritableDoubleValue(((NXOpen.CAM.CutParameters)GetMillCutParameters(millBuilder)).PartStock);
+                    fs = ((NXOpen.CAM.MillCutParameters)GetMillCutParameters(millBuilder)).FloorStock.Value;
+                    if (!useNameRules || !MatchCutTypeByName(out cujin))
+                    {
+                        cujin = GetStockCategory(operationType, ps);
                     }
 
                     feedvalue = GetInheritableFeedValue(GetFeedCutBuilder(GetMillFeedsBuilder(millBuilder)));
