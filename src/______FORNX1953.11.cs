@@ -52,6 +52,8 @@ public partial class 后处理程式单FORNX1953
                 headerStream.Close();
                 bodyStream.Close();
                 tailStream.Close();
+                sr.Close();
+                fs.Close();
                 return 1;
             }
 
@@ -81,6 +83,8 @@ public partial class 后处理程式单FORNX1953
                 headerStream.Close();
                 bodyStream.Close();
                 tailStream.Close();
+                sr.Close();
+                fs.Close();
                 return 1;
             }
 
@@ -111,6 +115,8 @@ public partial class 后处理程式单FORNX1953
             headerStream.Close();
             bodyStream.Close();
             tailStream.Close();
+            sr.Close();
+            fs.Close();
             return 1;
         }
 
@@ -128,6 +134,8 @@ public partial class 后处理程式单FORNX1953
                 headerStream.Close();
                 bodyStream.Close();
                 tailStream.Close();
+                sr.Close();
+                fs.Close();
                 return 1;
             }
 
@@ -141,6 +149,8 @@ public partial class 后处理程式单FORNX1953
                 headerStream.Close();
                 bodyStream.Close();
                 tailStream.Close();
+                sr.Close();
+                fs.Close();
                 return 1;
             }
         }
@@ -273,7 +283,7 @@ public partial class 后处理程式单FORNX1953
         }
         else if (partIndex >= partLimit)
         {
-            if (partIndex > 1 && ConfirmToggle.Value)
+            if (partIndex > 1 && confirmOn)
             {
                 temp = Regex.Replace(temp, (string)GetString(9484), "");
             }
