@@ -70,9 +70,10 @@ public partial class 后处理程式单FORNX1953
             if (str == null)
             {
                nxUi.NXMessageBox.Show((string)GetString(9592), NXMessageBox.DialogType.Error, (string)GetString(9602));
+               fileStream.Close(); fileStream1.Close(); fileStream2.Close(); reader.Close(); writer.Close();
                return result;
             }
-            byte[] data = Encoding.Default.GetBytes(str + "\n");
+            byte[] data = Encoding.UTF8.GetBytes(str + "\n");
             fileStream.Write(data, 0, data.Length);
             str = Regex.Replace(str, "%", "");
             // The first match ends the header, so a later line matching the start marker goes into
@@ -88,12 +89,13 @@ public partial class 后处理程式单FORNX1953
             if (str == null)
             {
                nxUi.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9156), NXMessageBox.DialogType.Error, (string)GetString(9628));
+               fileStream.Close(); fileStream1.Close(); fileStream2.Close(); reader.Close(); writer.Close();
                return result;
             }
             // The end-marker line is left out of the body and carried in str into the closing
             // block below.
             if (Regex.IsMatch(str, endnc)) break;
-            byte[] data = Encoding.Default.GetBytes(str + "\n");
+            byte[] data = Encoding.UTF8.GetBytes(str + "\n");
             fileStream1.Write(data, 0, data.Length);
             str = reader.ReadLine();
          }
@@ -104,15 +106,17 @@ public partial class 后处理程式单FORNX1953
             if (Regex.IsMatch(str, Resources2.StringTable.cCl7oumwfb(9348)))
             {
                nxUi.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXMessageBox.DialogType.Error, (string)GetString(9358));
+               fileStream.Close(); fileStream1.Close(); fileStream2.Close(); reader.Close(); writer.Close();
                return result;
             }
-            byte[] data = Encoding.Default.GetBytes(str + "\n");
+            byte[] data = Encoding.UTF8.GetBytes(str + "\n");
             fileStream2.Write(data, 0, data.Length);
             str = reader.ReadLine();
             // A second end marker after the first aborts the whole join.
             if (str != null && Regex.IsMatch(str, endnc))
             {
                nxUi.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXMessageBox.DialogType.Error, (string)GetString(9386));
+               fileStream.Close(); fileStream1.Close(); fileStream2.Close(); reader.Close(); writer.Close();
                return result;
             }
          }
