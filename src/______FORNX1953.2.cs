@@ -54,9 +54,9 @@ public partial class 后处理程式单FORNX1953
 				NXOpen.CAM.NCGroup groups = null;
 				bool des = false;
 				NXOpen.CAM.NCGroup parent = (NXOpen.CAM.NCGroup)selobj.GetParent();
-				// At most 9 passes. If the parent is also selected, the parent becomes the
-				// dictionary key, so the child and the parent share one entry.
-				for (int level = 0; parent.Name != GetString(1928) && level < 9; level++)
+				// At most 9 passes, ending above the top group. If the parent is also selected, the
+				// parent becomes the dictionary key, so the child and the parent share one entry.
+				for (int level = 0; parent != null && parent.Name != GetString(1928) && level < 9; level++)
 				{
 					if (selobjs.Contains(parent))
 					{
@@ -65,6 +65,7 @@ public partial class 后处理程式单FORNX1953
 						des = true;
 						break;
 					}
+					parent = (NXOpen.CAM.NCGroup)parent.GetParent();
 				}
 				if (!des)
 				{
