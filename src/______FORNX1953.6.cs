@@ -186,9 +186,9 @@ public partial class 后处理程式单FORNX1953
                                     if (!passed) return 1;
 
                                     // opercount feeds the coverage check after the member loop. It
-                                    // is incremented inside this loop, so it grows by opers.Length
+                                    // is incremented inside this loop, so it grows by one operation
                                     // on every pass.
-                                    opercount += opers.Length;
+                                    opercount += oneoper.Length;
                                     OperationGroup opergroup = default(OperationGroup);
                                     if (j == 0) opergroup.group = member;
                                     opergroup.opers = opers;
@@ -659,7 +659,7 @@ public partial class 后处理程式单FORNX1953
                                     { passed = CycNcOper(oneoper, 0, out speed, out feed, out minz, out plungeSpeed, out finishSpeed, out time, out methodName, out cutCom, out operNote, out feaNum, out cuJin, out toolNumber, out cutComNum); }
                                     if (!passed) return 1;
 
-                                    opercount += opers.Length;
+                                    opercount += oneoper.Length;
                                     OperationGroup opergroup = default(OperationGroup);
                                     if (j == 0) opergroup.group = member;
                                     opergroup.opers = opers;
