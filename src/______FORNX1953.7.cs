@@ -79,7 +79,7 @@ public partial class 后处理程式单FORNX1953
                         NCGroup target = null;
                         bool foundParent = false;
                         NCGroup ppp = (NCGroup)a.GetParent();
-                        for (int i = 0; ppp.Name != GetString(1928) && i < 9; i++)
+                        for (int i = 0; ppp != null && ppp.Name != GetString(1928) && i < 9; i++)
                         {
                             if (selobjs.Contains(ppp))
                             {
@@ -87,6 +87,7 @@ public partial class 后处理程式单FORNX1953
                                 selgroups.Add(ppp);
                                 foundParent = true;
                             }
+                            ppp = (NCGroup)ppp.GetParent();
                         }
                         // With no selected ancestor found, the group itself becomes the dictionary
                         // key.
