@@ -136,10 +136,10 @@ public partial class 后处理程式单FORNX1953
             Match matches2 = front.Match(group.Name);
             if (matches2.Success)
             {
-                byte[] frontBytes = Encoding.ASCII.GetBytes(matches2.Groups["num"].Value);
-                // This is the character code of the first digit, not its numeric value. For
-                // example, "3" gives 51, so a name such as "3A" sets pre_program to 51.
-                int frontValue = frontBytes[0];
+                // This is the numeric value of the leading digits. For example, "3A" sets
+                // pre_program to 3.
+                int frontValue;
+                int.TryParse(matches2.Groups["num"].Value, out frontValue);
                 if (pre_program != null && frontValue != ((int)pre_program + 1))
                 {
                     checkName = false;
