@@ -135,9 +135,9 @@ public partial class 后处理程式单FORNX1980
 			Encoding _ptnum = Encoding.ASCII;
 			byte[] _ptnum2 = _ptnum.GetBytes(gd.Groups[1].Value);
 
-			// This holds the ASCII code of the leading digit character, not its numeric value, so
-			// it compares against strNo on a different scale from the match above.
-			Int32 _ptnum3 = _ptnum2[0];
+			// This holds the numeric value of the leading digit character, so it compares against
+			// strNo on the same scale as the match above.
+			Int32 _ptnum3 = _ptnum2[0] - '0';
 
 			if (strNo != null && _ptnum3 != strNo + 1)
 			{
