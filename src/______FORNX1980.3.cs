@@ -43,7 +43,7 @@ public partial class 后处理程式单FORNX1980 {
                     NCGroup parentGroup = (NCGroup)group.GetParent();
                     // Runs at most nine passes while the parent's name differs from the root-name
                     // string, so a deep or cyclic hierarchy cannot loop forever.
-                    for (int level = 0; parentGroup.Name != Resources2.StringTable.cCl7oumwfb(1928) && level < 9; level++)
+                    for (int level = 0; parentGroup != null && parentGroup.Name != Resources2.StringTable.cCl7oumwfb(1928) && level < 9; level++)
                     {
                         if (selobjs.Contains(parentGroup))
                         {
@@ -51,6 +51,7 @@ public partial class 后处理程式单FORNX1980 {
                             selgroups.Add(parentGroup);
                             hasSelectedParent = true;
                         }
+                        parentGroup = (NCGroup)parentGroup.GetParent();
                     }
                     if (!hasSelectedParent)
                     {
