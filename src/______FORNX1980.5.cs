@@ -40,7 +40,7 @@ public partial class 后处理程式单FORNX1980
                 if (iof.style == "1")
                     workPart.DrawingSheets.SheetTemplates.Create(envDir + @"MCS_prod_template_in_sheet_landscape.prt");
                 else if (iof.style == "2")
-                    workPart.DrawingSheets.SheetTemplates.Create(envDir + @"MCS_prod_teplate_template_in_sheet_portrait");
+                    workPart.DrawingSheets.SheetTemplates.Create(envDir + @"MCS_prod_teplate_template_in_sheet_portrait.prt");
                 else if (iof.style == "3")
                     workPart.DrawingSheets.SheetTemplates.Create(envDir + @"MCS_prod_teplate_template_in_sheet_citai.prt");
 
