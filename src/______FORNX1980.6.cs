@@ -192,12 +192,12 @@ public partial class 后处理程式单FORNX1980
                 int Textjustiflagt = 0;
                 Point3d locpoint;
                 // A group without a tool is written left-aligned, 2 units in from the cell start.
-                // The "- 2" afterwards brings curx back to the cell's right edge.
+                // curx is then moved by the full cell width to the cell's right edge.
                 if (group.tool == null)
                 {
                     Textjustiflagt = 3;
                     locpoint = new Point3d(curx + 2, reow, 0);
-                    curx += it.Value * scan - 2;
+                    curx += it.Value * scan;
                 }
                 else
                 {
