@@ -22,9 +22,9 @@ public partial class 后处理程式单FORNX1980
                 // This is a warning only. It does not block the build, so the sheet is still
                 // produced after the user closes the box.
                 userInterface.NXMessageBox.Show(
-                    "Only 2 operations found",
+                    "More than 2 orientations found",
                     NXOpen.NXMessageBox.DialogType.Warning,
-                    "The program list contains less than 2 operations");
+                    "The program list spans more than 2 orientations");
             }
             // Process the program list
             Sheel(iof);
