@@ -121,9 +121,9 @@ public partial class 后处理程式单FORNX1980
             selgroupdic = new Dictionary<NCGroup, NCGroup[]>();
 
             string temppath = (string)session.GetEnvironmentVariableValue("UGII_USER_DIR");
-            // The file name is appended with no separator, so this assumes the UGII_USER_DIR value
-            // ends with a path separator.
-            configPath = temppath + "shexml_NX9_12.xml";
+            // The file name is joined with a path separator when the UGII_USER_DIR value does
+            // not end with one.
+            configPath = System.IO.Path.Combine(temppath, "shexml_NX9_12.xml");
             ConfigKey = temppath + (string)DecodeString(678);
 
             this.initialized = true;
