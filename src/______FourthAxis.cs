@@ -30,7 +30,7 @@ public partial class 后处理程式单FORNX11
             {
                 // Operations with no parent in the machine view are left out instead of getting an
                 // entry with a null tool.
-                NCGroup Tooltemp = Opertmp.GetParent(CAMSetup.View.MachineMethod);
+                NCGroup Tooltemp = Opertmp.GetParent(CAMSetup.View.MachineTool);
                 Boolean lefttmp1 = Tooltemp != null;
                 if (lefttmp1)
                 {
@@ -118,8 +118,8 @@ public partial class 后处理程式单FORNX11
         // Stays null until the first numbered name, so the first name never fails the sequence
         // check.
         Nullable<int> lastnum = null;
-        Regex regexone = new Regex("^[A-Z][A-Z]-[0-9][0-9]_[0-9][0-9]$");
-        Regex regextwo = new Regex("^[0-9][0-9]_[0-9][0-9]$");
+        Regex regexone = new Regex("^[A-Z][A-Z]-[0-9][0-9]_(?<two>[0-9][0-9])$");
+        Regex regextwo = new Regex("^[0-9][0-9]_(?<two>[0-9][0-9])$");
 
         CAMObject[] camobjss = groups;
         // The last number is shared by both name patterns. A name matching neither pattern leaves
@@ -148,7 +148,7 @@ public partial class 后处理程式单FORNX11
                 {
                     Byte[] tmpOne = new byte[1];
                     tmpOne = System.Text.Encoding.ASCII.GetBytes(matchone.Groups["two"].ToString());
-                    Int32 filenumber = tmpOne[0];
+                    Int32 filenumber = Convert.ToInt32(matchone.Groups["two"].ToString());
                     blogtemp = lastnum.HasValue;
                     if (blogtemp && (filenumber != lastnum + 1))
                     {
