@@ -63,7 +63,7 @@ public partial class 后处理程式单FORNX1872
             }
             // The line is stored before normalization, and the start marker line itself ends the
             // head section.
-            bytTemp = Encoding.Default.GetBytes(lineText + StringTable.GetString(9150));
+            bytTemp = Encoding.UTF8.GetBytes(lineText + StringTable.GetString(9150));
             fsHead.Write(bytTemp, 0, bytTemp.Length);
             // Normalization only affects matching; the raw text at 52 has already been written.
             lineText = Regex.Replace(lineText, StringTable.GetString(9118), (string)GetResourceString(5654));
@@ -107,7 +107,7 @@ public partial class 后处理程式单FORNX1872
             {
                 toolCount++;
             }
-            bytTemp = Encoding.Default.GetBytes(lineText + StringTable.GetString(9150));
+            bytTemp = Encoding.UTF8.GetBytes(lineText + StringTable.GetString(9150));
             fsBody.Write(bytTemp, 0, bytTemp.Length);
         }
 
@@ -136,7 +136,7 @@ public partial class 后处理程式单FORNX1872
                 fsEnd.Close();
                 return 1;
             }
-            bytTemp = Encoding.Default.GetBytes(lineText + (string)GetResourceString(9150));
+            bytTemp = Encoding.UTF8.GetBytes(lineText + (string)GetResourceString(9150));
             fsEnd.Write(bytTemp, 0, bytTemp.Length);
             lineText = sr.ReadLine();
             // A second end-marker line after the first one is rejected, so the body boundary
