@@ -111,10 +111,9 @@ public partial class 后处理程式单FORNX1926
 
 
 
-        // AllDirectories returns matching files from every level of the tree. Each file is copied
-        // flat into saveName by file name only. Two files with the same name in different
-        // subfolders overwrite each other, and the one copied last remains.
-        string[] fileList = System.IO.Directory.GetFiles(srcPath, pattern, System.IO.SearchOption.AllDirectories); //包括子文件下的所有文件，都差到了文件夹内
+        // TopDirectoryOnly returns matching files from this folder only. Each file is copied
+        // into saveName by file name. Subfolders are handled by the recursion below.
+        string[] fileList = System.IO.Directory.GetFiles(srcPath, pattern, System.IO.SearchOption.TopDirectoryOnly); //只取当前文件夹下的文件，子文件夹由下方递归处理
 
 
 
@@ -158,8 +157,8 @@ public partial class 后处理程式单FORNX1926
 
 
 
-        // Each subfolder is then copied again by a recursive call whose target is
-        // tarPath\<subfolder name>, beside saveName, using the same pattern.
+        // Each subfolder is then copied by a recursive call whose target is saveName, so it
+        // lands inside the copied folder, using the same pattern.
         for (int j = 0; j < subDirs1.Length; j++)
 
         {
@@ -169,7 +168,7 @@ public partial class 后处理程式单FORNX1926
 
 
             // Recursion ends at folders with no subfolders. Depth follows the source tree.
-            CopyFolder(srcPath + "\\" + dir.Name, tarPath + "\\" + dir.Name, pattern);
+            CopyFolder(srcPath + "\\" + dir.Name, saveName, pattern);
 
         }
 
