@@ -180,7 +180,7 @@ public partial class 后处理程式单FORNX12
                                     {
                                         return 1;
                                     }
-                                    coveredCount += opers.Length;
+                                    coveredCount += single.Length;
                                     ToolpathGroup entry = default(ToolpathGroup);
                                     // Only the first row of a subgroup carries the group, so the
                                     // group name appears once above its operation rows.
@@ -188,7 +188,7 @@ public partial class 后处理程式单FORNX12
                                     {
                                         entry.group = subgroup;
                                     }
-                                    entry.opers = opers;
+                                    entry.opers = single;
                                     entry.speed = speed;
                                     entry.feed = feed;
                                     entry.minz = minz;
@@ -687,13 +687,13 @@ public partial class 后处理程式单FORNX12
                                     {
                                         return 1;
                                     }
-                                    coveredCount += opers.Length;
+                                    coveredCount += single.Length;
                                     ToolpathGroup entry = default(ToolpathGroup);
                                     if (o == 0)
                                     {
                                         entry.group = subgroup;
                                     }
-                                    entry.opers = opers;
+                                    entry.opers = single;
                                     entry.speed = speed;
                                     entry.feed = feed;
                                     entry.minz = minz;
