@@ -88,6 +88,11 @@ public partial class 后处理程式单FORNX11
             DestroyBuilder(orientBuilder);
 
             Operation operation = camObject as Operation;
+            if (operation == null)
+            {
+                ShowMessageBox(nxUi.NXMessageBox, LookupString(4882), NXMessageBox.DialogType.Error, LookupString(8950));
+                return false;
+            }
             NCGroup toolGroup = (NCGroup)GetOperationParent(operation, CAMSetup.View.MachineTool);
             methodname = toolGroup.Name;
             bool isDrilling = false;
@@ -189,8 +194,8 @@ public partial class 后处理程式单FORNX11
                 pathEvent = (PathEvent)GetNextPathEvent(pathEvent);
             }
 
-            // The cast with as yields null for a CAMObject that is not an Operation, but operation
-            // is already used above, so a non-operation fails before reaching this test.
+            // The cast with as yields null for a CAMObject that is not an Operation; such an
+            // object is already rejected right after the cast.
             if (operation == null)
             {
                 ShowMessageBox(nxUi.NXMessageBox, LookupString(4882), NXMessageBox.DialogType.Error, LookupString(8950));
@@ -282,7 +287,7 @@ public partial class 后处理程式单FORNX11
                     speedvalue = GetInheritableDoubleValue(((FeedsBuilder)GetFeedsBuilder(threadBuilder)).SpindleRpmBuilder);
                     Vector3d[] threadAxes;
                     GetDrillFeatureZz(threadBuilder, out threadAxes, out feanum);
-                    cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, ps, cujin);
+                    cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, 0d, cujin);
                     if (!ConfirmHoleAxes(threadAxes, mcsZ, operation, ref confirmedCount))
                     {
                         threadBuilder.Destroy();
@@ -402,15 +407,15 @@ public partial class 后处理程式单FORNX11
                 else
                 {
                     MillOperationBuilder millBuilder = builder as MillOperationBuilder;
-                    ps = GetInheritableDoubleValue(GetPartStock(GetMillCutParameters(millBuilder)));
-                    fs = GetInheritableDoubleValue(GetMillFloorStock(GetMillCutParameters(millBuilder)));
-                    cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, ps, cujin);
                     if (millBuilder == null)
                     {
                         ShowMessageBox(GetMessageBox(nxUi), Resources2.StringTable.GetString(4882), NXMessageBox.DialogType.Error, ConcatStrings(LookupString(8690), GetObjectName(operation)));
                         builder.Destroy();
                         return false;
                     }
+                    ps = GetInheritableDoubleValue(GetPartStock(GetMillCutParameters(millBuilder)));
+                    fs = GetInheritableDoubleValue(GetMillFloorStock(GetMillCutParameters(millBuilder)));
+                    cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, ps, cujin);
                     feedvalue = GetInheritableFeedValue(millBuilder.FeedsBuilder.FeedCutBuilder);
                     speedvalue = GetInheritableDoubleValue(((FeedsBuilder)GetMillFeedsBuilder(millBuilder)).SpindleRpmBuilder);
                     DestroyBuilder(millBuilder);
