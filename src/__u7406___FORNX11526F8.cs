@@ -154,7 +154,8 @@ public partial class 后处理程式单FORNX11
                 if (group.tool == null)
                 {
                     alignment = 3;
-                    point = new NXOpen.Point3d(x + 2.0, reow, 0.0);
+                    x += 2.0;
+                    point = new NXOpen.Point3d(x, reow, 0.0);
                     x += item.Value * scan - 2.0;
                 }
                 else if (after)
