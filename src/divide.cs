@@ -155,7 +155,7 @@ public partial class 刀轨编缉FORNX1953
                                 poi2.X = poi1.X;
                                 poi2.Y = poi1.Y;
                                 poi2.Z = hei;
-                                PathLinearMotion infitlin1 = path.GetLinearMotion(leaevent.pathevent);
+                                PathLinearMotion infitlin1 = leaevent.linepoi.ShapeType == CamPathMotionShapeType.Linear ? path.GetLinearMotion(leaevent.pathevent) : (PathLinearMotion)CreateLinearMotion(newpaths);
                                 // Points are stored untransformed, so mat4 is applied before
                                 // writing them into the path.
                                 SetLinearMotionEndPoint(infitlin1, TransformPoint(poi2, mat4));
