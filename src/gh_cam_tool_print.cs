@@ -1361,7 +1361,7 @@ public partial class 后处理程式单FORNX1926
                         if (c < dis_avg)
                         {
                             dim_z_max = true;
-                            saxiax_dim_union_4[1] = test_4_1_[1] + yzh_;
+                            saxiax_dim_union_4[1] = test_4_1_[1] + (b < dis_avg ? yzh_ : dis_avg - c);
                         }
                     }
                     else
