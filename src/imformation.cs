@@ -343,11 +343,12 @@ public class imformation {
             // when the dialog is constructed or this call fails into the catch below.
             SetStringValue(lingjianString, GetObjectName(workPart));
             // DoPerformOK polls this flag, so it must be set only after the lists and part name
-            // are filled in, and it is never set if anything above throws.
+            // are filled in; the catch below also sets it if anything above throws.
             isDialogShown = true;
         }
         catch (Exception ex)
         {
+            isDialogShown = true;
             ShowMessage(GetMessageBox(theUI), GetResourceString(716), NXOpen.NXMessageBox.DialogType.Error, ex.ToString());
         }
     }
