@@ -1481,7 +1481,7 @@ public partial class 后处理程式单FORNX11
                 }
                 else if (iof.jinjiagong == "精加工")
                 {
-                    Point3d kuandupss9 = new Point3d(142, 263.5, 0);
+                    Point3d kuandupss9 = new Point3d(177, 241.5, 0);
                     AddNote("DSupphi", kuandupss9, workInfomationDi);
                 }
 
