@@ -220,6 +220,7 @@ public partial class 后处理程式单FORNX1926
                     double cycleparum1d = GetDrillFeaturelen(_ZMachiningbuilder);
                     double cycleparum2d = _ZMachiningbuilder.CycleTable.AxialStepover.DistanceBuilder.Value;
                     timeFromCycle = true;
+                    ps = 0;
                     // Peck time estimate: drill length divided by axial stepover, at 0.02 per
                     // step. For example, length 50 and stepover 5 give 50 / 5 * 0.02 = 0.2. A zero
                     // stepover counts as 1, so no division by zero occurs.
@@ -265,6 +266,7 @@ public partial class 后处理程式单FORNX1926
                     feedvalue = _threadbuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = _threadbuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     GetDrillFeatureZz(_threadbuilder, out checkpoint, out feanum);
+                    ps = 0;
 
                     cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
 
@@ -277,6 +279,7 @@ public partial class 后处理程式单FORNX1926
                 }
                 else if (subtype == 800)
                 {
+                    ps = 0;
                     NXOpen.CAM.CAMObject[] feedObjects = new NXOpen.CAM.CAMObject[1];
                     feedObjects[0] = operation;
 
