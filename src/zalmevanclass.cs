@@ -88,13 +88,14 @@ public partial class 刀轨编缉FORNX12
 		{
 			this.SetLeaStrMoveHei(next, lea, Hight, mat4, ref edits, ref adds) ;
 		}
-		// Only the last region of a cut, and the last cut overall, take po as their end point.
-		bool nextareaend = lea.area.loopcut.areas.IndexOf(lea.area) == lea.area.loopcut.areas.Count - 1 ;
+		// The region takes po as its end point only when lea is its last pass, and the cut only
+		// when that region is also the cut's last.
+		bool nextareaend = lea.area.leas.IndexOf(lea) == lea.area.leas.Count - 1 ;
 		if(nextareaend)
 		{
 			lea.area.endpoi = po ;
 		}
-		bool nextcutend = this.loopCuts.IndexOf(lea.area.loopcut) == this.loopCuts.Count - 1 ;
+		bool nextcutend = nextareaend && lea.area.loopcut.areas.IndexOf(lea.area) == lea.area.loopcut.areas.Count - 1 ;
 		if(nextcutend)
 		{
 			lea.area.loopcut.endpoi = po ;
