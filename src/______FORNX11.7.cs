@@ -147,7 +147,7 @@ public partial class 后处理程式单FORNX11
             line = sr.ReadLine();
             // The null check is needed because ReadLine returns null at end of file and
             // Regex.IsMatch throws on a null input.
-            if (line != null && Regex.IsMatch(line, endnc))
+            if (line != null && Regex.IsMatch(Regex.Replace(line, (string)LookupString(9118), (string)LookupString(5654)), endnc))
             {
                 nxUi.NXMessageBox.Show(title, NXMessageBox.DialogType.Error, (string)LookupString(9386));
                 headStream.Close();
