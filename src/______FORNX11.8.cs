@@ -122,7 +122,7 @@ public partial class 后处理程式单FORNX11
                 sWork = sr.ReadLine();
                 if (sWork == null)
                     break;
-                if (Regex.IsMatch(sWork, endnc))
+                if (Regex.IsMatch(Regex.Replace(sWork, (string)LookupString(9118), (string)LookupString(5654)), endnc))
                 {
                     nxUi.NXMessageBox.Show((string)LookupString(9592), NXMessageBox.DialogType.Error, (string)LookupString(9386));
                     temp1.Close(); temp2.Close(); temp3.Close(); sr.Close(); sw.Close();
