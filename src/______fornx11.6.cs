@@ -299,7 +299,7 @@ public partial class 后处理程式单FORNX11
                 {
                     CAMObject[] feedObjects = new CAMObject[1];
                     feedObjects[0] = operation;
-                    cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, ps, cujin);
+                    cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, 0d, cujin);
                     ObjectsFeedsBuilder objectsFeedsBuilder = (ObjectsFeedsBuilder)CreateFeedsBuilderFor(camSetup, feedObjects);
                     feedvalue = GetInheritableFeedValue(GetFeedCutBuilder(GetObjectsFeedsBuilder(objectsFeedsBuilder)));
                     speedvalue = GetInheritableDoubleValue(objectsFeedsBuilder.FeedsBuilder.SpindleRpmBuilder);
