@@ -47,6 +47,14 @@ public class Sheet11Tests
     }
 
     [Fact]
+    public void PostsAGroupWithoutSubGroupsByItsToolRuns()
+    {
+        string part;
+        Run(out part, "select:1804=GR1", "5906=1");
+        Assert.Equal("768996GR17884.nc", Path.GetFileName(NcFiles(part).Single()));
+    }
+
+    [Fact]
     public void ChecksRefuseAGougedPathAndAGroupWithTwoTools()
     {
         string part;
