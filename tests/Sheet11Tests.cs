@@ -110,6 +110,14 @@ public class Sheet11Tests
     }
 
     [Fact]
+    public void CancelAtTheTextHeightDrawsNo2DProcessTable()
+    {
+        string part;
+        Run(out part, "select:1804=SHEET11", "press:2690", "point:10,20,0", "answer:2", "cancel");
+        Assert.DoesNotContain(HostRun.Saved(part).Descendants("note"), n => n.Attribute("origin") != null);
+    }
+
+    [Fact]
     public void SetupSheetFindsNoStyleAndEndsInSheelFist()
     {
         string part;
