@@ -82,6 +82,7 @@ public partial class 后处理程式单FORNX11
             headStream.Close();
             bodyStream.Close();
             tailStream.Close();
+            sr.Close();
             return 1;
         }
 
@@ -97,6 +98,7 @@ public partial class 后处理程式单FORNX11
                 headStream.Close();
                 bodyStream.Close();
                 tailStream.Close();
+                sr.Close();
                 return 1;
             }
             if (Regex.IsMatch(line, markerPattern))
@@ -122,6 +124,7 @@ public partial class 后处理程式单FORNX11
             headStream.Close();
             bodyStream.Close();
             tailStream.Close();
+            sr.Close();
             return 1;
         }
 
@@ -140,6 +143,7 @@ public partial class 后处理程式单FORNX11
                 headStream.Close();
                 bodyStream.Close();
                 tailStream.Close();
+                sr.Close();
                 return 1;
             }
             byte[] data = Encoding.UTF8.GetBytes(line + lineEnd);
@@ -153,6 +157,7 @@ public partial class 后处理程式单FORNX11
                 headStream.Close();
                 bodyStream.Close();
                 tailStream.Close();
+                sr.Close();
                 return 1;
             }
         }
@@ -417,8 +422,7 @@ public partial class 后处理程式单FORNX11
         sw_output.Flush();
         sw_output.Close();
         output.Close();
-        // The input reader stays open until the end; on the early returns above it is not closed,
-        // while the three scratch streams are.
+        // The input reader is closed here at the end, as on the early returns above.
         sr.Close();
         fsread.Close();
         return 0;
