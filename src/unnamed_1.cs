@@ -115,7 +115,7 @@ public partial class 工件摆正FORNX12
                     {
                         foreach (Component child in root.GetChildren())
                         {
-                            string attribute = child.GetUserAttributeAsString((string)LookupObject(5574), NXObject.AttributeType.String, 0);
+                            string attribute = child.HasUserAttribute((string)LookupObject(5574), NXObject.AttributeType.String, -1) ? child.GetUserAttributeAsString((string)LookupObject(5574), NXObject.AttributeType.String, 0) : null;
                             // Only a child whose string attribute equals the body name is linked.
                             // When several match, the last one wins.
                             if (attribute == body.Name)
