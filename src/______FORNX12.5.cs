@@ -27,14 +27,14 @@ public partial class  后处理程式单FORNX12
             // Every object is cast to Operation, so a non-operation selection would throw here.
             Operation oper = (Operation)obj;              //NX CAM或CNC中的每個操作都算一個(Operation)
             NCGroup ncgroup = oper.GetParent(CAMSetup.View.MachineTool); //只在机床视图视图下计算
-            bool IsncGroup = ncgroup != null;
+            bool IsncGroup = ncgroup is Tool;
             if (!(IsncGroup))
             {
                 Print(oper.Name + "操作错误，请在机床视图视图下操作");
                 return false;
             }
-            // The parent in the machine tool view is cast to Tool. A group of another kind would
-            // throw here rather than being reported.
+            // The parent in the machine tool view is a tool here; a group of another kind was
+            // reported above.
             Tool tool = (Tool)ncgroup;
 
             // Each tool is checked and its builder created only once, even when several operations
