@@ -92,7 +92,7 @@ public partial class 后处理程式单FORNX12
             {
                 hasToolLine = true;
             }
-            if (Regex.IsMatch(context, endnc))
+            if (Regex.IsMatch(Regex.Replace(context, StringTable.GetString(9118), StringTable.GetString(5654)), endnc))
             {
                 break;
             }
@@ -131,7 +131,7 @@ public partial class 后处理程式单FORNX12
             bytes = Encoding.UTF8.GetBytes(context + StringTable.GetString(9150));
             fs3f.Write(bytes, 0, bytes.Length);
             context = sr.ReadLine();
-            if (context != null && Regex.IsMatch(context, endnc))
+            if (context != null && Regex.IsMatch(Regex.Replace(context, StringTable.GetString(9118), StringTable.GetString(5654)), endnc))
             {
                 theUI.NXMessageBox.Show(StringTable.GetString(9156), NXMessageBox.DialogType.Error, StringTable.GetString(9386));
                 fs1f.Close();
