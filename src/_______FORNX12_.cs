@@ -39,14 +39,15 @@ public partial class 后处理程式单FORNX12 {
                 bool foundParent = false;
                 NCGroup parent = (NCGroup)group.GetParent();
                 // The loop only runs while the parent is not the group named by the same string,
-                // and at most 9 times; parent is never reassigned, so every pass tests the same
-                // parent, and the last match found becomes topGroup.
-                for (int k = 0; (parent.Name != Resources2.StringTable.cCl7oumwfb(1928)) && (k < 9); k++) {
+                // and at most 9 times; it moves up one parent on each pass and ends above the top
+                // group, and the last match found becomes topGroup.
+                for (int k = 0; parent != null && (parent.Name != Resources2.StringTable.cCl7oumwfb(1928)) && (k < 9); k++) {
                     if (this.selobjs.Contains(parent)) {
                         topGroup = parent;
                         this.selgroups.Add(parent);
                         foundParent = true;
                     }
+                    parent = (NCGroup)parent.GetParent();
                 }
                 if (!foundParent) {
                     topGroup = group;
