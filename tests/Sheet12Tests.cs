@@ -159,4 +159,22 @@ public class Sheet12Tests
         Assert.Contains("(ZLEVEL_PROFILE D6)", output);
         Assert.Single(Directory.GetFiles(Path.GetDirectoryName(part), "*O1001*"));
     }
+
+    [Theory]
+    [InlineData("select:selectedNCgroup=O1001A1,O1001")]
+    [InlineData("--nodes", "O1001A1,O1001")]
+    public void AGroupWhoseGrandparentIsAlsoPickedIsPostedWithThatGrandparentOnly(params string[] pick)
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        // O1001A's operation moves one level down, into O1001A1, so O1001 is its grandparent.
+        XDocument doc = HostRun.Saved(part);
+        XElement a = doc.Descendants("program").Single(e => (string)e.Attribute("name") == "O1001A");
+        XElement a1 = new XElement("program", new XAttribute("name", "O1001A1"), new XAttribute("subtype", "10"), a.Elements());
+        a.RemoveNodes();
+        a.Add(a1);
+        doc.Save(part);
+        Run(part, pick.Concat(new[] { "ok" }).ToArray());
+
+        Assert.Equal(new[] { "768996O10017884.nc" }, Directory.GetFiles(Path.GetDirectoryName(part), "*.nc").Select(Path.GetFileName));
+    }
 }
