@@ -69,6 +69,19 @@ public class AlignTests
         Assert.Equal("x[-50.000,50.000] y[-20.000,20.000] z[-20.000,0.000]", Box(part, "WORKPIECE"));
     }
 
+    [Theory]
+    [InlineData("工件摆正FORNX11", "faceCollector1")]
+    [InlineData("工件摆正FORNX12", "Face_1")]
+    public void InAnAssemblyWhoseComponentHasNoNameAttributeThePickedBodyIsSquaredAsItIs(string tool, string faceBlock)
+    {
+        string part = HostRun.CopySampleFolder("alignasm") + "alignasm.prt.xml";
+        XDocument doc = HostRun.Saved(part);
+        doc.Descendants("attribute").Remove();
+        doc.Save(part);
+        HostRun.Run(part, tool, "--save", "select:" + faceBlock + "=TOP");
+        Assert.Equal("x[-50.000,50.000] y[0.000,0.000] z[0.000,0.000]", Box(part));
+    }
+
     [Fact]
     public void FORNX1872SquaresTurnsAndMovesACornerToTheOriginWithItsHiddenNamedDialog()
     {
