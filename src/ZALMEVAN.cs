@@ -635,9 +635,9 @@ public class 程序组FORNX1926
                         else
                         {
                             // Starts at 1, so the first letter is the one after the last, e.g.
-                            // last 'B' (66): 66 - 65 + 1 = 2 gives "C". It creates count - 1
+                            // last 'B' (66): 66 - 65 + 1 = 2 gives "C". It creates count
                             // groups.
-                            for (int i = 1; i < serialnumber_integer.Value; i++)
+                            for (int i = 1; i <= serialnumber_integer.Value; i++)
                             {
                                 string newName = name.Value + separator.Value + GetLetterSuffix(maxNumber - 65 + i);
 
