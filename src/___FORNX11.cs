@@ -591,7 +591,7 @@ public class 程序组FORNX11
                         }
                         for (int i = 0; i < songroups.Length; i++)
                         {
-                            string newname = 子程序.Value + 前缀.Value + string.Format(GetString(2004), i + 1);
+                            string newname = SequenceName(i);
                             if (othernames.Contains(newname))
                             {
                                 theUI.NXMessageBox.Show("Message", NXMessageBox.DialogType.Error, newname + GetString(2020));
@@ -758,8 +758,8 @@ public class 程序组FORNX11
                                 // Only the first byte of the captured group is kept, as an ASCII
                                 // code.
                                 maxnumber = letterbytes[0];
+                                isnumber = false;
                             }
-                            isnumber = false;
                         }
                     }
                     else
@@ -777,8 +777,8 @@ public class 程序组FORNX11
                             {
                                 byte[] letterbytes = Encoding.ASCII.GetBytes(lettermatch.Groups[GetString(2360)].Value);
                                 maxnumber = letterbytes[0];
+                                isnumber = false;
                             }
-                            isnumber = false;
                         }
                     }
                     string groupnamestr = GetGroupNameWithoutNumber(selgroup);
