@@ -115,11 +115,11 @@ public partial class 后处理程式单FORNX1926
             }
             // This test runs before the write, so the end-marker line is never written to the
             // body. It still reaches the tail, because the do-while below starts with it.
-            if (Regex.IsMatch(curline, endnc))
+            if (Regex.IsMatch(Regex.Replace(curline, escapePattern, escapeReplacement), endnc))
             {
                 break;
             }
-            // Body lines are not escaped before matching, unlike the head lines.
+            // Body lines are not escaped before the section match, unlike the head lines.
             if (Regex.IsMatch(curline, sectionPattern))
             {
                 sectionCount++;
@@ -163,7 +163,7 @@ public partial class 后处理程式单FORNX1926
             curline = sr.ReadLine();
             // A second end-marker after the first one aborts the run. The file must contain
             // exactly one end-marker.
-            if (curline != null && Regex.IsMatch(curline, endnc))
+            if (curline != null && Regex.IsMatch(Regex.Replace(curline, escapePattern, escapeReplacement), endnc))
             {
                 UserInterface.NXMessageBox.Show(title, NXMessageBox.DialogType.Error, (string)LookupString(9386));
                 FileStream1.Close();
@@ -351,9 +351,8 @@ public partial class 后处理程式单FORNX1926
 
     private static void WriteText(FileStream stream, string text)
     {
-        // Encoding.Default is the system ANSI code page on .NET Framework. Output bytes therefore
-        // depend on the machine's locale.
-        byte[] bytes = Encoding.Default.GetBytes(text);
+        // UTF-8, as the head, body and tail files are read back.
+        byte[] bytes = Encoding.UTF8.GetBytes(text);
         stream.Write(bytes, 0, bytes.Length);
     }
 }
