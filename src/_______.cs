@@ -84,7 +84,7 @@ public class 打开部件文件夹
             // on that thread are not caught by the catch below.
             Thread thread = new Thread(new ThreadStart(SmartDisablingWindows.Opendoc));
             thread.Start();
-            while (!thread.IsAlive)
+            while (!thread.IsAlive && (thread.ThreadState & System.Threading.ThreadState.Stopped) == 0)
             {
             }
             thread.Join();
