@@ -56,6 +56,24 @@ public class SmallToolsTests
     }
 
     [Fact]
+    public void RenameRefusesAClashBeforeAnyGroupIsRenamed()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        string output = HostRun.Run(part, ProGroup, "--nodes", "FIN1,FIN2", "--save", "seporator=-", "name=ROUGH");
+        Assert.Contains("[Error] Block Styler: ROUGH-A2020", output);
+        Assert.Equal(new[] { "ROUGH", "FIN1", "FIN2", "OP-B" }, Children(part, "PROGRAM"));
+    }
+
+    [Fact]
+    public void RenameOfOneGroupRefusesALetteredChildNameInUse()
+    {
+        string part = HostRun.CopySample("progroup.prt.xml");
+        string output = HostRun.Run(part, ProGroup, "--nodes", "ROUGH", "--save", "seporator=-", "name=OP");
+        Assert.Contains("[Error] Block Styler: OP-B2020", output);
+        Assert.Equal(new[] { "ROUGH-A", "ROUGH-B" }, Children(part, "ROUGH"));
+    }
+
+    [Fact]
     public void AppendsSiblingsAfterTheLastGroup()
     {
         string part = HostRun.CopySample("progroup.prt.xml");

@@ -51,6 +51,15 @@ public class ToolNumberTests
     }
 
     [Fact]
+    public void RenameRefusesAClashBeforeAnyGroupIsRenamed()
+    {
+        string part = HostRun.CopySample("progroup11.prt.xml");
+        string output = HostRun.Run(part, "程序组FORNX11", "--save", "select:group1=PROGRAM,FINISH_B", "direction=根据被选择点的顺序排列", "tdc_text=FINISH", "tsc_text=_");
+        Assert.Contains("[Error] Message: FINISH_A2020", output);
+        Assert.Equal(new[] { "NC_PROGRAM", "PROGRAM", "ROUGH", "ROUGH_1", "ROUGH_2", "FINISH_A", "FINISH_B" }, ProgramNames(part));
+    }
+
+    [Fact]
     public void AppendsSiblingGroupsBesideTheSelectedGroup()
     {
         string part = HostRun.CopySample("progroup11.prt.xml");
