@@ -59,7 +59,7 @@ public partial class 后处理程式单FORNX1953
 
             // The raw line is written before normalising, so the header keeps the original text.
             // It also includes the start-marker line itself.
-            bytes = Encoding.Default.GetBytes(temp + (string)GetString(9150));
+            bytes = Encoding.UTF8.GetBytes(temp + (string)GetString(9150));
             headerStream.Write(bytes, 0, bytes.Length);
 
             temp = Regex.Replace(temp, (string)GetString(9118), (string)GetString(5654));
@@ -105,7 +105,7 @@ public partial class 后处理程式单FORNX1953
                 markerCount++;
             }
 
-            bytes = Encoding.Default.GetBytes(temp + (string)GetString(9150));
+            bytes = Encoding.UTF8.GetBytes(temp + (string)GetString(9150));
             bodyStream.Write(bytes, 0, bytes.Length);
         }
 
@@ -139,7 +139,7 @@ public partial class 后处理程式单FORNX1953
                 return 1;
             }
 
-            bytes = Encoding.Default.GetBytes(temp + (string)GetString(9150));
+            bytes = Encoding.UTF8.GetBytes(temp + (string)GetString(9150));
             tailStream.Write(bytes, 0, bytes.Length);
 
             temp = sr.ReadLine();
