@@ -55,6 +55,18 @@ public class Sheet1953Tests
     }
 
     [Fact]
+    public void SubgroupsNumbered9And10PassTheNameCheck()
+    {
+        string dir = Copy();
+        string part = dir + "sheet1953.prt.xml";
+        File.WriteAllText(part, File.ReadAllText(part).Replace("\"P2A\"", "\"9A\"").Replace("\"P2B\"", "\"10A\"").Replace(" gouges=\"1\"", ""));
+        string output = Run(dir, "--nodes", "P2", "停机确认高度=1");
+        // The name check passes without its question; the subgroup with two tools is refused after it.
+        Assert.DoesNotContain("[Question] 4882: 7702", output);
+        Assert.Contains("[Error] 7764: 777810A", output);
+    }
+
+    [Fact]
     public void RepeatEndsAtTheHiddenOffsetPatternAndTheNcFileIsCopied()
     {
         string dir = Copy();
