@@ -85,6 +85,7 @@ public partial class 后处理程式单FORNX1980
     public 后处理程式单FORNX1980()
     {
         #region "Batch Support"
+        bool journalPaused = false;
         try
         {
             session = Session.GetSession();
@@ -99,6 +100,7 @@ public partial class 后处理程式单FORNX1980
             // Journaling stays paused while the dialog is open and is resumed in Dispose, so the
             // two calls must stay paired.
             SetJournalPaused(session.JournalManager, true);
+            journalPaused = true;
 
             seeldic = new Dictionary<OrientGeometry, List<后处理程式单FORNX1980.MachiningGroup>>();
 
@@ -137,6 +139,10 @@ public partial class 后处理程式单FORNX1980
         }
         catch (System.Exception ex)
         {
+            if (journalPaused)
+            {
+                Dispose();
+            }
             throw ex;
         }
         #endregion
