@@ -190,19 +190,18 @@ public partial class 后处理程式单FORNX1980
                                     {
                                         return 1;
                                     }
-                                    // This runs once per operation and adds the whole array length
-                                    // each time, so a subgroup of n operations adds n*n to
-                                    // counted; with 3 operations counted grows by 9, not 3.
-                                    counted += opers.Length;
+                                    // One is added per operation here, so a subgroup of n
+                                    // operations adds n to counted.
+                                    counted += 1;
                                     MachiningGroup item = default(MachiningGroup);
                                     // Only the first row of a subgroup carries the group. Later
                                     // rows keep the default null group, so the group shows once in
-                                    // the document. Every row still stores the full opers array.
+                                    // the document. Each row stores only its own operation.
                                     if (number == 0)
                                     {
                                         item.group = subGroup;
                                     }
-                                    item.opers = opers;
+                                    item.opers = single;
                                     item.speed = speed;
                                     item.feed = feed;
                                     item.minz = minZ;
@@ -740,19 +739,18 @@ public partial class 后处理程式单FORNX1980
                                     {
                                         return 1;
                                     }
-                                    // This runs once per operation and adds the whole array length
-                                    // each time, so a subgroup of n operations adds n*n to
-                                    // counted; with 3 operations counted grows by 9, not 3.
-                                    counted += opers.Length;
+                                    // One is added per operation here, so a subgroup of n
+                                    // operations adds n to counted.
+                                    counted += 1;
                                     MachiningGroup item = default(MachiningGroup);
                                     // Only the first row of a subgroup carries the group. Later
                                     // rows keep the default null group, so the group shows once in
-                                    // the document. Every row still stores the full opers array.
+                                    // the document. Each row stores only its own operation.
                                     if (number == 0)
                                     {
                                         item.group = subGroup;
                                     }
-                                    item.opers = opers;
+                                    item.opers = single;
                                     item.speed = speed;
                                     item.feed = feed;
                                     item.minz = minZ;
