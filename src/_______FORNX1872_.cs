@@ -59,6 +59,7 @@ public partial class 后处理程式单FORNX1872
                 fsHead.Close();
                 fsBody.Close();
                 fsEnd.Close();
+                sr.Close();
                 return 1;
             }
             // The line is stored before normalization, and the start marker line itself ends the
@@ -90,6 +91,7 @@ public partial class 后处理程式单FORNX1872
                 fsHead.Close();
                 fsBody.Close();
                 fsEnd.Close();
+                sr.Close();
                 return 1;
             }
             if (Regex.IsMatch(lineText, (string)GetResourceString(9292)))
@@ -99,7 +101,7 @@ public partial class 后处理程式单FORNX1872
             // The end marker is tested before the count and the write, so it never goes into the
             // body. It is carried into the do-loop below, where it becomes the first line of the
             // end section.
-            if (Regex.IsMatch(lineText, endnc))
+            if (Regex.IsMatch(Regex.Replace(lineText, StringTable.GetString(9118), (string)GetResourceString(5654)), endnc))
             {
                 break;
             }
@@ -117,6 +119,7 @@ public partial class 后处理程式单FORNX1872
             fsHead.Close();
             fsBody.Close();
             fsEnd.Close();
+            sr.Close();
             return 1;
         }
 
@@ -134,6 +137,7 @@ public partial class 后处理程式单FORNX1872
                 fsHead.Close();
                 fsBody.Close();
                 fsEnd.Close();
+                sr.Close();
                 return 1;
             }
             bytTemp = Encoding.UTF8.GetBytes(lineText + (string)GetResourceString(9150));
@@ -147,6 +151,7 @@ public partial class 后处理程式单FORNX1872
                 fsHead.Close();
                 fsBody.Close();
                 fsEnd.Close();
+                sr.Close();
                 return 1;
             }
         }
@@ -410,8 +415,8 @@ public partial class 后处理程式单FORNX1872
         sw.Flush();
         sw.Close();
         fsw.Close();
-        // The source reader stays open through the whole rebuild and is only closed on success; on
-        // the early returns of 1 it is left open.
+        // The source reader stays open through the whole rebuild; the early returns of 1 close it
+        // too.
         sr.Close();
         fs.Close();
         return 0;
