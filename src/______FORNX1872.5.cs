@@ -59,7 +59,7 @@ public partial class 后处理程式单FORNX1872
                     return a;
                 }
 
-                byte[] startBytes = Encoding.Default.GetBytes(line + (string)GetResourceString(9150));
+                byte[] startBytes = Encoding.UTF8.GetBytes(line + (string)GetResourceString(9150));
                 startFs.Write(startBytes, 0, startBytes.Length);
                 line = Regex.Replace(line, (string)GetResourceString(9118), (string)GetResourceString(5654));
             }
@@ -82,7 +82,7 @@ public partial class 后处理程式单FORNX1872
                     break;
                 }
 
-                byte[] middleBytes = Encoding.Default.GetBytes(line + (string)GetResourceString(9150));
+                byte[] middleBytes = Encoding.UTF8.GetBytes(line + (string)GetResourceString(9150));
                 middleFs.Write(middleBytes, 0, middleBytes.Length);
             }
 
@@ -95,7 +95,7 @@ public partial class 后处理程式单FORNX1872
                     return a;
                 }
 
-                byte[] endBytes = Encoding.Default.GetBytes(line + (string)GetResourceString(9150));
+                byte[] endBytes = Encoding.UTF8.GetBytes(line + (string)GetResourceString(9150));
                 endFs.Write(endBytes, 0, endBytes.Length);
                 line = reader.ReadLine();
                 // A second endnc match inside the ending aborts the whole join.
