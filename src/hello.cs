@@ -56,11 +56,12 @@ public partial class 后处理程式单FORNX1980
                 CloseStream(headerStream);
                 bodyStream.Close();
                 CloseStream(footerStream);
+                CloseTextReader(reader);
                 return 1;
             }
             // The raw line is written before normalising, so the lead-in keeps its original text
             // and the start marker line stays in the lead-in.
-            byte[] bytes = (byte[])EncodeToBytes(GetDefaultEncoding(), ConcatTwoStrings(line, DecodeString(9150)));
+            byte[] bytes = (byte[])EncodeToBytes(Encoding.UTF8, ConcatTwoStrings(line, DecodeString(9150)));
             headerStream.Write(bytes, 0, bytes.Length);
             line = (string)ReplacePattern(line, DecodeString(9118), DecodeString(5654));
             // markerCount is summed over all three parts; more than one match switches off line
@@ -88,6 +89,7 @@ public partial class 后处理程式单FORNX1980
                 CloseStream(headerStream);
                 bodyStream.Close();
                 CloseStream(footerStream);
+                CloseTextReader(reader);
                 return 1;
             }
             // Tested before the end-marker check, so an offset on the end-marker line itself also
@@ -98,7 +100,7 @@ public partial class 后处理程式单FORNX1980
             }
             // The end-marker line is not written to the block; it becomes the first line of the
             // closing part.
-            if (IsPatternMatch(line, endnc))
+            if (IsPatternMatch(ReplacePattern(line, DecodeString(9118), DecodeString(5654)), endnc))
             {
                 break;
             }
@@ -106,7 +108,7 @@ public partial class 后处理程式单FORNX1980
             {
                 markerCount++;
             }
-            byte[] bytes = (byte[])EncodeToBytes(Encoding.Default, ConcatTwoStrings(line, DecodeString(9150)));
+            byte[] bytes = (byte[])EncodeToBytes(Encoding.UTF8, ConcatTwoStrings(line, DecodeString(9150)));
             bodyStream.Write(bytes, 0, bytes.Length);
         }
 
@@ -118,6 +120,7 @@ public partial class 后处理程式单FORNX1980
             CloseStream(headerStream);
             bodyStream.Close();
             CloseStream(footerStream);
+            CloseTextReader(reader);
             return 1;
         }
 
@@ -135,9 +138,10 @@ public partial class 后处理程式单FORNX1980
                 CloseStream(headerStream);
                 CloseStream(bodyStream);
                 footerStream.Close();
+                CloseTextReader(reader);
                 return 1;
             }
-            byte[] bytes = Encoding.Default.GetBytes((string)ConcatTwoStrings(line, DecodeString(9150)));
+            byte[] bytes = Encoding.UTF8.GetBytes((string)ConcatTwoStrings(line, DecodeString(9150)));
             footerStream.Write(bytes, 0, bytes.Length);
             line = (string)ReadLineFromReader(reader);
             // A second end marker after the first aborts, since the block would be ambiguous.
@@ -147,6 +151,7 @@ public partial class 后处理程式单FORNX1980
                 CloseStream(headerStream);
                 CloseStream(bodyStream);
                 CloseStream(footerStream);
+                CloseTextReader(reader);
                 return 1;
             }
         }
@@ -430,8 +435,8 @@ public partial class 后处理程式单FORNX1980
             WriteLineText(writer, line);
         }
         CloseTextReader(footerReader);
-        // The writer is flushed and closed before its stream; the source reader is only released
-        // here, after all writing is done.
+        // The writer is flushed and closed before its stream; on success the source reader is
+        // released here, after all writing is done.
         writer.Flush();
         CloseTextWriter(writer);
         CloseStream(output);
