@@ -53,15 +53,16 @@ public partial class 后处理程式单FORNX1980
             {
                 程式内容 = (string)ReadLineFromReader(sr);
                 // If the input ends before the start marker, the run returns the empty string. The
-                // output file stays partly written and its streams are left open.
+                // output file stays partly written; its streams are closed.
                 if (程式内容 == null)
                 {
                     ShowMessageBox(GetNxMessageBox(userInterface), DecodeString(9592), NXMessageBox.DialogType.Error, StringTable.cCl7oumwfb(9602));
+                    CloseAll(sr, headFile, bodyFile, tailFile, sw);
                     // The empty string here means the merge failed; callers can tell it apart from
                     // success, which returns the output path.
                     return 合并;
                 }
-                byte[] bp = (byte[])EncodeToBytes(GetDefaultEncoding(), ConcatTwoStrings(程式内容, DecodeString(9150)));
+                byte[] bp = (byte[])EncodeToBytes(Encoding.UTF8, ConcatTwoStrings(程式内容, DecodeString(9150)));
                 headFile.Write(bp, 0, bp.Length);
                 // The line is written to the head before this replacement, so the header keeps its
                 // original text; the replaced text is used only for the marker test.
@@ -79,16 +80,18 @@ public partial class 后处理程式单FORNX1980
                 if (程式内容 == null)
                 {
                     ShowMessageBox(GetNxMessageBox(userInterface), DecodeString(9156), NXMessageBox.DialogType.Error, DecodeString(9628));
+                    CloseAll(sr, headFile, bodyFile, tailFile, sw);
                     return 合并;
                 }
                 // The end marker line is not written to the body; it is carried into the tail loop
                 // as the first tail line.
-                if (!Regex.IsMatch(程式内容, endnc))
+                string 标记行 = Regex.Replace(程式内容, StringTable.cCl7oumwfb(9118), (string)DecodeString(5654));
+                if (!Regex.IsMatch(标记行, endnc))
                 {
-                    byte[] bp2 = (byte[])EncodeToBytes(Encoding.Default, ConcatTwoStrings(程式内容, StringTable.cCl7oumwfb(9150)));
+                    byte[] bp2 = (byte[])EncodeToBytes(Encoding.UTF8, ConcatTwoStrings(程式内容, StringTable.cCl7oumwfb(9150)));
                     WriteStreamBytes(bodyFile, bp2, 0, bp2.Length);
                 }
-                if (IsPatternMatch(程式内容, endnc))
+                if (IsPatternMatch(标记行, endnc))
                 {
                     break;
                 }
@@ -102,9 +105,10 @@ public partial class 后处理程式单FORNX1980
                 if (!IsPatternMatch(程式内容, DecodeString(9348)))
                 {
                     ShowMessageBox(GetNxMessageBox(userInterface), StringTable.cCl7oumwfb(9592), NXMessageBox.DialogType.Error, DecodeString(9358));
+                    CloseAll(sr, headFile, bodyFile, tailFile, sw);
                     return 合并;
                 }
-                byte[] bp3 = (byte[])EncodeToBytes(Encoding.Default, ConcatTwoStrings(程式内容, StringTable.cCl7oumwfb(9150)));
+                byte[] bp3 = (byte[])EncodeToBytes(Encoding.UTF8, ConcatTwoStrings(程式内容, StringTable.cCl7oumwfb(9150)));
                 WriteStreamBytes(tailFile, bp3, 0, bp3.Length);
                 程式内容 = (string)ReadLineFromReader(sr);
                 if (程式内容 == null)
@@ -116,6 +120,7 @@ public partial class 后处理程式单FORNX1980
                 if (Regex.IsMatch(程式内容, endnc))
                 {
                     ShowMessageBox(GetNxMessageBox(userInterface), DecodeString(9592), NXMessageBox.DialogType.Error, DecodeString(9386));
+                    CloseAll(sr, headFile, bodyFile, tailFile, sw);
                     return 合并;
                 }
             }
@@ -162,6 +167,17 @@ public partial class 后处理程式单FORNX1980
         CloseStream(targetFile);
         合并 = oriPath;
         return 合并;
+    }
+
+    private static void CloseAll(params IDisposable[] items)
+    {
+        foreach (IDisposable item in items)
+        {
+            if (item != null)
+            {
+                item.Dispose();
+            }
+        }
     }
 
     /// <summary>
