@@ -96,4 +96,14 @@ public class Sheet1872Tests
         Assert.Contains("[Error] 716: System.TypeInitializationException: The type initializer for 'PartSettingsDialog'", output);
         Assert.Contains("LicenseException", output);
     }
+
+    [Fact]
+    public void WithoutTheSettingsFileTheConstructorFailsAndResumesTheJournal()
+    {
+        string part = HostRun.CopySample("sheet1872.prt.xml");
+        string output = HostRun.Run(part, Tool, "--env", "652=" + Path.GetDirectoryName(part) + Path.DirectorySeparatorChar);
+
+        Assert.Contains("[Error] 716: System.IO.FileNotFoundException", output);
+        Assert.False(NXOpen.Session.GetSession().JournalManager.PauseJournal);
+    }
 }
