@@ -89,4 +89,12 @@ public class Sheet1980Tests
         string shown = Run("--nodes", "P1", "toggle12=1", "ok");
         Assert.Contains("TypeInitializationException: The type initializer for 'SubDialogHost' threw an exception. ---> System.ComponentModel.LicenseException", shown);
     }
+
+    [Fact]
+    public void WithoutTheSettingsFileTheConstructorFailsAndResumesTheJournal()
+    {
+        File.Delete(user + "678");
+        Assert.Contains("[Error] Block Styler: System.IO.FileNotFoundException", Run("--nodes", "P1"));
+        Assert.False(NXOpen.Session.GetSession().JournalManager.PauseJournal);
+    }
 }
