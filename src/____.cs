@@ -455,9 +455,8 @@ public partial class 刀轨编缉FORNX11
         CreatelineQK(SOmat4, line1j, CamPathMotionType.Rapid, true);
         CreatelineQK(SOmat4, line1, CamPathMotionType.Rapid, false);
 
-        // Only the non-feed arcs get their date computed here, so the arcs in arcj are passed to
-        // CreateArcQK without one.
         CalcoArcdate(SOmat4, SOcyc, arc);
+        CalcoArcdate(SOmat4, SOcyc, arcj);
         CreateArcQK(arcj, CamPathMotionType.Rapid, true);
         CreateArcQK(arc, CamPathMotionType.Rapid, false);
     }
