@@ -19,10 +19,10 @@ public partial class 刀轨编缉FORNX11
             {
                 Arcpoint arc = (Arcpoint)arco.linepoi;
                 double len = GetLen_PoiToPoi(arc.starpoint, arc.endpoint);
-                // An arc whose end points lie within 0.01 of each other is drawn as a line,
-                // because its chord gives no usable arc. That line does not receive the event name
-                // or the curve link.
-                if (Math.Abs(len) < 0.01)
+                // An arc whose end points lie within 0.01 of each other is drawn as a line, unless
+                // it is a full circle, because its chord gives no usable arc. That line does not
+                // receive the event name or the curve link.
+                if (Math.Abs(len) < 0.01 && Math.Abs(arc.date.endang - arc.date.strang - 2 * Math.PI) > 0.000000001)
                 {
                     List<Linepoint> vs = new List<Linepoint>();
                     Linepoint linepo = new Linepoint();
