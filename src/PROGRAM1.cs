@@ -509,9 +509,9 @@ public partial class 刀轨编缉FORNX12
             Arcpoint ln = (Arcpoint)ev.linepoi;
             double dist = GetLen_PoiToPoi(ln.starpoint, ln.endpoint);
             // A move whose start and end lie under 0.01 apart is drawn as a line from start to end
-            // instead of an arc. For example, a 0.005 chord becomes a line. Such lines are not
-            // added to arcs2, so the styling below never reaches them.
-            if (Math.Abs(dist) < 0.01)
+            // instead of an arc, unless it is a full circle. For example, a 0.005 chord becomes a
+            // line. Such lines are not added to arcs2, so the styling below never reaches them.
+            if (Math.Abs(dist) < 0.01 && Math.Abs(ln.date.endang - ln.date.strang - 2 * Math.PI) > 0.000000001)
             {
                 List<Linepoint> lns = new List<Linepoint>();
                 Linepoint l0 = new Linepoint();
