@@ -477,7 +477,7 @@ public partial class 刀轨编缉FORNX12
         HelixBuilder helixBuilder = 刀轨编缉FORNX12.workPart.Features.CreateHelixBuilder(helix);
         helixBuilder.OrientationOption = (HelixBuilder.OrientationOptions)1;
         helixBuilder.StartAngle.Value = angstr;
-        helixBuilder.SizeOption = (HelixBuilder.SizeOptions)1;
+        helixBuilder.SizeOption = (HelixBuilder.SizeOptions)0;
         helixBuilder.SizeLaw.Value.Value = rader;
         helixBuilder.SizeLaw.StartValue.Value = rader;
         helixBuilder.SizeLaw.EndValue.Value = rader;
