@@ -313,6 +313,7 @@ public partial class 刀轨编缉FORNX12
                 // used in both maps, so it must also be free in eventLines.
                 KeyValuePair<int, EVENTLINE> lastEntry = this.eventLines2.Aggregate(DelegateCache.Default.PickHigherEntry5);
                 int lastKey = lastEntry.Key;
+                newDeparture.Number = lastKey + 1;
                 this.eventLines2.Add(lastKey + 1, newDeparture);
                 this.eventLines.Add(lastKey + 1, newDeparture);
                 bool flag16 = num3 < this.GetAreaEdgeCount(bb.CurrentLoop.area.loopcut.areas) - 1;
