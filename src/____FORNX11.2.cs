@@ -333,15 +333,13 @@ public partial class 刀轨编缉FORNX11
                     // each next cut is the closest unvisited start point to the previous one.
                     CutListHolder jp = new CutListHolder();
                     double jq = double.MaxValue;
-                    double jr = double.MinValue;
+                    double jr = double.MaxValue;
                     int js = 0;
                     for (int jv = 0; jv < loopCuts.Count; jv++)
                     {
                         if (loopCuts[jv].stapoi.X < jq)
                         {
                             jq = loopCuts[jv].stapoi.X;
-                            // jr starts at double.MinValue, so this Y test can never pass and js
-                            // stays 0. In practice the existing first cut is kept as the start.
                             if (jr > loopCuts[jv].stapoi.Y)
                             {
                                 jr = loopCuts[jv].stapoi.Y;
