@@ -183,15 +183,15 @@ public partial class 刀轨编缉FORNX11
             SetLeaStrMoveHei(afterlea, lea, Hight, mat4, ref edits, ref adds);
 
             int cirnum = lea.area.loopcut.areas.IndexOf(lea.area);
-            // Only the last area and the last loop cut take over the new end point, matching the
-            // start-side rule.
-            if (cirnum == GetLoopAreaCount(lea.area.loopcut.areas) - 1)
+            // The area takes over the new end point only when this lead is its last one, and the
+            // loop cut only when that area is also its last.
+            if (lea == GetLastLea(lea.area))
             {
                 lea.area.endpoi = endmov;
             }
 
             int indx = this.loopCuts.IndexOf(lea.area.loopcut);
-            if (indx == GetLoopcutCount(this.loopCuts) - 1)
+            if (cirnum == GetLoopAreaCount(lea.area.loopcut.areas) - 1 && lea == GetLastLea(lea.area))
             {
                 lea.area.loopcut.endpoi = endmov;
             }
