@@ -168,13 +168,13 @@ public partial class 刀轨编缉FORNX12
             // again.
             SetLeaStrMoveHei(afterlea, lea, Hight, mat4, ref edits, ref adds);
 
-            // Only the last area of a loopcut, and only the last loopcut, take on the new end
-            // point.
-            if (lea.area.loopcut.areas.IndexOf(lea.area) == lea.area.loopcut.areas.Count - 1)
+            // The area takes on the new end point only when this loop is its last one, and the
+            // loopcut only when that area is also its last.
+            if (lea.area.leas.IndexOf(lea) == lea.area.leas.Count - 1)
             {
                 lea.area.endpoi = curPoint;
             }
-            if (loopCuts.IndexOf(lea.area.loopcut) == GetLoopCutCount(loopCuts) - 1)
+            if (lea.area.leas.IndexOf(lea) == lea.area.leas.Count - 1 && lea.area.loopcut.areas.IndexOf(lea.area) == lea.area.loopcut.areas.Count - 1)
             {
                 lea.area.loopcut.endpoi = curPoint;
             }
