@@ -338,13 +338,13 @@ public partial class 刀轨编缉FORNX11
                     else
                     {
                         LoopLea currentLea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
-                        // This is computed before currentLea.endpoi is overwritten, so
-                        // GapToPrevious uses the lead's previous end point. Leads with index 0 or
-                        // 1 are never detached.
+                        // This is computed after currentLea.endpoi is set to this motion's end, so
+                        // GapToPrevious uses the lead's closing point. Leads with index 0 or 1 are
+                        // never detached.
+                        currentLea.endpoi = endPoint;
                         bool detach = leaIndex > 1 && !(GapToPrevious() < toolDiameter);
                         EVENTLINE eventLine = new EVENTLINE() { pathevent = pathEvent, linepoi = linePoint, Lead = currentLea, num = eventIndex };
                         eventLines.Add(eventIndex, eventLine);
-                        currentLea.endpoi = endPoint;
                         currentLea.departure.Add(eventLine);
                         currentLea.leaevens.Add(eventLine);
                         state = Leastate.departure;
