@@ -363,6 +363,8 @@ public partial class 刀轨编缉FORNX11
                                 }
                                 else if (rapid)
                                 {
+                                    curLea.endpoi = prevPoi.Value;
+                                    curArea.endpoi = prevPoi.Value;
                                     nextLea = true;
                                 }
                                 else
