@@ -426,7 +426,7 @@ public partial class 刀轨编缉FORNX12
                         // area; with fewer, the lead stays in the current cut.
                         if (leaIndex > 1)
                         {
-                            Point3d leaEndPoint = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].endpoi;
+                            Point3d leaEndPoint = absoluteEndpoint;
 
                             LoopLea previousLea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1];
 
