@@ -638,6 +638,11 @@ public partial class 刀轨编缉FORNX12
                         }
                         else if (linearCamPathMotionType == CamPathMotionType.Traversal || linearCamPathMotionType == CamPathMotionType.Rapid)
                         {
+                            // The lead ends where the last cut ended.
+                            currentLea.endpoi = startPoint.Value;
+
+                            currentArea.endpoi = startPoint.Value;
+
                             double startDistance;
 
                             double endDistance;
