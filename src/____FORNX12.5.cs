@@ -283,12 +283,11 @@ public partial class 刀轨编缉FORNX12
 								// This check applies only from the third segment of an area on. A
 								// closing point whose segment end is a tool diameter or more away
 								// from the matching end of the previous segment moves the segment
-								// into a new loop cut. Note that lea.endpoi here is still the
-								// value from before this event.
+								// into a new loop cut. The segment end is this closing point.
 								if (leaIndex > 1)
 								{
 									LoopLea previous = area.leas[leaIndex - 1];
-									Point3d leaEnd = lea.endpoi;
+									Point3d leaEnd = currentPoint;
 									double gap;
 									if (lea.side == previous.side)
 									{
