@@ -431,6 +431,8 @@ public partial class 刀轨编缉FORNX12
 									// cannot happen there. That matters because the split reads
 									// leas[leaIndex - 1].
 									double gap = 0d;
+									lea.endpoi = lastPoint.Value;
+									area.endpoi = lastPoint.Value;
 									if (leaIndex == 0)
 									{
 										toStart = Distance2d(currentPoint, area.stapoi);
