@@ -873,11 +873,11 @@ public partial class 刀轨编缉FORNX12
 					// previous motion's end.
 					lastPoint = currentPoint;
 				}
-				else
+				else if (cutIndex >= 0)
 				{
 					// Events that are not motions are attached to the current segment's leaevens
-					// with a null linepoi. This keeps the event order complete, but it fails if no
-					// loop is open yet.
+					// with a null linepoi, if a loop is open yet. This keeps the event order
+					// complete.
 					EVENTLINE otherLine = new EVENTLINE
 					{
 						pathevent = pathEvent,
