@@ -212,6 +212,20 @@ public partial class 刀轨编缉FORNX12
                             path1.AppendUde((string)GetUdeName(ude));
                         }
                     }
+                    // A group of one lead also needs the lift to clearance height.
+                    if (j == GetLoopEdgeCount(change11) - 1)
+                    {
+                        EVENTLINE lastMove = GetLeaLastMove(change11[j]);
+                        if (lastMove != null && lastMove.linepoi != null && lastMove.linepoi.endpoint.Z < leahei)
+                        {
+                            Point3d raised = new Point3d(lastMove.linepoi.endpoint.X, lastMove.linepoi.endpoint.Y, leahei);
+                            PathLinearMotion departure = (PathLinearMotion)NewLinearMotion(path1);
+                            SetLinearMotionEndPoint(departure, TransformPoint(raised, mat4));
+                            departure.MotionType = CamPathMotionType.Departure;
+                            SetCustomFeedrate(departure, true);
+                            AppendLinearMove(path1, departure);
+                        }
+                    }
                 }
                 else if (j == GetLoopEdgeCount(change11) - 1)
                 {
