@@ -73,9 +73,8 @@ public partial class 刀轨编缉FORNX12
                             }
                             if (eventline.linepoi != null)
                             {
-                                // Dictionary.Add throws if this Number is already recorded, so an
-                                // area's events must not be recorded twice.
-                                eventLines.Add(eventline.Number, eventline);
+                                // Assigning by key replaces any entry already recorded for this Number.
+                                eventLines[eventline.Number] = eventline;
                             }
                         }
                         curveChains.Add(reseveareacur);
@@ -95,9 +94,10 @@ public partial class 刀轨编缉FORNX12
                 if (selectdi == "接刀环切")//这是接刀环切    
                 {
                     loopAreaList.Remove(thearea);
-                    List<Curve> ressarea = new List<Curve>();
+                    // One list per lead; every list in curveChains with the same curves is removed.
                     foreach (LoopLea les in thearea.leas)
                     {
+                        List<Curve> ressarea = new List<Curve>();
                         foreach (EVENTLINE eventline in les.leaevens)
                         {
                             if (eventline.curve != null)
@@ -111,8 +111,8 @@ public partial class 刀轨编缉FORNX12
                                 eventLines.Remove(eventline.Number);
                             }
                         }
+                        curveChains.RemoveAll(c => c.SequenceEqual(ressarea));
                     }
-                    curveChains.Remove(ressarea);
                 }
             }
         }        
