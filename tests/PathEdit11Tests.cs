@@ -51,6 +51,19 @@ public class PathEdit11Tests
     }
 
     [Fact]
+    public void AlternatingLinksEveryPassWhenThePassesLeaveWithoutARetract()
+    {
+        string part = HostRun.CopySample("pathedit11.prt.xml");
+        XDocument doc = XDocument.Load(part);
+        doc.Descendants("motion").Where(m => (string)m.Attribute("type") == "Retract").Remove();
+        doc.Save(part);
+        HostRun.Run(part, "刀轨编缉FORNX11", "--save", "select:1804=CAV_ROUGH", "1842=2818", "select:2614=0,6,11,16,22,3,8,13,18,5,10,15,21,26", "1828=2842", "press:2690", "cancel");
+        string[] m = Motions(Operation(HostRun.Saved(part), "CAV_ROUGH"));
+        Assert.Contains("Traversal 0 8 2", m);
+        Assert.DoesNotContain("Rapid 0 8 50", m);
+    }
+
+    [Fact]
     public void ReorderingPutsTheNearestLoopCutNext()
     {
         XDocument part;
