@@ -96,6 +96,17 @@ public class PathEdit11Tests
     }
 
     [Fact]
+    public void SplittingLiftsACopyOfOneLeadThatEndsBelowTheSafeHeight()
+    {
+        string part = HostRun.CopySample("pathedit11.prt.xml");
+        XDocument doc = XDocument.Load(part);
+        doc.Descendants("motion").Where(m => (string)m.Attribute("type") == "Departure").Remove();
+        doc.Save(part);
+        HostRun.Run(part, "刀轨编缉FORNX11", "--save", "select:1804=CAV_ROUGH", "1828=2742", "2672=3", "1878=0", "press:2690", "cancel");
+        Assert.Equal("Departure 40 0 50", Motions(Operation(HostRun.Saved(part), "CAV_ROUGH_COPY")).Last());
+    }
+
+    [Fact]
     public void ApplyDeletesTheHelperCurvesAndReportsTheGouges()
     {
         XDocument part;
