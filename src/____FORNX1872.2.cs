@@ -2,6 +2,7 @@ using NXOpen;
 using NXOpen.BlockStyler;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 public partial class 刀轨编缉FORNX1872
 {
@@ -79,10 +80,9 @@ public partial class 刀轨编缉FORNX1872
                         ((DisplayableObject)ell.curve).RedisplayObject();
                     }
 
-                    // Dictionary.Add throws on a repeated Number, so ticking the same area twice
-                    // fails here, while loopAreaList and curveChains stay free of duplicate areas.
+                    // Keyed by Number, so ticking the same area again replaces its entries.
                     if (ell.linepoi != null)
-                        selectedEventLines.Add(ell.Number, ell);
+                        selectedEventLines[ell.Number] = ell;
 
 
                 }
@@ -117,10 +117,9 @@ public partial class 刀轨编缉FORNX1872
                 loopAreaList.Remove(LoopArea底面);
             }
 
-            List<Curve> curves2 = new List<Curve>();
-
             foreach (LoopLea ll1 in LoopArea底面.leas)
             {
+                List<Curve> curves2 = new List<Curve>();
                 foreach (EVENTLINE ell in ll1.leaevens)
                 {
                     if (ell.curve != null)
@@ -135,11 +134,9 @@ public partial class 刀轨编缉FORNX1872
 
 
                 }
+                // The chain of each LoopLea added on the select path is found by its curves.
+                curveChains.RemoveAll(c => c.SequenceEqual(curves2));
             }
-
-            // Removes by reference, and curves2 is a new list, so this matches no chain added on
-            // the select path; curveChains keeps its entries.
-            curveChains.Remove(curves2);
 
             return;
         }
