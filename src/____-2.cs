@@ -325,10 +325,9 @@ public partial class 刀轨编缉FORNX1872 {
                 {
                     CutList orderedCuts = new CutList();
                     // The scan looks for a start loop with the smallest X. limitY starts at
-                    // double.MinValue, so the Y test only passes for Y values below that, and
-                    // startIndex stays 0 unless it passes.
+                    // double.MaxValue, so the first loop with a new smallest X is always taken.
                     double minX = double.MaxValue;
-                    double limitY = double.MinValue;
+                    double limitY = double.MaxValue;
                     int startIndex = 0;
                     for (int i = 0; i < loopCuts.Count; i++)
                     {
