@@ -56,10 +56,11 @@ public partial class 刀轨编缉FORNX1872
         for (; ; )
         {
             CamPathToolpathEventType event_type = path.GetToolpathEventType(event1);
+            PathEvent previous = (PathEvent)event1.GetPrevious();
             if (event_type == CamPathToolpathEventType.Motion)
                 path.DeleteOneEvent(event1);
 
-            event1 = (PathEvent)event1.GetPrevious();
+            event1 = previous;
             // The count bounds the walk to the number of events present at the start.
             PathEVENT_count--;
             if (PathEVENT_count <= 0)
