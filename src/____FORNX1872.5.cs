@@ -426,10 +426,9 @@ public partial class 刀轨编缉FORNX1872 {
                     }
                     lastpoi = endpoi;
                 }
-                else {
+                else if (cutIndex >= 0) {
                     // Non-motion events are attached to the current segment so that leaevens keeps
-                    // every event in path order. This assumes a segment already exists, that is, a
-                    // motion preceded this event.
+                    // every event in path order. One before the first segment is not attached.
                     EVENTLINE eVENTLINE99 = new EVENTLINE() { pathevent = pei, linepoi = null, Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex], Number = line };
                     loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].leaevens.Add(eVENTLINE99);
                 }
@@ -455,7 +454,7 @@ public partial class 刀轨编缉FORNX1872 {
                 if (alleas[i].Cuts.Count > 0) {
                     leacount--;
                 }
-                if (leacount == 0)
+                if (leacount == 0 && alleas[i].Cuts.Count > 0)
                     break;
             }
         }
