@@ -623,10 +623,10 @@ public partial class 刀轨编缉FORNX1872
                 // motions leave it unchanged.
                 开始点 = gw;
             }
-            else
+            else if (cutIndex >= 0)
             {
                 // A non-motion event is attached to the current lea's event list but is not added
-                // to eventLines. It also needs a cut to exist already.
+                // to eventLines. One before the first cut is not attached.
                 EVENTLINE ls = new EVENTLINE { pathevent = eve, linepoi = null, Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex], Number = 数统 };
                 loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].leaevens.Add(ls);
             }
