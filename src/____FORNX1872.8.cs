@@ -20,9 +20,9 @@ public partial class 刀轨编缉FORNX1872
             {
                 Arcpoint arcpoint = (Arcpoint)item.linepoi;
                 double value = GetLen_PoiToPoi(arcpoint.starpoint, arcpoint.endpoint);
-                // When the chord between start and end is under 0.01, the move is drawn as a
-                // straight line instead of an arc.
-                if (Math.Abs(value) < 0.01)
+                // When the chord between start and end is under 0.01 and the sweep is under half
+                // a turn, the move is drawn as a straight line instead of an arc.
+                if (Math.Abs(value) < 0.01 && Math.Abs(arcpoint.date.endang - arcpoint.date.strang) < Math.PI)
                 {
                     Linepoint ki = new Linepoint();
                     ki.starpoint = arcpoint.starpoint;
@@ -134,7 +134,7 @@ public partial class 刀轨编缉FORNX1872
             {
                 Arcpoint arcpoint = (Arcpoint)item.linepoi;
                 double value = GetLen_PoiToPoi(arcpoint.starpoint, arcpoint.endpoint);
-                if (Math.Abs(value) < 0.01)
+                if (Math.Abs(value) < 0.01 && Math.Abs(arcpoint.date.endang - arcpoint.date.strang) < Math.PI)
                 {
                     Linepoint ki = new Linepoint();
                     ki.starpoint = arcpoint.starpoint;
