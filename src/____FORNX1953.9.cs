@@ -24,23 +24,20 @@ public partial class 刀轨编缉FORNX1953
         {
             int color = 1;
             DisplayableObject.ObjectFont font = DisplayableObject.ObjectFont.Solid;
-            List<Arc> tcurves = new List<Arc>();
+            List<DisplayableObject> tcurves = new List<DisplayableObject>();
             foreach (EVENTLINE line in arcs)
             {
                 Arcpoint nn = (Arcpoint)line.linepoi;
                 double len = GetLen_PoiToPoi(nn.starpoint, nn.endpoint);
                 // An arc whose start and end are under 0.01 apart and whose sweep is under half a
-                // turn is drawn as a line through Createline. It gets no move name, its curve is
-                // not recorded on the EVENTLINE, and it is not added to createdCurves.
+                // turn is drawn as a line, named, recorded and styled as the arcs are.
                 if (Math.Abs(len) < 0.01 && Math.Abs(nn.date.endang - nn.date.strang) < Math.PI)
                 {
-                    List<Linepoint> points = new List<刀轨编缉FORNX1953.Linepoint>();
-                    Linepoint newLinepoint = new Linepoint();
-                    newLinepoint.starpoint = nn.starpoint;
-                    newLinepoint.endpoint = nn.endpoint;
-                    points.Add(newLinepoint);
-                    Createline(points);
-
+                    Line line1 = workPart.Curves.CreateLine(nn.starpoint, nn.endpoint);
+                    line1.SetName(line.num.ToString());
+                    line.curve = line1;
+                    createdCurves.Add(line1);
+                    tcurves.Add(line1);
                 }
                 else
                 {
@@ -51,8 +48,7 @@ public partial class 刀轨编缉FORNX1953
                     tcurves.Add(arc);
                 }
             }
-            // The display is applied only to the real arcs. The lines built for short moves are
-            // already styled inside Createline.
+            // The display is applied to the arcs and to the lines built for short moves.
             if (tcurves.Count > 0)
             {
                 // This is the colour and font mapping shared by every curve builder here. Rapid,
@@ -157,13 +153,10 @@ public partial class 刀轨编缉FORNX1953
                 double len = GetLen_PoiToPoi(nn.starpoint, nn.endpoint);
                 if (Math.Abs(len) < 0.01 && Math.Abs(nn.date.endang - nn.date.strang) < Math.PI)
                 {
-                    List<Linepoint> points = new List<刀轨编缉FORNX1953.Linepoint>();
-                    Linepoint newLinepoint = new Linepoint();
-                    newLinepoint.starpoint = nn.starpoint;
-                    newLinepoint.endpoint = nn.endpoint;
-                    points.Add(newLinepoint);
-                    Createline(points);
-
+                    Line line1 = workPart.Curves.CreateLine(nn.starpoint, nn.endpoint);
+                    line1.SetName(line.num.ToString());
+                    line.curve = line1;
+                    createdCurves.Add(line1);
                 }
                 else
                 {
