@@ -88,18 +88,14 @@ public partial class 刀轨编缉FORNX1953
         {
             SetLeaStrMoveHei(nextlea, lea, Hight, mat4, ref edits, ref adds);//下一个lea
         }
-        int indexarea = lea.Area2.loopcut.areas.IndexOf(lea.Area2);//cut第n个area
-        bool anend = (indexarea == ((lea.Area2.loopcut.areas).Count - 1)) && lea == GetLastLea(lea.Area2);//判断lea所在area是不是cut的最后一个area
-        // The area end is moved only when this area is the last one in its cut and lea is the
-        // last lead of the area.
+        bool anend = lea == GetLastLea(lea.Area2);
+        // The area end is moved only when lea is the last lead of the area.
         if (anend)
         {
             lea.Area2.endpoi = reser;
         }
-        int indexcut = LoopCuts.IndexOf(lea.Area2.loopcut);
-        bool lastcut = (indexcut == LoopCuts.Count - 1) && lea == GetLastLea(lea.Area2.loopcut);
-        // The cut end is moved only when this cut is the last one in LoopCuts and lea is the last
-        // lead of the cut.
+        bool lastcut = lea == GetLastLea(lea.Area2.loopcut);
+        // The cut end is moved only when lea is the last lead of the cut.
         if (lastcut)
         {
             lea.Area2.loopcut.endpoi = reser;
