@@ -149,12 +149,12 @@ public partial class 刀轨编缉FORNX1872
         // The next segment's entry is linked to this raised end point, so the linking move between
         // them stays at Hight.
         SetLeaStrMoveHei(nextlea, lea, Hight, mat4, ref edits, ref adds);
-        // Only the last area, and the last loop cut, take this as their end point.
-        if (lea.area.loopcut.areas.IndexOf(lea.area) == lea.area.loopcut.areas.Count - 1)
+        // Only the area, and the loop cut, that this lea ends take this as their end point.
+        if (ReferenceEquals(GetLastLea(lea.area), lea))
         {
             lea.area.endpoi = ptleaend;
         }
-        if (loopCuts.IndexOf(lea.area.loopcut) == loopCuts.Count - 1)
+        if (ReferenceEquals(GetLastLea(lea.area.loopcut), lea))
         {
             lea.area.loopcut.endpoi = ptleaend;
         }
