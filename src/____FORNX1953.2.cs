@@ -138,12 +138,13 @@ public partial class 刀轨编缉FORNX1953
                 // This lea is passed as beforlea so that the next lea reads this endpoi instead of
                 // calling back into SetLeaEndMoveHei a second time.
                 SetLeaStrMoveHei(afterlea, lea, Hight, mat4, ref edits, ref adds);
-                // Only the last area and the last loop cut take this exit as their end point.
-                if (lea.Area2.loopcut.areas.IndexOf(lea.Area2) == lea.Area2.loopcut.areas.Count - 1)
+                // Only the area and the loop cut that this lea ends take this exit as their end
+                // point.
+                if (lea == GetLastLea(lea.Area2))
                 {
                     lea.Area2.endpoi = endpoi;
                 }
-                if (LoopCuts.IndexOf(lea.Area2.loopcut) == LoopCuts.Count - 1)
+                if (lea == GetLastLea(lea.Area2.loopcut))
                 {
                     lea.Area2.loopcut.endpoi = endpoi;
                 }
