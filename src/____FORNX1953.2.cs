@@ -229,8 +229,16 @@ public partial class 刀轨编缉FORNX1953
             else
             {
                 // When the entry is already at or above Hight, only the start point is relinked to
-                // the previous exit. Here beforlea must not be null. The move is still recorded as
-                // edited because its start point changed.
+                // the previous exit, looked up as above when beforlea is not given. The move is
+                // still recorded as edited because its start point changed.
+                if (beforlea == null)
+                {
+                    beforlea = GetBeforLea(lea);
+                    if (beforlea == lea)
+                    {
+                        return;
+                    }
+                }
                 firstMove.linepoi.starpoint = beforlea.endpoi;
                 if (!edits.ContainsKey(firstMove.Number))
                 {
