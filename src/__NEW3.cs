@@ -131,7 +131,7 @@ public partial class 刀轨编缉FORNX1872
                                     abovePoint.X = endPoint.X;
                                     abovePoint.Y = endPoint.Y;
                                     abovePoint.Z = LEAMOVEHEIGHT;
-                                    NXOpen.CAM.PathLinearMotion motion = sourcePath.GetLinearMotion(ev.pathevent);
+                                    NXOpen.CAM.PathLinearMotion motion = ev.linepoi.ShapeType == NXOpen.CAM.CamPathMotionShapeType.Linear ? sourcePath.GetLinearMotion(ev.pathevent) : (NXOpen.CAM.PathLinearMotion)NewLinearMotion(FOPERpath);
                                     // The entry move is redirected to the point above its end at
                                     // the safe height, transformed by mat4.
                                     motion.EndPoint = TransformPoint(abovePoint, mat4);
