@@ -312,6 +312,7 @@ public partial class 刀轨编缉FORNX1953
                 lea.endpoi = departureEnd;
                 lea.area.endpoi = departureEnd;
                 int key = eventLines.Aggregate((x, y) => x.Key > y.Key ? x : y).Key;
+                departure.num = key + 1;
                 eventLines.Add(key + 1, departure);
                 eventLines2.Add(key + 1, departure);
                 if (areaIndex < lea.area.loopcut.areas.Count - 1)
