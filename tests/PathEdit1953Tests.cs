@@ -27,6 +27,23 @@ public class PathEdit1953Tests
         Assert.Equal("45 -30 -5", (string)curves.Single(c => c.Name == "spline").Attribute("csys"));
     }
 
+    [Fact]
+    public void ApplyWithTheToggleDrawsAFullCircleCutAsACircleNamedByItsEvent()
+    {
+        string part = HostRun.CopySample("pathedit11.prt.xml");
+        XDocument doc = XDocument.Load(part);
+        // the arc cut ends where it starts (120 0 -5): a full circle about 120 20 -5
+        XElement arc = doc.Descendants("motion").Single(m => (string)m.Attribute("shape") == "Circular");
+        arc.SetAttributeValue("x", "120");
+        arc.SetAttributeValue("y", "0");
+        doc.Save(part);
+        HostRun.Run(part, "刀轨编缉FORNX1953", "--save", "select:1804=CAV_ROUGH", "830=1", "ok");
+        XElement circle = HostRun.Saved(part).Root.Element("curves").Elements().Single(c => (string)c.Attribute("name") == "23");
+        Assert.Equal("arc", circle.Name.LocalName);
+        Assert.Equal("120 20 -5", (string)circle.Attribute("center"));
+        Assert.Equal(2 * Math.PI, (double)circle.Attribute("end") - (double)circle.Attribute("start"), 9);
+    }
+
     static CoordinateSystem Csys(string origin, string matrix)
     {
         return new CartesianCoordinateSystem(new XElement("csys", new XAttribute("origin", origin), new XAttribute("matrix", matrix)));
