@@ -679,10 +679,11 @@ public partial class 刀轨编缉FORNX1980
 				}
 				lastPoint = point;
 			}
-			else
+			else if (cutIndex >= 0)
 			{
 				// Events that are not motions, such as tool changes or commands, go to the current
-				// pass's event list but never to eventLines, so eventLines keys have gaps.
+				// pass's event list but never to eventLines, so eventLines keys have gaps. Events
+				// that come before any motion has opened a pass are not attached.
 				EVENTLINE eventLine = new EVENTLINE
 				{
 					pathevent = pathEvent,
