@@ -105,10 +105,11 @@ public partial class 刀轨编缉FORNX1980
             int areakey = -1;
             Leastate leastate = Leastate.strreps;
             Point3d? strpoi = null;
-            // The second pass restarts from the first event. pathEvents is appended to, not
-            // cleared, so it keeps growing across calls.
+            // The second pass restarts from the first event. pathEvents is cleared first, so it
+            // holds only this path's events.
             pathevent = (PathEvent)GetFirstEvent4(path);
             evant = 0;
+            pathEvents.Clear();
             pathEvents.Add(pathevent);
 
             while (true)
