@@ -19,10 +19,7 @@ namespace BSPLINE
         {
             double rad = (Math.PI * ang) / 180.0;
             NXOpen.Matrix3x3 e = coor.Orientation.Element;
-            e.Yy *= Math.Cos(rad);
-            e.Yz *= Math.Sin(rad);
-            e.Zy *= -System.Math.Sin(rad);
-            e.Zz *= Math.Cos(rad);
+            coor.SetDirections(new NXOpen.Vector3d(e.Xx, e.Xy, e.Xz), new NXOpen.Vector3d(e.Yx * Math.Cos(rad) + e.Zx * Math.Sin(rad), e.Yy * Math.Cos(rad) + e.Zy * Math.Sin(rad), e.Yz * Math.Cos(rad) + e.Zz * Math.Sin(rad)));
             return coor;
         }
 
