@@ -18,10 +18,7 @@ namespace BSPLINE
 		public static CoordinateSystem CysRotateByX(CoordinateSystem coor, double ang)
 		{
 			Matrix3x3 element = coor.Orientation.Element;
-			element.Zy = element.Zy * -Math.Sin(Math.PI * ang / 180.0);
-			element.Yy = element.Yy * Math.Cos(Math.PI * ang / 180.0);
-			element.Zz = element.Zz * Math.Cos(Math.PI * ang / 180.0);
-			element.Yz = element.Yz * Math.Sin(Math.PI * ang / 180.0);
+			coor.SetDirections(new Vector3d(element.Xx, element.Xy, element.Xz), new Vector3d(element.Yx * Math.Cos(Math.PI * ang / 180.0) + element.Zx * Math.Sin(Math.PI * ang / 180.0), element.Yy * Math.Cos(Math.PI * ang / 180.0) + element.Zy * Math.Sin(Math.PI * ang / 180.0), element.Yz * Math.Cos(Math.PI * ang / 180.0) + element.Zz * Math.Sin(Math.PI * ang / 180.0)));
 			return coor;
 		}
 
