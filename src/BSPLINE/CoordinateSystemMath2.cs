@@ -22,10 +22,7 @@ namespace BSPLINE{
 			global::NXOpen.CoordinateSystem a_newCoor;
 			global::NXOpen.Matrix3x3 element;
 			element=GetMatrixElement(GetOrientation(coor));
-			element.Yy*=CosineOf(3.1415926535897931*ang/180.0);
-			element.Yz*=SineOf(3.1415926535897931*ang/180.0);
-			element.Zy*=-Math.Sin(3.1415926535897931*ang/180.0);
-			element.Zz*=CosineOf(3.1415926535897931*ang/180.0);
+			coor.SetDirections(new global::NXOpen.Vector3d(element.Xx,element.Xy,element.Xz),new global::NXOpen.Vector3d(element.Yx*CosineOf(3.1415926535897931*ang/180.0)+element.Zx*SineOf(3.1415926535897931*ang/180.0),element.Yy*CosineOf(3.1415926535897931*ang/180.0)+element.Zy*SineOf(3.1415926535897931*ang/180.0),element.Yz*CosineOf(3.1415926535897931*ang/180.0)+element.Zz*SineOf(3.1415926535897931*ang/180.0)));
 			a_newCoor=coor;
 			return a_newCoor;
 		}
