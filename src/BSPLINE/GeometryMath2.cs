@@ -112,11 +112,9 @@ namespace BSPLINE
         /// </summary>
         public static Point4d Poi4ScaleNu(Point4d poi4, Point4d Q, Point4d U, double s) { U = Poi4Standard(U); double a = GetPoi4Mult(Q, U), c = s - 1; Matrix4x4 mm = new Matrix4x4 { Rxx = c * U.X * U.X + 1, Rxy = c * U.X * U.Y, Rxz = c * U.X * U.Z, Ryx = c * U.Y * U.X, Ryy = c * U.Y * U.Y + 1, Ryz = c * U.Y * U.Z, Rzx = c * U.Z * U.X, Rzy = c * U.Z * U.Y, Rzz = c * U.Z * U.Z + 1, Xt = 0, Yt = 0, Zt = 0, Sx = -c * a * U.X, Sy = -c * a * U.Y, Sz = -c * a * U.Z, Ss = 1 }; Matrix4x4 mm1 = mm; Point4d poi1 = Poi4MultMat4(poi4, mm1); return poi1; }
         /// <summary>
-        /// Reflects in the plane through Q spanned by Z and X, with normal Z×X. That normal has
-        /// unit length only if Z and X are perpendicular, since both are normalized but not made
-        /// orthogonal.
+        /// Reflects in the plane through Q spanned by Z and X, with normal Z×X, normalized.
         /// </summary>
-        public static Point4d Poi4MirrorByZd(Point4d poi4, Point4d Q, Point4d Z, Point4d X) { X = Poi4Standard(X); Z = Poi4Standard(Z); Point4d poi1 = Poi4CrossProduct(Z, X); double s = 2, c = GetPoi4Mult(Q, poi1); Matrix4x4 mm = new Matrix4x4 { Rxx = -s * poi1.X * poi1.X + 1, Rxy = -s * poi1.X * poi1.Y, Rxz = -s * poi1.X * poi1.Z, Ryx = -s * poi1.Y * poi1.X, Ryy = -s * poi1.Y * poi1.Y + 1, Ryz = -s * poi1.Y * poi1.Z, Rzx = -s * poi1.Z * poi1.X, Rzy = -s * poi1.Z * poi1.Y, Rzz = -s * poi1.Z * poi1.Z + 1, Xt = 0, Yt = 0, Zt = 0, Sx = s * c * poi1.X, Sy = s * c * poi1.Y, Sz = s * c * poi1.Z, Ss = 1 }; Matrix4x4 mm1 = mm; Point4d poi3 = Poi4MultMat4(poi4, mm1); return poi3; }
+        public static Point4d Poi4MirrorByZd(Point4d poi4, Point4d Q, Point4d Z, Point4d X) { X = Poi4Standard(X); Z = Poi4Standard(Z); Point4d poi1 = Poi4Standard(Poi4CrossProduct(Z, X)); double s = 2, c = GetPoi4Mult(Q, poi1); Matrix4x4 mm = new Matrix4x4 { Rxx = -s * poi1.X * poi1.X + 1, Rxy = -s * poi1.X * poi1.Y, Rxz = -s * poi1.X * poi1.Z, Ryx = -s * poi1.Y * poi1.X, Ryy = -s * poi1.Y * poi1.Y + 1, Ryz = -s * poi1.Y * poi1.Z, Rzx = -s * poi1.Z * poi1.X, Rzy = -s * poi1.Z * poi1.Y, Rzz = -s * poi1.Z * poi1.Z + 1, Xt = 0, Yt = 0, Zt = 0, Sx = s * c * poi1.X, Sy = s * c * poi1.Y, Sz = s * c * poi1.Z, Ss = 1 }; Matrix4x4 mm1 = mm; Point4d poi3 = Poi4MultMat4(poi4, mm1); return poi3; }
         /// <summary>
         /// Shear by ang degrees: points move along K by tan(ang) times their signed distance
         /// (P-Q)·U. At 90 degrees tan is huge rather than infinite. K is not normalized, so its
