@@ -715,10 +715,8 @@ namespace BSPLINE
         }
 
         /// <summary>
-        /// Reflects in the plane through Q whose normal is Z × X, both normalized first. The normal
-        /// is unit only when Z and X are perpendicular; otherwise the matrix is not a pure
-        /// reflection. Parallel Z and X give a zero normal and the point comes back unchanged. With
-        /// normal (0,0,1) and Q = (0,0,1), (0,0,3) maps to (0,0,−1).
+        /// Reflects in the plane through Q whose normal is Z × X, both normalized first, and the
+        /// normal normalized too. With normal (0,0,1) and Q = (0,0,1), (0,0,3) maps to (0,0,−1).
         /// </summary>
         public static Point4d Poi4MirrorByZd(Point4d poi4, Point4d Q, Point4d Z, Point4d X)
         {
@@ -729,7 +727,7 @@ namespace BSPLINE
             Point4d result;
             Z = Poi4Standard(Z);
             X = Poi4Standard(X);
-            point4d = CrossPoi4(Z, X);
+            point4d = Poi4Standard(CrossPoi4(Z, X));
             num = 2.0;
             num2 = GetPoi4Mult(Q, point4d);
             matrix4x.Rxx = (0.0 - num) * point4d.X * point4d.X + 1.0;
