@@ -667,8 +667,7 @@ namespace BSPLINE
 
         /// <summary>
         /// Reflects the point in the plane through Q whose normal is Z×X. The formula P' = P −
-        /// 2((P−Q)·a) a needs a to be unit length. Normalising Z and X gives that only when Z and X
-        /// are perpendicular.
+        /// 2((P−Q)·a) a needs a to be unit length, so Z×X is normalised.
         /// </summary>
         public static Point4d Poi4MirrorByZd(Point4d poi4, Point4d Q, Point4d Z, Point4d X)
         {
@@ -681,7 +680,7 @@ namespace BSPLINE
 
             Z = Poi4Standard(Z);
             X = Poi4Standard(X);
-            a = Poi4CrossProduct(Z, X);
+            a = Poi4Standard(Poi4CrossProduct(Z, X));
             b = 2;
             c = GetPoi4Mult(Q, a);
             mat.Rxx = -b * a.X * a.X + 1;
