@@ -453,14 +453,13 @@ namespace BSPLINE
 
 		/// <summary>
 		/// Mirrors in the plane through Q whose normal is Z × X after both are normalised. The
-		/// normal has unit length only when Z and X are perpendicular. If they are not, the matrix
-		/// is no true reflection.
+		/// normal is normalised too.
 		/// </summary>
 		public static Point4d Poi4MirrorByZd(Point4d poi4, Point4d Q, Point4d Z, Point4d X)
 		{
 			Z = Poi4Standard(Z);
 			X = Poi4Standard(X);
-			Point4d normal = Poi4CrossProduct(Z, X);
+			Point4d normal = Poi4Standard(Poi4CrossProduct(Z, X));
 			double num2 = 2.0;
 			double num = GetPoi4Mult(Q, normal);
 			Matrix4x4 matrix4x = default(Matrix4x4);
