@@ -132,6 +132,7 @@ public class PathEdit1872Tests
         Assert.Equal(CamPathMotionType.Departure, m.MotionType);
         Assert.Equal(50, m.EndPoint.Z);
         Assert.Equal(50, approach.linepoi.endpoint.Z);
+        Assert.Equal(2, approach.linepoi.starpoint.Z);
         Assert.Equal(31, path.NumberOfToolpathEvents);
     }
 

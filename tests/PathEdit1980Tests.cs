@@ -74,6 +74,8 @@ public class PathEdit1980Tests
         Assert.Equal("5 0 0", S(at[0]));
         // the second segment starts above the first and runs away from it
         Assert.Equal(0, 刀轨编缉FORNX1980.FindIntersection3D(new Point3d(0, 0, 0), new Point3d(10, 0, 0), new Point3d(5, 1, 0), new Point3d(5, 5, 0), out at));
+        // a short second segment that stops 4 before the first
+        Assert.Equal(0, 刀轨编缉FORNX1980.FindIntersection3D(new Point3d(0, 0, 0), new Point3d(10, 0, 0), new Point3d(5, -8, 0), new Point3d(5, -4, 0), out at));
         // collinear: the overlap's two ends
         Assert.Equal(2, 刀轨编缉FORNX1980.FindIntersection3D(new Point3d(0, 0, 0), new Point3d(10, 0, 0), new Point3d(5, 0, 0), new Point3d(20, 0, 0), out at));
         Assert.Equal(new[] { "5 0 0", "10 0 0" }, at.Select(S));
