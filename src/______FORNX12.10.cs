@@ -72,6 +72,8 @@ public partial class 后处理程式单FORNX12
             // zfc is both the default shown and the value read back, so 6.0 stays if the user
             // accepts it unchanged.
             UfSession.Ui.GetInputDoubles("文字高度", zts, 1, zfc, out var jg);
+            if (jg == UFConstants.UF_UI_BACK || jg == UFConstants.UF_UI_CANCEL)
+                return;
 
             // Only the first entry of seeldic is written; if seeldic is empty, ElementAt throws.
             var firstGroup = seeldic.ElementAt(0);
