@@ -75,7 +75,9 @@ public partial class 后处理程式单FORNX12
             if (jg == UFConstants.UF_UI_BACK || jg == UFConstants.UF_UI_CANCEL)
                 return;
 
-            // Only the first entry of seeldic is written; if seeldic is empty, ElementAt throws.
+            // Only the first entry of seeldic is written; nothing is written if seeldic is empty.
+            if (seeldic.Count == 0)
+                return;
             var firstGroup = seeldic.ElementAt(0);
             Text2D(firstGroup.Value, sspoin, zfc[0], getStarpoint[2]);
         }
