@@ -50,10 +50,9 @@ public partial class 后处理程式单FORNX12
             }
 
             string[] files;
-            // AllDirectories returns files from every nested level. Each one is flattened into the
-            // single folder tarPath\spath below, so files with the same name in different
-            // subfolders overwrite each other, and the last one copied wins.
-            files = Directory.GetFiles(srcPath, pattern, SearchOption.AllDirectories);
+            // TopDirectoryOnly returns files from this level only. Each one is copied into
+            // tarPath\spath below; subfolders are handled by the recursion.
+            files = Directory.GetFiles(srcPath, pattern, SearchOption.TopDirectoryOnly);
 
             foreach (string i in files)
             {
@@ -70,9 +69,8 @@ public partial class 后处理程式单FORNX12
             foreach (DirectoryInfo info in array)
             {
                 // The recursion target is tarPath\spath. The recursive call then appends the
-                // subfolder's own name, so a subfolder sub lands at tarPath\spath\sub. Its files
-                // were already copied flat by the AllDirectories search above, so each nested file
-                // is written more than once.
+                // subfolder's own name, so a subfolder sub lands at tarPath\spath\sub, and its
+                // files are copied there once.
                 CopyFolder(srcPath + '\\' + info.Name, tarPath + '\\' + spath, pattern);
             }
         }
