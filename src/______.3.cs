@@ -221,6 +221,7 @@ public partial class 后处理程式单FORNX12
                     // and a feed of 100, the time is 30/100 + 30/5*0.02 = 0.42.
                     double peckTime = featureLength / (stepover == 0 ? 1 : stepover) * 0.02;
                     time = time + (featureLength / feedvalue + peckTime);
+                    ps = 0;
                     cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
                     GetDrillFeatureZz(holeBuilder, out Vector3d[] holeDirs, out feanum);
                     // A declined axis confirmation destroys the builder before returning false, so
@@ -257,6 +258,7 @@ public partial class 后处理程式单FORNX12
                     feedvalue = threadBuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = threadBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     GetDrillFeatureZz(threadBuilder, out Vector3d[] threadDirs, out feanum);
+                    ps = 0;
                     cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
                     if (!ConfirmToolAxes(threadDirs, ZLb, ref confirmCount, oper.Name))
                     {
@@ -269,6 +271,7 @@ public partial class 后处理程式单FORNX12
                 {
                     CAMObject[] feedObjects = new CAMObject[1];
                     feedObjects[0] = oper;
+                    ps = 0;
                     cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
                     ObjectsFeedsBuilder objectsFeedsBuilder = CamSetup.CreateFeedsBuilder(feedObjects);
                     feedvalue = objectsFeedsBuilder.FeedsBuilder.FeedCutBuilder.Value;
