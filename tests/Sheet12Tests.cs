@@ -127,6 +127,14 @@ public class Sheet12Tests
     }
 
     [Fact]
+    public void CancelAtTheTextHeightDrawsNo2DProcessTable()
+    {
+        string part = HostRun.CopySample("sheet12.prt.xml");
+        Run(part, "--save", "select:selectedNCgroup=O1001", "press:NCGROUPPOSTBtDA", "point:10,20,0", "answer:2", "cancel");
+        Assert.DoesNotContain(HostRun.Saved(part).Descendants("note"), n => n.Attribute("origin") != null);
+    }
+
+    [Fact]
     public void ShowsTheJobInfoDialogThenFindsNoStyleForTheSetupSheet()
     {
         string part = HostRun.CopySample("sheet12.prt.xml");
