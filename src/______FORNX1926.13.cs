@@ -67,6 +67,8 @@ public void Sheel2D()
     double[] Mtdata = { 6 };
     int n = 0;
     UfSession.Ui.GetInputDoubles(StringTable.cCl7oumwfb(10006), new string[] { StringTable.cCl7oumwfb(10000) }, 1, Mtdata, out n);
+    if (n == UFConstants.UF_UI_BACK || n == UFConstants.UF_UI_CANCEL)
+        return;
 
     // Only the first geometry entry's groups are printed; nothing is printed if seeldic is empty.
     if (seeldic.Count == 0)
