@@ -388,9 +388,9 @@ public class PRINTPDF
             {
                 Directory.CreateDirectory(tarPath + @"\" + folderName);
             }
-            // Files are gathered with AllDirectories but copied flat into one folder. The
-            // recursion below then copies the subfolders a second time under tarPath\subdir.
-            fileList = Directory.GetFiles(srcPath, pattern, SearchOption.AllDirectories);
+            // Files are gathered from this folder only; the recursion below copies the
+            // subfolders.
+            fileList = Directory.GetFiles(srcPath, pattern, SearchOption.TopDirectoryOnly);
 
             foreach (string file in fileList)
             {
@@ -403,9 +403,9 @@ public class PRINTPDF
             System.IO.DirectoryInfo srcDir = new System.IO.DirectoryInfo(srcPath);
             foreach (System.IO.DirectoryInfo subdir in srcDir.GetDirectories())
             {
-                // Subfolders go to tarPath\subdir, not tarPath\folderName\subdir, so the nesting
-                // differs from the files copied above.
-                CopyFolder(srcPath + @"\" + subdir.Name, tarPath + @"\" + subdir.Name, pattern);
+                // Subfolders go to tarPath\folderName\subdir, inside the copied folder, as the
+                // files copied above.
+                CopyFolder(srcPath + @"\" + subdir.Name, tarPath + @"\" + folderName, pattern);
             }
         }
     }
