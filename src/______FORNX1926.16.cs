@@ -230,18 +230,17 @@ public partial class 后处理程式单FORNX1926
                   {
                     return 1;
                   }
-                  // This adds the whole subgroup length on every iteration, not 1. For example, 3
-                  // operations add 9 to countedOpers, so the completeness check further down
-                  // cannot fail in this mode.
-                  countedOpers += opers.Length;
+                  // This adds 1 on every iteration, so each operation is counted once for the
+                  // completeness check further down.
+                  countedOpers += oneOper.Length;
                   OrientGroup ij = default(OrientGroup);
                   if (d == 0)
                   {
                     ij.group = subGroup;
                   }
-                  // Each row stores the full opers array, while speed, feed and the other values
-                  // come from the single operation checked in this iteration.
-                  ij.opers = opers;
+                  // Each row stores only the single operation checked in this iteration, from
+                  // which speed, feed and the other values also come.
+                  ij.opers = oneOper;
                   ij.speed = speed;
                   ij.feed = feed;
                   ij.minz = minz;
@@ -701,14 +700,14 @@ public partial class 后处理程式单FORNX1926
                   {
                     return 1;
                   }
-                  // As above, this adds the whole subgroup length on each per-operation iteration.
-                  countedOpers += opers.Length;
+                  // As above, this adds 1 on each per-operation iteration.
+                  countedOpers += oneOper.Length;
                   OrientGroup pk = default(OrientGroup);
                   if (d == 0)
                   {
                     pk.group = subGroup;
                   }
-                  pk.opers = opers;
+                  pk.opers = oneOper;
                   pk.speed = speed;
                   pk.feed = feed;
                   pk.minz = minz;
