@@ -52,6 +52,8 @@ public partial class 后处理程式单FORNX1953
         string[] Dlgstr = { "输入文字大小" };
         int nitems = 0;
         ufSession.Ui.GetInputDoubles("作业程式文字高度", Dlgstr, 1, size2, out nitems);
+        if (nitems == UFConstants.UF_UI_BACK || nitems == UFConstants.UF_UI_CANCEL)
+            return;
         var group = seeldic.ElementAt(0);
         Text2D(group.Value, screen_pos, size2[0], endtran3[2]);
         return;
