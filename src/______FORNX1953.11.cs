@@ -96,7 +96,7 @@ public partial class 后处理程式单FORNX1953
             }
             // The end-marker line is not written to the body. It stays in temp and becomes the
             // first tail line.
-            if (Regex.IsMatch(temp, endnc))
+            if (Regex.IsMatch(Regex.Replace(temp, (string)GetString(9118), (string)GetString(5654)), endnc))
             {
                 break;
             }
@@ -143,7 +143,7 @@ public partial class 后处理程式单FORNX1953
             tailStream.Write(bytes, 0, bytes.Length);
 
             temp = sr.ReadLine();
-            if (temp != null && Regex.IsMatch(temp, endnc))
+            if (temp != null && Regex.IsMatch(Regex.Replace(temp, (string)GetString(9118), (string)GetString(5654)), endnc))
             {
                 nxUi.NXMessageBox.Show((string)GetString(9156), NXMessageBox.DialogType.Error, (string)GetString(9386));
                 headerStream.Close();
