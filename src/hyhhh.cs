@@ -16,11 +16,10 @@ public partial class 后处理程式单FORNX1953
     /// <summary>
     /// If srcPath is a file, it is copied straight into tarPath, and tarPath is created first if
     /// needed. If srcPath is a directory, a folder with the same last name is made under tarPath.
-    /// Every file matching pattern anywhere below srcPath is copied flat into that folder. Then
-    /// each direct subfolder is handled again against tarPath plus its own name. For example,
-    /// "D:\a" with child "b" and tarPath "E:\t" copies all files under a into "E:\t\a", then
-    /// recurses with "D:\a\b" and "E:\t\b". If the path is neither a file nor a directory, nothing
-    /// happens.
+    /// Every file matching pattern directly in srcPath is copied into that folder. Then each
+    /// direct subfolder is handled again against that folder. For example, "D:\a" with child "b"
+    /// and tarPath "E:\t" copies the files of a into "E:\t\a", then recurses with "D:\a\b" and
+    /// "E:\t\a". If the path is neither a file nor a directory, nothing happens.
     /// </summary>
     public void CopyFolder(string srcPath, string tarPath, string pattern)
     {
@@ -53,9 +52,9 @@ public partial class 后处理程式单FORNX1953
 		{
             Directory.CreateDirectory(tarPath + "\\" + text);
 		}
-		// SearchOption.AllDirectories plus keeping only the file name puts nested files side by
-		// side. Files with the same name overwrite each other, and the last one enumerated wins.
-		string[] array = Directory.GetFiles(srcPath, pattern, SearchOption.AllDirectories);
+		// SearchOption.TopDirectoryOnly takes the files of this level only; nested levels are
+		// handled by the recursive pass below.
+		string[] array = Directory.GetFiles(srcPath, pattern, SearchOption.TopDirectoryOnly);
 		string[] array2 = array;
 		for (int i = 0; i < array2.Length; i++)
 		{
@@ -74,7 +73,7 @@ public partial class 后处理程式单FORNX1953
 			// Subfolders are rebuilt from srcPath and the entry name, not taken from the
 			// DirectoryInfo path. This keeps the same separator style that the name cutting above
 			// relies on.
-			CopyFolder(srcPath + "\\" + directoryInfo2.Name, tarPath + "\\" + directoryInfo2.Name, pattern);
+			CopyFolder(srcPath + "\\" + directoryInfo2.Name, tarPath + "\\" + text, pattern);
 			j++;
 		}
     }
