@@ -37,7 +37,7 @@ public partial class 工件摆正FORNX1953
                     {
                         foreach (Component child in root.GetChildren())
                         {
-                            string title = (string)GetUserAttributeString(child, Resources2.StringTable.cCl7oumwfb(5574), NXObject.AttributeType.String, 0);
+                            string title = child.HasUserAttribute(Resources2.StringTable.cCl7oumwfb(5574), NXObject.AttributeType.String, -1) ? (string)GetUserAttributeString(child, Resources2.StringTable.cCl7oumwfb(5574), NXObject.AttributeType.String, 0) : null;
                             if (title == body.Name)
                             {
                                 Tag prototypeTag = UfSession.Assem.AskPrototypeOfOcc(child.Tag);
