@@ -539,10 +539,12 @@ public class 改刀号FORNX1953
         int errorCode = 0;
         try
         {
-            // A selection change keeps earlier numbers, while the mode and toggle changes clear
-            // them and restart the counter.
+            // A selection change, like the mode and toggle changes, clears the numbers and
+            // restarts the counter, so only tools of the current selection are listed.
             if (block == selectProgram)
             {
+                currentNumber = startNumberBlock.Value;
+                tools.Clear();
                 FruseToolList();
             }
             else if (block == this.modeEnum)
@@ -627,8 +629,7 @@ public class 改刀号FORNX1953
         
     /// <summary>
     /// Rebuilds the displayed list from the first selected group. The tools dictionary is not
-    /// cleared here, so a tool already numbered keeps its number when the selection changes. Only
-    /// the mode, plan-file and toggle callbacks reset it.
+    /// cleared here; the selection, mode, plan-file and toggle callbacks reset it.
     /// </summary>
     public void FruseToolList()
     {
