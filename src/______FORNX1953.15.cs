@@ -45,7 +45,7 @@ public partial class 后处理程式单FORNX1953
 				// Even on failure the key is stored with an empty list, so the dictionary holds an
 				// entry whose list has no groups.
 				seeldic.Add(workset, confitems);
-				return 0;
+				return 1;
 			}
 			if (subgroups.Length != 0)
 			{
