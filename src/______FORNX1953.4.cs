@@ -181,7 +181,7 @@ public partial class 后处理程式单FORNX1953
                 {
                     textType = 3;
                     orig = new Point3d(num + 2.0, reow, 0.0);
-                    num += (double)keyValuePair.Value * scan - 2.0;
+                    num += (double)keyValuePair.Value * scan;
                 }
                 else if (after)
                 {
