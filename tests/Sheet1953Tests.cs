@@ -86,6 +86,14 @@ public class Sheet1953Tests
     }
 
     [Fact]
+    public void CancelAtTheTextHeightDrawsNoProcessTable()
+    {
+        string dir = Copy();
+        Run(dir, "--nodes", "P1", "press:刷新", "point:0,0,0", "answer:2", "cancel");
+        Assert.DoesNotContain("text=\"P1\"", Saved(dir));
+    }
+
+    [Fact]
     public void JobInfoDialogThenSetupSheetFromTheTemplateEndsAtTheHiddenTableHeight()
     {
         string dir = Copy();
