@@ -99,7 +99,7 @@ public partial class 后处理程式单FORNX1872
                 endFs.Write(endBytes, 0, endBytes.Length);
                 line = reader.ReadLine();
                 // A second endnc match inside the ending aborts the whole join.
-                if (line != null && Regex.IsMatch(line, endnc))
+                if (line != null && Regex.IsMatch(Regex.Replace(line, (string)GetResourceString(9118), (string)GetResourceString(5654)), endnc))
                 {
                     nxUi.NXMessageBox.Show((string)GetResourceString(9592), NXMessageBox.DialogType.Error, (string)GetResourceString(9386));
                     CloseAll(reader, startFs, middleFs, endFs, sw);
