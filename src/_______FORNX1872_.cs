@@ -145,7 +145,7 @@ public partial class 后处理程式单FORNX1872
             lineText = sr.ReadLine();
             // A second end-marker line after the first one is rejected, so the body boundary
             // cannot be ambiguous.
-            if (lineText != null && Regex.IsMatch(lineText, endnc))
+            if (lineText != null && Regex.IsMatch(Regex.Replace(lineText, StringTable.GetString(9118), (string)GetResourceString(5654)), endnc))
             {
                 nxUi.NXMessageBox.Show(StringTable.GetString(9156), NXMessageBox.DialogType.Error, (string)GetResourceString(9386));
                 fsHead.Close();
