@@ -145,7 +145,7 @@ public partial class 后处理程式单FORNX1980
             footerStream.Write(bytes, 0, bytes.Length);
             line = (string)ReadLineFromReader(reader);
             // A second end marker after the first aborts, since the block would be ambiguous.
-            if (line != null && IsPatternMatch(line, endnc))
+            if (line != null && IsPatternMatch(ReplacePattern(line, DecodeString(9118), DecodeString(5654)), endnc))
             {
                 ((NXMessageBox)GetNxMessageBox(userInterface)).Show((string)DecodeString(9156), NXMessageBox.DialogType.Error, (string)DecodeString(9386));
                 CloseStream(headerStream);
