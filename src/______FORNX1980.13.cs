@@ -117,7 +117,7 @@ public partial class 后处理程式单FORNX1980
                 }
                 // A second end marker after the tail has started is treated as malformed input, so
                 // the merge is aborted.
-                if (Regex.IsMatch(程式内容, endnc))
+                if (Regex.IsMatch(Regex.Replace(程式内容, StringTable.cCl7oumwfb(9118), (string)DecodeString(5654)), endnc))
                 {
                     ShowMessageBox(GetNxMessageBox(userInterface), DecodeString(9592), NXMessageBox.DialogType.Error, DecodeString(9386));
                     CloseAll(sr, headFile, bodyFile, tailFile, sw);
