@@ -60,6 +60,8 @@ double[] YdirInG = VECDou(inredY);
         // The value entered here is the text size. 6.0 is the default, and at 6 the column-width
         // scale factor in Text2D is exactly 1.
         ufSession.Ui.GetInputDoubles((string)DecodeString(10006), items, 1, item2, out response2);
+        if (response2 == UFConstants.UF_UI_BACK || response2 == UFConstants.UF_UI_CANCEL)
+            return;
         // Only the first entry of seeldic is written. ElementAt(0) throws if seeldic is empty.
         Text2D(seeldic.ElementAt(0).Value, screen_pos, item2[0], zpoint[2]);
     }
