@@ -62,7 +62,9 @@ double[] YdirInG = VECDou(inredY);
         ufSession.Ui.GetInputDoubles((string)DecodeString(10006), items, 1, item2, out response2);
         if (response2 == UFConstants.UF_UI_BACK || response2 == UFConstants.UF_UI_CANCEL)
             return;
-        // Only the first entry of seeldic is written. ElementAt(0) throws if seeldic is empty.
+        // Only the first entry of seeldic is written; nothing is written if seeldic is empty.
+        if (seeldic.Count == 0)
+            return;
         Text2D(seeldic.ElementAt(0).Value, screen_pos, item2[0], zpoint[2]);
     }
 
