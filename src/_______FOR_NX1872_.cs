@@ -122,6 +122,8 @@ public partial class 后处理程式单FORNX1872
         // The entered value replaces the default 6 in size[0]; the table is scaled relative to 6,
         // so 6 gives scale factor 1.
         ufSession.Ui.GetInputDoubles("Введите размер текста", sizemenu, 1, size, out sizeresp);
+        if (sizeresp == UFConstants.UF_UI_BACK || sizeresp == UFConstants.UF_UI_CANCEL)
+            return;
 
         Text2D(ghseelgroups, p, size[0], endpoint[2]);
 
