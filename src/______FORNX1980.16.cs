@@ -57,7 +57,7 @@ public partial class 后处理程式单FORNX1980
                 // Even on failure the orientation maps to an empty list, so callers find the key
                 // but no groups.
                 seeldic.Add(mc, rtn);
-                return returns;
+                return 1;
             }
 
             double pspeed;
