@@ -198,8 +198,8 @@ public partial class 后处理程式单FORNX1980 {
 					// this infinite.
 					double dwell = holeLength / (stepover == 0 ? 1 : stepover) * 0.02;
 					time = time + (holeLength / feedvalue + dwell);
-					// ps is still the value left by an earlier operation (0 on the first one),
-					// because hole operations do not read stock.
+					// Hole operations do not read stock, so their ps is 0.
+					ps = 0;
 					cujin = ResolveCujin(y.Name, operType, ps);
 
 					Vector3d[] directions;
@@ -236,6 +236,7 @@ public partial class 后处理程式单FORNX1980 {
 					speedvalue = GetInheritableDoubleValue(GetSpindleRpmBuilder(GetHoleFeedsBuilder(threadBuilder)));
 					Vector3d[] directions;
 					GetDrillFeatureZz(threadBuilder, out directions, out feanum);
+					ps = 0;
 					cujin = ResolveCujin(y.Name, operType, ps);
 
 					if (!ConfirmDirections(directions, mcsZ, oper.Name)) {
@@ -246,6 +247,7 @@ public partial class 后处理程式单FORNX1980 {
 				} else if (operType == 800) {
 					CAMObject[] feedObjects = new CAMObject[1];
 					feedObjects[0] = oper;
+					ps = 0;
 					cujin = ResolveCujin(y.Name, operType, ps);
 					ObjectsFeedsBuilder objectsFeeds = (ObjectsFeedsBuilder)CreateFeedsBuilderForObjects(CamSetup, feedObjects);
 					feedvalue = GetInheritableFeedValue(((FeedsBuilder)GetObjectsFeedsBuilder(objectsFeeds)).FeedCutBuilder);
