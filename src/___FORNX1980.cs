@@ -533,6 +533,10 @@ public class 改刀号FORNX1980
         {
             if (block == select0)
             {
+                // Changing the selection clears the list and restarts the counter, so only tools
+                // of the current selection are listed.
+                Maxtoolnumber = Present_Line.Value;
+                tooltohave.Clear();
                 FruseToolList();
             }
             else if (block == ifleed0)
@@ -643,9 +647,6 @@ public class 改刀号FORNX1980
             // Returns 0 when the plan has no line for this tool name, and that 0 is kept as the
             // tool's number unless the running count below replaces it.
             Get_Toolnumber(savefilename, (string)t.Name, out intBuf);
-            // tooltohave is only cleared when the mode, file or toggle changes, so on a new
-            // selection, tools already listed keep their earlier numbers instead of being added
-            // again.
             if (tooltohave.ContainsKey(t))
             {
                 continue;
