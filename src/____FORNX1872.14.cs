@@ -53,7 +53,7 @@ public partial class 工件摆正FORNX1872
                             // searched.
                             foreach (Component child in rootComponent.GetChildren())
                             {
-                                string bodyName = child.GetUserAttributeAsString(Resources2.StringTable.cCl7oumwfb(5574), NXObject.AttributeType.String, 0);
+                                string bodyName = child.HasUserAttribute(Resources2.StringTable.cCl7oumwfb(5574), NXObject.AttributeType.String, -1) ? child.GetUserAttributeAsString(Resources2.StringTable.cCl7oumwfb(5574), NXObject.AttributeType.String, 0) : null;
                                 if (bodyName == body.Name)
                                 {
                                     Tag prototypeTag = ufSession.Assem.AskPrototypeOfOcc(child.Tag);
