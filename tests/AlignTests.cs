@@ -72,6 +72,7 @@ public class AlignTests
     [Theory]
     [InlineData("工件摆正FORNX11", "faceCollector1")]
     [InlineData("工件摆正FORNX12", "Face_1")]
+    [InlineData("工件摆正FORNX1872", "5338")]
     public void InAnAssemblyWhoseComponentHasNoNameAttributeThePickedBodyIsSquaredAsItIs(string tool, string faceBlock)
     {
         string part = HostRun.CopySampleFolder("alignasm") + "alignasm.prt.xml";
