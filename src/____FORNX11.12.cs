@@ -46,14 +46,14 @@ public partial class 刀轨编缉FORNX11
         {
             var toolpathEventType = (CamPathToolpathEventType)(((Path)path).GetToolpathEventType(eventHandle));
             isMotionEvent = toolpathEventType == CamPathToolpathEventType.Motion;
+            // The previous handle is taken before the current event may be deleted; walking
+            // backwards keeps earlier handles unaffected by each deletion.
+            var previousHandle = (PathEvent)GetPreviousEvent(eventHandle);
             if (isMotionEvent)
             {
                 ((Path)path).DeleteOneEvent(eventHandle);
             }
-            // The previous handle is taken after the current event may have been deleted, so
-            // GetPreviousEvent must accept a handle whose event was just removed; walking
-            // backwards keeps earlier handles unaffected by each deletion.
-            eventHandle = (PathEvent)GetPreviousEvent(eventHandle);
+            eventHandle = previousHandle;
             numEvents--;
             next = numEvents > 0;
 
