@@ -163,16 +163,16 @@ public partial class 刀轨编缉FORNX12
 
          bool aa = Type == CamPathToolpathEventType.Motion;
 
+         // The previous event is taken before any delete. After the first event this reaches the
+         // start of the path; the loop stops on the count before using that value.
+         PathEvent prev = (PathEvent)GetPreviousEvent(evet);
+
          if (aa == true)
          {
-            // A motion event is deleted here, but the same reference is then used to step to the
-            // previous event, so this relies on GetPrevious still working on the deleted event.
             DeleteOneEvent3(path, evet);
          }
 
-         // After the first event this reaches the start of the path; the loop stops on the count
-         // before using that value.
-         evet = (PathEvent)GetPreviousEvent(evet);
+         evet = prev;
 
          Num = Num - 1;
 
