@@ -573,7 +573,7 @@ public partial class 刀轨编缉FORNX11
                 {
                     leacount--;
                 }
-                if (leacount == 0)
+                if (leacount == 0 && eb[i].cuts.Count > 0)
                     break;
             }
         }
