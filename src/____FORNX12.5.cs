@@ -916,7 +916,7 @@ public partial class 刀轨编缉FORNX12
 				{
 					leacount--;
 				}
-				if (leacount == 0)
+				if (leacount == 0 && GetEventLineCount(allLeas[i].Cuts) > 0)
 				{
 					break;
 				}
