@@ -604,22 +604,21 @@ public partial class 刀轨编缉FORNX11
 
         if (arcs.Count > 0)
         {
-            List<Arc> cur = new List<Arc>();
+            List<DisplayableObject> cur = new List<DisplayableObject>();
             foreach (EVENTLINE item in arcs)
             {
                 Arcpoint ar = (Arcpoint)item.linepoi;
                 double lenth = GetLen_PoiToPoi(ar.starpoint, ar.endpoint);
                 // A start and end closer than 0.01 cannot define a usable arc unless the move is a
-                // full circle, so such a move is drawn as a straight line instead. Such a line is
-                // not named, not stored on item.curve and not given this group's colour or font.
+                // full circle, so such a move is drawn as a straight line instead, named, recorded
+                // and styled as the arcs are.
                 if (Math.Abs(lenth) < 0.01 && Math.Abs(ar.date.endang - ar.date.strang - 2 * Math.PI) > 0.000000001)
                 {
-                    List<Linepoint> linelist = new List<Linepoint>();
-                    Linepoint lin = new Linepoint();
-                    lin.starpoint = ar.starpoint;
-                    lin.endpoint = ar.endpoint;
-                    linelist.Add(lin);
-                    Createline(linelist);
+                    Line line = workPart.Curves.CreateLine(ar.starpoint, ar.endpoint);
+                    line.SetName(item.num.ToString());
+                    item.curve = line;
+                    createdCurves.Add(line);
+                    cur.Add(line);
                     continue;
                 }
 
@@ -631,8 +630,7 @@ public partial class 刀轨编缉FORNX11
                 createdCurves.Add(arcli);
                 cur.Add(arcli);
             }
-            // Display changes are applied only when at least one real arc was created; a list made
-            // up only of degenerate arcs produces no display modification.
+            // Display changes are applied only when at least one curve was created.
             if (cur.Count > 0)
             {
                 int kk;
