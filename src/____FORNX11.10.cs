@@ -20,16 +20,14 @@ public partial class 刀轨编缉FORNX11
                 Arcpoint arc = (Arcpoint)arco.linepoi;
                 double len = GetLen_PoiToPoi(arc.starpoint, arc.endpoint);
                 // An arc whose end points lie within 0.01 of each other is drawn as a line, unless
-                // it is a full circle, because its chord gives no usable arc. That line does not
-                // receive the event name or the curve link.
+                // it is a full circle, because its chord gives no usable arc. That line is named
+                // and recorded as the arcs are.
                 if (Math.Abs(len) < 0.01 && Math.Abs(arc.date.endang - arc.date.strang - 2 * Math.PI) > 0.000000001)
                 {
-                    List<Linepoint> vs = new List<Linepoint>();
-                    Linepoint linepo = new Linepoint();
-                    linepo.starpoint = arc.starpoint;
-                    linepo.endpoint = arc.endpoint;
-                    vs.Add(linepo);
-                    Createline(vs);
+                    Line line = workPart.Curves.CreateLine(arc.starpoint, arc.endpoint);
+                    line.SetName(arco.num.ToString());
+                    arco.curve = line;
+                    createdCurves.Add(line);
                 }
                 else
                 {
