@@ -24,19 +24,14 @@ public partial class 刀轨编缉FORNX12
                 Arcpoint arcpoint = (Arcpoint)ar.linepoi;
                 double len_PoiToPoi = 刀轨编缉FORNX12.GetLen_PoiToPoi(arcpoint.starpoint, arcpoint.endpoint);
                 // Arcs whose start and end lie within 0.01 of each other are drawn as one straight
-                // line, unless they are a full circle. Such a line gets no name and no curve link
-                // on the event, and is not added to createdCurves.
+                // line, unless they are a full circle. Such a line is named, linked to the event
+                // and added to createdCurves as the arcs are.
                 if (Math.Abs(len_PoiToPoi) < 0.01 && Math.Abs(arcpoint.date.endang - arcpoint.date.strang - 2 * Math.PI) > 0.000000001)
                 {
-                    List<Linepoint> points = new List<Linepoint>()
-                    {
-                        new Linepoint()
-                        {
-                            starpoint=arcpoint.starpoint,
-                            endpoint=arcpoint.endpoint
-                        }
-                    };
-                    this.Createline(points);
+                    Line line = 刀轨编缉FORNX12.workPart.Curves.CreateLine(arcpoint.starpoint, arcpoint.endpoint);
+                    line.SetName(ar.Number.ToString());
+                    ar.curve = line;
+                    this.createdCurves.Add(line);
                 }
                 else
                 {
