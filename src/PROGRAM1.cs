@@ -503,22 +503,21 @@ public partial class 刀轨编缉FORNX12
     {
         if (arcs.Count <= 0)
             return;
-        List<NXOpen.Arc> arcs2 = new List<Arc>();
+        List<DisplayableObject> arcs2 = new List<DisplayableObject>();
         foreach (EVENTLINE ev in arcs)
         {
             Arcpoint ln = (Arcpoint)ev.linepoi;
             double dist = GetLen_PoiToPoi(ln.starpoint, ln.endpoint);
             // A move whose start and end lie under 0.01 apart is drawn as a line from start to end
             // instead of an arc, unless it is a full circle. For example, a 0.005 chord becomes a
-            // line. Such lines are not added to arcs2, so the styling below never reaches them.
+            // line, named, recorded and styled as the arcs are.
             if (Math.Abs(dist) < 0.01 && Math.Abs(ln.date.endang - ln.date.strang - 2 * Math.PI) > 0.000000001)
             {
-                List<Linepoint> lns = new List<Linepoint>();
-                Linepoint l0 = new Linepoint();
-                l0.starpoint = ln.starpoint;
-                l0.endpoint = ln.endpoint;
-                lns.Add(l0);
-                Createline(lns);
+                Line line = workPart.Curves.CreateLine(ln.starpoint, ln.endpoint);
+                line.SetName(ev.Number.ToString());
+                ev.curve = line;
+                createdCurves.Add(line);
+                arcs2.Add(line);
                 continue;
             }
             Arc arc = workPart.Curves.CreateArc(ln.date.CENT, ln.date.x, ln.date.y, ln.date.rader, ln.date.strang, ln.date.endang);
@@ -531,7 +530,6 @@ public partial class 刀轨编缉FORNX12
         }
 
 
-        // If every event became a short line, there is nothing to style.
         if (arcs2.Count <= 0)
             return;
         int color;
