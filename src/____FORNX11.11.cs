@@ -137,7 +137,7 @@ public partial class 刀轨编缉FORNX11
                                 kk.X = end.X;
                                 kk.Y = end.Y;
                                 kk.Z = mh;
-                                PathLinearMotion motion = srcPath.GetLinearMotion(item.pathevent);
+                                PathLinearMotion motion = item.linepoi.shap == CamPathMotionShapeType.Linear ? srcPath.GetLinearMotion(item.pathevent) : path.NewPathLinearMotion();
                                 // The stored lea points are mapped through mat4 before they are
                                 // written to the path.
                                 motion.EndPoint = TransformPoint(kk, mat4);
