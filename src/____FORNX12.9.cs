@@ -169,7 +169,7 @@ public partial class 刀轨编缉FORNX12
                                 lines.Z = leahei;
                                 Point3d raised = lines;
 
-                                PathLinearMotion linear = (PathLinearMotion)GetLinearMotion7(path11, line.pathevent);
+                                PathLinearMotion linear = line.linepoi.ShapeType == CamPathMotionShapeType.Linear ? (PathLinearMotion)GetLinearMotion7(path11, line.pathevent) : (PathLinearMotion)NewLinearMotion(path1);
                                 // The motion is first appended with its end point raised to
                                 // clearance, so the tool arrives above the start point.
                                 SetLinearMotionEndPoint(linear, TransformPoint(raised, mat4));
