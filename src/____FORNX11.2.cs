@@ -713,10 +713,11 @@ public partial class 刀轨编缉FORNX11
                             }
                         }
 
-                        // An area left with no leads leaves the tree and its loop cut. An emptied
-                        // loop cut leaves loopCuts.
+                        // An area left with no leads leaves RegionsById, the tree and its loop
+                        // cut. An emptied loop cut leaves loopCuts.
                         if (GetLoopLeaCount(no.leas) == 0)
                         {
+                            RegionsById.Remove(no.key);
                             DeleteNode2(loopTree, no.node);
                             no.loopcut.areas.Remove(no);
                         }
