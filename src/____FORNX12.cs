@@ -715,6 +715,7 @@ public partial class 刀轨编缉FORNX12
 
                         if (area.leas.Count == 0)
                         {
+                            loopAreas.Remove(area.key);
                             operationTree.DeleteNode(area.node);
                             area.loopcut.areas.Remove(area);
                         }
