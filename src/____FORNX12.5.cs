@@ -22,8 +22,8 @@ public partial class 刀轨编缉FORNX12
 			CoordinateSystem orientMcs = (CoordinateSystem)GetOrientMcs(millOrientGeomBuilder);
 			Matrix4 matrix = CoordinateMath.GetMat4AbsToMcs(orientMcs);
 			// loopCuts, loopAreas and pathEvents are instance state. The first two are cleared
-			// here, so the results of the previous call on this instance are dropped. pathEvents
-			// is not cleared and keeps growing across calls.
+			// here and pathEvents before its walk, so the results of the previous call on this
+			// instance are dropped.
 			ClearLoopCuts(loopCuts);
 			loopAreas.Clear();
 			double toolDiameter;
@@ -93,6 +93,7 @@ public partial class 刀轨编缉FORNX12
 			eventIndex = 0;
 			// pathEvents gets one entry per visited event, including the first. The index of an
 			// entry there matches EVENTLINE.num.
+			pathEvents.Clear();
 			pathEvents.Add(pathEvent);
 			while (true)
 			{
