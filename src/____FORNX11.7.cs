@@ -210,6 +210,7 @@ public partial class 刀轨编缉FORNX11
         //生成刀具路径的线，一组一组的
         pathEvent = path.GetFirstEvent();
         eventIndex = 0;
+        pathEvents.Clear();
         pathEvents.Add(pathEvent);
         while (true)
         {
