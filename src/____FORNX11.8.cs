@@ -81,6 +81,7 @@ public partial class 刀轨编缉FORNX11
             eventIndex = 0;
             // pathEvents receives every visited event in path order: the first one here and each
             // later one after it is reached.
+            pathEvents.Clear();
             pathEvents.Add(toolevent);
             while (true)
             {
