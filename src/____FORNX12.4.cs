@@ -149,6 +149,7 @@ public partial class 刀轨编缉FORNX12
 
         // pathEvents receives the first event here and each following event at the bottom of the
         // loop, so it holds every event visited, including non-motion ones.
+        pathEvents.Clear();
         pathEvents.Add(currentPathEvent);
 
         while (true)
