@@ -30,9 +30,9 @@ public partial class 刀轨编缉FORNX1872
 		NXOpen.Features.HelixBuilder HelixBuilder = part.Features.CreateHelixBuilder(Helix);
 		HelixBuilder.OrientationOption = NXOpen.Features.HelixBuilder.OrientationOptions.Specified;
 		HelixBuilder.StartAngle.Value = angstr;
-		HelixBuilder.SizeOption = NXOpen.Features.HelixBuilder.SizeOptions.Diameter;
-		// SizeOption is Diameter, so rader is used as the helix diameter and all three size values
-		// are kept equal for a constant size.
+		HelixBuilder.SizeOption = NXOpen.Features.HelixBuilder.SizeOptions.Radius;
+		// SizeOption is Radius, matching rader, and all three size values are kept equal for a
+		// constant size.
 		HelixBuilder.SizeLaw.Value.Value = rader;
 		HelixBuilder.SizeLaw.StartValue.Value = rader;
 		HelixBuilder.SizeLaw.EndValue.Value = rader;
