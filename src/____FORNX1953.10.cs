@@ -28,9 +28,8 @@ public partial class 刀轨编缉FORNX1953
         NXOpen.Features.HelixBuilder simpleHelixBuilder1 = workPart.Features.CreateHelixBuilder(helix);
         simpleHelixBuilder1.OrientationOption = NXOpen.Features.HelixBuilder.OrientationOptions.Specified;
         simpleHelixBuilder1.StartAngle.Value = angstr;
-        simpleHelixBuilder1.SizeOption = NXOpen.Features.HelixBuilder.SizeOptions.Diameter;
-        // The size option is Diameter, so the value passed as rader is used as a diameter for the
-        // helix.
+        simpleHelixBuilder1.SizeOption = NXOpen.Features.HelixBuilder.SizeOptions.Radius;
+        // The size option is Radius, matching the value passed as rader.
         simpleHelixBuilder1.SizeLaw.Value.Value = rader;
         simpleHelixBuilder1.SizeLaw.StartValue.Value = rader;
         simpleHelixBuilder1.SizeLaw.EndValue.Value = rader;
