@@ -253,7 +253,7 @@ public partial class 刀轨编缉FORNX1872
                         {
                             LoopLea current = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
                             LoopLea previous = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1];
-                            Point3d leaEnd = current.endpoi;
+                            Point3d leaEnd = gw;
                             double gap;
                             if (current.side)
                             {
