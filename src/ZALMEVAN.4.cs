@@ -329,7 +329,7 @@ public partial class 刀轨编缉FORNX1953
                         {
                             LoopLea lead = LoopCuts[v].areas[x].Leads[y];
                             LoopLea prev = LoopCuts[v].areas[x].Leads[y - 1];
-                            Point3d id = lead.endpoi;
+                            Point3d id = gw;
                             double ic;
                             if (lead.IsSideCut)
                             {
