@@ -296,7 +296,7 @@ public partial class 刀轨编缉FORNX1953
 								if (leaIndex > 1)
 								{
 									LoopLea previous = LoopCuts[cutIndex].areas[areaIndex].Leads[leaIndex - 1];
-									Point3d leaEnd = lea.endpoi;
+									Point3d leaEnd = point;
 									double distance;
 									if (lea.IsSideCut)
 									{
