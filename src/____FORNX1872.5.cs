@@ -291,7 +291,7 @@ public partial class 刀轨编缉FORNX1872 {
                                 // predecessor within mp is moved into a new loop cut.
                                 if (leaIndex > 1) {
                                     LoopLea prevLea = levelArea.leas[leaIndex - 1];
-                                    double back = Get2dLen_PoiToPoi(curlea.endpoi, curlea.side == prevLea.side ? prevLea.endpoi : prevLea.stapoi);
+                                    double back = Get2dLen_PoiToPoi(endpoi, curlea.side == prevLea.side ? prevLea.endpoi : prevLea.stapoi);
                                     split = !(back < mp);
                                 }
                                 EVENTLINE evt = new EVENTLINE() { pathevent = pei, linepoi = linepoi, Lea = curlea, Number = line };
