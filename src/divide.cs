@@ -136,8 +136,8 @@ public partial class 刀轨编缉FORNX1953
             for (int i5 = 0; i5 < lopps.Count; i5++)
             {
                 LoopLea lop = lopps[i5];
-                // When a segment has only one lead, only this first-lead branch runs, so no lift
-                // is added at its end.
+                // When a segment has only one lead, only this first-lead branch runs, so it also
+                // adds the lift at the lead's end.
                 if (i5 == 0)
                 {
                     // 第一段：在第一个低于抬刀高度的点前插入抬刀位置
@@ -178,6 +178,20 @@ public partial class 刀轨编缉FORNX1953
                         else
                         {
                             AppendUdeEvent(newpaths, leaevent);
+                        }
+                    }
+                    // A segment of one lead also needs the lift at its end.
+                    if (i5 == lopps.Count - 1)
+                    {
+                        EVENTLINE lastevent = GetLeaLastMove(lop);
+                        if (lastevent != null && lastevent.linepoi.endpoint.Z < hei)
+                        {
+                            Point3d poi2 = new Point3d(lastevent.linepoi.endpoint.X, lastevent.linepoi.endpoint.Y, hei);
+                            PathLinearMotion outfitline = (PathLinearMotion)CreateLinearMotion(newpaths);
+                            SetLinearMotionEndPoint(outfitline, BSPLINE.CoordinateSystemTransforms.CysPoi3MultMat4(poi2, mat4));
+                            SetLinearMotionType(outfitline, CamPathMotionType.Departure);
+                            SetCustomFeedrate(outfitline, true);
+                            newpaths.AppendLinearMotion(outfitline);
                         }
                     }
                 }
