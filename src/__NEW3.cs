@@ -113,7 +113,7 @@ public partial class 刀轨编缉FORNX1872
                 for (int jv = 0; jv < group.Count; jv++)
                 {
                     // A group of one lea takes only this branch, so it gets the approach handling
-                    // but not the departure handling.
+                    // and, at its end, the rise to the safe height.
                     if (jv == 0)
                     {
                         // Only the first motion in the piece's first lea that ends below the safe
@@ -164,6 +164,20 @@ public partial class 刀轨编缉FORNX1872
                             {
                                 NXOpen.CAM.Ude ude = (NXOpen.CAM.Ude)GetPathUde(sourcePath, ev.pathevent);
                                 FOPERpath.AppendUde(ude.UdeName);
+                            }
+                        }
+                        // A group of one lea also needs the rise to the safe height at its end.
+                        if (jv == group.Count - 1)
+                        {
+                            EVENTLINE lastMove = GetLeaLastMove(group[jv]);
+                            if (lastMove != null && lastMove.linepoi.endpoint.Z < LEAMOVEHEIGHT)
+                            {
+                                NXOpen.Point3d abovePoint = new NXOpen.Point3d(lastMove.linepoi.endpoint.X, lastMove.linepoi.endpoint.Y, LEAMOVEHEIGHT);
+                                NXOpen.CAM.PathLinearMotion departMotion = (NXOpen.CAM.PathLinearMotion)NewLinearMotion(FOPERpath);
+                                departMotion.EndPoint = TransformPoint(abovePoint, mat4);
+                                SetMotionType(departMotion, (NXOpen.CAM.CamPathMotionType)8);
+                                departMotion.IsCustomFeedrate = true;
+                                FOPERpath.AppendLinearMotion(departMotion);
                             }
                         }
                     }
