@@ -90,7 +90,9 @@ public partial class 刀轨编缉FORNX1872
         Point3d? 开始点 = null;
         eve = (PathEvent)GetFirstEvent3(path);
         数统 = 0;
-        // pathEvents receives every visited event, including the first, in path order.
+        // pathEvents is cleared, then receives every visited event, including the first, in path
+        // order.
+        pathEvents.Clear();
         pathEvents.Add(eve);
         while (true)
         {
