@@ -70,9 +70,10 @@ public partial class 刀轨编缉FORNX1872 {
             Leastate state = Leastate.strreps;
             NXOpen.Point3d? lastpoi = null;
             // Second pass restarts from the first event and appends each visited event to
-            // pathEvents, a field that is not cleared here.
+            // pathEvents, which is cleared first, so it holds only this path's events.
             pei = (CAM.PathEvent)GetFirstEvent3(path);
             line = 0;
+            pathEvents.Clear();
             pathEvents.Add(pei);
 
             // Opens a new area in the current loop cut, with evt as the first event of its first
