@@ -161,9 +161,11 @@ public partial class 刀轨编缉FORNX1953
         }
 
         // Second pass: walk every event again from the start. Every event is recorded in
-        // pathEvents, including non-motion events.
+        // pathEvents, including non-motion events; it is cleared first, so it holds only this
+        // path's events.
         n = (PathEvent)GetFirstPathEvent(path);
         u = 0;
+        pathEvents.Clear();
         pathEvents.Add(n);
         while (true)
         {
