@@ -89,7 +89,8 @@ public partial class 刀轨编缉FORNX1953
 			Point3d? lastPoint = null;
 			path2 = (PathEvent)GetFirstPathEvent(path);
 			eventIndex = 0;
-			// pathEvents is never cleared here, so events from earlier calls remain in it.
+			// pathEvents is cleared first, so it holds only this path's events.
+			pathEvents.Clear();
 			pathEvents.Add(path2);
 			while (true)
 			{
