@@ -8,8 +8,7 @@ public partial class 刀轨编缉FORNX1980
 {
     /// <summary>
     /// Builds a left-hand helix whose frame has its origin at CENT and its axes from xvec and y.
-    /// rader is applied as the diameter, not a radius. The length comes from num turns, so pit only
-    /// sets the pitch.
+    /// rader is applied as the radius. The length comes from num turns, so pit only sets the pitch.
     /// </summary>
     public NXOpen.Features.Helix Heix(Point3d CENT, Vector3d xvec, Vector3d y, double rader, double angstr, double angend, double pit, double num)
     {
@@ -21,7 +20,7 @@ public partial class 刀轨编缉FORNX1980
 
         helix1.OrientationOption = NXOpen.Features.HelixBuilder.OrientationOptions.Specified;
         helix1.StartAngle.Value = angstr;
-        helix1.SizeOption = NXOpen.Features.HelixBuilder.SizeOptions.Diameter;
+        helix1.SizeOption = NXOpen.Features.HelixBuilder.SizeOptions.Radius;
         helix1.SizeLaw.Value.Value = rader;
         helix1.SizeLaw.StartValue.Value = rader;
         helix1.SizeLaw.EndValue.Value = rader;
