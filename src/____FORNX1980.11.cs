@@ -186,8 +186,7 @@ public partial class 刀轨编缉FORNX1980
                 if (even.linepoi.shap == CamPathMotionShapeType.Line)
                 {
                     // The list names look swapped: feed moves go to the NoCalcoarc lists and rapid
-                    // moves to the others. Only ArcWorkNomal, the rapid arcs, gets geometry from
-                    // CalcoArcdate.
+                    // moves to the others.
                     if (even.linepoi.type != CamPathMotionType.Stop)
                         if (even.linepoi.feed)
                             LineWorkNormalNoCalcoarc.Add(even);
@@ -208,8 +207,7 @@ public partial class 刀轨编缉FORNX1980
         CreatelineQK(mcsMat, LineWorkNormalNoCalcoarc, CamPathMotionType.Normal_work, true);
         CreatelineQK(mcsMat, LineWorkNormal, CamPathMotionType.Normal_work, false);
         CalcoArcdate(mcsMat, mmm, ArcWorkNomal);
-        // Feed arcs get no CalcoArcdate here, so CreateArcQK must not need their Arc.date, or it
-        // must have been filled earlier.
+        CalcoArcdate(mcsMat, mmm, ArcWorkNomalNoCalcoarc);
         CreateArcQK(ArcWorkNomalNoCalcoarc, CamPathMotionType.Normal_work, true);
         CreateArcQK(ArcWorkNomal, CamPathMotionType.Normal_work, false);
     }
