@@ -320,7 +320,7 @@ public partial class 刀轨编缉FORNX1980
     }
     /// <summary>
     /// Builds NX arcs from the stored Arc.date, so CalcoArcdate must already have run on these same
-    /// items. Moves with a chord under 0.01 are drawn as lines instead.
+    /// items. Moves with a chord under 0.01, other than full circles, are drawn as lines instead.
     /// </summary>
     public void CreateArcBydate(CoordinateSystem cyc, List<EVENTLINE> arcs, CamPathMotionType type, bool feed)
     {
@@ -331,10 +331,10 @@ public partial class 刀轨编缉FORNX1980
             {
                 Arcpoint arc = (Arcpoint)ar.linepoi;
                 var len = GetLen_PoiToPoi(arc.starpoint, arc.endpoint);
-                // A chord this short gives an arc that is badly defined or fails to build, so a
-                // straight line is drawn instead. That line is not added to ARCs and gets none of
-                // the styling below.
-                if (Math.Abs(len) < 0.01)
+                // A chord this short gives an arc that is badly defined or fails to build, unless
+                // the move is a full circle, so a straight line is drawn instead. That line is not
+                // added to ARCs and gets none of the styling below.
+                if (Math.Abs(len) < 0.01 && Math.Abs(arc.date.endang - arc.date.strang - 2 * Math.PI) > 0.000000001)
                 {
                     List<Linepoint> tempLines = new List<Linepoint>();
                     Linepoint tempLine = new Linepoint();
