@@ -8,7 +8,8 @@ public partial class 刀轨编缉FORNX1980
 {
     /// <summary>
     /// Draws each arc event as an NX arc from its stored centre, axes, radius and angles, or as a
-    /// line when its ends nearly meet. The type and feed parameters are not read here.
+    /// line when its ends nearly meet and it is not a full circle. The type and feed parameters are
+    /// not read here.
     /// </summary>
     public void CreateArcQK(List<EVENTLINE> arcs, CamPathMotionType type, bool feed)
     {
@@ -20,9 +21,9 @@ public partial class 刀轨编缉FORNX1980
                         Arcpoint arc = (Arcpoint)e.linepoi;
                         double len = GetLen_PoiToPoi(arc.starpoint, arc.endpoint);
                         // Ends closer than 0.01 are handed to the line builder instead of becoming
-                        // an arc. Such a line gets no name and is not stored on the event or in
-                        // createdCurves.
-                        if (Math.Abs(len) < 0.01)
+                        // an arc, unless the move is a full circle. Such a line gets no name and is
+                        // not stored on the event or in createdCurves.
+                        if (Math.Abs(len) < 0.01 && Math.Abs(arc.date.endang - arc.date.strang - 2 * Math.PI) > 0.000000001)
                         {
                                 List<Linepoint> lines = new List<Linepoint>();
                                 Linepoint l = new Linepoint();
