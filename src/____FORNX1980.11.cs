@@ -326,22 +326,21 @@ public partial class 刀轨编缉FORNX1980
     {
         if (arcs.Count > 0)
         {
-            List<NXOpen.Arc> ARCs = new List<NXOpen.Arc>();
+            List<DisplayableObject> ARCs = new List<DisplayableObject>();
             foreach (var ar in arcs)
             {
                 Arcpoint arc = (Arcpoint)ar.linepoi;
                 var len = GetLen_PoiToPoi(arc.starpoint, arc.endpoint);
                 // A chord this short gives an arc that is badly defined or fails to build, unless
-                // the move is a full circle, so a straight line is drawn instead. That line is not
-                // added to ARCs and gets none of the styling below.
+                // the move is a full circle, so a straight line is drawn instead. That line is
+                // named, recorded and styled as the arcs are.
                 if (Math.Abs(len) < 0.01 && Math.Abs(arc.date.endang - arc.date.strang - 2 * Math.PI) > 0.000000001)
                 {
-                    List<Linepoint> tempLines = new List<Linepoint>();
-                    Linepoint tempLine = new Linepoint();
-                    tempLine.starpoint = arc.starpoint;
-                    tempLine.endpoint = arc.endpoint;
-                    tempLines.Add(tempLine);
-                    Createline(tempLines);
+                    NXOpen.Line line = ((NXOpen.BasePart)workPart).Curves.CreateLine(arc.starpoint, arc.endpoint);
+                    line.SetName(ar.num.ToString());
+                    ar.curve = line;
+                    createdCurves.Add(line);
+                    ARCs.Add(line);
                 }
                 else
                 {
@@ -360,8 +359,6 @@ public partial class 刀轨编缉FORNX1980
                     ARCs.Add(cutarc);
                 }
             }
-            // When every move in the group was degenerate, ARCs is empty and no display change is
-            // made.
             if (ARCs.Count > 0)
             {
                 int colorindex;
