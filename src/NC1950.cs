@@ -20,17 +20,14 @@ public partial class 刀轨编缉FORNX1980
                 {
                         Arcpoint arc = (Arcpoint)e.linepoi;
                         double len = GetLen_PoiToPoi(arc.starpoint, arc.endpoint);
-                        // Ends closer than 0.01 are handed to the line builder instead of becoming
-                        // an arc, unless the move is a full circle. Such a line gets no name and is
-                        // not stored on the event or in createdCurves.
+                        // Ends closer than 0.01 are drawn as a line instead of an arc, unless the
+                        // move is a full circle. Such a line is named and recorded as the arcs are.
                         if (Math.Abs(len) < 0.01 && Math.Abs(arc.date.endang - arc.date.strang - 2 * Math.PI) > 0.000000001)
                         {
-                                List<Linepoint> lines = new List<Linepoint>();
-                                Linepoint l = new Linepoint();
-                                l.starpoint = arc.starpoint;
-                                l.endpoint = arc.endpoint;
-                                lines.Add(l);
-                                Createline(lines);
+                                Line line = workPart.Curves.CreateLine(arc.starpoint, arc.endpoint);
+                                line.SetName(e.num.ToString());
+                                e.curve = line;
+                                createdCurves.Add(line);
                         }
                         else
                         {
