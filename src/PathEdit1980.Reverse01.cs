@@ -296,6 +296,7 @@ public partial class 刀轨编缉FORNX1980
             // New events take the key one past the current maximum in eventLines. Aggregate throws
             // on an empty dictionary, so eventLines must hold at least one entry.
             int lastKey = eventLines.Aggregate((left, right) => left.Key > right.Key ? left : right).Key;
+            departureLine.num = lastKey + 1;
             eventLines.Add(lastKey + 1, departureLine);
             // Add is used here without a guard. The key is new, so this cannot collide unless
             // eventLinesById already holds keys beyond eventLines.
