@@ -404,13 +404,13 @@ public partial class 刀轨编缉FORNX1980
 					{
 						bool keepLea = true;
 						// A non-rapid move at top Z closes the current pass. From the third pass
-						// on, it checks whether this pass still lies within one diameter of the
-						// pass before it.
+						// on, it checks whether this pass, which ends at this move, still lies
+						// within one diameter of the pass before it.
 						if (leaIndex > 1)
 						{
 							LoopLea lastLea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
 							LoopLea previousLea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1];
-							Point3d leaEnd = lastLea.endpoi;
+							Point3d leaEnd = point;
 							double leaGap;
 							if (lastLea.side)
 							{
