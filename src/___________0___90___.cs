@@ -119,8 +119,8 @@ public partial class 刀轨编缉FORNX1980
                     for (int leaIndex = 0; leaIndex < leas.Count; leaIndex++)
                     {
                         // The first lea of a part gets the approach, and the last gets the
-                        // retract. A part holding a single lea takes only the first branch, so it
-                        // gets no added retract.
+                        // retract. A part holding a single lea takes only the first branch, which
+                        // then adds the retract too.
                         if (leaIndex == 0)
                         {
                             bool aboveFirst = true;
@@ -169,6 +169,20 @@ public partial class 刀轨编缉FORNX1980
                                 {
                                     Ude ude = (Ude)GetUde2(path, eventLine.pathevent);
                                     AppendUde5(newPath, ude.UdeName);
+                                }
+                            }
+                            // A part of one lea also needs the retract to the safe height.
+                            if (leas.Count == 1)
+                            {
+                                EVENTLINE lastMove = GetLeaLastMove(leas[leaIndex]);
+                                if (lastMove != null && lastMove.linepoi != null && lastMove.linepoi.endpoint.Z < safeHeight)
+                                {
+                                    Point3d safePoint = new Point3d(lastMove.linepoi.endpoint.X, lastMove.linepoi.endpoint.Y, safeHeight);
+                                    PathLinearMotion retract = newPath.NewPathLinearMotion();
+                                    retract.EndPoint = TransformPointByMatrix(safePoint, mat4);
+                                    retract.MotionType = CamPathMotionType.Departure;
+                                    SetCustomFeedrate(retract, true);
+                                    newPath.AppendLinearMotion(retract);
                                 }
                             }
                         }
