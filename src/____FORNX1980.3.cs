@@ -164,15 +164,12 @@ public partial class 刀轨编缉FORNX1980
             {
                 SetLeaStrMoveHei(afterlea, lea, Hight, mat4, ref edits, ref adds);
             }
-            int areaindex = lea.area.loopcut.areas.IndexOf(lea.area);
-            // Only the last area of a loop, and only the last loop, take their end point from this
-            // region.
-            if (areaindex == lea.area.loopcut.areas.Count - 1)
+            // Only the area, and the loop, that this region ends take their end point from it.
+            if (GetLastLea(lea.area) == lea)
             {
                 lea.area.endpoi = enpoint;
             }
-            int loopindex = loopCuts.IndexOf(lea.area.loopcut);
-            if (loopindex == loopCuts.Count - 1)
+            if (GetLastLea(lea.area.loopcut) == lea)
             {
                 lea.area.loopcut.endpoi = enpoint;
             }
