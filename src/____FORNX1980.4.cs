@@ -87,15 +87,13 @@ public partial class 刀轨编缉FORNX1980
             {
                 SetLeaStrMoveHei(afterLea, lea, Hight, mat4, ref edits, ref adds);
             }
-            int num2 = lea.area.loopcut.areas.IndexOf(lea.area);
-            // The area end is updated only when this area is the last in its loopcut, whichever
-            // lea in it was lifted.
-            if (num2 == lea.area.loopcut.areas.Count - 1)
+            // The area end is updated only when this lea is the last in its area, and the loopcut
+            // end only when it is the last in its loopcut.
+            if (GetLastLea(lea.area) == lea)
             {
                 lea.area.endpoi = point3d3;
             }
-            int num = loopCuts.IndexOf(lea.area.loopcut);
-            if (num == loopCuts.Count - 1)
+            if (GetLastLea(lea.area.loopcut) == lea)
             {
                 lea.area.loopcut.endpoi = point3d3;
             }
