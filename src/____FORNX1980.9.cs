@@ -565,8 +565,8 @@ public partial class 刀轨编缉FORNX1980
                 }
                 // Only segments holding cutting moves count toward leacount, and segments without
                 // cuts found on the way are still returned. A leacount of 0 or less never reaches
-                // 0 here, so every segment is returned.
-                if (leacount == 0)
+                // 0 on a segment with cuts, so every segment is returned.
+                if (leacount == 0 && leass[loopnow].cuts.Count > 0)
                 {
                     break;
                 }
