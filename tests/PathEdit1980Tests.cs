@@ -29,6 +29,23 @@ public class PathEdit1980Tests
         Assert.Equal(new[] { "2", "3", "3" }, new[] { (string)helix.Attribute("turns"), (string)helix.Attribute("pitch"), (string)helix.Element("attribute").Attribute("value") });
     }
 
+    [Fact]
+    public void ApplyDrawsAFullCircleCutAsACircleNamedByItsEvent()
+    {
+        string part = HostRun.CopySample("pathedit1980.prt.xml");
+        XDocument doc = XDocument.Load(part);
+        // the arc cut ends where it starts (30 0 -4): a full circle about 30 10 -4
+        XElement arc = doc.Descendants("motion").Single(m => (string)m.Attribute("shape") == "Circular");
+        arc.SetAttributeValue("x", "30");
+        arc.SetAttributeValue("y", "0");
+        doc.Save(part);
+        HostRun.Run(part, "刀轨编缉FORNX1980", "--save", "select:1804=POCKET", "830=1", "ok");
+        XElement circle = HostRun.Saved(part).Root.Element("curves").Elements().Single(c => (string)c.Attribute("name") == "5");
+        Assert.Equal("arc", circle.Name.LocalName);
+        Assert.Equal("30 10 -4", (string)circle.Attribute("center"));
+        Assert.Equal(2 * Math.PI, (double)circle.Attribute("end") - (double)circle.Attribute("start"), 9);
+    }
+
     static CoordinateSystem Csys(string origin, string matrix)
     {
         return new CoordinateSystem(new XElement("csys", new XAttribute("origin", origin), new XAttribute("matrix", matrix)));
