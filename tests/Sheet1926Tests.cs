@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>后处理程式单FORNX1926 (issue 8): the class and its job-info sub-dialog check the licence in their static constructors.</summary>
+/// <summary>后处理程式单FORNX1926: the class and its job-info sub-dialog check the licence in their static constructors.</summary>
 public class Sheet1926Tests
 {
     [Fact]

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using Xunit;
 
 /// <summary>
-/// 后处理程式单FORNX1980 (issues 3, 20) through Main on a copy of samples/sheet1980.prt.xml, with the shipped dialog,
+/// 后处理程式单FORNX1980 through Main on a copy of samples/sheet1980.prt.xml, with the shipped dialog,
 /// the sample user folder (settings file 678) and the sample postprocessor list. The NC folder the settings name
 /// (PostNCPath) is relative to the part's folder, where HostRun runs.
 /// </summary>

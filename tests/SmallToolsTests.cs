@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Xunit;
 
-/// <summary>程序组FORNX1926, 打开部件文件夹 and 打开NC文件夹 (issue 2), each from its Main through the host.</summary>
+/// <summary>程序组FORNX1926, 打开部件文件夹 and 打开NC文件夹, each from its Main through the host.</summary>
 public class SmallToolsTests
 {
     const string ProGroup = "程序组FORNX1926";
