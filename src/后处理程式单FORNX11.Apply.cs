@@ -42,9 +42,9 @@ public partial class 后处理程式单FORNX11
       OrientGeometry[] mcss;
       // mcss is read by index alongside selgroupdic.ElementAt(i), so both must hold the same
       // number of entries in the same order. The result of Getmcs is overwritten below when
-      // SkipErrorsToggle is on.
+      // CheckToggle is on.
       passed = Getmcs(selopers, out mcss);
-      if (SkipErrorsToggle.Value)
+      if (CheckToggle.Value)
       {
         passed = GoveCheck(selopers);
       }
@@ -88,7 +88,7 @@ public partial class 后处理程式单FORNX11
           KeyValuePair<NCGroup, NCGroup[]> groupPair = selgroupdic.ElementAt(i);
           keygroup = groupPair.Key;
           togg08value = GetToggleValue(ColorToggle);
-          if (SkipErrorsToggle.Value && !CheckNcName(groupPair.Value))
+          if (CheckToggle.Value && !CheckNcName(groupPair.Value))
           {
             // A result of 2 from the question box marks the pass as failed, so this group is
             // skipped by the check that follows.
@@ -176,7 +176,7 @@ public partial class 后处理程式单FORNX11
                 for (int d = 0; d < opers.Length; d++)
                 {
                   CAMObject[] oneOper = new CAMObject[] { opers[d] };
-                  if (GetToggleValue(SkipErrorsToggle))
+                  if (GetToggleValue(CheckToggle))
                   {
                     passed = CheckNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                   }
@@ -222,7 +222,7 @@ public partial class 后处理程式单FORNX11
               }
               else
               {
-                if (SkipErrorsToggle.Value)
+                if (CheckToggle.Value)
                 {
                   passed = CheckNcOper(opers, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                 }
@@ -274,7 +274,7 @@ public partial class 后处理程式单FORNX11
             // When checks are on, operations found under the key group but not under any listed
             // subgroup abort the pass. For example, 10 operations in total against 8 counted
             // triggers the error.
-            if (SkipErrorsToggle.Value && countedOpers < allOpers.Length)
+            if (CheckToggle.Value && countedOpers < allOpers.Length)
             {
               ShowMessageBox(GetMessageBox(nxUi), LookupString(5628), NXMessageBox.DialogType.Error, LookupString(7810));
               return 1;
@@ -302,7 +302,7 @@ public partial class 后处理程式单FORNX11
                   List<CAMObject> operList = new List<CAMObject>();
                   operList.Add(toolOper.Oper);
                   CAMObject[] oneOper = new CAMObject[] { toolOper.Oper };
-                  if (GetToggleValue(SkipErrorsToggle))
+                  if (GetToggleValue(CheckToggle))
                   {
                     passed = CheckNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                   }
@@ -374,7 +374,7 @@ public partial class 后处理程式单FORNX11
                 {
                   KeyValuePair<CAMObject, List<CAMObject>> toolEntry = selotdic.First();
                   CAMObject[] toolOpersArray = toolEntry.Value.ToArray();
-                  if (SkipErrorsToggle.Value)
+                  if (CheckToggle.Value)
                   {
                     passed = CheckNcOper(toolOpersArray, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                   }
@@ -575,7 +575,7 @@ public partial class 后处理程式单FORNX11
           KeyValuePair<NCGroup, NCGroup[]> groupPair = selgroupdic.ElementAt(i);
           keygroup = groupPair.Key;
           togg08value = GetToggleValue(ColorToggle);
-          if (GetToggleValue(SkipErrorsToggle) && !CheckNcName(groupPair.Value))
+          if (GetToggleValue(CheckToggle) && !CheckNcName(groupPair.Value))
           {
             // This branch repeats the one above for a coordinate system that is met for the first
             // time. The differences are that rows are added with seeldic.Add, and that the
@@ -646,7 +646,7 @@ public partial class 后处理程式单FORNX11
                 for (int d = 0; d < opers.Length; d++)
                 {
                   CAMObject[] oneOper = new CAMObject[] { opers[d] };
-                  if (GetToggleValue(SkipErrorsToggle))
+                  if (GetToggleValue(CheckToggle))
                   {
                     passed = CheckNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                   }
@@ -688,7 +688,7 @@ public partial class 后处理程式单FORNX11
               }
               else
               {
-                if (GetToggleValue(SkipErrorsToggle))
+                if (GetToggleValue(CheckToggle))
                 {
                   passed = CheckNcOper(opers, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                 }
@@ -733,7 +733,7 @@ public partial class 后处理程式单FORNX11
             }
             CAMObject[] allOpers;
             CycNcOpers(keygroup, out allOpers);
-            if (GetToggleValue(SkipErrorsToggle) && countedOpers < allOpers.Length)
+            if (GetToggleValue(CheckToggle) && countedOpers < allOpers.Length)
             {
               ShowMessageBox(GetMessageBox(nxUi), LookupString(5628), NXMessageBox.DialogType.Error, LookupString(7810));
               return 1;
@@ -759,7 +759,7 @@ public partial class 后处理程式单FORNX11
                   List<CAMObject> operList = new List<CAMObject>();
                   operList.Add(toolOper.Oper);
                   CAMObject[] oneOper = new CAMObject[] { toolOper.Oper };
-                  if (GetToggleValue(SkipErrorsToggle))
+                  if (GetToggleValue(CheckToggle))
                   {
                     passed = CheckNcOper(oneOper, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                   }
@@ -828,7 +828,7 @@ public partial class 后处理程式单FORNX11
                 {
                   KeyValuePair<CAMObject, List<CAMObject>> toolEntry = selotdic.First();
                   CAMObject[] toolOpersArray = toolEntry.Value.ToArray();
-                  if (SkipErrorsToggle.Value)
+                  if (CheckToggle.Value)
                   {
                     passed = CheckNcOper(toolOpersArray, 0, out speed, out feed, out minz, out plungeSpeed, out feedSpeed, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                   }

@@ -74,7 +74,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle ConfirmToggle;
 
-    private NXOpen.BlockStyler.Toggle SkipErrorsToggle;
+    private NXOpen.BlockStyler.Toggle CheckToggle;
 
     private NXOpen.BlockStyler.Toggle GroupOutputToggle;
 
