@@ -435,7 +435,7 @@ public partial class 后处理程式单FORNX11
             // named after it, in addition to the per-group files below.
             if (GetCamObjectCount(exportGroups) > 1)
             {
-              string allPath = string.Concat(new string[] { postPath, (string)LookupString(996), keygroup.Name, (string)LookupString(7884), (string)GetStringBlockValue(FooterText) });
+              string allPath = string.Concat(new string[] { postPath, (string)LookupString(996), keygroup.Name, (string)LookupString(7884), (string)GetStringBlockValue(ExtensionText) });
               // Ball-center output is turned off before every post call, so every file is produced
               // with the same setting.
               SetOutputBallCenter(GetCamSetup(workPart), false);
@@ -448,14 +448,14 @@ public partial class 后处理程式单FORNX11
               // Each file path is built from the post folder, a separator, the group name, an
               // extension string and the footer text. Two groups with the same name would
               // overwrite each other's file.
-              string postFile = (string)ConcatStringArray(new string[] { postPath, (string)LookupString(996), (string)GetObjectName(exportGroup), (string)LookupString(7884), (string)GetStringBlockValue(FooterText) });
+              string postFile = (string)ConcatStringArray(new string[] { postPath, (string)LookupString(996), (string)GetObjectName(exportGroup), (string)LookupString(7884), (string)GetStringBlockValue(ExtensionText) });
               postFiles.Add(postFile);
               SetOutputBallCenter(workPart.CAMSetup, false);
               CAMObject[] exportObjects = new CAMObject[] { exportGroup };
               PostprocessWithSettings(GetCamSetup(workPart), exportObjects, postName, postFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
               if (SecondToggle.Value)
               {
-                Print((string)ConcatStringArray(new string[] { (string)LookupString(7890), exportGroup.Name, (string)LookupString(7884), FooterText.Value, (string)LookupString(7896) }));
+                Print((string)ConcatStringArray(new string[] { (string)LookupString(7890), exportGroup.Name, (string)LookupString(7884), ExtensionText.Value, (string)LookupString(7896) }));
                 // The posted file is echoed line by line to the listing window using the default
                 // encoding.
                 using (StreamReader reader = new StreamReader(postFile, (Encoding)GetDefaultEncoding()))
@@ -893,7 +893,7 @@ public partial class 后处理程式单FORNX11
             }
             if (outputAll)
             {
-              string allPath = (string)ConcatStringArray(new string[] { postPath, (string)LookupString(996), keygroup.Name, (string)LookupString(7884), (string)GetStringBlockValue(FooterText) });
+              string allPath = (string)ConcatStringArray(new string[] { postPath, (string)LookupString(996), keygroup.Name, (string)LookupString(7884), (string)GetStringBlockValue(ExtensionText) });
               ((CAMSetup)GetCamSetup(workPart)).OutputBallCenter = false;
               CAMObject[] allObjects = new CAMObject[] { keygroup };
               PostprocessWithSettings(workPart.CAMSetup, allObjects, postName, allPath, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
@@ -901,14 +901,14 @@ public partial class 后处理程式单FORNX11
             List<string> postFiles = new List<string>();
             foreach (CAMObject exportGroup in exportGroups)
             {
-              string postFile = string.Concat(new string[] { postPath, (string)LookupString(996), (string)GetObjectName(exportGroup), (string)LookupString(7884), (string)GetStringBlockValue(FooterText) });
+              string postFile = string.Concat(new string[] { postPath, (string)LookupString(996), (string)GetObjectName(exportGroup), (string)LookupString(7884), (string)GetStringBlockValue(ExtensionText) });
               postFiles.Add(postFile);
               SetOutputBallCenter(GetCamSetup(workPart), false);
               CAMObject[] exportObjects = new CAMObject[] { exportGroup };
               ((CAMSetup)GetCamSetup(workPart)).PostprocessWithSetting(exportObjects, postName, postFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
               if (GetToggleValue(SecondToggle))
               {
-                Print(string.Concat(new string[] { (string)LookupString(7890), (string)GetObjectName(exportGroup), (string)LookupString(7884), FooterText.Value, (string)LookupString(7896) }));
+                Print(string.Concat(new string[] { (string)LookupString(7890), (string)GetObjectName(exportGroup), (string)LookupString(7884), ExtensionText.Value, (string)LookupString(7896) }));
                 using (StreamReader reader = new StreamReader(postFile, (Encoding)GetDefaultEncoding()))
                 {
                   string line;

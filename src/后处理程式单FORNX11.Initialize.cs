@@ -27,7 +27,7 @@ public partial class 后处理程式单FORNX11
             // Some blocks are found through blockDialog.TopBlock and others through GetTopBlock or
             // a cast to CompositeBlock. All these routes search the same top block, so moving a
             // block between them changes nothing.
-            FooterText = (NXOpen.BlockStyler.StringBlock)blockDialog.TopBlock.FindBlock((string)LookupString(1858));
+            ExtensionText = (NXOpen.BlockStyler.StringBlock)blockDialog.TopBlock.FindBlock((string)LookupString(1858));
             TopSeparator = (NXOpen.BlockStyler.Separator)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5702));
             BottomSeparator = (NXOpen.BlockStyler.Separator)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5726));
             ReverseToggle = (NXOpen.BlockStyler.Toggle)blockDialog.TopBlock.FindBlock((string)LookupString(888));

@@ -41,7 +41,7 @@ public partial class 后处理程式单FORNX11
 
         // The output is created or truncated at once, so an early return leaves a partial file on
         // disk while still returning an empty string.
-        ncout = string.Concat(new string[] { GetPostNcPath(), (string)LookupString(996), name, (string)LookupString(9570), FooterText.Value });
+        ncout = string.Concat(new string[] { GetPostNcPath(), (string)LookupString(996), name, (string)LookupString(9570), ExtensionText.Value });
         fs1 = new FileStream(ncout, FileMode.Create, FileAccess.Write);
         sw = new StreamWriter(fs1);
         count = 0;

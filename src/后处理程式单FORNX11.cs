@@ -50,7 +50,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.StringBlock HeaderText;
 
-    private NXOpen.BlockStyler.StringBlock FooterText;
+    private NXOpen.BlockStyler.StringBlock ExtensionText;
 
     private NXOpen.BlockStyler.Separator TopSeparator;
 
