@@ -100,7 +100,7 @@ public partial class 后处理程式单FORNX11
 				PrintToggle.Enable = flag4;
 				GroupPrintToggle.Enable = flag4;
 			}
-			HeaderText.Value = value;
+			NcFolderText.Value = value;
 			// This runs even when no group was collected, so the area enable state always follows
 			// the group count.
 			if (selgroups.Count < 2)

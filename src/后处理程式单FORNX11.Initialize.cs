@@ -23,7 +23,7 @@ public partial class 后处理程式单FORNX11
             // The selector must be bound before this line and before the filter call below. If the
             // lookup returned null, this throws, and no field after this point gets bound.
             objectSelector.Bitmap = (string)LookupString(2728);
-            HeaderText = (NXOpen.BlockStyler.StringBlock)FindNamedBlock(GetTopBlock(blockDialog), LookupString(968));
+            NcFolderText = (NXOpen.BlockStyler.StringBlock)FindNamedBlock(GetTopBlock(blockDialog), LookupString(968));
             // Some blocks are found through blockDialog.TopBlock and others through GetTopBlock or
             // a cast to CompositeBlock. All these routes search the same top block, so moving a
             // block between them changes nothing.

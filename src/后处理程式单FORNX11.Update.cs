@@ -133,7 +133,7 @@ public partial class 后处理程式单FORNX11
                                 SetBlockEnabled(GroupPrintToggle, false);
                             }
                         }
-                        SetStringBlockValue(HeaderText, postpath);
+                        SetStringBlockValue(NcFolderText, postpath);
                     }
                 }
 

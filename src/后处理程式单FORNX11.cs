@@ -48,7 +48,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.SelectObject objectSelector;
 
-    private NXOpen.BlockStyler.StringBlock HeaderText;
+    private NXOpen.BlockStyler.StringBlock NcFolderText;
 
     private NXOpen.BlockStyler.StringBlock ExtensionText;
 
