@@ -126,7 +126,7 @@ public partial class 后处理程式单FORNX11
           List<CAMObject> exportGroups = new List<CAMObject>();
           bool setValue;
           string setString;
-          GetSetValue(operationName, (string)LookupString(7724), out setValue, out setString);
+          GetSetValue(bookmarksPath, (string)LookupString(7724), out setValue, out setString);
 
           // A key group with subgroups yields one program per subgroup. A key group without
           // subgroups yields a single program, split into rows per operation or per consecutive
@@ -608,7 +608,7 @@ public partial class 后处理程式单FORNX11
           List<CAMObject> exportGroups = new List<CAMObject>();
           bool setValue;
           string setString;
-          GetSetValue(operationName, (string)LookupString(7724), out setValue, out setString);
+          GetSetValue(bookmarksPath, (string)LookupString(7724), out setValue, out setString);
 
           if (groupPair.Value.Length != 0)
           {

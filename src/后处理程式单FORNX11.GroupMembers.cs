@@ -59,7 +59,7 @@ public partial class 后处理程式单FORNX11
         string str2;
         string old_ncname;
         bool B_post;
-        GetSetValue(operationName, "路径", out B_post, out old_ncname);
+        GetSetValue(bookmarksPath, "路径", out B_post, out old_ncname);
 
         // Only a stored path that differs from the string at index 1194 is used, so a saved value
         // equal to that default falls through to the checks below.

@@ -14,7 +14,7 @@ public partial class 后处理程式单FORNX11
         bool flag = true;
         bool flag2;
         string strValue;
-        GetSetValue(operationName, "ShowMcsWithMatchingOffset", out flag2, out strValue);
+        GetSetValue(bookmarksPath, "ShowMcsWithMatchingOffset", out flag2, out strValue);
         // Without the configured setting, 1 is the fixture offset every coordinate system is
         // checked against.
         int num = 1;

@@ -216,7 +216,7 @@ public partial class 后处理程式单FORNX11
 
         bool isreturn;
         string value;
-        GetSetValue(operationName, "OperatorOkayToContinue", out isreturn, out value);
+        GetSetValue(bookmarksPath, "OperatorOkayToContinue", out isreturn, out value);
         // Defaults to 1 when the setting is absent. A value that is not an integer makes
         // Int32.Parse throw.
         Int32 mode = 1;

@@ -56,8 +56,8 @@ public partial class 后处理程式单FORNX11
         bool hasOperationNames;
         List<string> operationNames;
         List<string> cutStocks;
-        GetSetValue(operationName, (string)LookupString(7484), out nameCheckEnabled, out nameCheckValue);
-        GetSetValues(operationName, (string)LookupString(8456), out hasOperationNames, out operationNames, out cutStocks);
+        GetSetValue(bookmarksPath, (string)LookupString(7484), out nameCheckEnabled, out nameCheckValue);
+        GetSetValues(bookmarksPath, (string)LookupString(8456), out hasOperationNames, out operationNames, out cutStocks);
         // Name-based cut stock lookup is used only when the setting exists and its value equals
         // the expected text.
         if (nameCheckEnabled && AreStringsEqual(nameCheckValue, LookupString(8468)))
@@ -432,7 +432,7 @@ public partial class 后处理程式单FORNX11
                     string minFeed = "";
                     bool limitsEnabled;
                     List<string> limitRules;
-                    GetSetValues(operationName, (string)LookupString(8716), out limitsEnabled, out limitRules);
+                    GetSetValues(bookmarksPath, (string)LookupString(8716), out limitsEnabled, out limitRules);
                     if (!limitsEnabled)
                     {
                         // Clearing isEnvReady turns off the limit check for the remaining

@@ -37,8 +37,8 @@ public partial class 后处理程式单FORNX11
 
         //读取外部设置
         bool useNameList = false;
-        GetSetValue(operationName, "Text1", out bool bCachange2, out string strCA);
-        GetSetValues(operationName, "CAlistNames", out bool listFound, out List<string> FindFileNameLst, out List<string> ChangeCAValueLst);
+        GetSetValue(bookmarksPath, "Text1", out bool bCachange2, out string strCA);
+        GetSetValues(bookmarksPath, "CAlistNames", out bool listFound, out List<string> FindFileNameLst, out List<string> ChangeCAValueLst);
         // The name list is only used when the switch is on and its text equals this lookup value;
         // otherwise classification falls back to subtype and ps.
         if (bCachange2 && strCA == (string)LookupString(8468))

@@ -79,54 +79,54 @@ public partial class 后处理程式单FORNX11
             string new1sheetName = workPart.DrawingSheets.CurrentDrawingSheet.Name;
 
             //dateFormat字体大小颜色
-            GetSetValues(operationName, "dateFormat", out bool dateFormatisadd, out List<string> dateFormatkeys, out List<string> dateFormatvalues);
+            GetSetValues(bookmarksPath, "dateFormat", out bool dateFormatisadd, out List<string> dateFormatkeys, out List<string> dateFormatvalues);
             //mcsNameColor
             double[] color = new double[3];
-            Get_set(operationName, "mcsNameColor", out string mcsNameColorvalue);
+            Get_set(bookmarksPath, "mcsNameColor", out string mcsNameColorvalue);
             // The default is used when mcsNameColor is unset, and is written on the sheet as text.
             if (mcsNameColorvalue == null) mcsNameColorvalue = "254;254;254";
 
             //JobInfo
-            GetSetValues(operationName, "JobInfo", out bool JobInfoisadd, out List<string> JobInfokeys, out List<string> JobInfovalues);
+            GetSetValues(bookmarksPath, "JobInfo", out bool JobInfoisadd, out List<string> JobInfokeys, out List<string> JobInfovalues);
             Dictionary<string, string> JobInfoDi = new Dictionary<string, string>();
 
             //PostCNC
-            GetSetValues(operationName, "PostCNC", out bool PostCNCisadd, out List<string> PostCNCkeys, out List<string> PostCNCvalues);
+            GetSetValues(bookmarksPath, "PostCNC", out bool PostCNCisadd, out List<string> PostCNCkeys, out List<string> PostCNCvalues);
             Dictionary<string, string> PostCNCDi = new Dictionary<string, string>();
 
             //ModelInfo
-            GetSetValues(operationName, "ModelInfo", out bool ModelInfoisadd, out List<string> ModelInfokeys, out List<string> ModelInfovalues);
+            GetSetValues(bookmarksPath, "ModelInfo", out bool ModelInfoisadd, out List<string> ModelInfokeys, out List<string> ModelInfovalues);
             Dictionary<string, string> ModelInfoDi = new Dictionary<string, string>();
 
             //Side
-            GetSetValues(operationName, "Side", out bool Sideisadd, out List<string> Sidekeys, out List<string> Sidevalues);
+            GetSetValues(bookmarksPath, "Side", out bool Sideisadd, out List<string> Sidekeys, out List<string> Sidevalues);
             Dictionary<string, string> SideDi = new Dictionary<string, string>();
 
             //workInfomation
-            GetSetValues(operationName, "workInfomation", out bool workInfomationisadd, out List<string> workInfomationkey, out List<string> workInfomationvalue);
+            GetSetValues(bookmarksPath, "workInfomation", out bool workInfomationisadd, out List<string> workInfomationkey, out List<string> workInfomationvalue);
             Dictionary<string, string> workInfomationDi = new Dictionary<string, string>();
 
             //DimAndNote
-            GetSetValues(operationName, "DimAndNote", out bool DimAndNoteisadd, out List<string> key, out List<string> value);
+            GetSetValues(bookmarksPath, "DimAndNote", out bool DimAndNoteisadd, out List<string> key, out List<string> value);
             Dictionary<string, string> DimAndNoteDi = new Dictionary<string, string>();
 
             //symbolPosition
-            GetSetValue(operationName, "symbolPosition", out bool symbolPositionadd, out string filepathvalue);
+            GetSetValue(bookmarksPath, "symbolPosition", out bool symbolPositionadd, out string filepathvalue);
             // A symbolPosition setting of "Offbody" switches the whole layout to the mirrored
             // arrangement: front view above the top view, different text widths, and axis roles
             // swapped in the margin formulas.
             bool ishavMIRROR_SPINDLE_YAxis = filepathvalue == "Offbody";
 
             //TopView
-            GetSetValues(operationName, "TopView", out bool TopViewisadd, out List<string> TopViewkeys, out List<string> TopViewvalues);
+            GetSetValues(bookmarksPath, "TopView", out bool TopViewisadd, out List<string> TopViewkeys, out List<string> TopViewvalues);
             Dictionary<string, string> TopViewDi = new Dictionary<string, string>();
 
             //BodyProjection
-            GetSetValues(operationName, "BodyProjection", out bool BodyProjectionisadd, out List<string> BodyProjectionkeys, out List<string> BodyProjectionvalues);
+            GetSetValues(bookmarksPath, "BodyProjection", out bool BodyProjectionisadd, out List<string> BodyProjectionkeys, out List<string> BodyProjectionvalues);
             Dictionary<string, string> BodyProjectionDi = new Dictionary<string, string>();
 
             //PageSetup
-            GetSetValue(operationName, "PageSetup", out bool PageSetupadd, out string PageSetupvalues);
+            GetSetValue(bookmarksPath, "PageSetup", out bool PageSetupadd, out string PageSetupvalues);
             // PageSetup must be present and numeric. A missing value makes double.Parse throw
             // ArgumentNullException, which is not caught by the NXException handler around this
             // method.
@@ -249,7 +249,7 @@ public partial class 后处理程式单FORNX11
             {
                 // This reads DimAndNote a second time into a separate dictionary built by index. A
                 // key missing here makes the parses below throw outside the try.
-                GetSetValues(operationName, "DimAndNote", out bool ishavadd, out List<string> a1key, out List<string> a1value);
+                GetSetValues(bookmarksPath, "DimAndNote", out bool ishavadd, out List<string> a1key, out List<string> a1value);
                 Dictionary<string, string> DimAndNotedi1 = new Dictionary<string, string>();
 
                 try
@@ -343,7 +343,7 @@ public partial class 后处理程式单FORNX11
             }
             else if (iof.style == "YD")
             {
-                GetSetValues(operationName, "DimAndNote", out bool ishavadd, out List<string> a1key, out List<string> a1value);
+                GetSetValues(bookmarksPath, "DimAndNote", out bool ishavadd, out List<string> a1key, out List<string> a1value);
                 Dictionary<string, string> DimAndNotedi1 = new Dictionary<string, string>();
                 try
                 {
@@ -623,14 +623,14 @@ public partial class 后处理程式单FORNX11
                 // from the afterColumn* settings when the table follows the views, and for YD.
                 // Column order comes from Sort, and only columns marked "true" are kept.
                 segments.Clear();
-                GetSetValues(operationName, "afterColumnShow", out bool showisadd, out List<string> showkeys, out List<string> showvalues);
+                GetSetValues(bookmarksPath, "afterColumnShow", out bool showisadd, out List<string> showkeys, out List<string> showvalues);
                 Dictionary<string, bool> showDi = new Dictionary<string, bool>();
                 for (int i = 0; i < showkeys.Count; i++)
                 {
                     showDi.Add(showkeys[i], showvalues[i] == "true");
                 }
-                GetSetValues(operationName, "afterColumnOrder", out bool orderisadd, out List<string> orderkeys, out List<string> ordervalues);
-                GetSetValues(operationName, "afterColumnWidth", out bool widthisadd, out List<string> widthkeys, out List<string> widthvalues);
+                GetSetValues(bookmarksPath, "afterColumnOrder", out bool orderisadd, out List<string> orderkeys, out List<string> ordervalues);
+                GetSetValues(bookmarksPath, "afterColumnWidth", out bool widthisadd, out List<string> widthkeys, out List<string> widthvalues);
                 Dictionary<string, int> orderDi = new Dictionary<string, int>();
                 for (int i = 0; i < orderkeys.Count; i++)
                 {
@@ -655,14 +655,14 @@ public partial class 后处理程式单FORNX11
             else
             {
                 segments.Clear();
-                GetSetValues(operationName, "ColumnShow", out bool showisadd, out List<string> showkeys, out List<string> showvalues);
+                GetSetValues(bookmarksPath, "ColumnShow", out bool showisadd, out List<string> showkeys, out List<string> showvalues);
                 Dictionary<string, bool> showDi = new Dictionary<string, bool>();
                 for (int i = 0; i < showkeys.Count; i++)
                 {
                     showDi.Add(showkeys[i], showvalues[i] == "true");
                 }
-                GetSetValues(operationName, "ColumnOrder", out bool orderisadd, out List<string> orderkeys, out List<string> ordervalues);
-                GetSetValues(operationName, "ColumnWidth", out bool widthisadd, out List<string> widthkeys, out List<string> widthvalues);
+                GetSetValues(bookmarksPath, "ColumnOrder", out bool orderisadd, out List<string> orderkeys, out List<string> ordervalues);
+                GetSetValues(bookmarksPath, "ColumnWidth", out bool widthisadd, out List<string> widthkeys, out List<string> widthvalues);
                 Dictionary<string, int> orderDi = new Dictionary<string, int>();
                 for (int i = 0; i < orderkeys.Count; i++)
                 {

@@ -203,7 +203,7 @@ public partial class 后处理程式单FORNX11
                 x += item.Value * scan / 2.0;
                 NXOpen.Point3d point = new NXOpen.Point3d(x, reow, 0.0);
                 // A settings value equal to "法" selects methodname. Any other value selects cujin.
-                GetSetValue(operationName, "法", out var _, out var value);
+                GetSetValue(bookmarksPath, "法", out var _, out var value);
                 string methodText;
                 if (value == "法")
                 {

@@ -33,7 +33,7 @@ public partial class 后处理程式单FORNX11
     private static UI nxUi = null;
     private static ListingWindow listingWindow = null;
     private string clsfPath;// 工作目录
-    private string operationName;// 书签目录
+    private string bookmarksPath;// 书签目录
     private bool isEnvReady;
     private string dialogFileName;
     private NXOpen.BlockStyler.BlockDialog blockDialog;
@@ -149,14 +149,14 @@ public partial class 后处理程式单FORNX11
             // become relative paths.
             string myinstalldir = Environment.GetEnvironmentVariable("UGII_TMP_DIR");
             clsfPath = myinstalldir + "后处理卡片";
-            operationName = myinstalldir + "bookmarks";
+            bookmarksPath = myinstalldir + "bookmarks";
 
             isEnvReady = true;
             mydone = false;
             string savedStyle;
             // The saved card style is read from the bookmarks path at construction, so the dialog
             // opens with the last stored style.
-            Get_set(operationName, "style", out savedStyle);
+            Get_set(bookmarksPath, "style", out savedStyle);
             style = savedStyle;
             passed = true;
             PageYmin = 0;
