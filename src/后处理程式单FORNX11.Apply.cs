@@ -518,7 +518,7 @@ public partial class 后处理程式单FORNX11
               }
             }
 
-            if (GetToggleValue(FirstToggle))
+            if (GetToggleValue(CopyToFolderToggle))
             {
               string outputDir = (string)GetFolderPath(OutputFolder);
               // The part is saved before copying so that the part file copied in verbose mode
@@ -963,7 +963,7 @@ public partial class 后处理程式单FORNX11
               }
             }
 
-            if (FirstToggle.Value)
+            if (CopyToFolderToggle.Value)
             {
               string outputDir = (string)GetFolderPath(OutputFolder);
               SavePart(workPart, BasePart.SaveComponents.False, BasePart.CloseAfterSave.False);

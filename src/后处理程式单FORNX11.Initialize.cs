@@ -32,7 +32,7 @@ public partial class 后处理程式单FORNX11
             BottomSeparator = (NXOpen.BlockStyler.Separator)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5726));
             ReverseToggle = (NXOpen.BlockStyler.Toggle)blockDialog.TopBlock.FindBlock((string)LookupString(888));
             ReverseOrderToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock(Resources2.StringTable.GetString(5752));
-            FirstToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(830));
+            CopyToFolderToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(830));
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)FindNamedBlock(blockDialog.TopBlock, LookupString(908));
             OptionsGroup = (NXOpen.BlockStyler.Group)FindNamedBlock(GetTopBlock(blockDialog), Resources2.StringTable.GetString(5774));
             SecondToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(848));

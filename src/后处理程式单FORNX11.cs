@@ -62,7 +62,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Group OptionsGroup;
 
-    private NXOpen.BlockStyler.Toggle FirstToggle;
+    private NXOpen.BlockStyler.Toggle CopyToFolderToggle;
 
     private NXOpen.BlockStyler.Toggle SecondToggle;
 
