@@ -453,7 +453,7 @@ public partial class 后处理程式单FORNX11
               SetOutputBallCenter(workPart.CAMSetup, false);
               CAMObject[] exportObjects = new CAMObject[] { exportGroup };
               PostprocessWithSettings(GetCamSetup(workPart), exportObjects, postName, postFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
-              if (SecondToggle.Value)
+              if (EchoNcToggle.Value)
               {
                 Print((string)ConcatStringArray(new string[] { (string)LookupString(7890), exportGroup.Name, (string)LookupString(7884), ExtensionText.Value, (string)LookupString(7896) }));
                 // The posted file is echoed line by line to the listing window using the default
@@ -906,7 +906,7 @@ public partial class 后处理程式单FORNX11
               SetOutputBallCenter(GetCamSetup(workPart), false);
               CAMObject[] exportObjects = new CAMObject[] { exportGroup };
               ((CAMSetup)GetCamSetup(workPart)).PostprocessWithSetting(exportObjects, postName, postFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
-              if (GetToggleValue(SecondToggle))
+              if (GetToggleValue(EchoNcToggle))
               {
                 Print(string.Concat(new string[] { (string)LookupString(7890), (string)GetObjectName(exportGroup), (string)LookupString(7884), ExtensionText.Value, (string)LookupString(7896) }));
                 using (StreamReader reader = new StreamReader(postFile, (Encoding)GetDefaultEncoding()))

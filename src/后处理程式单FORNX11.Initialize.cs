@@ -35,7 +35,7 @@ public partial class 后处理程式单FORNX11
             CopyToFolderToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(830));
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)FindNamedBlock(blockDialog.TopBlock, LookupString(908));
             OptionsGroup = (NXOpen.BlockStyler.Group)FindNamedBlock(GetTopBlock(blockDialog), Resources2.StringTable.GetString(5774));
-            SecondToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(848));
+            EchoNcToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(848));
             ConfirmToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock(Resources2.StringTable.GetString(5790));
             FolderGroup = (NXOpen.BlockStyler.Group)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock((string)LookupString(5810));
             ExtraToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), Resources2.StringTable.GetString(868));

@@ -64,7 +64,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle CopyToFolderToggle;
 
-    private NXOpen.BlockStyler.Toggle SecondToggle;
+    private NXOpen.BlockStyler.Toggle EchoNcToggle;
 
     private NXOpen.BlockStyler.Toggle ExtraToggle;
 
