@@ -106,9 +106,9 @@ public partial class 后处理程式单FORNX11
           }
 
           bool ncArea = false;
-          // Joining programs into one area only applies when the block is enabled and ExtraToggle
+          // Joining programs into one area only applies when the block is enabled and RepeatToggle
           // is on. Otherwise ncArea stays false whatever GroupOutputToggle holds.
-          if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(ExtraToggle))
+          if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(RepeatToggle))
           {
             ncArea = GetToggleValue(GroupOutputToggle);
           }
@@ -470,7 +470,7 @@ public partial class 后处理程式单FORNX11
             }
 
             string joinedFile = "";
-            if (ExtraToggle.Value)
+            if (RepeatToggle.Value)
             {
               string note = (string)GetStringBlockValue(NoteBlock);
               string comment = (string)GetStringBlockValue(CommentBlock);
@@ -592,7 +592,7 @@ public partial class 后处理程式单FORNX11
           }
 
           bool ncArea = false;
-          if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(ExtraToggle))
+          if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(RepeatToggle))
           {
             ncArea = GetToggleValue(GroupOutputToggle);
           }
@@ -921,7 +921,7 @@ public partial class 后处理程式单FORNX11
             }
 
             string joinedFile = "";
-            if (ExtraToggle.Value)
+            if (RepeatToggle.Value)
             {
               string note = (string)GetStringBlockValue(NoteBlock);
               string comment = CommentBlock.Value;

@@ -112,7 +112,7 @@ public partial class 后处理程式单FORNX11
 				GroupOutputToggle.Enable = true;
 			}
 			SortMode.Enable = false;
-			if (ExtraToggle.Value)
+			if (RepeatToggle.Value)
 			{
 				FolderGroup.Expanded = true;
 			}

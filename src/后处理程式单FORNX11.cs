@@ -66,7 +66,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle EchoNcToggle;
 
-    private NXOpen.BlockStyler.Toggle ExtraToggle;
+    private NXOpen.BlockStyler.Toggle RepeatToggle;
 
     private NXOpen.BlockStyler.Toggle ReverseToggle;
 
