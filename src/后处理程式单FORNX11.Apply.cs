@@ -87,7 +87,7 @@ public partial class 后处理程式单FORNX11
           // the dictionary's enumeration order matching mcss.
           KeyValuePair<NCGroup, NCGroup[]> groupPair = selgroupdic.ElementAt(i);
           keygroup = groupPair.Key;
-          togg08value = GetToggleValue(ColorToggle);
+          togg08value = GetToggleValue(SetupSheetToggle);
           if (CheckToggle.Value && !CheckNcName(groupPair.Value))
           {
             // A result of 2 from the question box marks the pass as failed, so this group is
@@ -574,7 +574,7 @@ public partial class 后处理程式单FORNX11
           List<OperationGroup> seldata = new List<OperationGroup>();
           KeyValuePair<NCGroup, NCGroup[]> groupPair = selgroupdic.ElementAt(i);
           keygroup = groupPair.Key;
-          togg08value = GetToggleValue(ColorToggle);
+          togg08value = GetToggleValue(SetupSheetToggle);
           if (GetToggleValue(CheckToggle) && !CheckNcName(groupPair.Value))
           {
             // This branch repeats the one above for a coordinate system that is met for the first
@@ -1015,7 +1015,7 @@ public partial class 后处理程式单FORNX11
 
       // Coloring runs once after all coordinate systems have been processed, and it is skipped
       // when any earlier return fires.
-      if (GetToggleValue(ColorToggle))
+      if (GetToggleValue(SetupSheetToggle))
       {
         Ioforstrings io = default(Ioforstrings);
         io.style = style;

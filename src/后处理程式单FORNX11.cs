@@ -80,7 +80,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle AltToggle;
 
-    private NXOpen.BlockStyler.Toggle ColorToggle;
+    private NXOpen.BlockStyler.Toggle SetupSheetToggle;
 
     private NXOpen.BlockStyler.Enumeration SortMode;
 
