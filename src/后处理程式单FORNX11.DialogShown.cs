@@ -111,7 +111,7 @@ public partial class 后处理程式单FORNX11
 			{
 				GroupOutputToggle.Enable = true;
 			}
-			SortMode.Enable = false;
+			StyleChoice.Enable = false;
 			if (RepeatToggle.Value)
 			{
 				FolderGroup.Expanded = true;

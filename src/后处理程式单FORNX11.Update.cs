@@ -207,12 +207,12 @@ public partial class 后处理程式单FORNX11
                     }
                 }
 
-                bool tag_4 = block == SortMode;
+                bool tag_4 = block == StyleChoice;
                 if (tag_4) // 格式发生变化
                 {
                     {
-                        // The chosen sort mode is kept in style for the later export.
-                        style = (string)GetEnumerationValue(SortMode);
+                        // The chosen style is kept in style for the later export.
+                        style = (string)GetEnumerationValue(StyleChoice);
                     }
                 }
                 bool tag_5 = block == ActionButton;

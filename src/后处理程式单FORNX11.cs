@@ -82,7 +82,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle SetupSheetToggle;
 
-    private NXOpen.BlockStyler.Enumeration SortMode;
+    private NXOpen.BlockStyler.Enumeration StyleChoice;
 
     private NXOpen.BlockStyler.Button ActionButton;
 
