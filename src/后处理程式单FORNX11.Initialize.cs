@@ -36,7 +36,7 @@ public partial class 后处理程式单FORNX11
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)FindNamedBlock(blockDialog.TopBlock, LookupString(908));
             OptionsGroup = (NXOpen.BlockStyler.Group)FindNamedBlock(GetTopBlock(blockDialog), Resources2.StringTable.GetString(5774));
             EchoNcToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(848));
-            ConfirmToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock(Resources2.StringTable.GetString(5790));
+            LimitCheckToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock(Resources2.StringTable.GetString(5790));
             FolderGroup = (NXOpen.BlockStyler.Group)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock((string)LookupString(5810));
             RepeatToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), Resources2.StringTable.GetString(868));
             GroupOutputToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5826));

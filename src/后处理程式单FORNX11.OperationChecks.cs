@@ -422,7 +422,7 @@ public partial class 后处理程式单FORNX11
                 }
 
                 // Speed and feed limits by part material
-                bool checkLimits = GetToggleValue(ConfirmToggle) ? isEnvReady : false;
+                bool checkLimits = GetToggleValue(LimitCheckToggle) ? isEnvReady : false;
                 if (checkLimits)
                 {
                     string material = (string)ReadPartMaterial(camSetup);

@@ -72,7 +72,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle ReverseOrderToggle;
 
-    private NXOpen.BlockStyler.Toggle ConfirmToggle;
+    private NXOpen.BlockStyler.Toggle LimitCheckToggle;
 
     private NXOpen.BlockStyler.Toggle CheckToggle;
 
