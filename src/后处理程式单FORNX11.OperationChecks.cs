@@ -422,7 +422,7 @@ public partial class 后处理程式单FORNX11
                 }
 
                 // Speed and feed limits by part material
-                bool checkLimits = GetToggleValue(LimitCheckToggle) ? isEnvReady : false;
+                bool checkLimits = GetToggleValue(LimitCheckToggle) ? limitCheckOn : false;
                 if (checkLimits)
                 {
                     string material = (string)ReadPartMaterial(camSetup);
@@ -435,9 +435,9 @@ public partial class 后处理程式单FORNX11
                     GetSetValues(bookmarksPath, (string)LookupString(8716), out limitsEnabled, out limitRules);
                     if (!limitsEnabled)
                     {
-                        // Clearing isEnvReady turns off the limit check for the remaining
+                        // Clearing limitCheckOn turns off the limit check for the remaining
                         // operations, so the warning appears only once.
-                        isEnvReady = false;
+                        limitCheckOn = false;
                         ShowMessageBox(nxUi.NXMessageBox, Resources2.StringTable.GetString(4882), NXMessageBox.DialogType.Warning, LookupString(8886));
                     }
                     else

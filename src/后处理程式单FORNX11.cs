@@ -34,7 +34,7 @@ public partial class 后处理程式单FORNX11
     private static ListingWindow listingWindow = null;
     private string clsfPath;// 工作目录
     private string bookmarksPath;// 书签目录
-    private bool isEnvReady;
+    private bool limitCheckOn;
     private string dialogFileName;
     private NXOpen.BlockStyler.BlockDialog blockDialog;
 
@@ -151,7 +151,7 @@ public partial class 后处理程式单FORNX11
             clsfPath = myinstalldir + "后处理卡片";
             bookmarksPath = myinstalldir + "bookmarks";
 
-            isEnvReady = true;
+            limitCheckOn = true;
             mydone = false;
             string savedStyle;
             // The saved card style is read from the bookmarks path at construction, so the dialog
