@@ -41,7 +41,7 @@ public partial class 后处理程式单FORNX11
             RepeatToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), Resources2.StringTable.GetString(868));
             GroupOutputToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5826));
             CheckToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5846));
-            AltToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5866));
+            ToolNumberCheckToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5866));
             SetupSheetToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5886));
             StyleChoice = (NXOpen.BlockStyler.Enumeration)FindNamedBlock(GetTopBlock(blockDialog), LookupString(1842));
             ActionButton = (NXOpen.BlockStyler.Button)FindNamedBlock(GetTopBlock(blockDialog), LookupString(2690));

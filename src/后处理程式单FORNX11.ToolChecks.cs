@@ -48,10 +48,10 @@ public partial class 后处理程式单FORNX11
       }
       // Mill, barrel and form-mill tools need a number from 1 to 99, and that number must equal
       // both the adjust register and the cutcom register. For example, tool 5 needs adjust
-      // register 5 and cutcom register 5. The rule applies only while AltToggle is on.
+      // register 5 and cutcom register 5. The rule applies only while ToolNumberCheckToggle is on.
       if (toolType == Tool.Types.Mill || toolType == Tool.Types.Barrel || toolType == Tool.Types.MillForm)
       {
-        if (GetToggleValue(AltToggle))
+        if (GetToggleValue(ToolNumberCheckToggle))
         {
           if (toolNumber == 0)
           {
@@ -75,7 +75,7 @@ public partial class 后处理程式单FORNX11
           }
         }
       }
-      else if (toolType == Tool.Types.Drill && GetToggleValue(AltToggle))
+      else if (toolType == Tool.Types.Drill && GetToggleValue(ToolNumberCheckToggle))
       {
         if (toolNumber == 0)
         {

@@ -78,7 +78,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle GroupOutputToggle;
 
-    private NXOpen.BlockStyler.Toggle AltToggle;
+    private NXOpen.BlockStyler.Toggle ToolNumberCheckToggle;
 
     private NXOpen.BlockStyler.Toggle SetupSheetToggle;
 
