@@ -543,7 +543,7 @@ public partial class 后处理程式单FORNX11
               else if (Directory.Exists(outputDir) || IsUrlReachable(outputDir))
               {
                 string partDir = (string)ConcatThreeStrings(outputDir, LookupString(996), workPart.Name);
-                if (GetToggleValue(VerboseToggle))
+                if (GetToggleValue(CopyPartToggle))
                 {
                   CopyFolder((string)GetFullPath(workPart), partDir, (string)LookupString(986));
                 }
@@ -984,7 +984,7 @@ public partial class 后处理程式单FORNX11
               else if (DirectoryExists(outputDir) || IsUrlReachable(outputDir))
               {
                 string partDir = (string)ConcatThreeStrings(outputDir, LookupString(996), GetObjectName(workPart));
-                if (GetToggleValue(VerboseToggle))
+                if (GetToggleValue(CopyPartToggle))
                 {
                   CopyFolder((string)GetFullPath(workPart), partDir, (string)LookupString(986));
                 }

@@ -48,7 +48,7 @@ public partial class 后处理程式单FORNX11
             ExportToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5906));
             PrintToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5926));
             GroupPrintToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5948));
-            VerboseToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock((string)LookupString(5970));
+            CopyPartToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock((string)LookupString(5970));
             CountBlock = (NXOpen.BlockStyler.IntegerBlock)FindNamedBlock(blockDialog.TopBlock, LookupString(1878));
             FormatMode = (NXOpen.BlockStyler.Enumeration)FindNamedBlock(GetTopBlock(blockDialog), LookupString(1828));
             NoteBlock = (NXOpen.BlockStyler.StringBlock)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5992));

@@ -92,7 +92,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle GroupPrintToggle;
 
-    private NXOpen.BlockStyler.Toggle VerboseToggle;
+    private NXOpen.BlockStyler.Toggle CopyPartToggle;
 
     private NXOpen.BlockStyler.IntegerBlock CountBlock;
 
