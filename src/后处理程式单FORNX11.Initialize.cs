@@ -44,7 +44,7 @@ public partial class 后处理程式单FORNX11
             ToolNumberCheckToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5866));
             SetupSheetToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5886));
             StyleChoice = (NXOpen.BlockStyler.Enumeration)FindNamedBlock(GetTopBlock(blockDialog), LookupString(1842));
-            ActionButton = (NXOpen.BlockStyler.Button)FindNamedBlock(GetTopBlock(blockDialog), LookupString(2690));
+            ProcessTableButton = (NXOpen.BlockStyler.Button)FindNamedBlock(GetTopBlock(blockDialog), LookupString(2690));
             ExportToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5906));
             PrintToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5926));
             GroupPrintToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5948));

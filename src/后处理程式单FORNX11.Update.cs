@@ -215,7 +215,7 @@ public partial class 后处理程式单FORNX11
                         style = (string)GetEnumerationValue(StyleChoice);
                     }
                 }
-                bool tag_5 = block == ActionButton;
+                bool tag_5 = block == ProcessTableButton;
                 if (tag_5)
                 {
                     {

@@ -84,7 +84,7 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Enumeration StyleChoice;
 
-    private NXOpen.BlockStyler.Button ActionButton;
+    private NXOpen.BlockStyler.Button ProcessTableButton;
 
     private NXOpen.BlockStyler.Toggle ExportToggle;
 
