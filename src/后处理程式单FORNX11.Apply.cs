@@ -472,8 +472,8 @@ public partial class 后处理程式单FORNX11
             string joinedFile = "";
             if (RepeatToggle.Value)
             {
-              string note = (string)GetStringBlockValue(NoteBlock);
-              string comment = (string)GetStringBlockValue(CommentBlock);
+              string note = (string)GetStringBlockValue(StartNcText);
+              string comment = (string)GetStringBlockValue(EndNcText);
               int count = GetIntegerBlockValue(CountBlock);
               string format = (string)GetEnumerationValue(FormatMode);
               int formatType = 0;
@@ -923,8 +923,8 @@ public partial class 后处理程式单FORNX11
             string joinedFile = "";
             if (RepeatToggle.Value)
             {
-              string note = (string)GetStringBlockValue(NoteBlock);
-              string comment = CommentBlock.Value;
+              string note = (string)GetStringBlockValue(StartNcText);
+              string comment = EndNcText.Value;
               int count = CountBlock.Value;
               string format = FormatMode.ValueAsString;
               int formatType = 0;

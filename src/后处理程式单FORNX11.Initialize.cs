@@ -51,8 +51,8 @@ public partial class 后处理程式单FORNX11
             CopyPartToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock((string)LookupString(5970));
             CountBlock = (NXOpen.BlockStyler.IntegerBlock)FindNamedBlock(blockDialog.TopBlock, LookupString(1878));
             FormatMode = (NXOpen.BlockStyler.Enumeration)FindNamedBlock(GetTopBlock(blockDialog), LookupString(1828));
-            NoteBlock = (NXOpen.BlockStyler.StringBlock)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5992));
-            CommentBlock = (NXOpen.BlockStyler.StringBlock)FindNamedBlock(GetTopBlock(blockDialog), LookupString(6012));
+            StartNcText = (NXOpen.BlockStyler.StringBlock)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5992));
+            EndNcText = (NXOpen.BlockStyler.StringBlock)FindNamedBlock(GetTopBlock(blockDialog), LookupString(6012));
             // This limits what the selector accepts. It runs last, so an earlier failed lookup or
             // cast skips it and the selector keeps its default filtering.
             objectSelector.AddFilter(121, 160, -1);

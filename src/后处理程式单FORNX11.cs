@@ -98,8 +98,8 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Enumeration FormatMode;
 
-    private NXOpen.BlockStyler.StringBlock NoteBlock;
-    private NXOpen.BlockStyler.StringBlock CommentBlock;
+    private NXOpen.BlockStyler.StringBlock StartNcText;
+    private NXOpen.BlockStyler.StringBlock EndNcText;
 
 
     // Class Methods
