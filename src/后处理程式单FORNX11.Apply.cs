@@ -472,8 +472,8 @@ public partial class 后处理程式单FORNX11
             string joinedFile = "";
             if (RepeatToggle.Value)
             {
-              string note = (string)GetStringBlockValue(StartNcText);
-              string comment = (string)GetStringBlockValue(EndNcText);
+              string startNc = (string)GetStringBlockValue(StartNcText);
+              string endNc = (string)GetStringBlockValue(EndNcText);
               int count = GetIntegerBlockValue(CountBlock);
               string format = (string)GetEnumerationValue(FormatMode);
               int formatType = 0;
@@ -496,7 +496,7 @@ public partial class 后处理程式单FORNX11
               {
                 // Files are transferred in order, stopping at the first one that returns 1. Files
                 // after a failure are not processed, and the joined file is not built.
-                transferResult = ChuanChengXu(postFile, note, comment, count, formatType);
+                transferResult = ChuanChengXu(postFile, startNc, endNc, count, formatType);
                 if (transferResult == 1)
                 {
                   break;
@@ -509,7 +509,7 @@ public partial class 后处理程式单FORNX11
                   // The joined file is built only when every transfer returned 0 and ncArea is
                   // set. Otherwise joinedFile stays empty and the separate files are copied
                   // instead.
-                  joinedFile = LianChengXu((string)GetObjectName(keygroup), postFiles.ToArray(), note, comment);
+                  joinedFile = LianChengXu((string)GetObjectName(keygroup), postFiles.ToArray(), startNc, endNc);
                 }
               }
               else
@@ -923,8 +923,8 @@ public partial class 后处理程式单FORNX11
             string joinedFile = "";
             if (RepeatToggle.Value)
             {
-              string note = (string)GetStringBlockValue(StartNcText);
-              string comment = EndNcText.Value;
+              string startNc = (string)GetStringBlockValue(StartNcText);
+              string endNc = EndNcText.Value;
               int count = CountBlock.Value;
               string format = FormatMode.ValueAsString;
               int formatType = 0;
@@ -944,7 +944,7 @@ public partial class 后处理程式单FORNX11
               }
               foreach (string postFile in postFiles)
               {
-                transferResult = ChuanChengXu(postFile, note, comment, count, formatType);
+                transferResult = ChuanChengXu(postFile, startNc, endNc, count, formatType);
                 if (transferResult == 1)
                 {
                   break;
@@ -954,7 +954,7 @@ public partial class 后处理程式单FORNX11
               {
                 if (ncArea)
                 {
-                  joinedFile = LianChengXu((string)GetObjectName(keygroup), (string[])ToStringArray(postFiles), note, comment);
+                  joinedFile = LianChengXu((string)GetObjectName(keygroup), (string[])ToStringArray(postFiles), startNc, endNc);
                 }
               }
               else
