@@ -17,7 +17,7 @@ public partial class 后处理程式单FORNX11
     /// body repeated num times with per-pass edits, and the tail to a new file beside the input.
     /// Returns 0 on success and 1 after any structure error is shown to the user.
     /// </summary>
-    public int ChuanChengXu(string file, string startnc, string endnc, int num, int min)
+    public int ChuanChengXu(string file, string startnc, string endnc, int num, int numbering)
     {
         bool printOn = IsBlockEnabled(PrintToggle) ? PrintToggle.Value : false;
         // optionOn is gated on PrintToggle being enabled, not GroupPrintToggle, so when PrintToggle is
@@ -276,10 +276,10 @@ public partial class 后处理程式单FORNX11
 
         if (hasExtra)
         {
-            // min selects the numbering for extra passes: 1 numbers them from 1 with the 9526
+            // numbering selects the numbering for extra passes: 1 numbers them from 1 with the 9526
             // prefix, 2 numbers them from 7 with the 9558 prefix. Any other value writes no extra
             // passes, so the output then has fewer than num bodies.
-            if (min == 1)
+            if (numbering == 1)
             {
                 for (int i = 0; i < extraCount; i++)
                 {
@@ -344,7 +344,7 @@ public partial class 后处理程式单FORNX11
                     pass++;
                 }
             }
-            else if (min == 2)
+            else if (numbering == 2)
             {
                 for (int i = 0; i < extraCount; i++)
                 {
