@@ -262,9 +262,9 @@ public partial class 后处理程式单FORNX11
                   otherdata.Add(fs);
                 }
               }
-              // In reverse or joined mode each non-empty subgroup is posted as its own file.
+              // In split or joined mode each non-empty subgroup is posted as its own file.
               // Otherwise only the key group is posted once, as handled below.
-              if ((GetToggleValue(ReverseToggle) | ncArea) && HaveOper(subGroup))
+              if ((GetToggleValue(SplitGroupsToggle) | ncArea) && HaveOper(subGroup))
               {
                 exportGroups.Add(subGroup);
               }
@@ -279,7 +279,7 @@ public partial class 后处理程式单FORNX11
               ShowMessageBox(GetMessageBox(nxUi), LookupString(5628), NXMessageBox.DialogType.Error, LookupString(7810));
               return 1;
             }
-            if (!(GetToggleValue(ReverseToggle) | ncArea) && allOpers.Length != 0)
+            if (!(GetToggleValue(SplitGroupsToggle) | ncArea) && allOpers.Length != 0)
             {
               exportGroups.Add(keygroup);
             }
@@ -579,7 +579,7 @@ public partial class 后处理程式单FORNX11
           {
             // This branch repeats the one above for a coordinate system that is met for the first
             // time. The differences are that rows are added with seeldic.Add, and that the
-            // combined file is posted only when ReverseOrderToggle is shown and set.
+            // combined file is posted only when CombinedFileToggle is shown and set.
             if (nxUi.NXMessageBox.Show((string)LookupString(4882), NXMessageBox.DialogType.Question, (string)LookupString(7702)) == 2)
             {
               passed = false;
@@ -726,7 +726,7 @@ public partial class 后处理程式单FORNX11
                   seldata.Add(vs);
                 }
               }
-              if ((GetToggleValue(ReverseToggle) | ncArea) && HaveOper(subGroup))
+              if ((GetToggleValue(SplitGroupsToggle) | ncArea) && HaveOper(subGroup))
               {
                 exportGroups.Add(subGroup);
               }
@@ -738,7 +738,7 @@ public partial class 后处理程式单FORNX11
               ShowMessageBox(GetMessageBox(nxUi), LookupString(5628), NXMessageBox.DialogType.Error, LookupString(7810));
               return 1;
             }
-            if (!(GetToggleValue(ReverseToggle) | ncArea) && allOpers.Length != 0)
+            if (!(GetToggleValue(SplitGroupsToggle) | ncArea) && allOpers.Length != 0)
             {
               exportGroups.Add(keygroup);
             }
@@ -887,9 +887,9 @@ public partial class 后处理程式单FORNX11
             bool outputAll = false;
             // The combined output is optional in this branch, and with a single export group it is
             // never posted.
-            if (exportGroups.Count > 1 && ((NXOpen.BlockStyler.UIBlock)ReverseOrderToggle).Show)
+            if (exportGroups.Count > 1 && ((NXOpen.BlockStyler.UIBlock)CombinedFileToggle).Show)
             {
-              outputAll = ReverseOrderToggle.Value;
+              outputAll = CombinedFileToggle.Value;
             }
             if (outputAll)
             {

@@ -85,8 +85,8 @@ public partial class 后处理程式单FORNX11
 			if (selgroupdic.Count > 0)
 			{
 				value = GetPostNcPath();
-				// The area option needs at least two groups and the reverse toggle turned off.
-				if (selgroups.Count < 2 || ReverseToggle.Value)
+				// The area option needs at least two groups and the split toggle turned off.
+				if (selgroups.Count < 2 || SplitGroupsToggle.Value)
 				{
 					GroupOutputToggle.Enable = false;
 				}
@@ -107,7 +107,7 @@ public partial class 后处理程式单FORNX11
 			{
 				GroupOutputToggle.Enable = false;
 			}
-			else if (!ReverseToggle.Value)
+			else if (!SplitGroupsToggle.Value)
 			{
 				GroupOutputToggle.Enable = true;
 			}
@@ -125,9 +125,9 @@ public partial class 后处理程式单FORNX11
 			// A new int[1] holds {0}, so the first post-processor is selected by default.
 			int[] selected = new int[1];
 			OutputList.SetSelectedItems(selected);
-			if (!ReverseToggle.Value)
+			if (!SplitGroupsToggle.Value)
 			{
-				ReverseOrderToggle.Show = false;
+				CombinedFileToggle.Show = false;
 			}
 		}
 		catch (Exception ex)

@@ -30,8 +30,8 @@ public partial class 后处理程式单FORNX11
             ExtensionText = (NXOpen.BlockStyler.StringBlock)blockDialog.TopBlock.FindBlock((string)LookupString(1858));
             TopSeparator = (NXOpen.BlockStyler.Separator)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5702));
             BottomSeparator = (NXOpen.BlockStyler.Separator)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5726));
-            ReverseToggle = (NXOpen.BlockStyler.Toggle)blockDialog.TopBlock.FindBlock((string)LookupString(888));
-            ReverseOrderToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock(Resources2.StringTable.GetString(5752));
+            SplitGroupsToggle = (NXOpen.BlockStyler.Toggle)blockDialog.TopBlock.FindBlock((string)LookupString(888));
+            CombinedFileToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock(Resources2.StringTable.GetString(5752));
             CopyToFolderToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(830));
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)FindNamedBlock(blockDialog.TopBlock, LookupString(908));
             OptionsGroup = (NXOpen.BlockStyler.Group)FindNamedBlock(GetTopBlock(blockDialog), Resources2.StringTable.GetString(5774));

@@ -110,13 +110,13 @@ public partial class 后处理程式单FORNX11
                         if (GetDictionaryCount(selgroupdic) > 0)
                         {
                             postpath = GetPostNcPath();
-                            // Group output needs at least two groups. With reverse on, the enabled
+                            // Group output needs at least two groups. With split on, the enabled
                             // state is left as it is.
                             if (selgroups.Count < 2)
                             {
                                 SetBlockEnabled(GroupOutputToggle, false);
                             }
-                            else if (!GetToggleValue(ReverseToggle))
+                            else if (!GetToggleValue(SplitGroupsToggle))
                             {
                                 SetBlockEnabled(GroupOutputToggle, true);
                             }
@@ -137,24 +137,24 @@ public partial class 后处理程式单FORNX11
                     }
                 }
 
-                bool tag_3 = block == ReverseToggle;
+                bool tag_3 = block == SplitGroupsToggle;
                 if (tag_3)
                 {
                     {
                         NXOpen.TaggedObject[] objs = this.objectSelector.GetSelectedObjects();
 
-                        // Reverse mode turns off every output toggle and shows the reverse-order
+                        // Split mode turns off every output toggle and shows the combined-file
                         // option instead.
-                        if (GetToggleValue(ReverseToggle))
+                        if (GetToggleValue(SplitGroupsToggle))
                         {
                             SetBlockEnabled(GroupOutputToggle, false);
                             SetBlockEnabled(PrintToggle, false);
                             ((NXOpen.BlockStyler.UIBlock)GroupPrintToggle).Enable = false;
-                            SetBlockShown(ReverseOrderToggle, true);
+                            SetBlockShown(CombinedFileToggle, true);
                         }
                         else if (objs.Length > 0)
                         {
-                            SetBlockShown(ReverseOrderToggle, false);
+                            SetBlockShown(CombinedFileToggle, false);
                             NXOpen.CAM.NCGroup ringGr;
                             ringGr = ((NXOpen.CAM.NCGroup)(objs[0]));
                             CAMObject[] opers;

@@ -68,9 +68,9 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle RepeatToggle;
 
-    private NXOpen.BlockStyler.Toggle ReverseToggle;
+    private NXOpen.BlockStyler.Toggle SplitGroupsToggle;
 
-    private NXOpen.BlockStyler.Toggle ReverseOrderToggle;
+    private NXOpen.BlockStyler.Toggle CombinedFileToggle;
 
     private NXOpen.BlockStyler.Toggle LimitCheckToggle;
 
