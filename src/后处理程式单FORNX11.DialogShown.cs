@@ -94,11 +94,11 @@ public partial class 后处理程式单FORNX11
 				{
 					GroupOutputToggle.Enable = true;
 				}
-				// Print and GroupPrintToggle can be used only while the area option is both enabled and
+				// SkipLinesToggle and StripTextToggle can be used only while the area option is both enabled and
 				// checked.
 				bool flag4 = GroupOutputToggle.Enable && GroupOutputToggle.Value;
-				PrintToggle.Enable = flag4;
-				GroupPrintToggle.Enable = flag4;
+				SkipLinesToggle.Enable = flag4;
+				StripTextToggle.Enable = flag4;
 			}
 			NcFolderText.Value = value;
 			// This runs even when no group was collected, so the area enable state always follows

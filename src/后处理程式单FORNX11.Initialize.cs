@@ -46,8 +46,8 @@ public partial class 后处理程式单FORNX11
             StyleChoice = (NXOpen.BlockStyler.Enumeration)FindNamedBlock(GetTopBlock(blockDialog), LookupString(1842));
             ProcessTableButton = (NXOpen.BlockStyler.Button)FindNamedBlock(GetTopBlock(blockDialog), LookupString(2690));
             ExportToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5906));
-            PrintToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5926));
-            GroupPrintToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5948));
+            SkipLinesToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5926));
+            StripTextToggle = (NXOpen.BlockStyler.Toggle)FindNamedBlock(GetTopBlock(blockDialog), LookupString(5948));
             CopyPartToggle = (NXOpen.BlockStyler.Toggle)((NXOpen.BlockStyler.CompositeBlock)GetTopBlock(blockDialog)).FindBlock((string)LookupString(5970));
             CountBlock = (NXOpen.BlockStyler.IntegerBlock)FindNamedBlock(blockDialog.TopBlock, LookupString(1878));
             FormatMode = (NXOpen.BlockStyler.Enumeration)FindNamedBlock(GetTopBlock(blockDialog), LookupString(1828));

@@ -19,10 +19,10 @@ public partial class 后处理程式单FORNX11
     /// </summary>
     public int ChuanChengXu(string file, string startnc, string endnc, int num, int numbering)
     {
-        bool printOn = IsBlockEnabled(PrintToggle) ? PrintToggle.Value : false;
-        // optionOn is gated on PrintToggle being enabled, not GroupPrintToggle, so when PrintToggle is
-        // disabled every optionOn branch below is skipped even if GroupPrintToggle is set.
-        bool optionOn = IsBlockEnabled(PrintToggle) ? GetToggleValue(GroupPrintToggle) : false;
+        bool skipLinesOn = IsBlockEnabled(SkipLinesToggle) ? SkipLinesToggle.Value : false;
+        // stripTextOn is gated on SkipLinesToggle being enabled, not StripTextToggle, so when SkipLinesToggle is
+        // disabled every stripTextOn branch below is skipped even if StripTextToggle is set.
+        bool stripTextOn = IsBlockEnabled(SkipLinesToggle) ? GetToggleValue(StripTextToggle) : false;
 
         if (!string.IsNullOrEmpty(clsfPath) && !Directory.Exists(clsfPath))
         {
@@ -168,7 +168,7 @@ public partial class 后处理程式单FORNX11
 
         // count counts matching lines in head, body and tail together. Above 1 the body is later
         // copied unchanged on every pass, so this warning precedes that behaviour.
-        if (count > 1 && optionOn)
+        if (count > 1 && stripTextOn)
         {
             nxUi.NXMessageBox.Show(title, NXMessageBox.DialogType.Warning, (string)LookupString(9408));
         }
@@ -223,9 +223,9 @@ public partial class 后处理程式单FORNX11
                 }
                 else if (pass < num)
                 {
-                    if (optionOn || printOn)
+                    if (stripTextOn || skipLinesOn)
                     {
-                        if (optionOn && printOn)
+                        if (stripTextOn && skipLinesOn)
                         {
                             if (!Regex.IsMatch(line, skipPattern))
                             {
@@ -238,7 +238,7 @@ public partial class 后处理程式单FORNX11
                                 sw_output.WriteLine(line);
                             }
                         }
-                        else if (printOn)
+                        else if (skipLinesOn)
                         {
                             if (!Regex.IsMatch(line, skipPattern))
                             {
@@ -261,9 +261,9 @@ public partial class 后处理程式单FORNX11
                 }
                 else
                 {
-                    // Unlike the branches above, this reads GroupPrintToggle directly rather than
-                    // optionOn, so it can apply even when PrintToggle is disabled.
-                    if (pass > 1 && GetToggleValue(GroupPrintToggle))
+                    // Unlike the branches above, this reads StripTextToggle directly rather than
+                    // stripTextOn, so it can apply even when SkipLinesToggle is disabled.
+                    if (pass > 1 && GetToggleValue(StripTextToggle))
                     {
                         line = Regex.Replace(line, removePattern, "");
                     }
@@ -297,9 +297,9 @@ public partial class 后处理程式单FORNX11
                         }
                         else if (pass < num)
                         {
-                            if (optionOn || printOn)
+                            if (stripTextOn || skipLinesOn)
                             {
-                                if (optionOn && printOn)
+                                if (stripTextOn && skipLinesOn)
                                 {
                                     if (!Regex.IsMatch(line, skipPattern))
                                     {
@@ -310,7 +310,7 @@ public partial class 后处理程式单FORNX11
                                         sw_output.WriteLine(line);
                                     }
                                 }
-                                else if (printOn)
+                                else if (skipLinesOn)
                                 {
                                     if (!Regex.IsMatch(line, skipPattern))
                                     {
@@ -333,7 +333,7 @@ public partial class 后处理程式单FORNX11
                         }
                         else
                         {
-                            if (pass > 1 && GetToggleValue(GroupPrintToggle))
+                            if (pass > 1 && GetToggleValue(StripTextToggle))
                             {
                                 line = Regex.Replace(line, removePattern, "");
                             }
@@ -363,9 +363,9 @@ public partial class 后处理程式单FORNX11
                         }
                         else if (pass < num)
                         {
-                            if (optionOn || printOn)
+                            if (stripTextOn || skipLinesOn)
                             {
-                                if (optionOn && printOn)
+                                if (stripTextOn && skipLinesOn)
                                 {
                                     if (!Regex.IsMatch(line, skipPattern))
                                     {
@@ -376,7 +376,7 @@ public partial class 后处理程式单FORNX11
                                         sw_output.WriteLine(line);
                                     }
                                 }
-                                else if (printOn)
+                                else if (skipLinesOn)
                                 {
                                     if (!Regex.IsMatch(line, skipPattern))
                                     {
@@ -399,7 +399,7 @@ public partial class 后处理程式单FORNX11
                         }
                         else
                         {
-                            if (pass > 1 && GetToggleValue(GroupPrintToggle))
+                            if (pass > 1 && GetToggleValue(StripTextToggle))
                             {
                                 line = Regex.Replace(line, removePattern, "");
                             }

@@ -120,17 +120,17 @@ public partial class 后处理程式单FORNX11
                             {
                                 SetBlockEnabled(GroupOutputToggle, true);
                             }
-                            // Both print toggles are usable only while group output is enabled and
+                            // Both NC edit toggles are usable only while group output is enabled and
                             // checked.
                             if (IsBlockEnabled(GroupOutputToggle) && GroupOutputToggle.Value)
                             {
-                                SetBlockEnabled(PrintToggle, true);
-                                SetBlockEnabled(GroupPrintToggle, true);
+                                SetBlockEnabled(SkipLinesToggle, true);
+                                SetBlockEnabled(StripTextToggle, true);
                             }
                             else
                             {
-                                SetBlockEnabled(PrintToggle, false);
-                                SetBlockEnabled(GroupPrintToggle, false);
+                                SetBlockEnabled(SkipLinesToggle, false);
+                                SetBlockEnabled(StripTextToggle, false);
                             }
                         }
                         SetStringBlockValue(NcFolderText, postpath);
@@ -148,8 +148,8 @@ public partial class 后处理程式单FORNX11
                         if (GetToggleValue(SplitGroupsToggle))
                         {
                             SetBlockEnabled(GroupOutputToggle, false);
-                            SetBlockEnabled(PrintToggle, false);
-                            ((NXOpen.BlockStyler.UIBlock)GroupPrintToggle).Enable = false;
+                            SetBlockEnabled(SkipLinesToggle, false);
+                            ((NXOpen.BlockStyler.UIBlock)StripTextToggle).Enable = false;
                             SetBlockShown(CombinedFileToggle, true);
                         }
                         else if (objs.Length > 0)
@@ -163,25 +163,25 @@ public partial class 后处理程式单FORNX11
                             // possible here.
                             CycNcMembers((CAMObject)objs[0], out opers, out grs);
                             // As at selection time, fewer than two groups disables group output
-                            // and both print toggles.
+                            // and both NC edit toggles.
                             if (grs.Length < 2)
                             {
                                 ((NXOpen.BlockStyler.UIBlock)this.GroupOutputToggle).Enable = false;
-                                SetBlockEnabled(PrintToggle, false);
-                                SetBlockEnabled(GroupPrintToggle, false);
+                                SetBlockEnabled(SkipLinesToggle, false);
+                                SetBlockEnabled(StripTextToggle, false);
                             }
                             else
                             {
                                 SetBlockEnabled(GroupOutputToggle, true);
                                 if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(GroupOutputToggle))
                                 {
-                                    SetBlockEnabled(PrintToggle, true);
-                                    ((NXOpen.BlockStyler.UIBlock)GroupPrintToggle).Enable = true;
+                                    SetBlockEnabled(SkipLinesToggle, true);
+                                    ((NXOpen.BlockStyler.UIBlock)StripTextToggle).Enable = true;
                                 }
                                 else
                                 {
-                                    SetBlockEnabled(PrintToggle, false);
-                                    SetBlockEnabled(GroupPrintToggle, false);
+                                    SetBlockEnabled(SkipLinesToggle, false);
+                                    SetBlockEnabled(StripTextToggle, false);
                                 }
                             }
                         }
@@ -192,17 +192,17 @@ public partial class 后处理程式单FORNX11
                 if (tag_7) // 输出控制
                 {
                     {
-                        // The print toggles follow group output, so they stay in step with the
+                        // The NC edit toggles follow group output, so they stay in step with the
                         // rules above.
                         if (IsBlockEnabled(GroupOutputToggle) && GroupOutputToggle.Value)
                         {
-                            ((NXOpen.BlockStyler.UIBlock)PrintToggle).Enable = true;
-                            SetBlockEnabled(GroupPrintToggle, true);
+                            ((NXOpen.BlockStyler.UIBlock)SkipLinesToggle).Enable = true;
+                            SetBlockEnabled(StripTextToggle, true);
                         }
                         else
                         {
-                            SetBlockEnabled(PrintToggle, false);
-                            SetBlockEnabled(GroupPrintToggle, false);
+                            SetBlockEnabled(SkipLinesToggle, false);
+                            SetBlockEnabled(StripTextToggle, false);
                         }
                     }
                 }

@@ -88,9 +88,9 @@ public partial class 后处理程式单FORNX11
 
     private NXOpen.BlockStyler.Toggle ExportToggle;
 
-    private NXOpen.BlockStyler.Toggle PrintToggle;
+    private NXOpen.BlockStyler.Toggle SkipLinesToggle;
 
-    private NXOpen.BlockStyler.Toggle GroupPrintToggle;
+    private NXOpen.BlockStyler.Toggle StripTextToggle;
 
     private NXOpen.BlockStyler.Toggle CopyPartToggle;
 
