@@ -14,8 +14,7 @@ public partial class 后处理程式单FORNX11
         try
         {
             {
-                bool tag_2 = block == objectSelector;
-                if (tag_2) // 接收selop的block
+                if (block == objectSelector) // 接收selop的block
                 {
                     {
                         // Each selection change rebuilds every collection from the current
@@ -137,8 +136,7 @@ public partial class 后处理程式单FORNX11
                     }
                 }
 
-                bool tag_3 = block == SplitGroupsToggle;
-                if (tag_3)
+                if (block == SplitGroupsToggle)
                 {
                     {
                         NXOpen.TaggedObject[] objs = this.objectSelector.GetSelectedObjects();
@@ -188,8 +186,7 @@ public partial class 后处理程式单FORNX11
                     }
                 }
 
-                bool tag_7 = block == GroupOutputToggle;
-                if (tag_7) // 输出控制
+                if (block == GroupOutputToggle) // 输出控制
                 {
                     {
                         // The NC edit toggles follow group output, so they stay in step with the
@@ -207,16 +204,14 @@ public partial class 后处理程式单FORNX11
                     }
                 }
 
-                bool tag_4 = block == StyleChoice;
-                if (tag_4) // 格式发生变化
+                if (block == StyleChoice) // 格式发生变化
                 {
                     {
                         // The chosen style is kept in style for the later export.
                         style = (string)GetEnumerationValue(StyleChoice);
                     }
                 }
-                bool tag_5 = block == ProcessTableButton;
-                if (tag_5)
+                if (block == ProcessTableButton)
                 {
                     {
                         Sheel2D();
