@@ -887,7 +887,7 @@ public partial class 后处理程式单FORNX11
             bool outputAll = false;
             // The combined output is optional in this branch, and with a single export group it is
             // never posted.
-            if (exportGroups.Count > 1 && ((NXOpen.BlockStyler.UIBlock)CombinedFileToggle).Show)
+            if (exportGroups.Count > 1 && CombinedFileToggle.Show)
             {
               outputAll = CombinedFileToggle.Value;
             }

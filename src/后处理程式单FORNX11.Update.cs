@@ -147,7 +147,7 @@ public partial class 后处理程式单FORNX11
                         {
                             SetBlockEnabled(GroupOutputToggle, false);
                             SetBlockEnabled(SkipLinesToggle, false);
-                            ((NXOpen.BlockStyler.UIBlock)StripTextToggle).Enable = false;
+                            StripTextToggle.Enable = false;
                             SetBlockShown(CombinedFileToggle, true);
                         }
                         else if (objs.Length > 0)
@@ -164,7 +164,7 @@ public partial class 后处理程式单FORNX11
                             // and both NC edit toggles.
                             if (grs.Length < 2)
                             {
-                                ((NXOpen.BlockStyler.UIBlock)this.GroupOutputToggle).Enable = false;
+                                this.GroupOutputToggle.Enable = false;
                                 SetBlockEnabled(SkipLinesToggle, false);
                                 SetBlockEnabled(StripTextToggle, false);
                             }
@@ -174,7 +174,7 @@ public partial class 后处理程式单FORNX11
                                 if (IsBlockEnabled(GroupOutputToggle) && GetToggleValue(GroupOutputToggle))
                                 {
                                     SetBlockEnabled(SkipLinesToggle, true);
-                                    ((NXOpen.BlockStyler.UIBlock)StripTextToggle).Enable = true;
+                                    StripTextToggle.Enable = true;
                                 }
                                 else
                                 {
@@ -193,7 +193,7 @@ public partial class 后处理程式单FORNX11
                         // rules above.
                         if (IsBlockEnabled(GroupOutputToggle) && GroupOutputToggle.Value)
                         {
-                            ((NXOpen.BlockStyler.UIBlock)SkipLinesToggle).Enable = true;
+                            SkipLinesToggle.Enable = true;
                             SetBlockEnabled(StripTextToggle, true);
                         }
                         else
