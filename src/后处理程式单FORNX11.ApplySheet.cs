@@ -16,9 +16,7 @@ public partial class 后处理程式单FORNX11
 			// More than two orientation groups only warns; the sheet is still built afterward.
 			if (GetOrientGroupCount(seeldic) > 2)
 			{
-				string s = (string)LookupString(8020);
-				UI obj = nxUi;
-				((NXMessageBox)GetMessageBox(obj)).Show(s, NXMessageBox.DialogType.Warning, Resources2.StringTable.GetString(8034));
+				((NXMessageBox)GetMessageBox(nxUi)).Show(LookupString(8020), NXMessageBox.DialogType.Warning, Resources2.StringTable.GetString(8034));
 			}
 			sheel(iof);
 			return result;

@@ -18,8 +18,7 @@ public partial class 后处理程式单FORNX11
 		try
 		{
 			ufSession.UiOnt.AskSelectedNodes(out var objectCount, out var objects);
-			Tag[] array = objects;
-			foreach (Tag tag in array)
+			foreach (Tag tag in objects)
 			{
 				TaggedObject val = nxSession.GetObjectManager().GetTaggedObject(tag);
 				if (val is NCGroup)
@@ -70,8 +69,7 @@ public partial class 后处理程式单FORNX11
 				}
 				selopers.Add(objectsN);
 				List<NCGroup> list = new List<NCGroup>();
-				NCGroup[] array2 = objectsM;
-				foreach (NCGroup val2 in array2)
+				foreach (NCGroup val2 in objectsM)
 				{
 					selgroups.Add(val2);
 					if (HaveOper(val2))
