@@ -20,10 +20,10 @@ public partial class 后处理程式单FORNX11
 			ufSession.UiOnt.AskSelectedNodes(out var objectCount, out var objects);
 			foreach (Tag tag in objects)
 			{
-				TaggedObject val = nxSession.GetObjectManager().GetTaggedObject(tag);
-				if (val is NCGroup)
+				TaggedObject taggedObject = nxSession.GetObjectManager().GetTaggedObject(tag);
+				if (taggedObject is NCGroup)
 				{
-					selobjs.Add((NCGroup)val);
+					selobjs.Add((NCGroup)taggedObject);
 				}
 			}
 			objectSelector.SetSelectedObjects(selobjs.ToArray());
@@ -39,7 +39,7 @@ public partial class 后处理程式单FORNX11
 				// The key is a selected ancestor when one is found. Otherwise it is the group
 				// itself, so nested selections come under one entry.
 				NCGroup key = null;
-				bool flag = false;
+				bool found = false;
 				NCGroup parent = (NCGroup)item.GetParent();
 				for (int j = 0; parent != null && parent.Name != (string)LookupString(1928) && j < 9; j++, parent = (NCGroup)parent.GetParent())
 				{
@@ -47,10 +47,10 @@ public partial class 后处理程式单FORNX11
 					{
 						key = parent;
 						selgroups.Add(parent);
-						flag = true;
+						found = true;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					key = item;
 				}
@@ -60,29 +60,29 @@ public partial class 后处理程式单FORNX11
 				{
 					continue;
 				}
-				CycNcMembers((CAMObject)key, out var objectsN, out NCGroup[] objectsM);
+				CycNcMembers((CAMObject)key, out var opers, out NCGroup[] subGroups);
 				// Groups that hold no operations add nothing to the operation list or the
 				// dictionary.
-				if (objectsN.Length == 0)
+				if (opers.Length == 0)
 				{
 					continue;
 				}
-				selopers.Add(objectsN);
-				List<NCGroup> list = new List<NCGroup>();
-				foreach (NCGroup val2 in objectsM)
+				selopers.Add(opers);
+				List<NCGroup> operGroups = new List<NCGroup>();
+				foreach (NCGroup subGroup in subGroups)
 				{
-					selgroups.Add(val2);
-					if (HaveOper(val2))
+					selgroups.Add(subGroup);
+					if (HaveOper(subGroup))
 					{
-						list.Add(val2);
+						operGroups.Add(subGroup);
 					}
 				}
-				selgroupdic.Add(key, list.ToArray());
+				selgroupdic.Add(key, operGroups.ToArray());
 			}
-			string value = null;
+			string postPath = null;
 			if (selgroupdic.Count > 0)
 			{
-				value = GetPostNcPath();
+				postPath = GetPostNcPath();
 				// The area option needs at least two groups and the split toggle turned off.
 				if (selgroups.Count < 2 || SplitGroupsToggle.Value)
 				{
@@ -94,11 +94,11 @@ public partial class 后处理程式单FORNX11
 				}
 				// SkipLinesToggle and StripTextToggle can be used only while the area option is both enabled and
 				// checked.
-				bool flag4 = GroupOutputToggle.Enable && GroupOutputToggle.Value;
-				SkipLinesToggle.Enable = flag4;
-				StripTextToggle.Enable = flag4;
+				bool editTogglesOn = GroupOutputToggle.Enable && GroupOutputToggle.Value;
+				SkipLinesToggle.Enable = editTogglesOn;
+				StripTextToggle.Enable = editTogglesOn;
 			}
-			NcFolderText.Value = value;
+			NcFolderText.Value = postPath;
 			// This runs even when no group was collected, so the area enable state always follows
 			// the group count.
 			if (selgroups.Count < 2)
@@ -118,8 +118,8 @@ public partial class 后处理程式单FORNX11
 			{
 				FolderGroup.Expanded = false;
 			}
-			ufSession.Cam.OptAskPostNames(out var _, out var value2);
-			OutputList.SetListItems(value2);
+			ufSession.Cam.OptAskPostNames(out var _, out var postNames);
+			OutputList.SetListItems(postNames);
 			// A new int[1] holds {0}, so the first post-processor is selected by default.
 			int[] selected = new int[1];
 			OutputList.SetSelectedItems(selected);
