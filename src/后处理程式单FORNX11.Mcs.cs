@@ -18,8 +18,7 @@ public partial class 后处理程式单FORNX11
         // Without the configured setting, 1 is the fixture offset every coordinate system is
         // checked against.
         int num = 1;
-        bool flag3 = flag2;
-        if (flag3)
+        if (flag2)
         {
             num = Convert.ToInt32(strValue);
         }
@@ -38,13 +37,11 @@ public partial class 后处理程式单FORNX11
         {
             MillOrientGeomBuilder millOrientGeomBuilder = (MillOrientGeomBuilder)ncgroupCollection.CreateMillOrientGeomBuilder(orientGeometry);
             int value = millOrientGeomBuilder.FixtureOffsetBuilder.Value;
-            bool flag5 = value != num;
-            if (flag5)
+            if (value != num)
             {
                 // The offset is changed only when the dialog returns 1.
                 int num2 = nxUi.NXMessageBox.Show("显示最近刨", NXMessageBox.DialogType.Question, "上一刀偏号=" + value.ToString() + "当前刀偏号=" + num.ToString());
-                bool flag6 = num2 == 1;
-                if (flag6)
+                if (num2 == 1)
                 {
                     millOrientGeomBuilder.FixtureOffsetBuilder.Value = num;
                 }
@@ -54,8 +51,7 @@ public partial class 后处理程式单FORNX11
             millOrientGeomBuilder.Destroy();
             // A second distinct coordinate system throws only after earlier ones were already
             // committed.
-            bool flag7 = !((object)orientGeometry).Equals(list[0]);
-            if (flag7)
+            if (!((object)orientGeometry).Equals(list[0]))
             {
                 throw new Exception(Resources2.StringTable.cCl7oumwfb(8136));
             }
