@@ -162,8 +162,8 @@ public partial class 后处理程式单FORNX11
                 list.AddRange(objArray4);
             }
         }
-        opers = (CAMObject[])list2.ToArray();
-        groups = (CAMObject[])list.ToArray();
+        opers = list2.ToArray();
+        groups = list.ToArray();
     }
     /// <summary>
     /// Same walk as the overload above, but returns the groups typed as NCGroup; each nested member
@@ -204,8 +204,8 @@ public partial class 后处理程式单FORNX11
             }
 
         }
-        opers = (CAMObject[])list.ToArray();
-        groups = (NCGroup[])list4.ToArray();
+        opers = list.ToArray();
+        groups = list4.ToArray();
     }
     /// <summary>
     /// Looks only at direct members; operations inside nested groups do not count.
@@ -294,7 +294,7 @@ public partial class 后处理程式单FORNX11
             }
 
         }
-        opers = (CAMObject[])list.ToArray();
+        opers = list.ToArray();
     }
     /// <summary>
     /// Returns the tool parent of each operation under group in the machine tool view, one entry
