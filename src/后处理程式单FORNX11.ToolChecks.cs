@@ -22,13 +22,13 @@ public partial class 后处理程式单FORNX11
       Operation operation = (Operation) camObject;
       // The parent in the machine tool view is taken as the operation's tool. A null parent means
       // the operation has no tool, and the whole check fails.
-      NCGroup geometry = (NCGroup) GetOperationParent(operation, CAMSetup.View.MachineTool);
-      if (geometry == null)
+      NCGroup toolGroup = (NCGroup) GetOperationParent(operation, CAMSetup.View.MachineTool);
+      if (toolGroup == null)
       {
         Print((string) ConcatStrings(GetObjectName(operation), LookupString(8312)));
         return false;
       }
-      Tool tool = (Tool) geometry;
+      Tool tool = (Tool) toolGroup;
       // A tool shared by several operations is checked and its builder created only once.
       if (toolList.Contains(tool))
         continue;
