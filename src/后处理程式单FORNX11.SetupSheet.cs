@@ -1714,13 +1714,11 @@ public partial class 后处理程式单FORNX11
 
                 // The total time goes in the second-to-last column, one row below the last row
                 // written, on whichever sheet holds it. At least two visible columns are needed.
-                double x1XXX = tableRight;
                 var pppppp = segments.ElementAt(segments.Count - 1);
-                double x11 = x1XXX - pppppp.Value;
+                double x11 = tableRight - pppppp.Value;
                 var ppppWW = segments.ElementAt(segments.Count - 2);
                 kuandupss2 = new Point3d(x11 - ppppWW.Value / 2, midy -= 6, 0);
-                var time9ss = "工时  " + time0.ToString("0.00");
-                AddNote(time9ss, kuandupss2, workInfomationDi);
+                AddNote("工时  " + time0.ToString("0.00"), kuandupss2, workInfomationDi);
 
                 // The work layer is restored only in the MO and SW branches. The YD branch leaves
                 // layer 173 current.
@@ -1946,13 +1944,11 @@ public partial class 后处理程式单FORNX11
                     } while (col);
                 }
 
-                double x1XXX = tableRight;
                 var pppppp = segments.ElementAt(segments.Count - 1);
-                double x11 = x1XXX - pppppp.Value;
+                double x11 = tableRight - pppppp.Value;
                 var ppppWW = segments.ElementAt(segments.Count - 2);
                 Point3d kuandupss2 = new Point3d(x11 - ppppWW.Value / 2, midx6 -= 6, 0);
-                var time9ss = "工时  " + time0.ToString("0.00");
-                AddNote(time9ss, kuandupss2, workInfomationDi);
+                AddNote("工时  " + time0.ToString("0.00"), kuandupss2, workInfomationDi);
 
                 workPart.Layers.WorkLayer = origNum;
             }
@@ -2211,8 +2207,7 @@ public partial class 后处理程式单FORNX11
                 }
 
                 Point3d kuandupss14 = new Point3d(270.5, midy -= 6, 0);
-                var time9ss = "工时  " + time0.ToString("0.00");
-                AddNote(time9ss, kuandupss14, workInfomationDi);
+                AddNote("工时  " + time0.ToString("0.00"), kuandupss14, workInfomationDi);
             }
         }
         catch (NXOpen.NXException ex1)
