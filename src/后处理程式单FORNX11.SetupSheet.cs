@@ -1714,10 +1714,10 @@ public partial class 后处理程式单FORNX11
 
                 // The total time goes in the second-to-last column, one row below the last row
                 // written, on whichever sheet holds it. At least two visible columns are needed.
-                var pppppp = segments.ElementAt(segments.Count - 1);
-                double x11 = tableRight - pppppp.Value;
-                var ppppWW = segments.ElementAt(segments.Count - 2);
-                kuandupss2 = new Point3d(x11 - ppppWW.Value / 2, midy -= 6, 0);
+                var lastColumn = segments.ElementAt(segments.Count - 1);
+                double x11 = tableRight - lastColumn.Value;
+                var secondLastColumn = segments.ElementAt(segments.Count - 2);
+                kuandupss2 = new Point3d(x11 - secondLastColumn.Value / 2, midy -= 6, 0);
                 AddNote("工时  " + time0.ToString("0.00"), kuandupss2, workInfomationDi);
 
                 // The work layer is restored only in the MO and SW branches. The YD branch leaves
@@ -1944,10 +1944,10 @@ public partial class 后处理程式单FORNX11
                     } while (col);
                 }
 
-                var pppppp = segments.ElementAt(segments.Count - 1);
-                double x11 = tableRight - pppppp.Value;
-                var ppppWW = segments.ElementAt(segments.Count - 2);
-                Point3d kuandupss2 = new Point3d(x11 - ppppWW.Value / 2, midx6 -= 6, 0);
+                var lastColumn = segments.ElementAt(segments.Count - 1);
+                double x11 = tableRight - lastColumn.Value;
+                var secondLastColumn = segments.ElementAt(segments.Count - 2);
+                Point3d kuandupss2 = new Point3d(x11 - secondLastColumn.Value / 2, midx6 -= 6, 0);
                 AddNote("工时  " + time0.ToString("0.00"), kuandupss2, workInfomationDi);
 
                 workPart.Layers.WorkLayer = origNum;
