@@ -182,8 +182,8 @@ public partial class 后处理程式单FORNX11
                 opernote = (string)((object[])GetNotesText(GetObjectNotes(ObjectsNotes)))[0];
 
             //获取CLSF文件路径
-            CAMObject[] cSResources = new CAMObject[1];
-            cSResources[0] = operation1;
+            CAMObject[] clsfObjects = new CAMObject[1];
+            clsfObjects[0] = operation1;
             string clsffilepath2 = clsfPath;
 
             if (!Directory.Exists(clsffilepath2)) //如果不存在就创建file 文件夹
@@ -198,7 +198,7 @@ public partial class 后处理程式单FORNX11
             //输出CLSF
             try
             {
-                workPart.CAMSetup.OutputClsf(cSResources, "ug_cycle_clsf", clsffilepath2,
+                workPart.CAMSetup.OutputClsf(clsfObjects, "ug_cycle_clsf", clsffilepath2,
                     CAMSetup.OutputUnits.Metric);
             }
             catch (Exception e)
