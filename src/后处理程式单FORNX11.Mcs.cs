@@ -12,15 +12,15 @@ public partial class 后处理程式单FORNX11
     public bool Getmcs(NXOpen.CAM.CAMObject[] opers, out NXOpen.CAM.OrientGeometry mcs)
     {
         bool flag = true;
-        bool flag2;
+        bool hasOffsetSetting;
         string strValue;
-        GetSetValue(bookmarksPath, "ShowMcsWithMatchingOffset", out flag2, out strValue);
+        GetSetValue(bookmarksPath, "ShowMcsWithMatchingOffset", out hasOffsetSetting, out strValue);
         // Without the configured setting, 1 is the fixture offset every coordinate system is
         // checked against.
-        int num = 1;
-        if (flag2)
+        int fixtureOffset = 1;
+        if (hasOffsetSetting)
         {
-            num = Convert.ToInt32(strValue);
+            fixtureOffset = Convert.ToInt32(strValue);
         }
         List<OrientGeometry> list = new List<OrientGeometry>();
         for (int i = 0; i < opers.Length; i++)
@@ -36,14 +36,14 @@ public partial class 后处理程式单FORNX11
         foreach (OrientGeometry orientGeometry in list)
         {
             MillOrientGeomBuilder millOrientGeomBuilder = (MillOrientGeomBuilder)ncgroupCollection.CreateMillOrientGeomBuilder(orientGeometry);
-            int value = millOrientGeomBuilder.FixtureOffsetBuilder.Value;
-            if (value != num)
+            int groupOffset = millOrientGeomBuilder.FixtureOffsetBuilder.Value;
+            if (groupOffset != fixtureOffset)
             {
                 // The offset is changed only when the dialog returns 1.
-                int num2 = nxUi.NXMessageBox.Show("显示最近刨", NXMessageBox.DialogType.Question, "上一刀偏号=" + value.ToString() + "当前刀偏号=" + num.ToString());
-                if (num2 == 1)
+                int answer = nxUi.NXMessageBox.Show("显示最近刨", NXMessageBox.DialogType.Question, "上一刀偏号=" + groupOffset.ToString() + "当前刀偏号=" + fixtureOffset.ToString());
+                if (answer == 1)
                 {
-                    millOrientGeomBuilder.FixtureOffsetBuilder.Value = num;
+                    millOrientGeomBuilder.FixtureOffsetBuilder.Value = fixtureOffset;
                 }
             }
             // Commit runs even when nothing changed, and the builder is destroyed every pass.
