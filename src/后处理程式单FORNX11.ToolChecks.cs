@@ -210,7 +210,6 @@ public partial class 后处理程式单FORNX11
       num1 += GetFeatureAttributeDouble(feature, LookupString(8442));
       num1 += topOffset + bottomOffset;
     }
-    double num4 = num1;
-    return num4;
+    return num1;
   }
 }
