@@ -195,7 +195,7 @@ public partial class 后处理程式单FORNX11
   /// </summary>
   public double GetDrillFeaturelen(HoleMachiningBuilder drilloper)
   {
-    double num1 = 0.0;
+    double totalDepth = 0.0;
     NXOpen.CAM.FeatureGeometry geometry = (NXOpen.CAM.FeatureGeometry) GetHoleFeatureGeometry(drilloper);
     GeometrySetList geometryList = geometry.GeometryList;
     GeometrySet[] geometrySets = (GeometrySet[]) GetGeometrySetContents(geometryList);
@@ -207,9 +207,9 @@ public partial class 后处理程式单FORNX11
       GeometrySet geometrySet = geometrySets[index];
       FeatureSet featureSet = (FeatureSet) geometrySet;
       Feature feature = (Feature) GetFeatureFromSet(featureSet);
-      num1 += GetFeatureAttributeDouble(feature, LookupString(8442));
-      num1 += topOffset + bottomOffset;
+      totalDepth += GetFeatureAttributeDouble(feature, LookupString(8442));
+      totalDepth += topOffset + bottomOffset;
     }
-    return num1;
+    return totalDepth;
   }
 }
