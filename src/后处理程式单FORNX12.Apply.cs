@@ -83,7 +83,7 @@ public partial class 后处理程式单FORNX12
                     {
                         if (!CheckNcName(selection.Value))
                         {
-                            int answer = H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(4882), NXMessageBox.DialogType.Question, Resources2.StringTable.cCl7oumwfb(7702));
+                            int answer = theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(4882), NXMessageBox.DialogType.Question, Resources2.StringTable.cCl7oumwfb(7702));
                             // A dialog answer of 2 is taken as the user declining to go on with
                             // non-conforming names. That marks this csys as failed.
                             if (answer == 2)
@@ -96,7 +96,7 @@ public partial class 后处理程式单FORNX12
                     // coordinate system. The loop moves on to the next one.
                     if (!passed)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(8006));
+                        theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(8006));
                         continue;
                     }
                     // Cycle names count only when the cycle-name toggle is enabled and machine
@@ -133,7 +133,7 @@ public partial class 后处理程式单FORNX12
                             if (opers.Length != 0 && others.Length != 0)
                             {
                                 passed = false;
-                                H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(5628), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7742) + subgroup.Name);
+                                theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(5628), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7742) + subgroup.Name);
                                 return 1;
                             }
                             Tool[] tools;
@@ -152,7 +152,7 @@ public partial class 后处理程式单FORNX12
                             {
                                 if (!((object)tools[t]).Equals((object)tools[0]))
                                 {
-                                    H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7764), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7778) + subgroup.Name);
+                                    theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7764), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7778) + subgroup.Name);
                                     return 1;
                                 }
                             }
@@ -267,7 +267,7 @@ public partial class 后处理程式单FORNX12
                         // been counted in a selected subgroup. Otherwise the apply ends with 1.
                         if (UseSequenceNumbers.Value && coveredCount < allOpers.Length)
                         {
-                            H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(5628), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7810));
+                            theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(5628), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7810));
                             return 1;
                         }
                         // Without per-subgroup output, the parent is posted as one file, but only
@@ -429,7 +429,7 @@ public partial class 后处理程式单FORNX12
                     // file output.
                     if (outputGroups.Count == 0)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7764), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7838));
+                        theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7764), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7838));
                         return 1;
                     }
 
@@ -440,7 +440,7 @@ public partial class 后处理程式单FORNX12
                         string postPath = GetPostNcPath();
                         if (string.IsNullOrEmpty(postPath))
                         {
-                            H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7764), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7850) + postPath);
+                            theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7764), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7850) + postPath);
                             return 1;
                         }
                         bool groupFileWanted = false;
@@ -512,7 +512,7 @@ public partial class 后处理程式单FORNX12
                             // A page number of 1 or less is refused before any file is changed.
                             if (pageNumber <= 1)
                             {
-                                H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7932), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7946));
+                                theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7932), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7946));
                                 return 1;
                             }
                             // Files are processed in order, and processing stops at the first one
@@ -538,7 +538,7 @@ public partial class 后处理程式单FORNX12
                             }
                             else
                             {
-                                H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7962), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7932));
+                                theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7962), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7932));
                             }
                         }
                         if (UseOperatorNames.Value)
@@ -593,7 +593,7 @@ public partial class 后处理程式单FORNX12
                                 // If the output folder neither exists nor responds, a message is
                                 // shown and nothing is copied. The apply still goes on to the next
                                 // csys.
-                                H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7978), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7988));
+                                theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7978), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7988));
                             }
                         }
                     }
@@ -614,7 +614,7 @@ public partial class 后处理程式单FORNX12
                     {
                         if (!CheckNcName(selection.Value))
                         {
-                            int answer = H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(4882), NXMessageBox.DialogType.Question, (string)NGRDQTbfqJXL3QE6PLpB(7702));
+                            int answer = theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(4882), NXMessageBox.DialogType.Question, (string)NGRDQTbfqJXL3QE6PLpB(7702));
                             if (answer == 2)
                             {
                                 passed = false;
@@ -623,7 +623,7 @@ public partial class 后处理程式单FORNX12
                     }
                     if (!passed)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(8006));
+                        theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(8006));
                         continue;
                     }
                     bool machineNames = UseCycleNames.Enable ? UseMachineNames.Value : false;
@@ -650,7 +650,7 @@ public partial class 后处理程式单FORNX12
                             if (opers.Length != 0 && others.Length != 0)
                             {
                                 passed = false;
-                                H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(5628), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7742) + subgroup.Name);
+                                theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(5628), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7742) + subgroup.Name);
                                 return 1;
                             }
                             Tool[] tools;
@@ -664,7 +664,7 @@ public partial class 后处理程式单FORNX12
                             {
                                 if (!((object)tools[t]).Equals((object)tools[0]))
                                 {
-                                    H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7764), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7778) + subgroup.Name);
+                                    theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7764), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7778) + subgroup.Name);
                                     return 1;
                                 }
                             }
@@ -764,7 +764,7 @@ public partial class 后处理程式单FORNX12
                         CycNcOpers(keygroup, out allOpers);
                         if (UseSequenceNumbers.Value && coveredCount < allOpers.Length)
                         {
-                            H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(5628), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7810));
+                            theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(5628), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7810));
                             return 1;
                         }
                         if (!(UseGeometryNames.Value | cycleNames) && allOpers.Length != 0)
@@ -902,7 +902,7 @@ public partial class 后处理程式单FORNX12
                     }
                     if (outputGroups.Count == 0)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7764), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7838));
+                        theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7764), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7838));
                         return 1;
                     }
 
@@ -911,7 +911,7 @@ public partial class 后处理程式单FORNX12
                         string postPath = GetPostNcPath();
                         if (string.IsNullOrEmpty(postPath))
                         {
-                            H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7764), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7850) + postPath);
+                            theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7764), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7850) + postPath);
                             return 1;
                         }
                         // Here the combined parent file is written whenever there is more than one
@@ -963,7 +963,7 @@ public partial class 后处理程式单FORNX12
                             }
                             if (pageNumber <= 1)
                             {
-                                H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7932), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7946));
+                                theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7932), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7946));
                                 return 1;
                             }
                             foreach (string ncFile in ncFiles)
@@ -983,7 +983,7 @@ public partial class 后处理程式单FORNX12
                             }
                             else
                             {
-                                H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7932));
+                                theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7932));
                             }
                         }
                         if (UseOperatorNames.Value)
@@ -1025,7 +1025,7 @@ public partial class 后处理程式单FORNX12
                             }
                             else
                             {
-                                H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7978), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7988));
+                                theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7978), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7988));
                             }
                         }
                     }
@@ -1044,7 +1044,7 @@ public partial class 后处理程式单FORNX12
             // Any exception thrown in the loop is shown in full and turns the result into 1. Files
             // already posted or copied stay in place.
             errorCode = 1;
-            H6Hm9qFurs.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(8006), NXMessageBox.DialogType.Error, ex.ToString());
+            theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(8006), NXMessageBox.DialogType.Error, ex.ToString());
         }
         return errorCode;
     }

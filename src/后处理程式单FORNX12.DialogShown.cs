@@ -129,7 +129,7 @@ public partial class 后处理程式单FORNX12 {
         } catch (Exception exception) {
             // Any failure during setup is reported as the full exception text instead of closing
             // the dialog.
-            H6Hm9qFurs.NXMessageBox.Show("Block Styler", NXOpen.NXMessageBox.DialogType.Error, exception.ToString());
+            theUI.NXMessageBox.Show("Block Styler", NXOpen.NXMessageBox.DialogType.Error, exception.ToString());
         }
     }
 

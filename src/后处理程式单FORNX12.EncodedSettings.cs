@@ -30,7 +30,7 @@ public partial class 后处理程式单FORNX12
         // On a failed check, have stays false and both lists stay empty.
         if (!checkfileencodetype(file))
         {
-            H6Hm9qFurs.NXMessageBox.Show("文件读取类型错误", NXMessageBox.DialogType.Warning, "程式单文件编码类型错误\n     " + file);
+            theUI.NXMessageBox.Show("文件读取类型错误", NXMessageBox.DialogType.Warning, "程式单文件编码类型错误\n     " + file);
             return;
         }
 

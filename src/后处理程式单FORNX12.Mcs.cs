@@ -52,7 +52,7 @@ public partial class 后处理程式单FORNX12
             bool differenceOffsetSequenceNumber1 = previousOffsetSequenceNumber1 != offsetSequenceNumber;
             if (differenceOffsetSequenceNumber1)
             {
-                int pressResult1 = H6Hm9qFurs.NXMessageBox.Show("Hint", NXOpen.NXMessageBox.DialogType.Question, "说明：MCY所设置的偏置号（mcs对应偏置序号）为“" + previousOffsetSequenceNumber1.ToString()
+                int pressResult1 = theUI.NXMessageBox.Show("Hint", NXOpen.NXMessageBox.DialogType.Question, "说明：MCY所设置的偏置号（mcs对应偏置序号）为“" + previousOffsetSequenceNumber1.ToString()
                     + @"”，而用户马上又设置对应偏置号为“" + offsetSequenceNumber.ToString());
                 // Only a result of 1 applies the configured number. Any other answer keeps the
                 // current number.

@@ -166,7 +166,7 @@ public partial class 后处理程式单FORNX12
             // An offset of 0 triggers a prompt; accepting sets it to 1.
             if (milloffset==0)
             {
-                int res = H6Hm9qFurs.NXMessageBox.Show("提示", NXMessageBox.DialogType.Question,
+                int res = theUI.NXMessageBox.Show("提示", NXMessageBox.DialogType.Question,
                     Resources2.StringTable.cCl7oumwfb(8106));
                 if (res==1)
                 {
@@ -180,7 +180,7 @@ public partial class 后处理程式单FORNX12
             // one that differs from it, so later ones are not offered the offset prompt.
             if (!mcs.Equals(meaglist[0]))
             {
-                H6Hm9qFurs.NXMessageBox.Show("提示", NXMessageBox.DialogType.Error,
+                theUI.NXMessageBox.Show("提示", NXMessageBox.DialogType.Error,
                     Resources2.StringTable.cCl7oumwfb(8136));
                 flag = false;
                 return flag;
@@ -236,7 +236,7 @@ public partial class 后处理程式单FORNX12
                 // value but still commits the builder.
                 if (milloffset2!=wsjoffset)
                 {
-                    int res=  H6Hm9qFurs.NXMessageBox.Show("提示", NXMessageBox.DialogType.Question, 
+                    int res=  theUI.NXMessageBox.Show("提示", NXMessageBox.DialogType.Question, 
                         "坐标系偏置值设置错误："+milloffset2.ToString()+"->应为：" + wsjoffset.ToString());
                     if (res==1)
                     {

@@ -53,7 +53,7 @@ public partial class 后处理程式单FORNX12
 						// header.
 						if (str2 == null)
 						{
-							H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9602));
+							theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9602));
 							return "";
 						}
 						// The header line is stored as read, before the rewrite. The rewritten
@@ -76,7 +76,7 @@ public partial class 后处理程式单FORNX12
 					// The file ended before the end marker matched, so there is no tail.
 					if (str2 == null)
 					{
-						H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9156), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9628));
+						theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9156), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9628));
 						return "";
 					}
 					//程序尾：从结束标记到文件末尾
@@ -86,7 +86,7 @@ public partial class 后处理程式单FORNX12
 						// invalid.
 						if (Regex.IsMatch(str2, Resources2.StringTable.cCl7oumwfb(9348)))
 						{
-							H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9358));
+							theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9358));
 							return "";
 						}
 						byte[] bytes = Encoding.UTF8.GetBytes(str2 + newLine);
@@ -95,7 +95,7 @@ public partial class 后处理程式单FORNX12
 						// A second end marker after the first one is rejected.
 						if (str2 != null && Regex.IsMatch(Regex.Replace(str2, Resources2.StringTable.cCl7oumwfb(9118), Resources2.StringTable.cCl7oumwfb(5654)), endnc))
 						{
-							H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9386));
+							theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(9592), NXOpen.NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(9386));
 							return "";
 						}
 					}

@@ -228,7 +228,7 @@ public partial class 后处理程式单FORNX12
             }
             catch (Exception ex)
             {
-                H6Hm9qFurs.NXMessageBox.Show(StringTable.cCl7oumwfb(716), NXOpen.NXMessageBox.DialogType.Error, StringTable.cCl7oumwfb(8542) + oper.Name + ex.ToString());
+                theUI.NXMessageBox.Show(StringTable.cCl7oumwfb(716), NXOpen.NXMessageBox.DialogType.Error, StringTable.cCl7oumwfb(8542) + oper.Name + ex.ToString());
                 // A failed export shows the error and returns false at once; outputs already
                 // filled by earlier operations are kept as they are.
                 return false;

@@ -71,21 +71,21 @@ public partial class  后处理程式单FORNX12
                     bool flag0 = number == 0;
                     if (flag0 == true)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "T代码为0，请先修改再转换");
+                        theUI.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "T代码为0，请先修改再转换");
                         return false;
                     }
 
                     bool flag1 = number > 99;
                     if (flag1)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "刀号大于99，无法转换");
+                        theUI.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "刀号大于99，无法转换");
                         return false;
                     }
 
                     bool flag4 = adjreg != number;
                     if (flag4)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "刀具ID与T码不匹配,请先修改再转换");
+                        theUI.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "刀具ID与T码不匹配,请先修改再转换");
                         return false;
                     }
 
@@ -94,7 +94,7 @@ public partial class  后处理程式单FORNX12
                     bool flag5 = adjreg != cutcomreg;
                     if (flag5)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "长度补偿号与半径补偿号不匹配,请先修改再转换");
+                        theUI.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "长度补偿号与半径补偿号不匹配,请先修改再转换");
                         return false;
                     }
                 }
@@ -106,14 +106,14 @@ public partial class  后处理程式单FORNX12
                     bool flag0 = number == 0;
                     if (flag0 == true)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "T代码为0，请先修改再转换");
+                        theUI.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "T代码为0，请先修改再转换");
                         return false;
                     }
 
                     bool flag4 = adjreg != number;
                     if (flag4)
                     {
-                        H6Hm9qFurs.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "刀具ID与T码不匹配,请先修改再转换");
+                        theUI.NXMessageBox.Show("Warning", NXMessageBox.DialogType.Error, "刀具ID与T码不匹配,请先修改再转换");
                         return false;
                     }
                 }
@@ -193,7 +193,7 @@ public partial class  后处理程式单FORNX12
             // An unknown subtype shows a message and leaves the builder null. Callers must check
             // for null before using it.
             default:
-                H6Hm9qFurs.NXMessageBox.Show("Error", NXOpen.NXMessageBox.DialogType.Error, "操作类型未知：" + ((NXOpen.NXObject)oper).Name  + subtype0.ToString());
+                theUI.NXMessageBox.Show("Error", NXOpen.NXMessageBox.DialogType.Error, "操作类型未知：" + ((NXOpen.NXObject)oper).Name  + subtype0.ToString());
                 break;
         }
         operbuild = theBuilder;

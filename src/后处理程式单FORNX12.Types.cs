@@ -91,8 +91,7 @@ public partial class 后处理程式单FORNX12
         public double[] x_ny;
     }
 
-    // The names this class's code gives the UI, the string table and single NX calls.
-    private static UI H6Hm9qFurs { get { return theUI; } }
+    // The names this class's code gives the string table and single NX calls.
     private NXOpen.BlockStyler.UIBlock funmNFheGn;
     private NXOpen.BlockStyler.UIBlock ljhmeiGURC;
     static object NGRDQTbfqJXL3QE6PLpB(int key) { return Resources2.StringTable.GetString(key); }
@@ -162,7 +161,7 @@ public partial class 后处理程式单FORNX12
         }
         else
         {
-            H6Hm9qFurs.NXMessageBox.Show("异常", NXMessageBox.DialogType.Error, "类型错误");
+            theUI.NXMessageBox.Show("异常", NXMessageBox.DialogType.Error, "类型错误");
             sheelFist(seeldic.ElementAt(0), iof, true, true, ref setupnum);
         }
     }
@@ -174,7 +173,7 @@ public partial class 后处理程式单FORNX12
         values = new List<string>();
         if (!File.Exists(file))
         {
-            H6Hm9qFurs.NXMessageBox.Show(Resources2.StringTable.GetString(4882), NXMessageBox.DialogType.Warning, Resources2.StringTable.GetString(4894) + file);
+            theUI.NXMessageBox.Show(Resources2.StringTable.GetString(4882), NXMessageBox.DialogType.Warning, Resources2.StringTable.GetString(4894) + file);
             return;
         }
         StreamReader sr = new StreamReader(file, Encoding.Default);
@@ -241,7 +240,7 @@ public partial class 后处理程式单FORNX12
         value = "";
         if (!checkfileencodetype(file))
         {
-            H6Hm9qFurs.NXMessageBox.Show("文件读取类型错误", NXMessageBox.DialogType.Warning, "程式单文件编码类型错误\n     " + file);
+            theUI.NXMessageBox.Show("文件读取类型错误", NXMessageBox.DialogType.Warning, "程式单文件编码类型错误\n     " + file);
             return;
         }
         StreamReader sr = new StreamReader(file, Encoding.Default);
@@ -503,7 +502,7 @@ public partial class 后处理程式单FORNX12
                     //检查加工名称
                     if (!CheckNcName(mcsmems))
                     {
-                        int answer = H6Hm9qFurs.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Question, "NC加工名称不匹配,是否继续?");
+                        int answer = theUI.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Question, "NC加工名称不匹配,是否继续?");
                         // A return of 2 is taken as declining to continue. Any other answer keeps
                         // going despite the name mismatch.
                         if (answer == 2)
@@ -559,7 +558,7 @@ public partial class 后处理程式单FORNX12
                             // and subgroups is rejected.
                             if (mcsuppermems.Length != 0 && mcsmems1.Length != 0)
                             {
-                                H6Hm9qFurs.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Error, "程序组内存在子程序组:" + mcsmem.Name);
+                                theUI.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Error, "程序组内存在子程序组:" + mcsmem.Name);
                                 return 1;
                             }
                             ToolpathGroup ncgroup = new ToolpathGroup();
@@ -599,7 +598,7 @@ public partial class 后处理程式单FORNX12
                             {
                                 if (!tool.Equals(tools[0]))
                                 {
-                                    H6Hm9qFurs.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Error, "程序组内刀具不一致:" + mcsmem.Name);
+                                    theUI.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Error, "程序组内刀具不一致:" + mcsmem.Name);
                                     return 1;
                                 }
                             }
@@ -678,7 +677,7 @@ public partial class 后处理程式单FORNX12
                                 ncgroup.cujin = cujin;
                                 if (!tool.Equals(tools[0]))
                                 {
-                                    H6Hm9qFurs.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Error, "程序组内刀具不一致:" + mcsobjgroup.Name);
+                                    theUI.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Error, "程序组内刀具不一致:" + mcsobjgroup.Name);
                                     return 1;
                                 }
                             }
@@ -688,7 +687,7 @@ public partial class 后处理程式单FORNX12
                 }
                 else
                 {
-                    H6Hm9qFurs.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Error, "程序检查未通过");
+                    theUI.NXMessageBox.Show("程序检查", NXMessageBox.DialogType.Error, "程序检查未通过");
                     return 1;
                 }
                 // This is reached only when every check passed. seeldic was cleared above, so it
@@ -702,7 +701,7 @@ public partial class 后处理程式单FORNX12
             // Return codes are 0 for success and 1 for any failure. An exception also gives 1 and
             // shows the full trace, and seeldic may then be left partly filled.
             result = 1;
-            H6Hm9qFurs.NXMessageBox.Show("检查出错", NXMessageBox.DialogType.Error, ex.ToString());
+            theUI.NXMessageBox.Show("检查出错", NXMessageBox.DialogType.Error, ex.ToString());
         }
         return result;
     }

@@ -18,7 +18,7 @@ public partial class 后处理程式单FORNX12
         {
             if (seeldic.Count > 2)
             {
-                H6Hm9qFurs.NXMessageBox.Show("警告", NXMessageBox.DialogType.Warning, "最多允许2个部件倾角");
+                theUI.NXMessageBox.Show("警告", NXMessageBox.DialogType.Warning, "最多允许2个部件倾角");
             }
 
             sheel(iof);
@@ -28,7 +28,7 @@ public partial class 后处理程式单FORNX12
             // The exception is shown to the user and reported as error code 1 instead of
             // propagating to the dialog.
             errorCode = 1;
-            H6Hm9qFurs.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
+            theUI.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
         }
 
         return errorCode;
@@ -289,7 +289,7 @@ public partial class 后处理程式单FORNX12
         }
         catch (Exception ex)
         {
-            H6Hm9qFurs.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
+            theUI.NXMessageBox.Show("Error", NXMessageBox.DialogType.Error, ex.ToString());
         }
 
         return 0;
