@@ -37,7 +37,7 @@ public partial class 后处理程式单FORNX12
             // while processing features are not walked again below.
             NXOpen.CoordinateSystem[] allmcss = workPart.CoordinateSystems.ToArray();
             // Each datum csys feature gets a builder so its CartesianCoordinateSystem can be
-            // reached and handed to prF8yPbWwPWLJQFBtRk6.
+            // reached and handed to BlankCsys.
             for (int j = 0; j < features.Length; j++)
             {
                 NXOpen.Features.Feature myFeature = features[j];
@@ -47,7 +47,7 @@ public partial class 后处理程式单FORNX12
                 {
                     NXOpen.Features.DatumCsysBuilder mycsysBuilder = workPart.Features.CreateDatumCsysBuilder(myFeature);
                     NXOpen.CartesianCoordinateSystem mymcs = (NXOpen.CartesianCoordinateSystem)mycsysBuilder.Csys;
-                    prF8yPbWwPWLJQFBtRk6(mymcs);
+                    BlankCsys(mymcs);
                 }
             }
             for (int k = 0; k < allmcss.Length; k++)
@@ -56,7 +56,7 @@ public partial class 后处理程式单FORNX12
                 // false for it.
                 if (!noKoCBbWQ5wt5SceXq7o(allmcss[k]))
                 {
-                    prF8yPbWwPWLJQFBtRk6(allmcss[k]);
+                    BlankCsys(allmcss[k]);
                 }
             }
 
