@@ -52,9 +52,9 @@ public partial class 后处理程式单FORNX12
             }
             for (int k = 0; k < allmcss.Length; k++)
             {
-                // A plain coordinate system is only processed when noKoCBbWQ5wt5SceXq7o returns
+                // A plain coordinate system is only processed when IsCsysBlanked returns
                 // false for it.
-                if (!noKoCBbWQ5wt5SceXq7o(allmcss[k]))
+                if (!IsCsysBlanked(allmcss[k]))
                 {
                     BlankCsys(allmcss[k]);
                 }
