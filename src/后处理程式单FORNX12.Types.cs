@@ -97,7 +97,7 @@ public partial class 后处理程式单FORNX12
     static object NGRDQTbfqJXL3QE6PLpB(int key) { return Resources2.StringTable.GetString(key); }
     static void BlankCsys(DisplayableObject csys) { csys.Blank(); }
     static bool IsCsysBlanked(DisplayableObject csys) { return csys.IsBlanked; }
-    static bool CQnRIkbflQJHaoPZL6vY(string a, string b) { return a != b; }
+    static bool NamesDiffer(string a, string b) { return a != b; }
     static void FHhRt9bWSt8G04bfMh06(NXOpen.BlockStyler.UIBlock block, bool show) { block.Show = show; }
     static object YaQ94DbfV1QMyjdJAulD(NCGroup group) { return group.GetParent(); }
     static bool vhD94Dbf0RTlHQk1NUgO(NXOpen.BlockStyler.UIBlock block) { return block.Enable; }

@@ -67,7 +67,7 @@ public partial class 后处理程式单FORNX12
 
                 foreach (NCGroup op in selobjs)
                 {
-                    if (!CQnRIkbflQJHaoPZL6vY(op.Name, Resources2.StringTable.cCl7oumwfb(1928)))
+                    if (!NamesDiffer(op.Name, Resources2.StringTable.cCl7oumwfb(1928)))
                     {
                         continue;
                     }
@@ -84,7 +84,7 @@ public partial class 后处理程式单FORNX12
                     NCGroup parent = (NCGroup)YaQ94DbfV1QMyjdJAulD(op);
                     // The walk moves up one parent on each pass and ends above the top group. The
                     // level counter caps it at 9 passes.
-                    for (int level = 0; parent != null && CQnRIkbflQJHaoPZL6vY(parent.Name, Resources2.StringTable.cCl7oumwfb(1928)) && level < 9; level++)
+                    for (int level = 0; parent != null && NamesDiffer(parent.Name, Resources2.StringTable.cCl7oumwfb(1928)) && level < 9; level++)
                     {
                         if (selobjs.Contains(parent))
                         {
