@@ -205,11 +205,11 @@ public partial class 后处理程式单FORNX12
                     UseCycleNames.Value = false;
                     UseDrawingNames.Value = false;
                     ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = false;
-                    FHhRt9bWSt8G04bfMh06(UseProgramNames, true);
+                    SetBlockShow(UseProgramNames, true);
                 }
                 else if (objs.Length > 0)
                 {
-                    FHhRt9bWSt8G04bfMh06(UseProgramNames, false);
+                    SetBlockShow(UseProgramNames, false);
                     // Only the first selected group decides whether cycle names apply; two or more
                     // member groups turn them on.
                     CycNcMembers((NCGroup)objs[0], out CAMObject[] keyobjoper, out NCGroup[] keymembers);
