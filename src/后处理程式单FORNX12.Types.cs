@@ -99,7 +99,7 @@ public partial class 后处理程式单FORNX12
     static bool IsCsysBlanked(DisplayableObject csys) { return csys.IsBlanked; }
     static bool NamesDiffer(string a, string b) { return a != b; }
     static void SetBlockShow(NXOpen.BlockStyler.UIBlock block, bool show) { block.Show = show; }
-    static object YaQ94DbfV1QMyjdJAulD(NCGroup group) { return group.GetParent(); }
+    static object GetParentGroup(NCGroup group) { return group.GetParent(); }
     static bool vhD94Dbf0RTlHQk1NUgO(NXOpen.BlockStyler.UIBlock block) { return block.Enable; }
     static void GetOrientGeometries(CAMObject camObject, out OrientGeometry[] orients) { orients = camObject.GetOrientGeometries(); }
 

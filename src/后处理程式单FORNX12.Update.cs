@@ -81,7 +81,7 @@ public partial class 后处理程式单FORNX12
 
                     NCGroup keygroup = null;
                     bool found = false;
-                    NCGroup parent = (NCGroup)YaQ94DbfV1QMyjdJAulD(op);
+                    NCGroup parent = (NCGroup)GetParentGroup(op);
                     // The walk moves up one parent on each pass and ends above the top group. The
                     // level counter caps it at 9 passes.
                     for (int level = 0; parent != null && NamesDiffer(parent.Name, Resources2.StringTable.cCl7oumwfb(1928)) && level < 9; level++)
@@ -92,7 +92,7 @@ public partial class 后处理程式单FORNX12
                             selgroups.Add(parent);
                             found = true;
                         }
-                        parent = (NCGroup)YaQ94DbfV1QMyjdJAulD(parent);
+                        parent = (NCGroup)GetParentGroup(parent);
                     }
                     // Without a selected ancestor, the picked group becomes the key for its own
                     // sheet.
