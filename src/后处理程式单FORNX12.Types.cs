@@ -100,7 +100,7 @@ public partial class 后处理程式单FORNX12
     static bool NamesDiffer(string a, string b) { return a != b; }
     static void SetBlockShow(NXOpen.BlockStyler.UIBlock block, bool show) { block.Show = show; }
     static object GetParentGroup(NCGroup group) { return group.GetParent(); }
-    static bool vhD94Dbf0RTlHQk1NUgO(NXOpen.BlockStyler.UIBlock block) { return block.Enable; }
+    static bool IsBlockEnabled(NXOpen.BlockStyler.UIBlock block) { return block.Enable; }
     static void GetOrientGeometries(CAMObject camObject, out OrientGeometry[] orients) { orients = camObject.GetOrientGeometries(); }
 
     /// <summary>The check the other versions make with File.Exists before reading a settings file.</summary>

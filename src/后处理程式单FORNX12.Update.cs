@@ -148,7 +148,7 @@ public partial class 后处理程式单FORNX12
                         UseCycleNames.Value = true;
                     }
 
-                    if (vhD94Dbf0RTlHQk1NUgO(UseCycleNames) && UseCycleNames.Value)
+                    if (IsBlockEnabled(UseCycleNames) && UseCycleNames.Value)
                     {
                         ((NXOpen.BlockStyler.UIBlock)UseDrawingNames).Enable = true;
                         UseSpindleNames.Value = true;
@@ -222,7 +222,7 @@ public partial class 后处理程式单FORNX12
                     else
                     {
                         UseCycleNames.Value = true;
-                        if (vhD94Dbf0RTlHQk1NUgO(UseCycleNames) && UseCycleNames.Value)
+                        if (IsBlockEnabled(UseCycleNames) && UseCycleNames.Value)
                         {
                             UseDrawingNames.Value = true;
                             ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = true;
@@ -243,7 +243,7 @@ public partial class 后处理程式单FORNX12
             {
                 // The drawing and spindle switches follow the cycle-name switch, both on or both
                 // off.
-                if (vhD94Dbf0RTlHQk1NUgO(UseCycleNames) && UseCycleNames.Value)
+                if (IsBlockEnabled(UseCycleNames) && UseCycleNames.Value)
                 {
                     UseDrawingNames.Value = true;
                     UseSpindleNames.Value = true;
