@@ -92,8 +92,6 @@ public partial class 后处理程式单FORNX12
     }
 
     // The names this class's code gives the string table and single NX calls.
-    private NXOpen.BlockStyler.UIBlock funmNFheGn;
-    private NXOpen.BlockStyler.UIBlock ljhmeiGURC;
     static object NGRDQTbfqJXL3QE6PLpB(int key) { return Resources2.StringTable.GetString(key); }
     static void BlankCsys(DisplayableObject csys) { csys.Blank(); }
     static bool IsCsysBlanked(DisplayableObject csys) { return csys.IsBlanked; }

@@ -171,11 +171,11 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == funmNFheGn)
+            else if (block == instructionSeparator)
             {
 
             }
-            else if (block == ljhmeiGURC)
+            else if (block == mainSeparator)
             {
 
             }
