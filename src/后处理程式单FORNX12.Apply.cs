@@ -493,8 +493,8 @@ public partial class 后处理程式单FORNX12
                         string mergedFile = "";
                         if (UseMachineNames.Value)
                         {
-                            string footer = FooterText.Value;
-                            string header = HeaderText.Value;
+                            string startMarker = StartMarkerText.Value;
+                            string endMarker = EndMarkerText.Value;
                             int pageNumber = PageNumberInput.Value;
                             string sheet = SheetChoice.ValueAsString;
                             // sheetMode is 0 for an unrecognised choice, 1 for the first listed
@@ -520,7 +520,7 @@ public partial class 后处理程式单FORNX12
                             // changed and stay that way.
                             foreach (string ncFile in ncFiles)
                             {
-                                result = ChuanChengXu(ncFile, footer, header, pageNumber, sheetMode);
+                                result = ChuanChengXu(ncFile, startMarker, endMarker, pageNumber, sheetMode);
                                 if (result == 1)
                                 {
                                     break;
@@ -533,7 +533,7 @@ public partial class 后处理程式单FORNX12
                             {
                                 if (cycleNames)
                                 {
-                                    mergedFile = LianChengXu(keygroup.Name, ncFiles.ToArray(), footer, header);
+                                    mergedFile = LianChengXu(keygroup.Name, ncFiles.ToArray(), startMarker, endMarker);
                                 }
                             }
                             else
@@ -947,8 +947,8 @@ public partial class 后处理程式单FORNX12
                         string mergedFile = "";
                         if (UseMachineNames.Value)
                         {
-                            string footer = FooterText.Value;
-                            string header = HeaderText.Value;
+                            string startMarker = StartMarkerText.Value;
+                            string endMarker = EndMarkerText.Value;
                             int pageNumber = PageNumberInput.Value;
                             string sheet = SheetChoice.ValueAsString;
                             int sheetMode = 0;
@@ -968,7 +968,7 @@ public partial class 后处理程式单FORNX12
                             }
                             foreach (string ncFile in ncFiles)
                             {
-                                result = ChuanChengXu(ncFile, footer, header, pageNumber, sheetMode);
+                                result = ChuanChengXu(ncFile, startMarker, endMarker, pageNumber, sheetMode);
                                 if (result == 1)
                                 {
                                     break;
@@ -978,7 +978,7 @@ public partial class 后处理程式单FORNX12
                             {
                                 if (cycleNames)
                                 {
-                                    mergedFile = LianChengXu(keygroup.Name, ncFiles.ToArray(), footer, header);
+                                    mergedFile = LianChengXu(keygroup.Name, ncFiles.ToArray(), startMarker, endMarker);
                                 }
                             }
                             else

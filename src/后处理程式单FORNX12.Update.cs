@@ -278,11 +278,11 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == FooterText)
+            else if (block == StartMarkerText)
             {
 
             }
-            else if (block == HeaderText)
+            else if (block == EndMarkerText)
             {
 
             }

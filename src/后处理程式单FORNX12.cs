@@ -131,8 +131,8 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseHeightNames;
     private NXOpen.BlockStyler.IntegerBlock PageNumberInput;
     private NXOpen.BlockStyler.Enumeration SheetChoice;
-    private NXOpen.BlockStyler.StringBlock FooterText;
-    private NXOpen.BlockStyler.StringBlock HeaderText;
+    private NXOpen.BlockStyler.StringBlock StartMarkerText;
+    private NXOpen.BlockStyler.StringBlock EndMarkerText;
 
     public 后处理程式单FORNX12()
     {
@@ -260,8 +260,8 @@ public partial class 后处理程式单FORNX12
             UseHeightNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("createandpostNCgroupSELDA@1");
             PageNumberInput = (NXOpen.BlockStyler.IntegerBlock)BlockDialog.TopBlock.FindBlock("NCGROUPDAMAXSEL");
             SheetChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTTABENCODEDAD");
-            FooterText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeD");
-            HeaderText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeDaaa");
+            StartMarkerText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeD");
+            EndMarkerText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeDaaa");
             // The filter is added after all lookups, so a missing selector block fails here with a
             // NullReferenceException rather than earlier. The numeric arguments are passed as they
             // stand.
