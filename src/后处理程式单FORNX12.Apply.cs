@@ -495,22 +495,22 @@ public partial class 后处理程式单FORNX12
                         {
                             string startMarker = StartMarkerText.Value;
                             string endMarker = EndMarkerText.Value;
-                            int pageNumber = PageNumberInput.Value;
-                            string sheet = SheetChoice.ValueAsString;
-                            // sheetMode is 0 for an unrecognised choice, 1 for the first listed
+                            int repeatCount = RepeatCount.Value;
+                            string repeatChoice = RepeatMode.ValueAsString;
+                            // repeatMode is 0 for an unrecognised choice, 1 for the first listed
                             // string and 2 for the second.
-                            int sheetMode = 0;
+                            int repeatMode = 0;
                             int result = 0;
-                            if (sheet == Resources2.StringTable.cCl7oumwfb(7902))
+                            if (repeatChoice == Resources2.StringTable.cCl7oumwfb(7902))
                             {
-                                sheetMode = 1;
+                                repeatMode = 1;
                             }
-                            else if (sheet == (string)NGRDQTbfqJXL3QE6PLpB(7916))
+                            else if (repeatChoice == (string)NGRDQTbfqJXL3QE6PLpB(7916))
                             {
-                                sheetMode = 2;
+                                repeatMode = 2;
                             }
-                            // A page number of 1 or less is refused before any file is changed.
-                            if (pageNumber <= 1)
+                            // A repeat count of 1 or less is refused before any file is changed.
+                            if (repeatCount <= 1)
                             {
                                 theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7932), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7946));
                                 return 1;
@@ -520,7 +520,7 @@ public partial class 后处理程式单FORNX12
                             // changed and stay that way.
                             foreach (string ncFile in ncFiles)
                             {
-                                result = ChuanChengXu(ncFile, startMarker, endMarker, pageNumber, sheetMode);
+                                result = ChuanChengXu(ncFile, startMarker, endMarker, repeatCount, repeatMode);
                                 if (result == 1)
                                 {
                                     break;
@@ -949,26 +949,26 @@ public partial class 后处理程式单FORNX12
                         {
                             string startMarker = StartMarkerText.Value;
                             string endMarker = EndMarkerText.Value;
-                            int pageNumber = PageNumberInput.Value;
-                            string sheet = SheetChoice.ValueAsString;
-                            int sheetMode = 0;
+                            int repeatCount = RepeatCount.Value;
+                            string repeatChoice = RepeatMode.ValueAsString;
+                            int repeatMode = 0;
                             int result = 0;
-                            if (sheet == Resources2.StringTable.cCl7oumwfb(7902))
+                            if (repeatChoice == Resources2.StringTable.cCl7oumwfb(7902))
                             {
-                                sheetMode = 1;
+                                repeatMode = 1;
                             }
-                            else if (sheet == (string)NGRDQTbfqJXL3QE6PLpB(7916))
+                            else if (repeatChoice == (string)NGRDQTbfqJXL3QE6PLpB(7916))
                             {
-                                sheetMode = 2;
+                                repeatMode = 2;
                             }
-                            if (pageNumber <= 1)
+                            if (repeatCount <= 1)
                             {
                                 theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7932), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7946));
                                 return 1;
                             }
                             foreach (string ncFile in ncFiles)
                             {
-                                result = ChuanChengXu(ncFile, startMarker, endMarker, pageNumber, sheetMode);
+                                result = ChuanChengXu(ncFile, startMarker, endMarker, repeatCount, repeatMode);
                                 if (result == 1)
                                 {
                                     break;

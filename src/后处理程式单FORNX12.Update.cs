@@ -270,11 +270,11 @@ public partial class 后处理程式单FORNX12
             {
                 Sheel2D();
             }
-            else if (block == PageNumberInput)
+            else if (block == RepeatCount)
             {
 
             }
-            else if (block == SheetChoice)
+            else if (block == RepeatMode)
             {
 
             }

@@ -129,8 +129,8 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseDrawingNames;
     private NXOpen.BlockStyler.Toggle UseSpindleNames;
     private NXOpen.BlockStyler.Toggle UseHeightNames;
-    private NXOpen.BlockStyler.IntegerBlock PageNumberInput;
-    private NXOpen.BlockStyler.Enumeration SheetChoice;
+    private NXOpen.BlockStyler.IntegerBlock RepeatCount;
+    private NXOpen.BlockStyler.Enumeration RepeatMode;
     private NXOpen.BlockStyler.StringBlock StartMarkerText;
     private NXOpen.BlockStyler.StringBlock EndMarkerText;
 
@@ -258,8 +258,8 @@ public partial class 后处理程式单FORNX12
             UseDrawingNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETAIDA");
             UseSpindleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda11");
             UseHeightNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("createandpostNCgroupSELDA@1");
-            PageNumberInput = (NXOpen.BlockStyler.IntegerBlock)BlockDialog.TopBlock.FindBlock("NCGROUPDAMAXSEL");
-            SheetChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTTABENCODEDAD");
+            RepeatCount = (NXOpen.BlockStyler.IntegerBlock)BlockDialog.TopBlock.FindBlock("NCGROUPDAMAXSEL");
+            RepeatMode = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTTABENCODEDAD");
             StartMarkerText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeD");
             EndMarkerText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeDaaa");
             // The filter is added after all lookups, so a missing selector block fails here with a
