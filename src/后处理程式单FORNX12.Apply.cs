@@ -105,7 +105,7 @@ public partial class 后处理程式单FORNX12
                     bool cycleNames = machineNames ? UseCycleNames.Value : false;
                     // When the post list is disabled, the first listed post is used, so a name is
                     // always passed to the postprocessor.
-                    string postName = PageList.Enable ? PageList.GetSelectedItemStrings()[0] : PageList.GetListItems()[0];
+                    string postName = PostList.Enable ? PostList.GetSelectedItemStrings()[0] : PostList.GetListItems()[0];
                     List<CAMObject> outputGroups = new List<CAMObject>();
                     bool hasSetValue;
                     string setValue;
@@ -628,7 +628,7 @@ public partial class 后处理程式单FORNX12
                     }
                     bool machineNames = UseCycleNames.Enable ? UseMachineNames.Value : false;
                     bool cycleNames = machineNames ? UseCycleNames.Value : false;
-                    string postName = PageList.Enable ? PageList.GetSelectedItemStrings()[0] : PageList.GetListItems()[0];
+                    string postName = PostList.Enable ? PostList.GetSelectedItemStrings()[0] : PostList.GetListItems()[0];
                     List<CAMObject> outputGroups = new List<CAMObject>();
                     bool hasSetValue;
                     string setValue;

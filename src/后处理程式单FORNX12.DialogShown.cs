@@ -116,13 +116,13 @@ public partial class 后处理程式单FORNX12 {
             int postCount;
             string[] postNames;
             UfSession.Cam.OptAskPostNames(out postCount, out postNames);
-            PropertyList propertyList = this.PageList.GetProperties();
-            this.PageList.SetListItems(postNames);
+            PropertyList propertyList = this.PostList.GetProperties();
+            this.PostList.SetListItems(postNames);
             // Preselects the first post-processor; with an empty post list this index has no
             // matching item.
             int[] selectedItems = new int[1];
             selectedItems[0] = 0;
-            this.PageList.SetSelectedItems(selectedItems);
+            this.PostList.SetSelectedItems(selectedItems);
             if (!this.UseGeometryNames.Value) {
                 this.UseProgramNames.Show = false;
             }

@@ -42,7 +42,7 @@ public partial class 后处理程式单FORNX12
     {
         try
         {
-            if (block == PageList)
+            if (block == PostList)
             {
 
             }

@@ -103,7 +103,7 @@ public partial class 后处理程式单FORNX12
     private static 后处理程式单FORNX12 instance;
     private NXOpen.BlockStyler.BlockDialog BlockDialog;
     private NXOpen.BlockStyler.Group MainGroup;
-    private NXOpen.BlockStyler.ListBox PageList;
+    private NXOpen.BlockStyler.ListBox PostList;
     private NXOpen.BlockStyler.Group OptionsGroup;
     private NXOpen.BlockStyler.SelectObject GeometrySelector;
     private NXOpen.BlockStyler.StringBlock TitleText;
@@ -230,7 +230,7 @@ public partial class 后处理程式单FORNX12
             // used. A block of the wrong type throws InvalidCastException, which the catch below
             // reports.
             MainGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group04");
-            PageList = (NXOpen.BlockStyler.ListBox)BlockDialog.TopBlock.FindBlock("list_box1");
+            PostList = (NXOpen.BlockStyler.ListBox)BlockDialog.TopBlock.FindBlock("list_box1");
             OptionsGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group05");
             GeometrySelector = (NXOpen.BlockStyler.SelectObject)BlockDialog.TopBlock.FindBlock("selectedNCgroup");
             TitleText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String2");
