@@ -107,7 +107,7 @@ public partial class 后处理程式单FORNX12 {
             } else if (!this.UseGeometryNames.Value) {
                 this.UseCycleNames.Enable = true;
             }
-            this.UnitsChoice.Enable = false;
+            this.StyleChoice.Enable = false;
             if (this.UseMachineNames.Value) {
                 this.OutputGroup.Expanded = true;
             } else {

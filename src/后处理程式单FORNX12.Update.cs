@@ -262,9 +262,9 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == UnitsChoice)
+            else if (block == StyleChoice)
             {
-                style = UnitsChoice.ValueAsString;
+                style = StyleChoice.ValueAsString;
             }
             else if (block == RunButton)
             {

@@ -123,7 +123,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseCycleNames;
     private NXOpen.BlockStyler.Toggle UseCoolantNames;
     private NXOpen.BlockStyler.Toggle UseFeedRates;
-    private NXOpen.BlockStyler.Enumeration UnitsChoice;
+    private NXOpen.BlockStyler.Enumeration StyleChoice;
     private NXOpen.BlockStyler.Button RunButton;
     private NXOpen.BlockStyler.Toggle UseStepNames;
     private NXOpen.BlockStyler.Toggle UseDrawingNames;
@@ -252,7 +252,7 @@ public partial class 后处理程式单FORNX12
             UseSequenceNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("exelcellpostFOROPER");
             UseCoolantNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMTOPAUSE");
             UseFeedRates = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTDAGE");
-            UnitsChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTSEEEDMODE");
+            StyleChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTSEEEDMODE");
             RunButton = (NXOpen.BlockStyler.Button)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTBtDA");
             UseStepNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPTOP");
             UseDrawingNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETAIDA");
