@@ -98,8 +98,8 @@ public partial class 后处理程式单FORNX12 {
                     this.UseSpindleNames.Enable = false;
                 }
             }
-            // Stays null when no group with operations was found, which clears the title.
-            this.TitleText.Value = postNcPath;
+            // Stays null when no group with operations was found, which clears the NC folder text.
+            this.NcFolderText.Value = postNcPath;
             // Repeats the cycle-name enable rule even when selgroupdic is empty, so the control
             // state does not depend on a valid path being found.
             if (this.selgroups.Count < 2) {

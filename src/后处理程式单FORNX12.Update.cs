@@ -159,11 +159,11 @@ public partial class 后处理程式单FORNX12
                         ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = false;
                     }
                 }
-                // Gets null when no usable group is selected, so the title never shows a stale
+                // Gets null when no usable group is selected, so the NC folder text never shows a stale
                 // path.
-                TitleText.Value = filePath;
+                NcFolderText.Value = filePath;
             }
-            else if (block == TitleText)
+            else if (block == NcFolderText)
             {
 
             }

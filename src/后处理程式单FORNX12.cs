@@ -106,7 +106,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.ListBox PostList;
     private NXOpen.BlockStyler.Group OptionsGroup;
     private NXOpen.BlockStyler.SelectObject GeometrySelector;
-    private NXOpen.BlockStyler.StringBlock TitleText;
+    private NXOpen.BlockStyler.StringBlock NcFolderText;
     private NXOpen.BlockStyler.StringBlock NoteText;
     private NXOpen.BlockStyler.Separator instructionSeparator;
     private NXOpen.BlockStyler.Separator mainSeparator;
@@ -233,7 +233,7 @@ public partial class 后处理程式单FORNX12
             PostList = (NXOpen.BlockStyler.ListBox)BlockDialog.TopBlock.FindBlock("list_box1");
             OptionsGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group05");
             GeometrySelector = (NXOpen.BlockStyler.SelectObject)BlockDialog.TopBlock.FindBlock("selectedNCgroup");
-            TitleText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String2");
+            NcFolderText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String2");
             NoteText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String00");
             instructionSeparator = (NXOpen.BlockStyler.Separator)BlockDialog.TopBlock.FindBlock("INSTRUCTIONSDA@1");
             mainSeparator = (NXOpen.BlockStyler.Separator)BlockDialog.TopBlock.FindBlock("SEPARATORDA");
