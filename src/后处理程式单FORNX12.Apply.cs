@@ -453,8 +453,8 @@ public partial class 后处理程式单FORNX12
                         if (groupFileWanted)
                         {
                             // Each file path is the post folder, a separator, the group name, a
-                            // fixed suffix string and the note text, in that order.
-                            string groupFile = string.Concat(new string[] { postPath, (string)NGRDQTbfqJXL3QE6PLpB(996), keygroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), NoteText.Value });
+                            // fixed suffix string and the extension text, in that order.
+                            string groupFile = string.Concat(new string[] { postPath, (string)NGRDQTbfqJXL3QE6PLpB(996), keygroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), ExtensionText.Value });
                             // Ball-centre output is switched off right before each postprocess
                             // call, so every file is written with tool-tip output, whatever the
                             // setup held before.
@@ -467,7 +467,7 @@ public partial class 后处理程式单FORNX12
                         {
                             // File names are recorded in posting order. The numbering and merging
                             // below use that same order.
-                            string ncFile = string.Concat(new string[] { postPath, (string)NGRDQTbfqJXL3QE6PLpB(996), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), NoteText.Value });
+                            string ncFile = string.Concat(new string[] { postPath, (string)NGRDQTbfqJXL3QE6PLpB(996), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), ExtensionText.Value });
                             ncFiles.Add(ncFile);
                             workPart.CAMSetup.OutputBallCenter = false;
                             CAMObject[] postObjects = new CAMObject[] { outputGroup };
@@ -477,7 +477,7 @@ public partial class 后处理程式单FORNX12
                             // opening it.
                             if (UseToolNames.Value)
                             {
-                                Print(string.Concat(new string[] { (string)NGRDQTbfqJXL3QE6PLpB(7890), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), NoteText.Value, Resources2.StringTable.cCl7oumwfb(7896) }));
+                                Print(string.Concat(new string[] { (string)NGRDQTbfqJXL3QE6PLpB(7890), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), ExtensionText.Value, Resources2.StringTable.cCl7oumwfb(7896) }));
                                 // The file is read with the system's default ANSI code page, not
                                 // UTF-8.
                                 using (StreamReader sr = new StreamReader(ncFile, System.Text.Encoding.Default))
@@ -918,7 +918,7 @@ public partial class 后处理程式单FORNX12
                         // output group, without checking the program-name option.
                         if (outputGroups.Count > 1)
                         {
-                            string groupFile = string.Concat(new string[] { postPath, (string)NGRDQTbfqJXL3QE6PLpB(996), keygroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), NoteText.Value });
+                            string groupFile = string.Concat(new string[] { postPath, (string)NGRDQTbfqJXL3QE6PLpB(996), keygroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), ExtensionText.Value });
                             workPart.CAMSetup.OutputBallCenter = false;
                             CAMObject[] groupObjects = new CAMObject[] { keygroup };
                             workPart.CAMSetup.PostprocessWithSetting(groupObjects, postName, groupFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
@@ -926,14 +926,14 @@ public partial class 后处理程式单FORNX12
                         List<string> ncFiles = new List<string>();
                         foreach (CAMObject outputGroup in outputGroups)
                         {
-                            string ncFile = string.Concat(new string[] { postPath, (string)NGRDQTbfqJXL3QE6PLpB(996), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), NoteText.Value });
+                            string ncFile = string.Concat(new string[] { postPath, (string)NGRDQTbfqJXL3QE6PLpB(996), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), ExtensionText.Value });
                             ncFiles.Add(ncFile);
                             workPart.CAMSetup.OutputBallCenter = false;
                             CAMObject[] postObjects = new CAMObject[] { outputGroup };
                             workPart.CAMSetup.PostprocessWithSetting(postObjects, postName, ncFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
                             if (UseToolNames.Value)
                             {
-                                Print(string.Concat(new string[] { (string)NGRDQTbfqJXL3QE6PLpB(7890), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), NoteText.Value, Resources2.StringTable.cCl7oumwfb(7896) }));
+                                Print(string.Concat(new string[] { (string)NGRDQTbfqJXL3QE6PLpB(7890), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), ExtensionText.Value, Resources2.StringTable.cCl7oumwfb(7896) }));
                                 using (StreamReader sr = new StreamReader(ncFile, System.Text.Encoding.Default))
                                 {
                                     string line;

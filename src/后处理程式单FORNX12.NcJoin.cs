@@ -18,7 +18,7 @@ public partial class 后处理程式单FORNX12
 		// markers and lines are compared in the same form.
 		startnc = Regex.Replace(startnc, Resources2.StringTable.cCl7oumwfb(9118), Resources2.StringTable.cCl7oumwfb(5654));
 		endnc = Regex.Replace(endnc, Resources2.StringTable.cCl7oumwfb(9118), Resources2.StringTable.cCl7oumwfb(5654));
-		string outputPath = string.Concat(new string[] { GetPostNcPath(), Resources2.StringTable.cCl7oumwfb(996), name, Resources2.StringTable.cCl7oumwfb(9570), NoteText.Value });
+		string outputPath = string.Concat(new string[] { GetPostNcPath(), Resources2.StringTable.cCl7oumwfb(996), name, Resources2.StringTable.cCl7oumwfb(9570), ExtensionText.Value });
 		FileStream outputstream = new FileStream(outputPath, FileMode.Create, FileAccess.Write);
 		StreamWriter streamWriter1 = new StreamWriter(outputstream);
 		string headPath = lastFilterText + Resources2.StringTable.cCl7oumwfb(9024);

@@ -167,7 +167,7 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == NoteText)
+            else if (block == ExtensionText)
             {
 
             }

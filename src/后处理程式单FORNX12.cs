@@ -107,7 +107,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Group OptionsGroup;
     private NXOpen.BlockStyler.SelectObject GeometrySelector;
     private NXOpen.BlockStyler.StringBlock NcFolderText;
-    private NXOpen.BlockStyler.StringBlock NoteText;
+    private NXOpen.BlockStyler.StringBlock ExtensionText;
     private NXOpen.BlockStyler.Separator instructionSeparator;
     private NXOpen.BlockStyler.Separator mainSeparator;
     private NXOpen.BlockStyler.Group OutputGroup;
@@ -234,7 +234,7 @@ public partial class 后处理程式单FORNX12
             OptionsGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group05");
             GeometrySelector = (NXOpen.BlockStyler.SelectObject)BlockDialog.TopBlock.FindBlock("selectedNCgroup");
             NcFolderText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String2");
-            NoteText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String00");
+            ExtensionText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String00");
             instructionSeparator = (NXOpen.BlockStyler.Separator)BlockDialog.TopBlock.FindBlock("INSTRUCTIONSDA@1");
             mainSeparator = (NXOpen.BlockStyler.Separator)BlockDialog.TopBlock.FindBlock("SEPARATORDA");
             // Field names do not follow the block IDs, so this list is the only mapping between
