@@ -475,7 +475,7 @@ public partial class 后处理程式单FORNX12
                             // When enabled, each posted file is echoed line by line into the
                             // listing after a title line, so the output can be checked without
                             // opening it.
-                            if (UseToolNames.Value)
+                            if (EchoNc.Value)
                             {
                                 Print(string.Concat(new string[] { (string)NGRDQTbfqJXL3QE6PLpB(7890), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), ExtensionText.Value, Resources2.StringTable.cCl7oumwfb(7896) }));
                                 // The file is read with the system's default ANSI code page, not
@@ -931,7 +931,7 @@ public partial class 后处理程式单FORNX12
                             workPart.CAMSetup.OutputBallCenter = false;
                             CAMObject[] postObjects = new CAMObject[] { outputGroup };
                             workPart.CAMSetup.PostprocessWithSetting(postObjects, postName, ncFile, CAMSetup.OutputUnits.PostDefined, CAMSetup.PostprocessSettingsOutputWarning.PostDefined, CAMSetup.PostprocessSettingsReviewTool.PostDefined);
-                            if (UseToolNames.Value)
+                            if (EchoNc.Value)
                             {
                                 Print(string.Concat(new string[] { (string)NGRDQTbfqJXL3QE6PLpB(7890), outputGroup.Name, (string)NGRDQTbfqJXL3QE6PLpB(7884), ExtensionText.Value, Resources2.StringTable.cCl7oumwfb(7896) }));
                                 using (StreamReader sr = new StreamReader(ncFile, System.Text.Encoding.Default))

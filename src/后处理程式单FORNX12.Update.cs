@@ -187,7 +187,7 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == UseToolNames)
+            else if (block == EchoNc)
             {
 
             }

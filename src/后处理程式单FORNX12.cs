@@ -114,7 +114,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.FolderSelection OutputFolder;
     private NXOpen.BlockStyler.Group AdvancedGroup;
     private NXOpen.BlockStyler.Toggle UseOperatorNames;
-    private NXOpen.BlockStyler.Toggle UseToolNames;
+    private NXOpen.BlockStyler.Toggle EchoNc;
     private NXOpen.BlockStyler.Toggle UseMachineNames;
     private NXOpen.BlockStyler.Toggle UseGeometryNames;
     private NXOpen.BlockStyler.Toggle UseProgramNames;
@@ -244,7 +244,7 @@ public partial class 后处理程式单FORNX12
             UseOperatorNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETIAL");
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)BlockDialog.TopBlock.FindBlock("CURRENTNCDADARECTORYDALL");
             AdvancedGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("updaAgusdadadaodgroup");
-            UseToolNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("updagdadagdasdsstop");
+            EchoNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("updagdadagdasdsstop");
             UseWorkpieceNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("posteexelsadmin");
             OutputGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group1");
             UseMachineNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("multiple_excute");
