@@ -541,7 +541,7 @@ public partial class 后处理程式单FORNX12
                                 theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(7962), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7932));
                             }
                         }
-                        if (UseOperatorNames.Value)
+                        if (CopyToFolder.Value)
                         {
                             string outputFolder = OutputFolder.Path;
                             // The part is saved before copying, so a copied part file matches the
@@ -986,7 +986,7 @@ public partial class 后处理程式单FORNX12
                                 theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7932));
                             }
                         }
-                        if (UseOperatorNames.Value)
+                        if (CopyToFolder.Value)
                         {
                             string outputFolder = OutputFolder.Path;
                             workPart.Save(BasePart.SaveComponents.False, BasePart.CloseAfterSave.False);

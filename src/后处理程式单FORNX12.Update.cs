@@ -183,7 +183,7 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == UseOperatorNames)
+            else if (block == CopyToFolder)
             {
 
             }

@@ -113,7 +113,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Group OutputGroup;
     private NXOpen.BlockStyler.FolderSelection OutputFolder;
     private NXOpen.BlockStyler.Group AdvancedGroup;
-    private NXOpen.BlockStyler.Toggle UseOperatorNames;
+    private NXOpen.BlockStyler.Toggle CopyToFolder;
     private NXOpen.BlockStyler.Toggle EchoNc;
     private NXOpen.BlockStyler.Toggle UseMachineNames;
     private NXOpen.BlockStyler.Toggle UseGeometryNames;
@@ -241,7 +241,7 @@ public partial class 后处理程式单FORNX12
             // them. Keep both sides in step when the layout changes.
             UseGeometryNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("SPITHREESDA@1");
             UseProgramNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda");
-            UseOperatorNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETIAL");
+            CopyToFolder = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETIAL");
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)BlockDialog.TopBlock.FindBlock("CURRENTNCDADARECTORYDALL");
             AdvancedGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("updaAgusdadadaodgroup");
             EchoNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("updagdadagdasdsstop");
