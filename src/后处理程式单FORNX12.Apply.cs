@@ -572,7 +572,7 @@ public partial class 后处理程式单FORNX12
                                 string partFolder = string.Concat(outputFolder, Resources2.StringTable.cCl7oumwfb(996), workPart.Name);
                                 // The part file itself is copied only when this option is checked,
                                 // and only into the per-part subfolder.
-                                if (UseHeightNames.Value)
+                                if (CopyPartFile.Value)
                                 {
                                     CopyFolder(workPart.FullPath, partFolder, (string)NGRDQTbfqJXL3QE6PLpB(986));
                                 }
@@ -1007,7 +1007,7 @@ public partial class 后处理程式单FORNX12
                             else if (Directory.Exists(outputFolder) || UrlResponds(outputFolder))
                             {
                                 string partFolder = string.Concat(outputFolder, Resources2.StringTable.cCl7oumwfb(996), workPart.Name);
-                                if (UseHeightNames.Value)
+                                if (CopyPartFile.Value)
                                 {
                                     CopyFolder(workPart.FullPath, partFolder, Resources2.StringTable.cCl7oumwfb(986));
                                 }

@@ -128,7 +128,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseStepNames;
     private NXOpen.BlockStyler.Toggle UseDrawingNames;
     private NXOpen.BlockStyler.Toggle UseSpindleNames;
-    private NXOpen.BlockStyler.Toggle UseHeightNames;
+    private NXOpen.BlockStyler.Toggle CopyPartFile;
     private NXOpen.BlockStyler.IntegerBlock RepeatCount;
     private NXOpen.BlockStyler.Enumeration RepeatMode;
     private NXOpen.BlockStyler.StringBlock StartMarkerText;
@@ -257,7 +257,7 @@ public partial class 后处理程式单FORNX12
             UseStepNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPTOP");
             UseDrawingNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETAIDA");
             UseSpindleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda11");
-            UseHeightNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("createandpostNCgroupSELDA@1");
+            CopyPartFile = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("createandpostNCgroupSELDA@1");
             RepeatCount = (NXOpen.BlockStyler.IntegerBlock)BlockDialog.TopBlock.FindBlock("NCGROUPDAMAXSEL");
             RepeatMode = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTTABENCODEDAD");
             StartMarkerText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("calcingtimesdagsEdfdstreeD");
