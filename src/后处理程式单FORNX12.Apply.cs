@@ -433,7 +433,7 @@ public partial class 后处理程式单FORNX12
                         return 1;
                     }
 
-                    if (UseStepNames.Value)
+                    if (PostNc.Value)
                     {
                         // The NC output folder must be known before any file name is built. An
                         // empty path ends the apply.
@@ -906,7 +906,7 @@ public partial class 后处理程式单FORNX12
                         return 1;
                     }
 
-                    if (UseStepNames.Value)
+                    if (PostNc.Value)
                     {
                         string postPath = GetPostNcPath();
                         if (string.IsNullOrEmpty(postPath))

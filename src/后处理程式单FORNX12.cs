@@ -125,7 +125,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseFeedRates;
     private NXOpen.BlockStyler.Enumeration StyleChoice;
     private NXOpen.BlockStyler.Button RunButton;
-    private NXOpen.BlockStyler.Toggle UseStepNames;
+    private NXOpen.BlockStyler.Toggle PostNc;
     private NXOpen.BlockStyler.Toggle UseDrawingNames;
     private NXOpen.BlockStyler.Toggle UseSpindleNames;
     private NXOpen.BlockStyler.Toggle CopyPartFile;
@@ -254,7 +254,7 @@ public partial class 后处理程式单FORNX12
             UseFeedRates = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTDAGE");
             StyleChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTSEEEDMODE");
             RunButton = (NXOpen.BlockStyler.Button)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTBtDA");
-            UseStepNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPTOP");
+            PostNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPTOP");
             UseDrawingNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETAIDA");
             UseSpindleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda11");
             CopyPartFile = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("createandpostNCgroupSELDA@1");
