@@ -446,9 +446,9 @@ public partial class 后处理程式单FORNX12
                         bool groupFileWanted = false;
                         // A combined file for the parent is written only when there are several
                         // output groups and the option is both enabled and checked.
-                        if (outputGroups.Count > 1 && UseProgramNames.Enable)
+                        if (outputGroups.Count > 1 && PostGroupFile.Enable)
                         {
-                            groupFileWanted = UseProgramNames.Value;
+                            groupFileWanted = PostGroupFile.Value;
                         }
                         if (groupFileWanted)
                         {

@@ -124,7 +124,7 @@ public partial class 后处理程式单FORNX12 {
             selectedItems[0] = 0;
             this.PostList.SetSelectedItems(selectedItems);
             if (!this.UseGeometryNames.Value) {
-                this.UseProgramNames.Show = false;
+                this.PostGroupFile.Show = false;
             }
         } catch (Exception exception) {
             // Any failure during setup is reported as the full exception text instead of closing

@@ -205,11 +205,11 @@ public partial class 后处理程式单FORNX12
                     UseCycleNames.Value = false;
                     UseDrawingNames.Value = false;
                     ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = false;
-                    SetBlockShow(UseProgramNames, true);
+                    SetBlockShow(PostGroupFile, true);
                 }
                 else if (objs.Length > 0)
                 {
-                    SetBlockShow(UseProgramNames, false);
+                    SetBlockShow(PostGroupFile, false);
                     // Only the first selected group decides whether cycle names apply; two or more
                     // member groups turn them on.
                     CycNcMembers((NCGroup)objs[0], out CAMObject[] keyobjoper, out NCGroup[] keymembers);

@@ -117,7 +117,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle EchoNc;
     private NXOpen.BlockStyler.Toggle UseMachineNames;
     private NXOpen.BlockStyler.Toggle UseGeometryNames;
-    private NXOpen.BlockStyler.Toggle UseProgramNames;
+    private NXOpen.BlockStyler.Toggle PostGroupFile;
     private NXOpen.BlockStyler.Toggle UseWorkpieceNames;
     private NXOpen.BlockStyler.Toggle UseSequenceNumbers;
     private NXOpen.BlockStyler.Toggle UseCycleNames;
@@ -240,7 +240,7 @@ public partial class 后处理程式单FORNX12
             // Field names do not follow the block IDs, so this list is the only mapping between
             // them. Keep both sides in step when the layout changes.
             UseGeometryNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("SPITHREESDA@1");
-            UseProgramNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda");
+            PostGroupFile = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda");
             CopyToFolder = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETIAL");
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)BlockDialog.TopBlock.FindBlock("CURRENTNCDADARECTORYDALL");
             AdvancedGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("updaAgusdadadaodgroup");
