@@ -66,7 +66,7 @@ public partial class  后处理程式单FORNX12
             if (type == Tool.Types.Mill || type == Tool.Types.Barrel || type == Tool.Types.MillForm)
             {
                 // All tool-number checks are skipped when this option is off.
-                if (UseCoolantNames.Value)
+                if (CheckToolNumbers.Value)
                 {
                     bool flag0 = number == 0;
                     if (flag0 == true)
@@ -101,7 +101,7 @@ public partial class  后处理程式单FORNX12
             }
             else if (type == Tool.Types.Drill)
             {
-                if (UseCoolantNames.Value)
+                if (CheckToolNumbers.Value)
                 {
                     bool flag0 = number == 0;
                     if (flag0 == true)

@@ -254,7 +254,7 @@ public partial class 后处理程式单FORNX12
                     UseSpindleNames.Value = false;
                 }
             }
-            else if (block == UseCoolantNames)
+            else if (block == CheckToolNumbers)
             {
 
             }

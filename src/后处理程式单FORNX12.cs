@@ -121,7 +121,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseWorkpieceNames;
     private NXOpen.BlockStyler.Toggle UseSequenceNumbers;
     private NXOpen.BlockStyler.Toggle UseCycleNames;
-    private NXOpen.BlockStyler.Toggle UseCoolantNames;
+    private NXOpen.BlockStyler.Toggle CheckToolNumbers;
     private NXOpen.BlockStyler.Toggle UseFeedRates;
     private NXOpen.BlockStyler.Enumeration StyleChoice;
     private NXOpen.BlockStyler.Button RunButton;
@@ -250,7 +250,7 @@ public partial class 后处理程式单FORNX12
             UseMachineNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("multiple_excute");
             UseCycleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPT");
             UseSequenceNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("exelcellpostFOROPER");
-            UseCoolantNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMTOPAUSE");
+            CheckToolNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMTOPAUSE");
             UseFeedRates = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTDAGE");
             StyleChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTSEEEDMODE");
             RunButton = (NXOpen.BlockStyler.Button)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTBtDA");
