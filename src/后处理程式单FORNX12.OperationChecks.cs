@@ -385,7 +385,7 @@ public partial class 后处理程式单FORNX12
 
                 // Feed and speed limits are checked only while both the checkbox and
                 // isSheetSelected are on.
-                if (UseWorkpieceNames.Value && isSheetSelected)
+                if (CheckFeedLimits.Value && isSheetSelected)
                 {
                     string partMaterial = CamSetup.GetPartMaterial();
                     string maxSpeed = "";

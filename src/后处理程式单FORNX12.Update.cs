@@ -235,7 +235,7 @@ public partial class 后处理程式单FORNX12
                     }
                 }
             }
-            else if (block == UseWorkpieceNames)
+            else if (block == CheckFeedLimits)
             {
 
             }

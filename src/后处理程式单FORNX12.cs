@@ -118,7 +118,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseMachineNames;
     private NXOpen.BlockStyler.Toggle UseGeometryNames;
     private NXOpen.BlockStyler.Toggle PostGroupFile;
-    private NXOpen.BlockStyler.Toggle UseWorkpieceNames;
+    private NXOpen.BlockStyler.Toggle CheckFeedLimits;
     private NXOpen.BlockStyler.Toggle UseSequenceNumbers;
     private NXOpen.BlockStyler.Toggle UseCycleNames;
     private NXOpen.BlockStyler.Toggle CheckToolNumbers;
@@ -245,7 +245,7 @@ public partial class 后处理程式单FORNX12
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)BlockDialog.TopBlock.FindBlock("CURRENTNCDADARECTORYDALL");
             AdvancedGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("updaAgusdadadaodgroup");
             EchoNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("updagdadagdasdsstop");
-            UseWorkpieceNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("posteexelsadmin");
+            CheckFeedLimits = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("posteexelsadmin");
             OutputGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group1");
             UseMachineNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("multiple_excute");
             UseCycleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPT");
