@@ -76,9 +76,9 @@ public partial class 后处理程式单FORNX12
                     // subgroups, and an empty array means the parent is handled as one group.
                     KeyValuePair<NCGroup, NCGroup[]> selection = selgroupdic.ElementAt(i);
                     keygroup = selection.Key;
-                    // The feed-rate toggle is copied into a field for every csys because other
+                    // The sheet toggle is copied into a field for every csys because other
                     // members read togg08value rather than the control.
-                    togg08value = UseFeedRates.Value;
+                    togg08value = MakeSheet.Value;
                     if (UseSequenceNumbers.Value)
                     {
                         if (!CheckNcName(selection.Value))
@@ -609,7 +609,7 @@ public partial class 后处理程式单FORNX12
                     List<ToolpathGroup> groups = new List<ToolpathGroup>();
                     KeyValuePair<NCGroup, NCGroup[]> selection = selgroupdic.ElementAt(i);
                     keygroup = selection.Key;
-                    togg08value = UseFeedRates.Value;
+                    togg08value = MakeSheet.Value;
                     if (UseSequenceNumbers.Value)
                     {
                         if (!CheckNcName(selection.Value))

@@ -258,7 +258,7 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == UseFeedRates)
+            else if (block == MakeSheet)
             {
 
             }

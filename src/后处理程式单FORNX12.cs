@@ -122,7 +122,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseSequenceNumbers;
     private NXOpen.BlockStyler.Toggle UseCycleNames;
     private NXOpen.BlockStyler.Toggle CheckToolNumbers;
-    private NXOpen.BlockStyler.Toggle UseFeedRates;
+    private NXOpen.BlockStyler.Toggle MakeSheet;
     private NXOpen.BlockStyler.Enumeration StyleChoice;
     private NXOpen.BlockStyler.Button RunButton;
     private NXOpen.BlockStyler.Toggle PostNc;
@@ -251,7 +251,7 @@ public partial class 后处理程式单FORNX12
             UseCycleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPT");
             UseSequenceNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("exelcellpostFOROPER");
             CheckToolNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMTOPAUSE");
-            UseFeedRates = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTDAGE");
+            MakeSheet = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTDAGE");
             StyleChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTSEEEDMODE");
             RunButton = (NXOpen.BlockStyler.Button)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTBtDA");
             PostNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPTOP");
