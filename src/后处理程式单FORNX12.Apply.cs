@@ -25,10 +25,10 @@ public partial class 后处理程式单FORNX12
         {
             passed = true;
             OrientGeometry[] allcsyss;
-            // passed is overwritten here and, when sequence numbers are on, again by GoveCheck, so
+            // passed is overwritten here and, when the checks are on, again by GoveCheck, so
             // only the last check's result reaches the per-csys loop.
             passed = Getmcs(selopers, out allcsyss);
-            if (UseSequenceNumbers.Value)
+            if (RunChecks.Value)
             {
                 passed = GoveCheck(selopers);
             }
@@ -79,7 +79,7 @@ public partial class 后处理程式单FORNX12
                     // The sheet toggle is copied into a field for every csys because other
                     // members read togg08value rather than the control.
                     togg08value = MakeSheet.Value;
-                    if (UseSequenceNumbers.Value)
+                    if (RunChecks.Value)
                     {
                         if (!CheckNcName(selection.Value))
                         {
@@ -172,7 +172,7 @@ public partial class 后处理程式单FORNX12
                                     string methodname, opernote, cujin;
                                     bool cutcom;
                                     int feanum, toolnumber, cutcomnum;
-                                    if (UseSequenceNumbers.Value)
+                                    if (RunChecks.Value)
                                         passed = CheckNcOper(single, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                                     else
                                         passed = CycNcOper(single, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
@@ -218,7 +218,7 @@ public partial class 后处理程式单FORNX12
                                 string methodname, opernote, cujin;
                                 bool cutcom;
                                 int feanum, toolnumber, cutcomnum;
-                                if (UseSequenceNumbers.Value)
+                                if (RunChecks.Value)
                                     passed = CheckNcOper(opers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                                 else
                                     passed = CycNcOper(opers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
@@ -263,9 +263,9 @@ public partial class 后处理程式单FORNX12
                         }
                         CAMObject[] allOpers;
                         CycNcOpers(keygroup, out allOpers);
-                        // With sequence numbers on, every operation under the parent must have
+                        // With the checks on, every operation under the parent must have
                         // been counted in a selected subgroup. Otherwise the apply ends with 1.
-                        if (UseSequenceNumbers.Value && coveredCount < allOpers.Length)
+                        if (RunChecks.Value && coveredCount < allOpers.Length)
                         {
                             theUI.NXMessageBox.Show(Resources2.StringTable.cCl7oumwfb(5628), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(7810));
                             return 1;
@@ -305,7 +305,7 @@ public partial class 后处理程式单FORNX12
                                     string methodname, opernote, cujin;
                                     bool cutcom;
                                     int feanum, toolnumber, cutcomnum;
-                                    if (UseSequenceNumbers.Value)
+                                    if (RunChecks.Value)
                                         passed = CheckNcOper(single, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                                     else
                                         passed = CycNcOper(single, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
@@ -385,7 +385,7 @@ public partial class 后处理程式单FORNX12
                                     string methodname, opernote, cujin;
                                     bool cutcom;
                                     int feanum, toolnumber, cutcomnum;
-                                    if (UseSequenceNumbers.Value)
+                                    if (RunChecks.Value)
                                         passed = CheckNcOper(batchOpers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                                     else
                                         passed = CycNcOper(batchOpers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
@@ -610,7 +610,7 @@ public partial class 后处理程式单FORNX12
                     KeyValuePair<NCGroup, NCGroup[]> selection = selgroupdic.ElementAt(i);
                     keygroup = selection.Key;
                     togg08value = MakeSheet.Value;
-                    if (UseSequenceNumbers.Value)
+                    if (RunChecks.Value)
                     {
                         if (!CheckNcName(selection.Value))
                         {
@@ -679,7 +679,7 @@ public partial class 后处理程式单FORNX12
                                     string methodname, opernote, cujin;
                                     bool cutcom;
                                     int feanum, toolnumber, cutcomnum;
-                                    if (UseSequenceNumbers.Value)
+                                    if (RunChecks.Value)
                                         passed = CheckNcOper(single, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                                     else
                                         passed = CycNcOper(single, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
@@ -721,7 +721,7 @@ public partial class 后处理程式单FORNX12
                                 string methodname, opernote, cujin;
                                 bool cutcom;
                                 int feanum, toolnumber, cutcomnum;
-                                if (UseSequenceNumbers.Value)
+                                if (RunChecks.Value)
                                     passed = CheckNcOper(opers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                                 else
                                     passed = CycNcOper(opers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
@@ -762,7 +762,7 @@ public partial class 后处理程式单FORNX12
                         }
                         CAMObject[] allOpers;
                         CycNcOpers(keygroup, out allOpers);
-                        if (UseSequenceNumbers.Value && coveredCount < allOpers.Length)
+                        if (RunChecks.Value && coveredCount < allOpers.Length)
                         {
                             theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(5628), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7810));
                             return 1;
@@ -795,7 +795,7 @@ public partial class 后处理程式单FORNX12
                                     string methodname, opernote, cujin;
                                     bool cutcom;
                                     int feanum, toolnumber, cutcomnum;
-                                    if (UseSequenceNumbers.Value)
+                                    if (RunChecks.Value)
                                         passed = CheckNcOper(single, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                                     else
                                         passed = CycNcOper(single, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
@@ -864,7 +864,7 @@ public partial class 后处理程式单FORNX12
                                     string methodname, opernote, cujin;
                                     bool cutcom;
                                     int feanum, toolnumber, cutcomnum;
-                                    if (UseSequenceNumbers.Value)
+                                    if (RunChecks.Value)
                                         passed = CheckNcOper(batchOpers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                                     else
                                         passed = CycNcOper(batchOpers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);

@@ -539,7 +539,7 @@ public partial class 后处理程式单FORNX12
                             bool flagoper;
                             // The toggle picks which checker fills the cutting data. A false
                             // result from either one aborts the whole check.
-                            if (UseSequenceNumbers.Value)
+                            if (RunChecks.Value)
                             {
                                 flagoper = CheckNcOper(mcsuppermems, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                             }
@@ -629,7 +629,7 @@ public partial class 后处理程式单FORNX12
                         int toolnumber;
                         int cutcomnum;
                         bool flagoper;
-                        if (UseSequenceNumbers.Value)
+                        if (RunChecks.Value)
                         {
                             flagoper = CheckNcOper(groupopers, 0, out speed, out feed, out minz, out ps, out fs, out time, out methodname, out cutcom, out opernote, out feanum, out cujin, out toolnumber, out cutcomnum);
                         }

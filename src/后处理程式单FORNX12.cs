@@ -119,7 +119,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle UseGeometryNames;
     private NXOpen.BlockStyler.Toggle PostGroupFile;
     private NXOpen.BlockStyler.Toggle CheckFeedLimits;
-    private NXOpen.BlockStyler.Toggle UseSequenceNumbers;
+    private NXOpen.BlockStyler.Toggle RunChecks;
     private NXOpen.BlockStyler.Toggle UseCycleNames;
     private NXOpen.BlockStyler.Toggle CheckToolNumbers;
     private NXOpen.BlockStyler.Toggle MakeSheet;
@@ -249,7 +249,7 @@ public partial class 后处理程式单FORNX12
             OutputGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group1");
             UseMachineNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("multiple_excute");
             UseCycleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPT");
-            UseSequenceNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("exelcellpostFOROPER");
+            RunChecks = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("exelcellpostFOROPER");
             CheckToolNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMTOPAUSE");
             MakeSheet = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTDAGE");
             StyleChoice = (NXOpen.BlockStyler.Enumeration)BlockDialog.TopBlock.FindBlock("POSTSEEEDMODE");
