@@ -99,10 +99,10 @@ public partial class 后处理程式单FORNX12
                         theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(8006));
                         continue;
                     }
-                    // Cycle names count only when the cycle-name toggle is enabled and machine
-                    // names are on. Otherwise both flags fall back to false.
-                    bool machineNames = UseCycleNames.Enable ? UseMachineNames.Value : false;
-                    bool cycleNames = machineNames ? UseCycleNames.Value : false;
+                    // Cycle names count only when the cycle-name toggle is enabled and the
+                    // repeat is on. Otherwise both flags fall back to false.
+                    bool repeatOn = UseCycleNames.Enable ? RepeatNc.Value : false;
+                    bool cycleNames = repeatOn ? UseCycleNames.Value : false;
                     // When the post list is disabled, the first listed post is used, so a name is
                     // always passed to the postprocessor.
                     string postName = PostList.Enable ? PostList.GetSelectedItemStrings()[0] : PostList.GetListItems()[0];
@@ -491,7 +491,7 @@ public partial class 后处理程式单FORNX12
                             }
                         }
                         string mergedFile = "";
-                        if (UseMachineNames.Value)
+                        if (RepeatNc.Value)
                         {
                             string startMarker = StartMarkerText.Value;
                             string endMarker = EndMarkerText.Value;
@@ -626,8 +626,8 @@ public partial class 后处理程式单FORNX12
                         theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(8006));
                         continue;
                     }
-                    bool machineNames = UseCycleNames.Enable ? UseMachineNames.Value : false;
-                    bool cycleNames = machineNames ? UseCycleNames.Value : false;
+                    bool repeatOn = UseCycleNames.Enable ? RepeatNc.Value : false;
+                    bool cycleNames = repeatOn ? UseCycleNames.Value : false;
                     string postName = PostList.Enable ? PostList.GetSelectedItemStrings()[0] : PostList.GetListItems()[0];
                     List<CAMObject> outputGroups = new List<CAMObject>();
                     bool hasSetValue;
@@ -945,7 +945,7 @@ public partial class 后处理程式单FORNX12
                             }
                         }
                         string mergedFile = "";
-                        if (UseMachineNames.Value)
+                        if (RepeatNc.Value)
                         {
                             string startMarker = StartMarkerText.Value;
                             string endMarker = EndMarkerText.Value;

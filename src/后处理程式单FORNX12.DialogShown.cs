@@ -108,7 +108,7 @@ public partial class 后处理程式单FORNX12 {
                 this.UseCycleNames.Enable = true;
             }
             this.StyleChoice.Enable = false;
-            if (this.UseMachineNames.Value) {
+            if (this.RepeatNc.Value) {
                 this.OutputGroup.Expanded = true;
             } else {
                 this.OutputGroup.Expanded = false;

@@ -191,7 +191,7 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == UseMachineNames)
+            else if (block == RepeatNc)
             {
 
             }

@@ -115,7 +115,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Group AdvancedGroup;
     private NXOpen.BlockStyler.Toggle CopyToFolder;
     private NXOpen.BlockStyler.Toggle EchoNc;
-    private NXOpen.BlockStyler.Toggle UseMachineNames;
+    private NXOpen.BlockStyler.Toggle RepeatNc;
     private NXOpen.BlockStyler.Toggle UseGeometryNames;
     private NXOpen.BlockStyler.Toggle PostGroupFile;
     private NXOpen.BlockStyler.Toggle CheckFeedLimits;
@@ -247,7 +247,7 @@ public partial class 后处理程式单FORNX12
             EchoNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("updagdadagdasdsstop");
             CheckFeedLimits = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("posteexelsadmin");
             OutputGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group1");
-            UseMachineNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("multiple_excute");
+            RepeatNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("multiple_excute");
             UseCycleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPT");
             RunChecks = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("exelcellpostFOROPER");
             CheckToolNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMTOPAUSE");
