@@ -99,10 +99,10 @@ public partial class 后处理程式单FORNX12
                         theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(8006));
                         continue;
                     }
-                    // Cycle names count only when the cycle-name toggle is enabled and the
+                    // The join counts only when the join toggle is enabled and the
                     // repeat is on. Otherwise both flags fall back to false.
-                    bool repeatOn = UseCycleNames.Enable ? RepeatNc.Value : false;
-                    bool cycleNames = repeatOn ? UseCycleNames.Value : false;
+                    bool repeatOn = JoinNc.Enable ? RepeatNc.Value : false;
+                    bool joinOn = repeatOn ? JoinNc.Value : false;
                     // When the post list is disabled, the first listed post is used, so a name is
                     // always passed to the postprocessor.
                     string postName = PostList.Enable ? PostList.GetSelectedItemStrings()[0] : PostList.GetListItems()[0];
@@ -254,9 +254,9 @@ public partial class 后处理程式单FORNX12
                                     groups.Add(entry);
                                 }
                             }
-                            // When geometry names or cycle names are chosen, every subgroup that
+                            // When geometry names or the join are chosen, every subgroup that
                             // has operations is posted to its own file instead of the parent.
-                            if ((UseGeometryNames.Value | cycleNames) && HaveOper(subgroup))
+                            if ((UseGeometryNames.Value | joinOn) && HaveOper(subgroup))
                             {
                                 outputGroups.Add(subgroup);
                             }
@@ -272,7 +272,7 @@ public partial class 后处理程式单FORNX12
                         }
                         // Without per-subgroup output, the parent is posted as one file, but only
                         // if it holds operations.
-                        if (!(UseGeometryNames.Value | cycleNames) && allOpers.Length != 0)
+                        if (!(UseGeometryNames.Value | joinOn) && allOpers.Length != 0)
                         {
                             outputGroups.Add(keygroup);
                         }
@@ -527,11 +527,11 @@ public partial class 后处理程式单FORNX12
                                 }
                             }
                             // Files are merged only if every file was processed without error and
-                            // cycle names are on. In every other case mergedFile stays empty and
+                            // the join is on. In every other case mergedFile stays empty and
                             // the separate files are copied.
                             if (result == 0)
                             {
-                                if (cycleNames)
+                                if (joinOn)
                                 {
                                     mergedFile = LianChengXu(keygroup.Name, ncFiles.ToArray(), startMarker, endMarker);
                                 }
@@ -626,8 +626,8 @@ public partial class 后处理程式单FORNX12
                         theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(7962), NXMessageBox.DialogType.Error, Resources2.StringTable.cCl7oumwfb(8006));
                         continue;
                     }
-                    bool repeatOn = UseCycleNames.Enable ? RepeatNc.Value : false;
-                    bool cycleNames = repeatOn ? UseCycleNames.Value : false;
+                    bool repeatOn = JoinNc.Enable ? RepeatNc.Value : false;
+                    bool joinOn = repeatOn ? JoinNc.Value : false;
                     string postName = PostList.Enable ? PostList.GetSelectedItemStrings()[0] : PostList.GetListItems()[0];
                     List<CAMObject> outputGroups = new List<CAMObject>();
                     bool hasSetValue;
@@ -755,7 +755,7 @@ public partial class 后处理程式单FORNX12
                                     groups.Add(entry);
                                 }
                             }
-                            if ((UseGeometryNames.Value | cycleNames) && HaveOper(subgroup))
+                            if ((UseGeometryNames.Value | joinOn) && HaveOper(subgroup))
                             {
                                 outputGroups.Add(subgroup);
                             }
@@ -767,7 +767,7 @@ public partial class 后处理程式单FORNX12
                             theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(5628), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7810));
                             return 1;
                         }
-                        if (!(UseGeometryNames.Value | cycleNames) && allOpers.Length != 0)
+                        if (!(UseGeometryNames.Value | joinOn) && allOpers.Length != 0)
                         {
                             outputGroups.Add(keygroup);
                         }
@@ -976,7 +976,7 @@ public partial class 后处理程式单FORNX12
                             }
                             if (result == 0)
                             {
-                                if (cycleNames)
+                                if (joinOn)
                                 {
                                     mergedFile = LianChengXu(keygroup.Name, ncFiles.ToArray(), startMarker, endMarker);
                                 }

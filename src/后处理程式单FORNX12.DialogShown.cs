@@ -82,15 +82,15 @@ public partial class 后处理程式单FORNX12 {
             string postNcPath = null;
             if (this.selgroupdic.Count > 0) {
                 postNcPath = GetPostNcPath();
-                // Cycle names are offered only when more than one group is involved and geometry
+                // The join is offered only when more than one group is involved and geometry
                 // names are off.
                 if ((this.selgroups.Count < 2) || this.UseGeometryNames.Value) {
-                    this.UseCycleNames.Enable = false;
+                    this.JoinNc.Enable = false;
                 } else {
-                    this.UseCycleNames.Enable = true;
+                    this.JoinNc.Enable = true;
                 }
-                // Drawing and spindle names depend on cycle names being both enabled and checked.
-                if (this.UseCycleNames.Enable && this.UseCycleNames.Value) {
+                // Drawing and spindle names depend on the join being both enabled and checked.
+                if (this.JoinNc.Enable && this.JoinNc.Value) {
                     this.UseDrawingNames.Enable = true;
                     this.UseSpindleNames.Enable = true;
                 } else {
@@ -100,12 +100,12 @@ public partial class 后处理程式单FORNX12 {
             }
             // Stays null when no group with operations was found, which clears the NC folder text.
             this.NcFolderText.Value = postNcPath;
-            // Repeats the cycle-name enable rule even when selgroupdic is empty, so the control
+            // Repeats the join enable rule even when selgroupdic is empty, so the control
             // state does not depend on a valid path being found.
             if (this.selgroups.Count < 2) {
-                this.UseCycleNames.Enable = false;
+                this.JoinNc.Enable = false;
             } else if (!this.UseGeometryNames.Value) {
-                this.UseCycleNames.Enable = true;
+                this.JoinNc.Enable = true;
             }
             this.StyleChoice.Enable = false;
             if (this.RepeatNc.Value) {

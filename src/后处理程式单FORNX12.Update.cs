@@ -136,19 +136,19 @@ public partial class 后处理程式单FORNX12
                 if (selgroupdic.Count > 0)
                 {
                     filePath = GetPostNcPath();
-                    // The cycle-name switch is turned on only when at least two groups are
+                    // The join switch is turned on only when at least two groups are
                     // involved, and only if geometry names are off; the two are kept mutually
                     // exclusive.
                     if (selgroups.Count < 2)
                     {
-                        UseCycleNames.Value = false;
+                        JoinNc.Value = false;
                     }
                     else if (!UseGeometryNames.Value)
                     {
-                        UseCycleNames.Value = true;
+                        JoinNc.Value = true;
                     }
 
-                    if (IsBlockEnabled(UseCycleNames) && UseCycleNames.Value)
+                    if (IsBlockEnabled(JoinNc) && JoinNc.Value)
                     {
                         ((NXOpen.BlockStyler.UIBlock)UseDrawingNames).Enable = true;
                         UseSpindleNames.Value = true;
@@ -202,7 +202,7 @@ public partial class 后处理程式单FORNX12
                 TaggedObject[] objs = GeometrySelector.GetSelectedObjects();
                 if (UseGeometryNames.Value)
                 {
-                    UseCycleNames.Value = false;
+                    JoinNc.Value = false;
                     UseDrawingNames.Value = false;
                     ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = false;
                     SetBlockShow(PostGroupFile, true);
@@ -210,19 +210,19 @@ public partial class 后处理程式单FORNX12
                 else if (objs.Length > 0)
                 {
                     SetBlockShow(PostGroupFile, false);
-                    // Only the first selected group decides whether cycle names apply; two or more
-                    // member groups turn them on.
+                    // Only the first selected group decides whether the join applies; two or more
+                    // member groups turn it on.
                     CycNcMembers((NCGroup)objs[0], out CAMObject[] keyobjoper, out NCGroup[] keymembers);
                     if (keymembers.Length < 2)
                     {
-                        UseCycleNames.Value = false;
+                        JoinNc.Value = false;
                         ((NXOpen.BlockStyler.UIBlock)UseDrawingNames).Enable = false;
                         ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = false;
                     }
                     else
                     {
-                        UseCycleNames.Value = true;
-                        if (IsBlockEnabled(UseCycleNames) && UseCycleNames.Value)
+                        JoinNc.Value = true;
+                        if (IsBlockEnabled(JoinNc) && JoinNc.Value)
                         {
                             UseDrawingNames.Value = true;
                             ((NXOpen.BlockStyler.UIBlock)UseSpindleNames).Enable = true;
@@ -239,11 +239,11 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == UseCycleNames)
+            else if (block == JoinNc)
             {
-                // The drawing and spindle switches follow the cycle-name switch, both on or both
+                // The drawing and spindle switches follow the join switch, both on or both
                 // off.
-                if (IsBlockEnabled(UseCycleNames) && UseCycleNames.Value)
+                if (IsBlockEnabled(JoinNc) && JoinNc.Value)
                 {
                     UseDrawingNames.Value = true;
                     UseSpindleNames.Value = true;

@@ -120,7 +120,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle PostGroupFile;
     private NXOpen.BlockStyler.Toggle CheckFeedLimits;
     private NXOpen.BlockStyler.Toggle RunChecks;
-    private NXOpen.BlockStyler.Toggle UseCycleNames;
+    private NXOpen.BlockStyler.Toggle JoinNc;
     private NXOpen.BlockStyler.Toggle CheckToolNumbers;
     private NXOpen.BlockStyler.Toggle MakeSheet;
     private NXOpen.BlockStyler.Enumeration StyleChoice;
@@ -248,7 +248,7 @@ public partial class 后处理程式单FORNX12
             CheckFeedLimits = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("posteexelsadmin");
             OutputGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group1");
             RepeatNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("multiple_excute");
-            UseCycleNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPT");
+            JoinNc = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMLISTOUTPT");
             RunChecks = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("exelcellpostFOROPER");
             CheckToolNumbers = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTMTOPAUSE");
             MakeSheet = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("NCGROUPPOSTDAGE");
