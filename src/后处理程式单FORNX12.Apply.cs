@@ -254,9 +254,9 @@ public partial class 后处理程式单FORNX12
                                     groups.Add(entry);
                                 }
                             }
-                            // When geometry names or the join are chosen, every subgroup that
+                            // When subgroup output or the join is chosen, every subgroup that
                             // has operations is posted to its own file instead of the parent.
-                            if ((UseGeometryNames.Value | joinOn) && HaveOper(subgroup))
+                            if ((PostSubgroups.Value | joinOn) && HaveOper(subgroup))
                             {
                                 outputGroups.Add(subgroup);
                             }
@@ -272,7 +272,7 @@ public partial class 后处理程式单FORNX12
                         }
                         // Without per-subgroup output, the parent is posted as one file, but only
                         // if it holds operations.
-                        if (!(UseGeometryNames.Value | joinOn) && allOpers.Length != 0)
+                        if (!(PostSubgroups.Value | joinOn) && allOpers.Length != 0)
                         {
                             outputGroups.Add(keygroup);
                         }
@@ -755,7 +755,7 @@ public partial class 后处理程式单FORNX12
                                     groups.Add(entry);
                                 }
                             }
-                            if ((UseGeometryNames.Value | joinOn) && HaveOper(subgroup))
+                            if ((PostSubgroups.Value | joinOn) && HaveOper(subgroup))
                             {
                                 outputGroups.Add(subgroup);
                             }
@@ -767,7 +767,7 @@ public partial class 后处理程式单FORNX12
                             theUI.NXMessageBox.Show((string)NGRDQTbfqJXL3QE6PLpB(5628), NXMessageBox.DialogType.Error, (string)NGRDQTbfqJXL3QE6PLpB(7810));
                             return 1;
                         }
-                        if (!(UseGeometryNames.Value | joinOn) && allOpers.Length != 0)
+                        if (!(PostSubgroups.Value | joinOn) && allOpers.Length != 0)
                         {
                             outputGroups.Add(keygroup);
                         }

@@ -82,9 +82,9 @@ public partial class 后处理程式单FORNX12 {
             string postNcPath = null;
             if (this.selgroupdic.Count > 0) {
                 postNcPath = GetPostNcPath();
-                // The join is offered only when more than one group is involved and geometry
-                // names are off.
-                if ((this.selgroups.Count < 2) || this.UseGeometryNames.Value) {
+                // The join is offered only when more than one group is involved and subgroup
+                // output is off.
+                if ((this.selgroups.Count < 2) || this.PostSubgroups.Value) {
                     this.JoinNc.Enable = false;
                 } else {
                     this.JoinNc.Enable = true;
@@ -104,7 +104,7 @@ public partial class 后处理程式单FORNX12 {
             // state does not depend on a valid path being found.
             if (this.selgroups.Count < 2) {
                 this.JoinNc.Enable = false;
-            } else if (!this.UseGeometryNames.Value) {
+            } else if (!this.PostSubgroups.Value) {
                 this.JoinNc.Enable = true;
             }
             this.StyleChoice.Enable = false;
@@ -123,7 +123,7 @@ public partial class 后处理程式单FORNX12 {
             int[] selectedItems = new int[1];
             selectedItems[0] = 0;
             this.PostList.SetSelectedItems(selectedItems);
-            if (!this.UseGeometryNames.Value) {
+            if (!this.PostSubgroups.Value) {
                 this.PostGroupFile.Show = false;
             }
         } catch (Exception exception) {

@@ -137,13 +137,13 @@ public partial class 后处理程式单FORNX12
                 {
                     filePath = GetPostNcPath();
                     // The join switch is turned on only when at least two groups are
-                    // involved, and only if geometry names are off; the two are kept mutually
+                    // involved, and only if subgroup output is off; the two are kept mutually
                     // exclusive.
                     if (selgroups.Count < 2)
                     {
                         JoinNc.Value = false;
                     }
-                    else if (!UseGeometryNames.Value)
+                    else if (!PostSubgroups.Value)
                     {
                         JoinNc.Value = true;
                     }
@@ -195,12 +195,12 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == UseGeometryNames)
+            else if (block == PostSubgroups)
             {
                 // Reads the current selection because the switch depends on the first selected
                 // group.
                 TaggedObject[] objs = GeometrySelector.GetSelectedObjects();
-                if (UseGeometryNames.Value)
+                if (PostSubgroups.Value)
                 {
                     JoinNc.Value = false;
                     UseDrawingNames.Value = false;

@@ -116,7 +116,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Toggle CopyToFolder;
     private NXOpen.BlockStyler.Toggle EchoNc;
     private NXOpen.BlockStyler.Toggle RepeatNc;
-    private NXOpen.BlockStyler.Toggle UseGeometryNames;
+    private NXOpen.BlockStyler.Toggle PostSubgroups;
     private NXOpen.BlockStyler.Toggle PostGroupFile;
     private NXOpen.BlockStyler.Toggle CheckFeedLimits;
     private NXOpen.BlockStyler.Toggle RunChecks;
@@ -239,7 +239,7 @@ public partial class 后处理程式单FORNX12
             mainSeparator = (NXOpen.BlockStyler.Separator)BlockDialog.TopBlock.FindBlock("SEPARATORDA");
             // Field names do not follow the block IDs, so this list is the only mapping between
             // them. Keep both sides in step when the layout changes.
-            UseGeometryNames = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("SPITHREESDA@1");
+            PostSubgroups = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("SPITHREESDA@1");
             PostGroupFile = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("PSCUSTOMRAZEMsda");
             CopyToFolder = (NXOpen.BlockStyler.Toggle)BlockDialog.TopBlock.FindBlock("POSTSEEEDETIAL");
             OutputFolder = (NXOpen.BlockStyler.FolderSelection)BlockDialog.TopBlock.FindBlock("CURRENTNCDADARECTORYDALL");
