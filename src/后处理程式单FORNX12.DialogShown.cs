@@ -24,10 +24,10 @@ public partial class 后处理程式单FORNX12 {
                     this.selobjs.Add((NCGroup)taggedObject);
                 }
             }
-            this.GeometrySelector.SetSelectedObjects(this.selobjs.ToArray());
+            this.GroupSelector.SetSelectedObjects(this.selobjs.ToArray());
             foreach (NCGroup group in this.selobjs) {
                 // The group named by this table string is skipped; all selected groups are still
-                // passed to GeometrySelector above.
+                // passed to GroupSelector above.
                 if (group.Name == Resources2.StringTable.cCl7oumwfb(1928)) {
                     continue;
                 }

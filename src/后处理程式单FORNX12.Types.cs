@@ -480,7 +480,7 @@ public partial class 后处理程式单FORNX12
         int result = 0;
         try
         {
-            NXOpen.TaggedObject[] seesels = GeometrySelector.GetSelectedObjects();
+            NXOpen.TaggedObject[] seesels = GroupSelector.GetSelectedObjects();
             seeldic.Clear();
             List<ToolpathGroup> seegld = new List<ToolpathGroup>();
             if (seesels.Length != 0)

@@ -46,7 +46,7 @@ public partial class 后处理程式单FORNX12
             {
 
             }
-            else if (block == GeometrySelector)
+            else if (block == GroupSelector)
             {
                 // Each new selection rebuilds every collection from scratch, so earlier picks
                 // never survive a change of selection.
@@ -54,7 +54,7 @@ public partial class 后处理程式单FORNX12
                 selopers.Clear();
                 selgroups.Clear();
                 selgroupdic.Clear();
-                TaggedObject[] objs = (TaggedObject[])GeometrySelector.GetSelectedObjects();
+                TaggedObject[] objs = (TaggedObject[])GroupSelector.GetSelectedObjects();
 
                 int num = objs.Length;
                 for (int i = 0; i < num; i++)
@@ -199,7 +199,7 @@ public partial class 后处理程式单FORNX12
             {
                 // Reads the current selection because the switch depends on the first selected
                 // group.
-                TaggedObject[] objs = GeometrySelector.GetSelectedObjects();
+                TaggedObject[] objs = GroupSelector.GetSelectedObjects();
                 if (PostSubgroups.Value)
                 {
                     JoinNc.Value = false;

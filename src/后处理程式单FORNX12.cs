@@ -105,7 +105,7 @@ public partial class 后处理程式单FORNX12
     private NXOpen.BlockStyler.Group MainGroup;
     private NXOpen.BlockStyler.ListBox PostList;
     private NXOpen.BlockStyler.Group OptionsGroup;
-    private NXOpen.BlockStyler.SelectObject GeometrySelector;
+    private NXOpen.BlockStyler.SelectObject GroupSelector;
     private NXOpen.BlockStyler.StringBlock NcFolderText;
     private NXOpen.BlockStyler.StringBlock ExtensionText;
     private NXOpen.BlockStyler.Separator instructionSeparator;
@@ -232,7 +232,7 @@ public partial class 后处理程式单FORNX12
             MainGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group04");
             PostList = (NXOpen.BlockStyler.ListBox)BlockDialog.TopBlock.FindBlock("list_box1");
             OptionsGroup = (NXOpen.BlockStyler.Group)BlockDialog.TopBlock.FindBlock("Group05");
-            GeometrySelector = (NXOpen.BlockStyler.SelectObject)BlockDialog.TopBlock.FindBlock("selectedNCgroup");
+            GroupSelector = (NXOpen.BlockStyler.SelectObject)BlockDialog.TopBlock.FindBlock("selectedNCgroup");
             NcFolderText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String2");
             ExtensionText = (NXOpen.BlockStyler.StringBlock)BlockDialog.TopBlock.FindBlock("String00");
             instructionSeparator = (NXOpen.BlockStyler.Separator)BlockDialog.TopBlock.FindBlock("INSTRUCTIONSDA@1");
@@ -265,7 +265,7 @@ public partial class 后处理程式单FORNX12
             // The filter is added after all lookups, so a missing selector block fails here with a
             // NullReferenceException rather than earlier. The numeric arguments are passed as they
             // stand.
-            GeometrySelector.AddFilter(121, 160, -1);
+            GroupSelector.AddFilter(121, 160, -1);
         }
         catch (Exception ex)
         {
