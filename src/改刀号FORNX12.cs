@@ -719,8 +719,7 @@ public class 改刀号FORNX12
             {
                 // The whole matched text is compared, not a named group, unlike the tool-name
                 // lookup.
-                bool glgl = tn.Value == toolname;
-                if (glgl)
+                if (tn.Value == toolname)
                 {
                     have = true;
                     thatline = line;
