@@ -246,7 +246,7 @@ public class 改刀号FORNX12
             string str = oprname[i];
             Match m = reg.Match(str);
             if (!m.Success) continue;
-            NXOpen.CAM.NCGroup NcGroup = null;
+            NXOpen.CAM.NCGroup tool = null;
             // 遍历刀具列表，找到名称相同的刀具
             var ie = hashtool.Keys.GetEnumerator();
             while (ie.MoveNext())
@@ -255,16 +255,16 @@ public class 改刀号FORNX12
                 // the same name only one is renumbered.
                 if (ie.Current.Name == m.Groups[GetString(4324)].Value)
                 {
-                    NcGroup = ie.Current;
+                    tool = ie.Current;
                     break;
                 }
             }
             // 最后如果存在这把刀具，给这把刀具改刀号
-            if (NcGroup != null)
+            if (tool != null)
             {
                 // The number from the line is used for the tool number, the length-offset register
                 // and the radius-offset register alike.
-                SetToolNumber((NXOpen.CAM.Tool)NcGroup, int.Parse(m.Groups["num"].Value), int.Parse(m.Groups["num"].Value), int.Parse(m.Groups["num"].Value));
+                SetToolNumber((NXOpen.CAM.Tool)tool, int.Parse(m.Groups["num"].Value), int.Parse(m.Groups["num"].Value), int.Parse(m.Groups["num"].Value));
             }
         }
     }
