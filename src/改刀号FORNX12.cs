@@ -554,7 +554,7 @@ public class 改刀号FORNX12
             List<NXOpen.CAM.Tool> toollist = GetOpersToolList(objlist);
             int j = 1;
             int numindex = ItSpcNum.Value;                 // 累积变量
-            bool opreinsel = (string)OtEnumPlane.ValueAsString == "在工序内获取";
+            bool opreinsel = OtEnumPlane.ValueAsString == "在工序内获取";
             foreach (NXOpen.CAM.Tool tool in toollist)
             {
                 if (opreinsel)
@@ -565,7 +565,7 @@ public class 改刀号FORNX12
                     {
                         if (toolnum == 0)
                         {
-                            bool toolinsel = (bool)ToOperInSel.Value;      //是否在选择工序内获取
+                            bool toolinsel = ToOperInSel.Value;      //是否在选择工序内获取
                             // A tool gets an automatic number only when the toggle is on, its name
                             // starts with an entry in the tool-name list, and the counter has not
                             // passed ItSpcNum, which acts as the upper limit.
