@@ -78,11 +78,11 @@ public class 改刀号FORNX12
     }
     public static void Main()
     {
-        改刀号FORNX12 optimize_ops = null;
+        改刀号FORNX12 dialog = null;
         try
         {
-            optimize_ops = new 改刀号FORNX12();
-            optimize_ops.Show();
+            dialog = new 改刀号FORNX12();
+            dialog.Show();
         }
         catch (Exception ex)
         {
@@ -91,9 +91,9 @@ public class 改刀号FORNX12
         finally
         {
             // Disposing the dialog in finally also runs when construction or Show throws.
-            if (optimize_ops != null)
-                optimize_ops.Dispose();
-            optimize_ops = null;
+            if (dialog != null)
+                dialog.Dispose();
+            dialog = null;
         }
     }
     public static int GetUnloadOption(string arg)
