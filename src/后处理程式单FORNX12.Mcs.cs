@@ -43,11 +43,11 @@ public partial class 后处理程式单FORNX12
         }
         // Throws ArgumentOutOfRangeException when opers is empty or yields no geometries.
         mcs = list[0];
-        group = (NCGroupCollection)CamSetup.CAMGroupCollection;
+        group = CamSetup.CAMGroupCollection;
         foreach (OrientGeometry kmcs in list)
         {
             kcs = kmcs;
-            millOrientGeomBuilder = (MillOrientGeomBuilder)group.CreateMillOrientGeomBuilder(kcs);
+            millOrientGeomBuilder = group.CreateMillOrientGeomBuilder(kcs);
             int previousOffsetSequenceNumber1 = millOrientGeomBuilder.FixtureOffsetBuilder.Value;
             bool differenceOffsetSequenceNumber1 = previousOffsetSequenceNumber1 != offsetSequenceNumber;
             if (differenceOffsetSequenceNumber1)
