@@ -64,9 +64,9 @@ public partial class 后处理程式单FORNX12
         Direction xDirection = null;
         // Both directions are created in the work part and anchored at origin. xvec fixes the
         // view's horizontal axis and nomal fixes the line of sight.
-        xDirection = (Direction)workPart.Directions.CreateDirection(origin, xvec, SmartObject.UpdateOption.AfterModeling);
+        xDirection = workPart.Directions.CreateDirection(origin, xvec, SmartObject.UpdateOption.AfterModeling);
         Direction normalDirection = null;
-        normalDirection = (Direction)workPart.Directions.CreateDirection(origin, nomal, SmartObject.UpdateOption.AfterModeling);
+        normalDirection = workPart.Directions.CreateDirection(origin, nomal, SmartObject.UpdateOption.AfterModeling);
         testNX5BaseViewBuilder.Style.ViewStyleOrientation.Ovt.XDirection = xDirection;
         testNX5BaseViewBuilder.Style.ViewStyleOrientation.Ovt.NormalDirection = normalDirection;
         // The scale is stored as a denominator, so s is the view scale factor. For example, s =
@@ -121,9 +121,9 @@ public partial class 后处理程式单FORNX12
             testNX5BaseViewBuilder.Style.ViewStyleHiddenLines.EdgesHiddenByEdges = false;
         }
         Direction xDirection = null;
-        xDirection = (Direction)workPart.Directions.CreateDirection(origin, xvec, SmartObject.UpdateOption.AfterModeling);
+        xDirection = workPart.Directions.CreateDirection(origin, xvec, SmartObject.UpdateOption.AfterModeling);
         Direction normalDirection = null;
-        normalDirection = (Direction)workPart.Directions.CreateDirection(origin, nomal, SmartObject.UpdateOption.AfterModeling);
+        normalDirection = workPart.Directions.CreateDirection(origin, nomal, SmartObject.UpdateOption.AfterModeling);
         testNX5BaseViewBuilder.Style.ViewStyleOrientation.Ovt.XDirection = xDirection;
         testNX5BaseViewBuilder.Style.ViewStyleOrientation.Ovt.NormalDirection = normalDirection;
         testNX5BaseViewBuilder.Scale.Denominator = 1.0 / s;
