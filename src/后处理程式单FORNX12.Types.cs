@@ -175,24 +175,24 @@ public partial class 后处理程式单FORNX12
             return;
         }
         StreamReader sr = new StreamReader(file, Encoding.Default);
-        Regex Regex1 = new Regex(Resources2.StringTable.GetString(4494));
-        string a = sr.ReadLine();
-        if (a != Resources2.StringTable.GetString(1600))
+        Regex regex = new Regex(Resources2.StringTable.GetString(4494));
+        string line = sr.ReadLine();
+        if (line != Resources2.StringTable.GetString(1600))
         {
             sr.Close();
             sr = new StreamReader(file, Encoding.Unicode);
-            a = sr.ReadLine();
-            if (a != Resources2.StringTable.GetString(1600))
+            line = sr.ReadLine();
+            if (line != Resources2.StringTable.GetString(1600))
             {
                 sr.Close();
                 sr = new StreamReader(file, Encoding.UTF8);
-                a = sr.ReadLine();
+                line = sr.ReadLine();
             }
         }
         Match m;
-        while (a != null)
+        while (line != null)
         {
-            m = Regex1.Match(a);
+            m = regex.Match(line);
             bool b = m.Success; string c;
             if (b)
             {
@@ -204,7 +204,7 @@ public partial class 后处理程式单FORNX12
                     have = true;
                 }
             }
-            a = sr.ReadLine();
+            line = sr.ReadLine();
 
         }
         sr.Close();
