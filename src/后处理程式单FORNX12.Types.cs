@@ -193,12 +193,11 @@ public partial class 后处理程式单FORNX12
         while (line != null)
         {
             m = regex.Match(line);
-            bool b = m.Success; string c;
-            if (b)
+            string c;
+            if (m.Success)
             {
                 c = m.Groups[Resources2.StringTable.GetString(1626)].Value;
-                bool e = (c == toolname);
-                if (e)
+                if (c == toolname)
                 {
                     values.Add(m.Groups[Resources2.StringTable.GetString(1638)].Value);
                     have = true;
