@@ -193,11 +193,11 @@ public partial class 后处理程式单FORNX12
         while (line != null)
         {
             m = regex.Match(line);
-            string c;
+            string name;
             if (m.Success)
             {
-                c = m.Groups[Resources2.StringTable.GetString(1626)].Value;
-                if (c == toolname)
+                name = m.Groups[Resources2.StringTable.GetString(1626)].Value;
+                if (name == toolname)
                 {
                     values.Add(m.Groups[Resources2.StringTable.GetString(1638)].Value);
                     have = true;
