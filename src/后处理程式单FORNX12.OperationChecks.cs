@@ -86,7 +86,7 @@ public partial class 后处理程式单FORNX12
             NCGroup SetTag = oper.GetParent(CAMSetup.View.MachineTool);
             methodname = SetTag.Name;
             bool timeComputed = false;
-            NXOpen.CAM.Path fklmpath = null;
+            NXOpen.CAM.Path toolPath = null;
 
             if (!oper.AskPathExists())
             {
@@ -94,7 +94,7 @@ public partial class 后处理程式单FORNX12
                 return false;
             }
 
-            fklmpath = oper.GetPath();
+            toolPath = oper.GetPath();
             NXOpen.CAM.ObjectNotes ObjNote1 = workPart.CAMSetup.CreateObjectNotes(oper);
             object[] noteValues = ObjNote1.Notes.GetText();
             if (noteValues.Length != 0)
@@ -103,7 +103,7 @@ public partial class 后处理程式单FORNX12
                 opernote = (string)noteValues[0];
             }
 
-            PathEvent go = fklmpath.GetFirstEvent();
+            PathEvent go = toolPath.GetFirstEvent();
             //基准矩阵转角度
             double[] Angle = Tan_MAT_To_ABS(cartesianCoordinateSystem1);
 
@@ -111,13 +111,13 @@ public partial class 后处理程式单FORNX12
             CamPathMotionShapeType shapeType = default(CamPathMotionShapeType);
             while (go != null)
             {
-                CamPathToolpathEventType eventType = fklmpath.GetToolpathEventType(go);
+                CamPathToolpathEventType eventType = toolPath.GetToolpathEventType(go);
                 if (eventType == CamPathToolpathEventType.Motion)
                 {
-                    fklmpath.IsToolpathEventAMotion(go, out motionType, out shapeType);
+                    toolPath.IsToolpathEventAMotion(go, out motionType, out shapeType);
                     if (shapeType == CamPathMotionShapeType.Linear)
                     {
-                        PathLinearMotion linearMotion = fklmpath.GetLinearMotion(go);
+                        PathLinearMotion linearMotion = toolPath.GetLinearMotion(go);
                         // Endpoints are rotated by the MCS angles so that minz is measured along
                         // the MCS Z axis rather than the absolute Z axis.
                         Point3d endPoint = XFpoint(linearMotion.EndPoint, Angle);
@@ -126,14 +126,14 @@ public partial class 后处理程式单FORNX12
                     }
                     else if (shapeType == CamPathMotionShapeType.Circular)
                     {
-                        PathCircularMotion circularMotion = fklmpath.GetCircularMotion(go);
+                        PathCircularMotion circularMotion = toolPath.GetCircularMotion(go);
                         Point3d endPoint = XFpoint(circularMotion.EndPoint, Angle);
                         if (endPoint.Z < minz)
                             minz = endPoint.Z;
                     }
                     else if (shapeType == CamPathMotionShapeType.Helical)
                     {
-                        PathHelixMotion helixMotion = fklmpath.GetHelixMotion(go);
+                        PathHelixMotion helixMotion = toolPath.GetHelixMotion(go);
                         Point3d endPoint = XFpoint(helixMotion.EndPoint, Angle);
                         if (endPoint.Z < minz)
                             minz = endPoint.Z;
