@@ -83,8 +83,8 @@ public partial class 后处理程式单FORNX12
             NXOpen.CAM.Operation oper = c as NXOpen.CAM.Operation;
             // methodname is the parent in the machine tool view and is overwritten for each
             // operation.
-            NCGroup SetTag = oper.GetParent(CAMSetup.View.MachineTool);
-            methodname = SetTag.Name;
+            NCGroup toolGroup = oper.GetParent(CAMSetup.View.MachineTool);
+            methodname = toolGroup.Name;
             bool timeComputed = false;
             NXOpen.CAM.Path toolPath = null;
 
