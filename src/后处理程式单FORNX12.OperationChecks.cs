@@ -49,7 +49,7 @@ public partial class 后处理程式单FORNX12
         UfSession.Param.AskIntValue(objs[0].Tag, 1041, out comnum);
 
         GetSetValue(ConfigPath, StringTable.Get(7484), out bool hasSwitch, out string switchValue);
-        GetSetValues(ConfigPath, StringTable.Get(8456), out bool ISRSETA, out List<string> C1, out List<string> C2);
+        GetSetValues(ConfigPath, StringTable.Get(8456), out bool hasNameList, out List<string> nameFragments, out List<string> nameClasses);
         // When the switch equals the configured value, rough/finish is decided by name first; see
         // GetRoughFinish.
         if (hasSwitch && switchValue == StringTable.Get(8468))
@@ -222,7 +222,7 @@ public partial class 后处理程式单FORNX12
                     double peckTime = featureLength / (stepover == 0 ? 1 : stepover) * 0.02;
                     time = time + (featureLength / feedvalue + peckTime);
                     ps = 0;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
                     GetDrillFeatureZz(holeBuilder, out Vector3d[] holeDirs, out feanum);
                     // A declined axis confirmation destroys the builder before returning false, so
                     // no builder is left open.
@@ -239,7 +239,7 @@ public partial class 后处理程式单FORNX12
                     feedvalue = cylinderBuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = cylinderBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     ps = cylinderBuilder.CutParameters.PartStock.Value;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
                     if (cylinderBuilder.NonCuttingBuilder.CutcomType != 0)
                         cutcom = true;
                     GetDrillFeatureZz(cylinderBuilder, out Vector3d[] cylinderDirs, out feanum);
@@ -259,7 +259,7 @@ public partial class 后处理程式单FORNX12
                     speedvalue = threadBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     GetDrillFeatureZz(threadBuilder, out Vector3d[] threadDirs, out feanum);
                     ps = 0;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
                     if (!ConfirmToolAxes(threadDirs, ZLb, ref confirmCount, oper.Name))
                     {
                         threadBuilder.Destroy();
@@ -272,7 +272,7 @@ public partial class 后处理程式单FORNX12
                     CAMObject[] feedObjects = new CAMObject[1];
                     feedObjects[0] = oper;
                     ps = 0;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
                     ObjectsFeedsBuilder objectsFeedsBuilder = CamSetup.CreateFeedsBuilder(feedObjects);
                     feedvalue = objectsFeedsBuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = objectsFeedsBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
@@ -287,7 +287,7 @@ public partial class 后处理程式单FORNX12
                             cutcom = true;
                         ps = planarBuilder.CutParameters.PartStock.Value;
                         fs = planarBuilder.CutParameters.FloorStock.Value;
-                        cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                        cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
 
                         GeometrySetList geometryList = planarBuilder.Geometry.GeometryList;
                         GeometrySet geometrySet = geometryList.FindItem(0);
@@ -323,7 +323,7 @@ public partial class 后处理程式单FORNX12
                         {
                             ps = faceBuilder.CutParameters.PartStock.Value;
                             fs = faceBuilder.CutParameters.FloorStock.Value;
-                            cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                            cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
                             feedvalue = faceBuilder.FeedsBuilder.FeedCutBuilder.Value;
                             speedvalue = faceBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                             faceBuilder.Destroy();
@@ -335,7 +335,7 @@ public partial class 后处理程式单FORNX12
                     ZLevelMillingBuilder zlevelBuilder = operBuilder as ZLevelMillingBuilder;
                     ps = zlevelBuilder.CutParameters.PartStock.Value;
                     fs = zlevelBuilder.CutParameters.FloorStock.Value;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
                     if (zlevelBuilder.NonCuttingBuilder.CutcomType != 0)
                         cutcom = true;
                     if (zlevelBuilder == null)
@@ -353,7 +353,7 @@ public partial class 后处理程式单FORNX12
                     CavityMillingBuilder cavityBuilder = operBuilder as CavityMillingBuilder;
                     ps = cavityBuilder.CutParameters.PartStock.Value;
                     fs = cavityBuilder.CutParameters.FloorStock.Value;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
                     if (cavityBuilder.NonCuttingBuilder.CutcomType != 0)
                         cutcom = true;
                     if (cavityBuilder == null)
@@ -377,7 +377,7 @@ public partial class 后处理程式单FORNX12
                     }
                     ps = millBuilder.CutParameters.PartStock.Value;
                     fs = millBuilder.CutParameters.FloorStock.Value;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, C1, C2);
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
                     feedvalue = millBuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = millBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     millBuilder.Destroy();
