@@ -18,7 +18,7 @@ public partial class 后处理程式单FORNX12
     public void AddviewTopFront(Point3d origin, Vector3d Xvec, Vector3d Normal, double s, Point3d toppoi, Point3d frontpoi, bool TP, bool hidetop, bool hidefront)
     {
         BaseView topview = null;
-        BaseView cvtfrt = null;
+        BaseView nullBaseView = null;
         BaseViewBuilder basicrt = null;
         ModelingView XYZ = null;
         NXOpen.Assemblies.Arrangement arrValue = null;
@@ -26,7 +26,7 @@ public partial class 后处理程式单FORNX12
         NXOpen.Direction dXvec = null;
         NXOpen.Direction nullDirection = null;
 
-        basicrt = workPart.DraftingViews.CreateBaseViewBuilder(cvtfrt);
+        basicrt = workPart.DraftingViews.CreateBaseViewBuilder(nullBaseView);
         basicrt.Placement.Associative = true;
 
         if (TP)
