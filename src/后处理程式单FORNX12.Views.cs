@@ -19,15 +19,15 @@ public partial class 后处理程式单FORNX12
     {
         BaseView topview = null;
         BaseView nullBaseView = null;
-        BaseViewBuilder basicrt = null;
+        BaseViewBuilder baseViewBuilder = null;
         ModelingView XYZ = null;
         NXOpen.Assemblies.Arrangement arrValue = null;
         NXOpen.Direction d1 = null;
         NXOpen.Direction dXvec = null;
         NXOpen.Direction nullDirection = null;
 
-        basicrt = workPart.DraftingViews.CreateBaseViewBuilder(nullBaseView);
-        basicrt.Placement.Associative = true;
+        baseViewBuilder = workPart.DraftingViews.CreateBaseViewBuilder(nullBaseView);
+        baseViewBuilder.Placement.Associative = true;
 
         if (TP)
         {
@@ -40,56 +40,56 @@ public partial class 后处理程式单FORNX12
             XYZ = workPart.ModelingViews.FindObject("XYZ");
         }
 
-        basicrt.SelectModelView.SelectedView = XYZ;
-        basicrt.Placement.Associative = false;
-        basicrt.SecondaryComponents.ObjectType = DraftingComponentSelectionBuilder.Geometry.PrimaryGeometry;
-        basicrt.Style.ViewStyleBase.Part = workPart;
-        basicrt.Style.ViewStyleBase.PartName = workPart.Leaf;
-        basicrt.SelectModelView.SelectedView = XYZ;
+        baseViewBuilder.SelectModelView.SelectedView = XYZ;
+        baseViewBuilder.Placement.Associative = false;
+        baseViewBuilder.SecondaryComponents.ObjectType = DraftingComponentSelectionBuilder.Geometry.PrimaryGeometry;
+        baseViewBuilder.Style.ViewStyleBase.Part = workPart;
+        baseViewBuilder.Style.ViewStyleBase.PartName = workPart.Leaf;
+        baseViewBuilder.SelectModelView.SelectedView = XYZ;
 
-        basicrt.Style.ViewStyleBase.Arrangement.SelectedArrangement = arrValue;
-        basicrt.Style.ViewStyleBase.Arrangement.InheritArrangementFromParent = false;
+        baseViewBuilder.Style.ViewStyleBase.Arrangement.SelectedArrangement = arrValue;
+        baseViewBuilder.Style.ViewStyleBase.Arrangement.InheritArrangementFromParent = false;
         // Orientation directions are cleared here and only set from Xvec and Normal further down,
         // after the model view and arrangement are settled.
-        basicrt.Style.ViewStyleOrientation.Ovt.NormalDirection = nullDirection;
-        basicrt.Style.ViewStyleOrientation.Ovt.XDirection = nullDirection;
-        basicrt.SelectModelView.SelectedView = XYZ;
-        basicrt.Style.ViewStyleBase.Arrangement.SelectedArrangement = arrValue;
-        basicrt.Style.ViewStyleBase.Arrangement.InheritArrangementFromParent = false;
+        baseViewBuilder.Style.ViewStyleOrientation.Ovt.NormalDirection = nullDirection;
+        baseViewBuilder.Style.ViewStyleOrientation.Ovt.XDirection = nullDirection;
+        baseViewBuilder.SelectModelView.SelectedView = XYZ;
+        baseViewBuilder.Style.ViewStyleBase.Arrangement.SelectedArrangement = arrValue;
+        baseViewBuilder.Style.ViewStyleBase.Arrangement.InheritArrangementFromParent = false;
 
         //CenterLines
-        basicrt.Style.ViewStyleGeneral.Centerlines = false;
-        basicrt.Style.ViewStyleVisibleLines.VisibleWidth = Preferences.Width.Two;
-        basicrt.Style.ViewStyleHiddenLines.HiddenLine = true;
-        basicrt.Style.ViewStyleHiddenLines.Width = Preferences.Width.One;
-        basicrt.Style.ViewStyleSmoothEdges.Width = Preferences.Width.Two;
+        baseViewBuilder.Style.ViewStyleGeneral.Centerlines = false;
+        baseViewBuilder.Style.ViewStyleVisibleLines.VisibleWidth = Preferences.Width.Two;
+        baseViewBuilder.Style.ViewStyleHiddenLines.HiddenLine = true;
+        baseViewBuilder.Style.ViewStyleHiddenLines.Width = Preferences.Width.One;
+        baseViewBuilder.Style.ViewStyleSmoothEdges.Width = Preferences.Width.Two;
 
         if (hidetop)
         {
-            basicrt.Style.ViewStyleHiddenLines.Font = Preferences.Font.Dashed;
-            basicrt.Style.ViewStyleHiddenLines.EdgesHiddenByEdges = true;
+            baseViewBuilder.Style.ViewStyleHiddenLines.Font = Preferences.Font.Dashed;
+            baseViewBuilder.Style.ViewStyleHiddenLines.EdgesHiddenByEdges = true;
         }
         else
         {
-            basicrt.Style.ViewStyleHiddenLines.Font = Preferences.Font.Invisible;
-            basicrt.Style.ViewStyleHiddenLines.EdgesHiddenByEdges = false;
+            baseViewBuilder.Style.ViewStyleHiddenLines.Font = Preferences.Font.Invisible;
+            baseViewBuilder.Style.ViewStyleHiddenLines.EdgesHiddenByEdges = false;
         }
 
         // Both directions are anchored at origin and update after modeling, so the view
         // orientation follows Xvec and Normal as given.
         dXvec = workPart.Directions.CreateDirection(origin, Xvec, SmartObject.UpdateOption.AfterModeling);
         d1 = workPart.Directions.CreateDirection(origin, Normal, SmartObject.UpdateOption.AfterModeling);
-        basicrt.Style.ViewStyleOrientation.Ovt.XDirection = dXvec;
-        basicrt.Style.ViewStyleOrientation.Ovt.NormalDirection = d1;
+        baseViewBuilder.Style.ViewStyleOrientation.Ovt.XDirection = dXvec;
+        baseViewBuilder.Style.ViewStyleOrientation.Ovt.NormalDirection = d1;
         // Only the numerator is set, so the effective view scale is s over the builder's existing
         // denominator.
-        basicrt.Scale.Numerator = s;
-        basicrt.Placement.Placement.SetValue(null, workPart.Views.WorkView, toppoi);
+        baseViewBuilder.Scale.Numerator = s;
+        baseViewBuilder.Placement.Placement.SetValue(null, workPart.Views.WorkView, toppoi);
         // The committed object is the new base view; it becomes the parent and the alignment view
         // of the projected view.
-        NXObject vtemp1 = basicrt.Commit();
+        NXObject vtemp1 = baseViewBuilder.Commit();
         // The builder is destroyed after commit; the created view stays in the drawing.
-        basicrt.Destroy();
+        baseViewBuilder.Destroy();
 
         ProjectedViewBuilder draftingViewBuilder1;
         draftingViewBuilder1 = workPart.DraftingViews.CreateProjectedViewBuilder((ProjectedView)null);
