@@ -2141,9 +2141,9 @@ public partial class 后处理程式单FORNX1926
                 AddNote(Resources2.StringTable.cCl7oumwfb(7334) + dfdf.ToString(Resources2.StringTable.cCl7oumwfb(7346)), isKp7_1_2, BorderBlock_303_dic);
             }
         }
-        catch (NXException WwWxXxnN3Y)
+        catch (NXException ex)
         {
-            UI.GetUI().NXMessageBox.Show("出错位置:CreateDoublePageContent", NXMessageBox.DialogType.Error, WwWxXxnN3Y.Message);
+            UI.GetUI().NXMessageBox.Show("出错位置:CreateDoublePageContent", NXMessageBox.DialogType.Error, ex.Message);
         }
 
         setupnum++;
