@@ -1533,8 +1533,8 @@ public partial class 后处理程式单FORNX1926
 
                 DateTime currentTime = new DateTime();
                 currentTime = DateTime.Now;
-                string LLOAGvVIny2 = currentTime.ToString("yyyy-MM-dd");
-                if (PositioningCoordinates_dic["单独设置单日标题"] == "Y") AddNoteYPS(LLOAGvVIny2, PositioningCoordinates_dic);
+                string dateText = currentTime.ToString("yyyy-MM-dd");
+                if (PositioningCoordinates_dic["单独设置单日标题"] == "Y") AddNoteYPS(dateText, PositioningCoordinates_dic);
 
                 Point3d isKp6 = new Point3d(84, 278, 0);
                 AddNote(shihao, isKp6, BorderBlock_303_dic);
@@ -1713,8 +1713,8 @@ public partial class 后处理程式单FORNX1926
 
                     DateTime currentTime = new DateTime();
                     currentTime = DateTime.Now;
-                    string LLOAGvVIny2 = currentTime.ToString("yyyy-MM-dd");
-                    if (PositioningCoordinates_dic["设置拒不拒绝接受日期"] == "Y") AddNoteXK(LLOAGvVIny2, PositioningCoordinates_dic);
+                    string dateText = currentTime.ToString("yyyy-MM-dd");
+                    if (PositioningCoordinates_dic["设置拒不拒绝接受日期"] == "Y") AddNoteXK(dateText, PositioningCoordinates_dic);
 
                     Point3d BZDXshzys4 = new Point3d(204, 277, 0);
                     AddNote(wl.ToString(), BZDXshzys4, BorderBlock_303_dic);
@@ -2003,9 +2003,9 @@ public partial class 后处理程式单FORNX1926
 
                 DateTime currentTime = new DateTime();
                 currentTime = DateTime.Now;
-                string LLOAGvVIny2 = currentTime.ToString("yyyy-MM-dd");
+                string dateText = currentTime.ToString("yyyy-MM-dd");
                 Point3d isKp3 = new Point3d(130, 169, 0);
-                AddNote(LLOAGvVIny2, isKp3, BorderBlock_303_dic);
+                AddNote(dateText, isKp3, BorderBlock_303_dic);
 
                 Point3d isKp7 = new Point3d(130.5, 184.5, 0);
                 AddNote(shihao, isKp7, BorderBlock_303_dic);
