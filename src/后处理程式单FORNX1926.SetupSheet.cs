@@ -1505,11 +1505,11 @@ public partial class 后处理程式单FORNX1926
                     AddNote(Resources2.StringTable.cCl7oumwfb(7148), isKp15, BorderBlock_303_dic);
                 }
 
-                Point3d PFRTbvsBPy = new Point3d(179, 255.5, 0);
-                AddNote(iof.diangao.ToString(), PFRTbvsBPy, BorderBlock_303_dic);
+                Point3d diangaoPoint = new Point3d(179, 255.5, 0);
+                AddNote(iof.diangao.ToString(), diangaoPoint, BorderBlock_303_dic);
 
-                Point3d VMPJPKJGdB = new Point3d(183, 263.5, 0);
-                AddNote(iof.jiagong.ToString(), VMPJPKJGdB, BorderBlock_303_dic);
+                Point3d jiagongPoint = new Point3d(183, 263.5, 0);
+                AddNote(iof.jiagong.ToString(), jiagongPoint, BorderBlock_303_dic);
 
                 if (jiagongshuoming_dic["单独设置单日标题"] == "Y")
                 {
@@ -1716,8 +1716,8 @@ public partial class 后处理程式单FORNX1926
                     string dateText = currentTime.ToString("yyyy-MM-dd");
                     if (PositioningCoordinates_dic["设置拒不拒绝接受日期"] == "Y") AddNoteXK(dateText, PositioningCoordinates_dic);
 
-                    Point3d BZDXshzys4 = new Point3d(204, 277, 0);
-                    AddNote(wl.ToString(), BZDXshzys4, BorderBlock_303_dic);
+                    Point3d workLayerPoint = new Point3d(204, 277, 0);
+                    AddNote(wl.ToString(), workLayerPoint, BorderBlock_303_dic);
 
                     Point3d isKp6 = new Point3d(164, 271, 0);
                     AddNote(shihao, isKp6, BorderBlock_303_dic);
@@ -1972,8 +1972,8 @@ public partial class 后处理程式单FORNX1926
                     AddNote(Resources2.StringTable.cCl7oumwfb(7148), isKp15, BorderBlock_303_dic);
                 }
 
-                Point3d PFRTbvsBPy = new Point3d(175, 186, 0);
-                AddNote(iof.diangao.ToString(), PFRTbvsBPy, BorderBlock_303_dic);
+                Point3d diangaoPoint = new Point3d(175, 186, 0);
+                AddNote(iof.diangao.ToString(), diangaoPoint, BorderBlock_303_dic);
 
                 if (jiagongshuoming_dic[Resources2.StringTable.cCl7oumwfb(7402)] == "Y")
                 {
