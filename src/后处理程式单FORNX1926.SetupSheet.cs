@@ -1557,9 +1557,9 @@ public partial class 后处理程式单FORNX1926
 
                 yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
 
-                double wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                double textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
 
-                Textbiaoti(tableLeft, tableRight, wouuuu, widthScale, BorderBlock_303_dic);
+                Textbiaoti(tableLeft, tableRight, textY, widthScale, BorderBlock_303_dic);
 
                 isKp7_1_0 = isKp7_1_0 - rowHeight;
                 isKp7_1_1 = isKp7_1_1 - rowHeight;
@@ -1576,10 +1576,10 @@ public partial class 后处理程式单FORNX1926
                     if (i > zjzjzj)
                     {
                         yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                        wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
-                        Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, wouuuu, 0);
+                        textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                        Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, textY, 0);
                         AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
-                        Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, wouuuu, 0);
+                        Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, textY, 0);
                         AddNote("加工备注", isKp1119, BorderBlock_303_dic);
 
                         ddyyk = i;
@@ -1588,8 +1588,8 @@ public partial class 后处理程式单FORNX1926
                     else
                     {
                         yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                        wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
-                        Textgroup(mcssetup.Value[i], tableLeft, tableRight, wouuuu, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
+                        textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                        Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                         isKp7_1_0 = isKp7_1_0 - rowHeight;
                         isKp7_1_1 = isKp7_1_1 - rowHeight;
                         alltime = alltime + mcssetup.Value[i].time;
@@ -1615,7 +1615,7 @@ public partial class 后处理程式单FORNX1926
 
                         isKp7_1_0 = 274.6;
                         isKp7_1_1 = 268.6;
-                        wouuuu = isKp7_1_1 - 6;
+                        textY = isKp7_1_1 - 6;
                         var twdatabase = new List<Linepoint>();
 
                         for (var i = ddyyk; i < rowCount; i++)
@@ -1625,10 +1625,10 @@ public partial class 后处理程式单FORNX1926
                                 // The overflow row is added to the first sheet's line list, which
                                 // has already been drawn. Only twdatabase is drawn for this sheet.
                                 yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                                wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
-                                Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, wouuuu, 0);
+                                textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                                Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, textY, 0);
                                 AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
-                                Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, wouuuu, 0);
+                                Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, textY, 0);
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
                                 isasdf = true;
 
@@ -1638,8 +1638,8 @@ public partial class 后处理程式单FORNX1926
                             else
                             {
                                 twdatabase.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                                wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
-                                Textgroup(mcssetup.Value[i], tableLeft, tableRight, wouuuu, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
+                                textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                                Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                                 isKp7_1_0 = isKp7_1_0 - rowHeight;
                                 isKp7_1_1 = isKp7_1_1 - rowHeight;
                                 alltime = alltime + mcssetup.Value[i].time;
@@ -1684,8 +1684,8 @@ public partial class 后处理程式单FORNX1926
 
                 // The total line goes 6 below the last row, centred under the second-last column.
                 // KeyWidths needs at least two columns for this.
-                wouuuu = wouuuu - 6;
-                Point3d twoppg = new Point3d(tableRight - KeyWidths.ElementAt(KeyWidths.Count - 1).Value - KeyWidths.ElementAt(KeyWidths.Count - 2).Value / 2, wouuuu, 0);
+                textY = textY - 6;
+                Point3d twoppg = new Point3d(tableRight - KeyWidths.ElementAt(KeyWidths.Count - 1).Value - KeyWidths.ElementAt(KeyWidths.Count - 2).Value / 2, textY, 0);
                 AddNote(Resources2.StringTable.cCl7oumwfb(7334) + alltime.ToString(Resources2.StringTable.cCl7oumwfb(7346)), twoppg, BorderBlock_303_dic);
 
                 workPart.Layers.WorkLayer = wl;
@@ -1764,13 +1764,13 @@ public partial class 后处理程式单FORNX1926
 
                 yixinq.Add(lvv);
                 yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                double wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                double textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                 // Only the first setup uses the full header. Later setups use the continuation
                 // header.
                 if (setupnum == 0)
-                    Textbiaoti(tableLeft, tableRight, wouuuu, widthScale, BorderBlock_303_dic);
+                    Textbiaoti(tableLeft, tableRight, textY, widthScale, BorderBlock_303_dic);
                 else
-                    Textbiaotinext(tableLeft, tableRight, wouuuu, widthScale, BorderBlock_303_dic);
+                    Textbiaotinext(tableLeft, tableRight, textY, widthScale, BorderBlock_303_dic);
                 isKp7_1_0 = isKp7_1_0 - rowHeight;
                 isKp7_1_1 = isKp7_1_1 - rowHeight;
 
@@ -1781,10 +1781,10 @@ public partial class 后处理程式单FORNX1926
                     if (i > zjzjzj)
                     {
                         yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                        wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
-                        Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, wouuuu, 0);
+                        textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                        Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, textY, 0);
                         AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
-                        Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, wouuuu, 0);
+                        Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, textY, 0);
                         AddNote("加工备注", isKp1119, BorderBlock_303_dic);
 
                         ddyyk = i;
@@ -1793,8 +1793,8 @@ public partial class 后处理程式单FORNX1926
                     else
                     {
                         yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                        wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
-                        Textgroup(mcssetup.Value[i], tableLeft, tableRight, wouuuu, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
+                        textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                        Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                         isKp7_1_0 = isKp7_1_0 - rowHeight;
                         isKp7_1_1 = isKp7_1_1 - rowHeight;
                         alltime = alltime + mcssetup.Value[i].time;
@@ -1817,7 +1817,7 @@ public partial class 后处理程式单FORNX1926
 
                         isKp7_1_0 = 274.6;
                         isKp7_1_1 = 268.6;
-                        wouuuu = isKp7_1_1 - 6;
+                        textY = isKp7_1_1 - 6;
                         var twdatabase = new List<Linepoint>();
 
                         for (var i = ddyyk; i < groupCount; i++)
@@ -1825,10 +1825,10 @@ public partial class 后处理程式单FORNX1926
                             if (i > ddyyk + 42)
                             {
                                 yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                                wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
-                                Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, wouuuu, 0);
+                                textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                                Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, textY, 0);
                                 AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
-                                Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, wouuuu, 0);
+                                Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, textY, 0);
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
 
                                 isasdf = true;
@@ -1839,8 +1839,8 @@ public partial class 后处理程式单FORNX1926
                             else
                             {
                                 twdatabase.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
-                                wouuuu = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
-                                Textgroup(mcssetup.Value[i], tableLeft, tableRight, wouuuu, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
+                                textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
+                                Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                                 isKp7_1_0 = isKp7_1_0 - rowHeight;
                                 isKp7_1_1 = isKp7_1_1 - rowHeight;
                                 alltime = alltime + mcssetup.Value[i].time;
@@ -1879,8 +1879,8 @@ public partial class 后处理程式单FORNX1926
                     while (isasdf);
                 }
 
-                wouuuu = wouuuu - 6;
-                Point3d twoppg = new Point3d(tableRight - KeyWidths.ElementAt(KeyWidths.Count - 1).Value - KeyWidths.ElementAt(KeyWidths.Count - 2).Value / 2, wouuuu, 0);
+                textY = textY - 6;
+                Point3d twoppg = new Point3d(tableRight - KeyWidths.ElementAt(KeyWidths.Count - 1).Value - KeyWidths.ElementAt(KeyWidths.Count - 2).Value / 2, textY, 0);
                 AddNote(Resources2.StringTable.cCl7oumwfb(7334) + alltime.ToString(Resources2.StringTable.cCl7oumwfb(7346)), twoppg, BorderBlock_303_dic);
 
                 workPart.Layers.WorkLayer = wl;
@@ -2023,9 +2023,9 @@ public partial class 后处理程式单FORNX1926
 
                 nndsf.Add(ccwe);
                 nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
-                var yhuio = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
+                var textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
 
-                Textbiaoti(tableLeft, tableRight, yhuio, widthScale, BorderBlock_303_dic);
+                Textbiaoti(tableLeft, tableRight, textY, widthScale, BorderBlock_303_dic);
 
                 wdwd1 = wdwd1 - rowHeight;
                 wdwd2_c_t3 = wdwd2_c_t3 - rowHeight;
@@ -2036,10 +2036,10 @@ public partial class 后处理程式单FORNX1926
                     if (i > kgkg)
                     {
                         nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
-                        yhuio = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
+                        textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
                         // In "View" style the overflow row shows only the remark text, placed in
                         // the first column.
-                        Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.First().Value / 2, yhuio, 0);
+                        Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.First().Value / 2, textY, 0);
                         AddNote("加工备注", isKp1119, BorderBlock_303_dic);
                         ddyyk = i;
                         break;
@@ -2047,8 +2047,8 @@ public partial class 后处理程式单FORNX1926
                     else
                     {
                         nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
-                        yhuio = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
-                        Textgroup(mcssetup.Value[i], tableLeft, tableRight, yhuio, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
+                        textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
+                        Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                         wdwd1 = wdwd1 - rowHeight;
                         wdwd2_c_t3 = wdwd2_c_t3 - rowHeight;
                         dfdf = dfdf + mcssetup.Value[i].time;
@@ -2073,7 +2073,7 @@ public partial class 后处理程式单FORNX1926
 
                         wdwd1 = tableTop;
                         wdwd2_c_t3 = wdwd1 - rowHeight;
-                        yhuio = wdwd2_c_t3 - 6;
+                        textY = wdwd2_c_t3 - 6;
                         var twdatabase = new List<Linepoint>();
 
                         for (var i = ddyyk; i < rowCount; i++)
@@ -2081,8 +2081,8 @@ public partial class 后处理程式单FORNX1926
                             if (i > ddyyk + kgkg)
                             {
                                 nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
-                                yhuio = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
-                                Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.First().Value / 2, yhuio, 0);
+                                textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
+                                Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.First().Value / 2, textY, 0);
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
                                 isasdf = true;
 
@@ -2092,8 +2092,8 @@ public partial class 后处理程式单FORNX1926
                             else
                             {
                                 twdatabase.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
-                                yhuio = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
-                                Textgroup(mcssetup.Value[i], tableLeft, tableRight, yhuio, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
+                                textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
+                                Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                                 wdwd1 = wdwd1 - rowHeight;
                                 wdwd2_c_t3 = wdwd2_c_t3 - rowHeight;
                                 dfdf = dfdf + mcssetup.Value[i].time;
@@ -2134,10 +2134,10 @@ public partial class 后处理程式单FORNX1926
                     while (isasdf);
                 }
 
-                yhuio = yhuio - 6;
+                textY = textY - 6;
                 // The "View" total is placed at a fixed X of 270.5 instead of being derived from
                 // the column widths.
-                Point3d isKp7_1_2 = new Point3d(270.5, yhuio, 0);
+                Point3d isKp7_1_2 = new Point3d(270.5, textY, 0);
                 AddNote(Resources2.StringTable.cCl7oumwfb(7334) + dfdf.ToString(Resources2.StringTable.cCl7oumwfb(7346)), isKp7_1_2, BorderBlock_303_dic);
             }
         }
