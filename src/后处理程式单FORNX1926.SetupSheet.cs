@@ -1543,7 +1543,7 @@ public partial class 后处理程式单FORNX1926
                 // while it fits on this sheet.
                 var rowCount = mcssetup.Value.Count;
 
-                var ddyyk = 0;
+                var overflowIndex = 0;
 
                 var isKp7_1_0 = tableTop;
                 var isKp7_1_1 = isKp7_1_0 - rowHeight;
@@ -1566,14 +1566,14 @@ public partial class 后处理程式单FORNX1926
 
                 // This is the number of rows that fit, less the header and total rows. For
                 // example, a height of 60 at row height 5 gives 10.
-                var zjzjzj = (int)((tableTop - tableBottom) / rowHeight) - 2;
+                var maxRowIndex = (int)((tableTop - tableBottom) / rowHeight) - 2;
 
                 for (var i = 0; i < rowCount; i++)
                 {
                     // The first group that does not fit gets a row with only its name and the
                     // remark text. Its index is kept, and the continuation sheet starts again at
                     // that group with full data. Its time is counted only there.
-                    if (i > zjzjzj)
+                    if (i > maxRowIndex)
                     {
                         yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                         textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
@@ -1582,7 +1582,7 @@ public partial class 后处理程式单FORNX1926
                         Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, textY, 0);
                         AddNote("加工备注", isKp1119, BorderBlock_303_dic);
 
-                        ddyyk = i;
+                        overflowIndex = i;
                         break;
                     }
                     else
@@ -1600,7 +1600,7 @@ public partial class 后处理程式单FORNX1926
                 // Continuation sheets are created from a template until every group has been
                 // placed. Each one starts at a fixed top of 274.6 and holds up to 43 rows before
                 // the next overflow row.
-                if (ddyyk > zjzjzj)
+                if (overflowIndex > maxRowIndex)
                 {
                     var jdsi = 1;
                     var isasdf = false;
@@ -1618,9 +1618,9 @@ public partial class 后处理程式单FORNX1926
                         textY = isKp7_1_1 - 6;
                         var twdatabase = new List<Linepoint>();
 
-                        for (var i = ddyyk; i < rowCount; i++)
+                        for (var i = overflowIndex; i < rowCount; i++)
                         {
-                            if (i > ddyyk + 42)
+                            if (i > overflowIndex + 42)
                             {
                                 // The overflow row is added to the first sheet's line list, which
                                 // has already been drawn. Only twdatabase is drawn for this sheet.
@@ -1632,7 +1632,7 @@ public partial class 后处理程式单FORNX1926
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
                                 isasdf = true;
 
-                                ddyyk = i;
+                                overflowIndex = i;
                                 break;
                             }
                             else
@@ -1732,7 +1732,7 @@ public partial class 后处理程式单FORNX1926
                     AddNote(diminformation_z_char, isKp13, BorderBlock_303_dic);
                 }
 
-                var ddyyk = 0;
+                var overflowIndex = 0;
 
                 var isKp7_1_0 = tableTop;
                 var isKp7_1_1 = isKp7_1_0 - rowHeight;
@@ -1774,11 +1774,11 @@ public partial class 后处理程式单FORNX1926
                 isKp7_1_0 = isKp7_1_0 - rowHeight;
                 isKp7_1_1 = isKp7_1_1 - rowHeight;
 
-                var zjzjzj = (int)((tableTop - tableBottom) / rowHeight) - 2;
+                var maxRowIndex = (int)((tableTop - tableBottom) / rowHeight) - 2;
 
                 for (var i = 0; i < groupCount; i++)
                 {
-                    if (i > zjzjzj)
+                    if (i > maxRowIndex)
                     {
                         yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                         textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
@@ -1787,7 +1787,7 @@ public partial class 后处理程式单FORNX1926
                         Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, textY, 0);
                         AddNote("加工备注", isKp1119, BorderBlock_303_dic);
 
-                        ddyyk = i;
+                        overflowIndex = i;
                         break;
                     }
                     else
@@ -1802,7 +1802,7 @@ public partial class 后处理程式单FORNX1926
                 }
                 Createline(yixinq);
 
-                if (ddyyk > zjzjzj)
+                if (overflowIndex > maxRowIndex)
                 {
                     var jdsi = 1;
                     var isasdf = false;
@@ -1820,9 +1820,9 @@ public partial class 后处理程式单FORNX1926
                         textY = isKp7_1_1 - 6;
                         var twdatabase = new List<Linepoint>();
 
-                        for (var i = ddyyk; i < groupCount; i++)
+                        for (var i = overflowIndex; i < groupCount; i++)
                         {
-                            if (i > ddyyk + 42)
+                            if (i > overflowIndex + 42)
                             {
                                 yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                                 textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
@@ -1833,7 +1833,7 @@ public partial class 后处理程式单FORNX1926
 
                                 isasdf = true;
 
-                                ddyyk = i;
+                                overflowIndex = i;
                                 break;
                             }
                             else
@@ -2011,7 +2011,7 @@ public partial class 后处理程式单FORNX1926
                 AddNote(shihao, isKp7, BorderBlock_303_dic);
 
                 var rowCount = mcssetup.Value.Count;
-                var ddyyk = 0;
+                var overflowIndex = 0;
 
                 double wdwd1 = tableTop;
                 double wdwd2_c_t3 = wdwd1 - rowHeight;
@@ -2029,11 +2029,11 @@ public partial class 后处理程式单FORNX1926
 
                 wdwd1 = wdwd1 - rowHeight;
                 wdwd2_c_t3 = wdwd2_c_t3 - rowHeight;
-                var kgkg = (int)((tableTop - tableBottom) / rowHeight) - 2;
+                var maxRowIndex = (int)((tableTop - tableBottom) / rowHeight) - 2;
 
                 for (var i = 0; i < rowCount; i++)
                 {
-                    if (i > kgkg)
+                    if (i > maxRowIndex)
                     {
                         nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
                         textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
@@ -2041,7 +2041,7 @@ public partial class 后处理程式单FORNX1926
                         // the first column.
                         Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.First().Value / 2, textY, 0);
                         AddNote("加工备注", isKp1119, BorderBlock_303_dic);
-                        ddyyk = i;
+                        overflowIndex = i;
                         break;
                     }
                     else
@@ -2056,7 +2056,7 @@ public partial class 后处理程式单FORNX1926
                 }
                 Createline(nndsf);
 
-                if (ddyyk > kgkg)
+                if (overflowIndex > maxRowIndex)
                 {
                     var jdsi = 1;
                     var isasdf = false;
@@ -2064,7 +2064,7 @@ public partial class 后处理程式单FORNX1926
                     {
                         isasdf = false;
                         // "View" continuation sheets reuse the main template and the same table
-                        // rectangle. Each holds up to kgkg+1 rows before the next overflow row.
+                        // rectangle. Each holds up to maxRowIndex+1 rows before the next overflow row.
                         workPart.DrawingSheets.SheetTemplates.Create(ML + "DYTool_New.prt");
                         session.ApplicationSwitchImmediate("UG_APP_DRAFTING");
                         workPart.Drafting.EnterDraftingApplication();  //进入制图环境  
@@ -2076,9 +2076,9 @@ public partial class 后处理程式单FORNX1926
                         textY = wdwd2_c_t3 - 6;
                         var twdatabase = new List<Linepoint>();
 
-                        for (var i = ddyyk; i < rowCount; i++)
+                        for (var i = overflowIndex; i < rowCount; i++)
                         {
-                            if (i > ddyyk + kgkg)
+                            if (i > overflowIndex + maxRowIndex)
                             {
                                 nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
                                 textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
@@ -2086,7 +2086,7 @@ public partial class 后处理程式单FORNX1926
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
                                 isasdf = true;
 
-                                ddyyk = i;
+                                overflowIndex = i;
                                 break;
                             }
                             else
