@@ -1602,11 +1602,11 @@ public partial class 后处理程式单FORNX1926
                 // the next overflow row.
                 if (overflowIndex > maxRowIndex)
                 {
-                    var jdsi = 1;
-                    var isasdf = false;
+                    var sheetNumber = 1;
+                    var moreSheets = false;
                     do
                     {
-                        isasdf = false;
+                        moreSheets = false;
                         workPart.DrawingSheets.SheetTemplates.Create(ML + Resources2.StringTable.cCl7oumwfb(7282));
                         session.ApplicationSwitchImmediate("UG_APP_DRAFTING");
                         workPart.Drafting.EnterDraftingApplication();  //进入制图环境  
@@ -1630,7 +1630,7 @@ public partial class 后处理程式单FORNX1926
                                 AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
                                 Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, textY, 0);
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
-                                isasdf = true;
+                                moreSheets = true;
 
                                 overflowIndex = i;
                                 break;
@@ -1649,11 +1649,11 @@ public partial class 后处理程式单FORNX1926
 
                         // Continuation sheets are numbered from 1 after the base sheet name. An
                         // older sheet with the same name is deleted before the rename.
-                        var aafff = sheetname + "-" + jdsi.ToString();
+                        var nextSheetName = sheetname + "-" + sheetNumber.ToString();
                         var workSheet_ = workPart.DraftingDrawingSheets.CurrentDrawingSheet;
                         foreach (DraftingDrawingSheet sht in workPart.DraftingDrawingSheets)
                         {
-                            if (sht.Name == aafff && !(sht == workSheet_))
+                            if (sht.Name == nextSheetName && !(sht == workSheet_))
                             {
                                 Session.UndoMarkId markId = session.SetUndoMark(Session.MarkVisibility.Visible, "Delete");
                                 TaggedObject[] tobj = new TaggedObject[1];
@@ -1665,7 +1665,7 @@ public partial class 后处理程式单FORNX1926
                             }
                         }
 
-                        workSheet_.SetName(aafff);
+                        workSheet_.SetName(nextSheetName);
 
                         if (jiagongshuoming_dic["单独设置单日标题"] == "Y")
                         {
@@ -1677,9 +1677,9 @@ public partial class 后处理程式单FORNX1926
                             AddNoteYPS(workPart.FullPath, jiagongshuoming_dic, 6);
                         }
 
-                        jdsi++;
+                        sheetNumber++;
                     }
-                    while (isasdf);
+                    while (moreSheets);
                 }
 
                 // The total line goes 6 below the last row, centred under the second-last column.
@@ -1804,11 +1804,11 @@ public partial class 后处理程式单FORNX1926
 
                 if (overflowIndex > maxRowIndex)
                 {
-                    var jdsi = 1;
-                    var isasdf = false;
+                    var sheetNumber = 1;
+                    var moreSheets = false;
                     do
                     {
-                        isasdf = false;
+                        moreSheets = false;
                         workPart.DrawingSheets.SheetTemplates.Create(ML + Resources2.StringTable.cCl7oumwfb(7282));
                         session.ApplicationSwitchImmediate("UG_APP_DRAFTING");
                         workPart.Drafting.EnterDraftingApplication();  //进入制图环境  
@@ -1831,7 +1831,7 @@ public partial class 后处理程式单FORNX1926
                                 Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value + KeyWidths.ElementAt(1).Value / 2, textY, 0);
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
 
-                                isasdf = true;
+                                moreSheets = true;
 
                                 overflowIndex = i;
                                 break;
@@ -1847,11 +1847,11 @@ public partial class 后处理程式单FORNX1926
                             }
                         }
                         Createline(twdatabase);
-                        var aafff = sheetname + "-" + jdsi.ToString();
+                        var nextSheetName = sheetname + "-" + sheetNumber.ToString();
                         var workSheet_ = workPart.DraftingDrawingSheets.CurrentDrawingSheet;
                         foreach (DraftingDrawingSheet sht in workPart.DraftingDrawingSheets)
                         {
-                            if (sht.Name == aafff && !(sht == workSheet_))
+                            if (sht.Name == nextSheetName && !(sht == workSheet_))
                             {
                                 Session.UndoMarkId markId = session.SetUndoMark(Session.MarkVisibility.Visible, "Delete");
                                 TaggedObject[] tobj = new TaggedObject[1];
@@ -1863,7 +1863,7 @@ public partial class 后处理程式单FORNX1926
                             }
                         }
 
-                        workSheet_.SetName(aafff);
+                        workSheet_.SetName(nextSheetName);
 
                         if (workPart.FullPath.Length > 70)
                         {
@@ -1874,9 +1874,9 @@ public partial class 后处理程式单FORNX1926
 
                         AddNoteXK(workPart.FullPath, jiagongshuoming_dic, 6);
 
-                        jdsi++;
+                        sheetNumber++;
                     }
-                    while (isasdf);
+                    while (moreSheets);
                 }
 
                 textY = textY - 6;
@@ -2058,11 +2058,11 @@ public partial class 后处理程式单FORNX1926
 
                 if (overflowIndex > maxRowIndex)
                 {
-                    var jdsi = 1;
-                    var isasdf = false;
+                    var sheetNumber = 1;
+                    var moreSheets = false;
                     do
                     {
-                        isasdf = false;
+                        moreSheets = false;
                         // "View" continuation sheets reuse the main template and the same table
                         // rectangle. Each holds up to maxRowIndex+1 rows before the next overflow row.
                         workPart.DrawingSheets.SheetTemplates.Create(ML + "DYTool_New.prt");
@@ -2084,7 +2084,7 @@ public partial class 后处理程式单FORNX1926
                                 textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
                                 Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.First().Value / 2, textY, 0);
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
-                                isasdf = true;
+                                moreSheets = true;
 
                                 overflowIndex = i;
                                 break;
@@ -2101,11 +2101,11 @@ public partial class 后处理程式单FORNX1926
                         }
                         Createline(twdatabase);
 
-                        var aafff = sheetname + "-" + jdsi.ToString();
+                        var nextSheetName = sheetname + "-" + sheetNumber.ToString();
                         var workSheet_ = workPart.DraftingDrawingSheets.CurrentDrawingSheet;
                         foreach (DraftingDrawingSheet sht in workPart.DraftingDrawingSheets)
                         {
-                            if (sht.Name == aafff && !(sht == workSheet_))
+                            if (sht.Name == nextSheetName && !(sht == workSheet_))
                             {
                                 Session.UndoMarkId markId = session.SetUndoMark(Session.MarkVisibility.Visible, "Delete");
                                 TaggedObject[] tobj = new TaggedObject[1];
@@ -2117,7 +2117,7 @@ public partial class 后处理程式单FORNX1926
                             }
                         }
 
-                        workSheet_.SetName(aafff);
+                        workSheet_.SetName(nextSheetName);
 
                         if (jiagongshuoming_dic[Resources2.StringTable.cCl7oumwfb(7402)] == "Y")
                         {
@@ -2129,9 +2129,9 @@ public partial class 后处理程式单FORNX1926
                             AddNoteYPH(workPart.FullPath, jiagongshuoming_dic, 6);
                         }
 
-                        jdsi++;
+                        sheetNumber++;
                     }
-                    while (isasdf);
+                    while (moreSheets);
                 }
 
                 textY = textY - 6;
