@@ -1685,8 +1685,8 @@ public partial class 后处理程式单FORNX1926
                 // The total line goes 6 below the last row, centred under the second-last column.
                 // KeyWidths needs at least two columns for this.
                 textY = textY - 6;
-                Point3d twoppg = new Point3d(tableRight - KeyWidths.ElementAt(KeyWidths.Count - 1).Value - KeyWidths.ElementAt(KeyWidths.Count - 2).Value / 2, textY, 0);
-                AddNote(Resources2.StringTable.cCl7oumwfb(7334) + alltime.ToString(Resources2.StringTable.cCl7oumwfb(7346)), twoppg, BorderBlock_303_dic);
+                Point3d totalPoint = new Point3d(tableRight - KeyWidths.ElementAt(KeyWidths.Count - 1).Value - KeyWidths.ElementAt(KeyWidths.Count - 2).Value / 2, textY, 0);
+                AddNote(Resources2.StringTable.cCl7oumwfb(7334) + alltime.ToString(Resources2.StringTable.cCl7oumwfb(7346)), totalPoint, BorderBlock_303_dic);
 
                 workPart.Layers.WorkLayer = wl;
             }
@@ -1880,8 +1880,8 @@ public partial class 后处理程式单FORNX1926
                 }
 
                 textY = textY - 6;
-                Point3d twoppg = new Point3d(tableRight - KeyWidths.ElementAt(KeyWidths.Count - 1).Value - KeyWidths.ElementAt(KeyWidths.Count - 2).Value / 2, textY, 0);
-                AddNote(Resources2.StringTable.cCl7oumwfb(7334) + alltime.ToString(Resources2.StringTable.cCl7oumwfb(7346)), twoppg, BorderBlock_303_dic);
+                Point3d totalPoint = new Point3d(tableRight - KeyWidths.ElementAt(KeyWidths.Count - 1).Value - KeyWidths.ElementAt(KeyWidths.Count - 2).Value / 2, textY, 0);
+                AddNote(Resources2.StringTable.cCl7oumwfb(7334) + alltime.ToString(Resources2.StringTable.cCl7oumwfb(7346)), totalPoint, BorderBlock_303_dic);
 
                 workPart.Layers.WorkLayer = wl;
             }
@@ -2017,7 +2017,7 @@ public partial class 后处理程式单FORNX1926
                 double wdwd2_c_t3 = wdwd1 - rowHeight;
 
                 var nndsf = new List<Linepoint>();
-                var dfdf = 0d;
+                var alltime = 0d;
 
                 Linepoint ccwe = new Linepoint() { starpoint = new Point3d(tableLeft, wdwd1, 0), endpoint = new Point3d(tableRight, wdwd1, 0) };
 
@@ -2051,7 +2051,7 @@ public partial class 后处理程式单FORNX1926
                         Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                         wdwd1 = wdwd1 - rowHeight;
                         wdwd2_c_t3 = wdwd2_c_t3 - rowHeight;
-                        dfdf = dfdf + mcssetup.Value[i].time;
+                        alltime = alltime + mcssetup.Value[i].time;
                     }
                 }
                 Createline(nndsf);
@@ -2096,7 +2096,7 @@ public partial class 后处理程式单FORNX1926
                                 Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                                 wdwd1 = wdwd1 - rowHeight;
                                 wdwd2_c_t3 = wdwd2_c_t3 - rowHeight;
-                                dfdf = dfdf + mcssetup.Value[i].time;
+                                alltime = alltime + mcssetup.Value[i].time;
                             }
                         }
                         Createline(twdatabase);
@@ -2138,7 +2138,7 @@ public partial class 后处理程式单FORNX1926
                 // The "View" total is placed at a fixed X of 270.5 instead of being derived from
                 // the column widths.
                 Point3d isKp7_1_2 = new Point3d(270.5, textY, 0);
-                AddNote(Resources2.StringTable.cCl7oumwfb(7334) + dfdf.ToString(Resources2.StringTable.cCl7oumwfb(7346)), isKp7_1_2, BorderBlock_303_dic);
+                AddNote(Resources2.StringTable.cCl7oumwfb(7334) + alltime.ToString(Resources2.StringTable.cCl7oumwfb(7346)), isKp7_1_2, BorderBlock_303_dic);
             }
         }
         catch (NXException ex)
