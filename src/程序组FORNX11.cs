@@ -220,29 +220,29 @@ public class 程序组FORNX11
             if (selectedcount == 1)
             {
                 转到程序组.ValueAsString = "根据被选择点的顺序排列";
-                NCGroup dguff;
-                dguff = dialog_groups[0];
-                string fff = dguff.Name;
-                if (fff != "NC_PROGRAM")
+                NCGroup selgroup;
+                selgroup = dialog_groups[0];
+                string selgroup_name = selgroup.Name;
+                if (selgroup_name != "NC_PROGRAM")
                 {
-                    bool islast = IsLast(dguff);
+                    bool islast = IsLast(selgroup);
                     if (islast)
                     {
                         // Everything from the last occurrence of the separator onward is cut off,
                         // leaving the base name. For example, with separator _ the name OP_3
                         // becomes OP.
-                        if (fff.Contains(前缀.Value))
+                        if (selgroup_name.Contains(前缀.Value))
                         {
-                            fff = fff.Substring(0, fff.LastIndexOf(前缀.Value));
+                            selgroup_name = selgroup_name.Substring(0, selgroup_name.LastIndexOf(前缀.Value));
                         }
-                        fff = fff.Replace("NC_PROGRAM", "");
-                        子程序.Value = fff;
+                        selgroup_name = selgroup_name.Replace("NC_PROGRAM", "");
+                        子程序.Value = selgroup_name;
                         转到程序组.ValueAsString = "根据孔加工数量由多到少排列";
                     }
                     else
                     {
-                        fff = fff.Replace("NC_PROGRAM", "");
-                        子程序.Value = fff;
+                        selgroup_name = selgroup_name.Replace("NC_PROGRAM", "");
+                        子程序.Value = selgroup_name;
                         转到程序组.ValueAsString = "根据被选择点的顺序排列";
                     }
                 }
