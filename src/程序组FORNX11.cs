@@ -30,9 +30,9 @@ public class 程序组FORNX11
     private StringBlock 前缀;
     private IntegerBlock 分隔;
     //以下参数总必要
-    string fp;
+    string environmentPath;
     List<int> groupidno;
-    string rl;
+    string nxRelease;
     NCGroup[] dialog_groups;
 
     //头文件声明待生成参数
@@ -69,9 +69,9 @@ public class 程序组FORNX11
             theDialog.AddUpdateHandler(new BlockDialog.Update(update_cb));
             theDialog.AddInitializeHandler(new BlockDialog.Initialize(initialize_cb));
             theDialog.AddDialogShownHandler(new BlockDialog.DialogShown(dialogShown_cb));
-            fp = mySession.GetEnvironmentVariableValue(GetString(652));
+            environmentPath = mySession.GetEnvironmentVariableValue(GetString(652));
             groupidno = new List<int>();
-            theUFSession.UF.GetRelease(out rl);
+            theUFSession.UF.GetRelease(out nxRelease);
         }
         catch (Exception ex)
         {
@@ -525,12 +525,12 @@ public class 程序组FORNX11
 
                     //生成宏文件并选中新建的程序组
                     int[] groupid = Get_ncgroupid(_createprogram);
-                    string macrofile = fp + GetString(2048);
+                    string macrofile = environmentPath + GetString(2048);
                     // Opening with FileMode.Create truncates any earlier macro. The append writers
                     // below then start from an empty file.
                     FileStream macrostream = new FileStream(macrofile, FileMode.Create);
                     macrostream.Close();
-                    StreamReader reader = new StreamReader(fp + GetString(2118), Encoding.Default);
+                    StreamReader reader = new StreamReader(environmentPath + GetString(2118), Encoding.Default);
                     StreamWriter writer = new StreamWriter(macrofile, true, Encoding.Default);
                     // This is a do/while loop, so the first ReadLine runs even when the template
                     // file is empty.
