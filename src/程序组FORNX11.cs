@@ -63,7 +63,7 @@ public class 程序组FORNX11
             camsetup = myWorkPart.CAMSetup;
             ncgroupcollection = camsetup.CAMGroupCollection;
             theDlxFileName = ("程序组FORNX12.dlx");
-            theDialog = (BlockDialog)theUI.CreateDialog(theDlxFileName);
+            theDialog = theUI.CreateDialog(theDlxFileName);
             theDialog.AddApplyHandler(new BlockDialog.Apply(apply_cb));
             theDialog.AddOkHandler(new BlockDialog.Ok(ok_cb));
             theDialog.AddUpdateHandler(new BlockDialog.Update(update_cb));
@@ -176,7 +176,7 @@ public class 程序组FORNX11
 
             子程序 = (NXOpen.BlockStyler.StringBlock)theDialog.TopBlock.FindBlock(("tdc_text"));
 
-            前缀 =(NXOpen.BlockStyler.StringBlock)((CompositeBlock)theDialog.TopBlock).FindBlock("tsc_text");
+            前缀 =(NXOpen.BlockStyler.StringBlock)theDialog.TopBlock.FindBlock("tsc_text");
             分隔 = (NXOpen.BlockStyler.IntegerBlock)theDialog.TopBlock.FindBlock(("start"));
         }
         catch (Exception ex)
