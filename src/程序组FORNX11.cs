@@ -971,7 +971,7 @@ public class 程序组FORNX11
     public int GetGroupNameMaxNumber(CAMObject[] groups)
     {
         // The result stays 0 when no name matches, so numbering then starts at 1.
-        int groupstring = 0, groupNameMaxNumber;
+        int maxnumber = 0, groupNameMaxNumber;
 
         for (int i = 0; i < groups.Length; i++)
         {
@@ -985,11 +985,11 @@ public class 程序组FORNX11
                 // Convert.ToInt32 throws on a numeric suffix larger than int.MaxValue. That
                 // exception is caught by apply_cb.
                 int groupid = Convert.ToInt32(groupmatch.Groups[GetString(2360)].Value);
-                bool matchfinal = groupid > groupstring;
-                groupstring = matchfinal ? groupid : groupstring;
+                bool matchfinal = groupid > maxnumber;
+                maxnumber = matchfinal ? groupid : maxnumber;
             }
         }
-        groupNameMaxNumber = groupstring;
+        groupNameMaxNumber = maxnumber;
 
         return groupNameMaxNumber;
     }
@@ -1000,7 +1000,7 @@ public class 程序组FORNX11
     /// <returns></returns>
     public int GetGroupNameMaxNumber(CAMObject group)
     {
-        int groupstring = 0;
+        int maxnumber = 0;
 
         {
             Regex groupre = new Regex(GetString(2400));
@@ -1009,12 +1009,12 @@ public class 程序组FORNX11
             {
                 int groupid = Convert.ToInt32(groupmatch.Groups[GetString(2360)].Value);
                 bool test1;
-                test1 = groupid > groupstring;
-                groupstring = test1 ? groupid : groupstring;
+                test1 = groupid > maxnumber;
+                maxnumber = test1 ? groupid : maxnumber;
             }
         }
 
-        return groupstring;
+        return maxnumber;
     }
 
     /// <summary>
