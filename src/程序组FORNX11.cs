@@ -189,18 +189,18 @@ public class 程序组FORNX11
     {
         try
         {
-            int nooption = 0;
-            NXOpen.Tag[] lastTag;
+            int nodeCount = 0;
+            NXOpen.Tag[] selectedTags;
             // Navigator nodes that are already selected are prefilled into the selection block.
             // Any selected node that is not a group is ignored.
-            theUFSession.UiOnt.AskSelectedNodes(out nooption, out lastTag);
-            if (nooption > 0)
+            theUFSession.UiOnt.AskSelectedNodes(out nodeCount, out selectedTags);
+            if (nodeCount > 0)
             {
                 //把导航器中选中的程序组带入选择框
                 List<NCGroup> selectedgroups = new List<NCGroup>();
-                for (int i = 0; i < lastTag.Length; i++)
+                for (int i = 0; i < selectedTags.Length; i++)
                 {
-                    CAMObject nXObject1 = (CAMObject)NXObjectManager.Get(lastTag[i]);
+                    CAMObject nXObject1 = (CAMObject)NXObjectManager.Get(selectedTags[i]);
                     if (camsetup.IsGroup(nXObject1))
                     {
                         selectedgroups.Add((NCGroup)nXObject1);
