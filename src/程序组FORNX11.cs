@@ -1038,8 +1038,7 @@ public class 程序组FORNX11
             Regex fronnt = new Regex(前缀.Value + GetString(2322));//分隔
             Match fronntmatch = fronnt.Match(group.Name);
 
-            bool startfopps = fronntmatch.Success;
-            if (startfopps)
+            if (fronntmatch.Success)
             {
                 int grouprendid = fronntmatch.Groups[GetString(2360)].Index - 1;
                 groupstring = group.Name.Substring(0, grouprendid);
