@@ -387,8 +387,7 @@ public class 程序组FORNX11
     {
         try
         {
-            bool matching2 = block == group1;
-            if (matching2)
+            if (block == group1)
             {
                 int selectedcount = group1.GetSelectedObjects().Length;
                 dialog_groups = Array.ConvertAll<TaggedObject, NCGroup>(group1.GetSelectedObjects(), delegate (TaggedObject s) { return (NCGroup)s; });
