@@ -76,13 +76,13 @@ public class 打开部件文件夹
     }
     public static void Main()
     {
-        打开部件文件夹 SmartDisablingWindows = null;
+        打开部件文件夹 theProgram = null;
         try
         {
-            SmartDisablingWindows = new 打开部件文件夹();
+            theProgram = new 打开部件文件夹();
             // Opendoc runs on its own thread, and Main blocks until it finishes. Exceptions thrown
             // on that thread are not caught by the catch below.
-            Thread thread = new Thread(new ThreadStart(SmartDisablingWindows.Opendoc));
+            Thread thread = new Thread(new ThreadStart(theProgram.Opendoc));
             thread.Start();
             while (!thread.IsAlive && (thread.ThreadState & System.Threading.ThreadState.Stopped) == 0)
             {
@@ -95,10 +95,10 @@ public class 打开部件文件夹
         }
         finally
         {
-            if (SmartDisablingWindows != null)
+            if (theProgram != null)
             {
-                SmartDisablingWindows.Dispose();
-                SmartDisablingWindows = null;
+                theProgram.Dispose();
+                theProgram = null;
             }
         }
     }
