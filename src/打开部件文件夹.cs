@@ -65,8 +65,7 @@ public class 打开部件文件夹
                 }
             }
         }
-        bool flag2 = !flag1;
-        if (flag2)
+        if (!flag1)
         {
             Process.Start("explorer.exe", filepath);
             // Opendoc returns only after this pause, and Main joins this thread, so the caller is
