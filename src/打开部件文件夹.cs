@@ -40,7 +40,7 @@ public class 打开部件文件夹
         System.Type typeFromClsid = Marshal.GetTypeFromCLSID(new Guid("9BA05972-F6A8-11CF-A442-00A0C90A8F39"));
         ShellWindows shellWindows = (ShellWindows)Activator.CreateInstance(typeFromClsid);
         string str = this.filepath;
-        bool flag1 = false;
+        bool found = false;
         IEnumerator enumerator = shellWindows.GetEnumerator();
         using ((enumerator as IDisposable))
         {
@@ -59,13 +59,13 @@ public class 打开部件文件夹
                         // alone would leave it iconic.
                         ShowWindowAsync(ptr, 9);
                     }
-                    flag1 = true;
+                    found = true;
                     SetForegroundWindow((IntPtr)currentWindow.HWND);
                     break;
                 }
             }
         }
-        if (!flag1)
+        if (!found)
         {
             Process.Start("explorer.exe", filepath);
             // Opendoc returns only after this pause, and Main joins this thread, so the caller is
