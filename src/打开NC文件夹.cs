@@ -7,7 +7,7 @@ public class 打开NC文件夹
 
     private string fullPath;
     private string ncPath;
-    private string doctemplific;
+    private string configFile;
 
     [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
     private static extern bool SetForegroundWindow(System.IntPtr hWnd);
@@ -35,7 +35,7 @@ public class 打开NC文件夹
         workPart = theSession.Parts.Work;
         fullPath = workPart.FullPath;
         string theDir = theSession.GetEnvironmentVariableValue("MYCNC_CONFIG_DIR");
-        doctemplific = theDir + "\\config.txt";
+        configFile = theDir + "\\config.txt";
         // ncPath is fixed at construction. GetPostNcPath may create folders as a side effect.
         ncPath = GetPostNcPath();
     }
@@ -47,7 +47,7 @@ public class 打开NC文件夹
         string value2;
 
         // 配置文件中指定的路径
-        GetSetValue(doctemplific, "@指定路径", out have, out value2);
+        GetSetValue(configFile, "@指定路径", out have, out value2);
         // A configured value of exactly D:\NC counts as unset and falls through to the default D
         // drive branch.
         if (have && value2 != "D:\\NC")
