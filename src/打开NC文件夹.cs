@@ -127,12 +127,10 @@ public class 打开NC文件夹
         while (strLine != null)        //如果读取的字符串不为空  
         {
             System.Text.RegularExpressions.Match m = r.Match(strLine);
-            bool flag2 = m.Success;
-            if (flag2)
+            if (m.Success)
             {
                 string name = m.Groups["1"].Value;
-                bool flag3 = name.Equals(setname);
-                if (flag3)
+                if (name.Equals(setname))
                 {
                     have = true;
                     value = m.Groups["2"].Value;
