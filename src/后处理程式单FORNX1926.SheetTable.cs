@@ -83,14 +83,14 @@ public List<后处理程式单FORNX1926.Linepoint> MakeR(double r1, double r2)
         
         
 
-        double aaa = stax;
+        double dividerX = stax;
         for (int i = 0; i < lingstodraw.Count; i++) {
 
             // The divider x values add up column by column. With stax = 0, widths 10 and 20, and
             // scan = 2, the uprights fall at 20 and 60. endx is never used here, so the last
             // upright meets endx only when stax + total width * scan equals it.
-            aaa = aaa + lingstodraw[i] * scan;
-            Linepoint v16 = new Linepoint { starpoint = new Point3d(aaa, y1, 0), endpoint = new Point3d(aaa, y2, 0) };
+            dividerX = dividerX + lingstodraw[i] * scan;
+            Linepoint v16 = new Linepoint { starpoint = new Point3d(dividerX, y1, 0), endpoint = new Point3d(dividerX, y2, 0) };
             vPoints.Add(v16);
 
         }
