@@ -194,13 +194,13 @@ public List<后处理程式单FORNX1926.Linepoint> MakeR(double r1, double r2)
 
                         qishix = qishix + a.Value * scan / 2;
                         Point3d texrpos = new Point3d(qishix, reow, 0);
-                        bool out111;
-                        string out222;
+                        bool have;
+                        string value;
            
                         // A configured value decides which text fills this column: with the empty
                         // setting it shows methodname, otherwise cujin.
-                        GetSetValue(ConfigKey, "", out out111, out out222);
-                        if ( out222 == "")
+                        GetSetValue(ConfigKey, "", out have, out value);
+                        if ( value == "")
                         {
 
                             AddNote(group.methodname, texrpos, zhigao, 0.8, tylper, tsze, tycol);
