@@ -85,8 +85,7 @@ public void Sheel2D()
 public void motion_cb(double[] screen_pos, ref UFUi.MotionCbData MotionCbData, IntPtr usedata)
 {
     //获取对话框中存储的数据
-    object dataafriwqk = Marshal.PtrToStructure(usedata, typeof(MotionPair));
-    MotionPair data = (MotionPair)dataafriwqk;
+    MotionPair data = (MotionPair)Marshal.PtrToStructure(usedata, typeof(MotionPair));
 
     //计算控制框的点
     double[][] pairpoints;
