@@ -276,13 +276,13 @@ public void Text2D(List<OrientGroup> groups, double[] starpoi, double size, doub
                 case 3:
                     if ((gr.methodname != null))
                     {
-                        string datafaj = gr.methodname;
-                        datafaj = Regex.Replace(datafaj, StringTable.cCl7oumwfb(10070), StringTable.cCl7oumwfb(10098));
-                        datafaj = Regex.Replace(datafaj, StringTable.cCl7oumwfb(10106), StringTable.cCl7oumwfb(8614));
-                        datafaj = Regex.Replace(datafaj, StringTable.cCl7oumwfb(10146), StringTable.cCl7oumwfb(8622));
-                        datafaj = Regex.Replace(datafaj, StringTable.cCl7oumwfb(10176), "");
+                        string methodText = gr.methodname;
+                        methodText = Regex.Replace(methodText, StringTable.cCl7oumwfb(10070), StringTable.cCl7oumwfb(10098));
+                        methodText = Regex.Replace(methodText, StringTable.cCl7oumwfb(10106), StringTable.cCl7oumwfb(8614));
+                        methodText = Regex.Replace(methodText, StringTable.cCl7oumwfb(10146), StringTable.cCl7oumwfb(8622));
+                        methodText = Regex.Replace(methodText, StringTable.cCl7oumwfb(10176), "");
 
-                        AddNote(datafaj, pointz, size, 1, mo, 0);
+                        AddNote(methodText, pointz, size, 1, mo, 0);
                     }
                     pointz.X += lenth[3] * size_zi;
                     if (dataacess)
@@ -321,8 +321,8 @@ public void Text2D(List<OrientGroup> groups, double[] starpoi, double size, doub
                 case 8:
                     // Clamp height is zmax minus minz plus 3. For example, zmax 50 and minz -10
                     // give 63. A missing minz makes the sum null, and ?? turns it into 0.
-                    var jiisha = gr.tool == null ? null : (((zmax - gr.minz) + 3) ?? 0).ToString(StringTable.cCl7oumwfb(7528));
-                    AddNote(jiisha, pointz, size, 2, mo, 0);
+                    var clampHeight = gr.tool == null ? null : (((zmax - gr.minz) + 3) ?? 0).ToString(StringTable.cCl7oumwfb(7528));
+                    AddNote(clampHeight, pointz, size, 2, mo, 0);
                     pointz.X += lenth[8] * size_zi;
                     break;
 
