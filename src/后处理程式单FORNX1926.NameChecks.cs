@@ -24,12 +24,12 @@ public partial class 后处理程式单FORNX1926
         }
         else if (b == 10)
         {
-            NCGroup uu1 = (NCGroup)camobj;
-            NCGroup vv1 = uu1.GetParent();
-            if (vv1 != null)
+            NCGroup group = (NCGroup)camobj;
+            NCGroup parent = group.GetParent();
+            if (parent != null)
             {
-                CycMcs(vv1, out var vv2);
-                mcsList.AddRange(vv2);
+                CycMcs(parent, out var parentMcs);
+                mcsList.AddRange(parentMcs);
             }
         }
         else if (a == 100)
@@ -43,18 +43,18 @@ public partial class 后处理程式单FORNX1926
             ncGroup = operation.GetParent(CAMSetup.View.Geometry);
             if (ncGroup != null)
             {
-                CycMcs(ncGroup, out var x);
-                mcsList.AddRange(x);
+                CycMcs(ncGroup, out var parentMcs);
+                mcsList.AddRange(parentMcs);
             }
         }
         else if (a == 105)
         {
-            NCGroup ff1 = (NCGroup)camobj;
-            NCGroup ff3 = ff1.GetParent();
-            if (ff3 != null)
+            NCGroup group = (NCGroup)camobj;
+            NCGroup parent = group.GetParent();
+            if (parent != null)
             {
-                CycMcs(ff3, out var ff2);
-                mcsList.AddRange(ff2);
+                CycMcs(parent, out var parentMcs);
+                mcsList.AddRange(parentMcs);
             }
         }
         // Holds at most one entry, because each branch adds either this object or one parent's
