@@ -256,8 +256,8 @@ public partial class 后处理程式单FORNX1926
         for (int i = 0; i < oper.Length; i++)
         {
             CAMObject camObject = oper[i];
-            CycMcs(camObject, out var ruu);
-            mcsList.AddRange(ruu);
+            CycMcs(camObject, out var operMcs);
+            mcsList.AddRange(operMcs);
         }
 
         // Throws when no MCS is found for the operations.
