@@ -39,8 +39,8 @@ public partial class 后处理程式单FORNX1926
         string ruleMode;
         GetSetValue(ConfigKey, LookupString(7484), out ruleEnabled, out ruleMode);
         bool hasNameRules;
-        List<string> kcklst, CycTimeLst;
-        GetSetValues(ConfigKey, LookupString(8456), out hasNameRules, out kcklst, out CycTimeLst);
+        List<string> nameKeys, nameClasses;
+        GetSetValues(ConfigKey, LookupString(8456), out hasNameRules, out nameKeys, out nameClasses);
         // Name-based classification is used only when the rule is enabled and its mode matches
         // LookupString(8468).
         if (ruleEnabled)
@@ -230,7 +230,7 @@ public partial class 后处理程式单FORNX1926
                     // set, the toolpath time is not also added for this operation.
                     time = time + (cycleparum1d / feedvalue + stepTime);
 
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                     GetDrillFeatureZz(_ZMachiningbuilder, out checkpoint, out feanum);
                     if (!ConfirmDrillAxes(checkpoint, cordinate, operation.Name, ref confirmCount))
@@ -247,7 +247,7 @@ public partial class 后处理程式单FORNX1926
                     speedvalue = _cylinderbuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     ps = _cylinderbuilder.CuttingParameters.PartStock.Value;
 
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                     if (_cylinderbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
 
@@ -268,7 +268,7 @@ public partial class 后处理程式单FORNX1926
                     GetDrillFeatureZz(_threadbuilder, out checkpoint, out feanum);
                     ps = 0;
 
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                     if (!ConfirmDrillAxes(checkpoint, cordinate, operation.Name, ref confirmCount))
                     {
@@ -283,7 +283,7 @@ public partial class 后处理程式单FORNX1926
                     NXOpen.CAM.CAMObject[] feedObjects = new NXOpen.CAM.CAMObject[1];
                     feedObjects[0] = operation;
 
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                     NXOpen.CAM.ObjectsFeedsBuilder _feedBuilder = CamSetup.CreateFeedsBuilder(feedObjects);
                     feedvalue = _feedBuilder.FeedsBuilder.FeedCutBuilder.Value;
@@ -299,7 +299,7 @@ public partial class 后处理程式单FORNX1926
                         ps = _volumebuilder.CutParameters.PartStock.Value;
                         fs = _volumebuilder.CutParameters.FloorStock.Value;
 
-                        cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                        cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                         NXOpen.CAM.GeometrySet geometrySet = (NXOpen.CAM.GeometrySet)_volumebuilder.CutVolumeGeometry.GeometryList.FindItem(0);
                         NXOpen.TaggedObject[] geometryObjects = geometrySet.ScCollector.GetObjects();
@@ -332,7 +332,7 @@ public partial class 后处理程式单FORNX1926
                             ps = _FaceMillingbuilder.CutParameters.PartStock.Value;
                             fs = _FaceMillingbuilder.CutParameters.FloorStock.Value;
 
-                            cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                            cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                             feedvalue = _FaceMillingbuilder.FeedsBuilder.FeedCutBuilder.Value;
                             speedvalue = _FaceMillingbuilder.FeedsBuilder.SpindleRpmBuilder.Value;
@@ -346,7 +346,7 @@ public partial class 后处理程式单FORNX1926
                     ps = _ZMillingbuilder.CutParameters.PartStock.Value;
                     fs = _ZMillingbuilder.CutParameters.FloorStock.Value;
 
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                     if (_ZMillingbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
                     if (_ZMillingbuilder == null)
@@ -365,7 +365,7 @@ public partial class 后处理程式单FORNX1926
                     ps = _CavityMillingbuilder.CutParameters.PartStock.Value;
                     fs = _CavityMillingbuilder.CutParameters.FloorStock.Value;
 
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                     if (_CavityMillingbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
                     if (_CavityMillingbuilder == null)
@@ -384,7 +384,7 @@ public partial class 后处理程式单FORNX1926
                     ps = _MillOperationbuilder.CutParameters.PartStock.Value;
                     fs = _MillOperationbuilder.CutParameters.FloorStock.Value;
 
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, kcklst, CycTimeLst);
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
 
                     if (_MillOperationbuilder == null)
                     {
