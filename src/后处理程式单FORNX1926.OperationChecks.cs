@@ -65,11 +65,11 @@ public partial class 后处理程式单FORNX1926
             // toolpath work starts.
             NXOpen.CAM.MillOrientGeomBuilder orientBuilder = CamSetup.CAMGroupCollection.CreateMillOrientGeomBuilder(mcsGroups[0]);
             NXOpen.CartesianCoordinateSystem Wcs_csys = (NXOpen.CartesianCoordinateSystem)orientBuilder.Mcs;
-            NXOpen.Matrix3x3 bbb = Wcs_csys.Orientation.Element;
+            NXOpen.Matrix3x3 mcsOrientation = Wcs_csys.Orientation.Element;
             NXOpen.Vector3d cordinate = default(NXOpen.Vector3d);
-            cordinate.X = bbb.Zx;
-            cordinate.Y = bbb.Zy;
-            cordinate.Z = bbb.Zz;
+            cordinate.X = mcsOrientation.Zx;
+            cordinate.Y = mcsOrientation.Zy;
+            cordinate.Z = mcsOrientation.Zz;
             orientBuilder.Destroy();
 
             NXOpen.CAM.Operation operation = selected as NXOpen.CAM.Operation;
