@@ -42,13 +42,13 @@ public partial class 后处理程式单FORNX1926
             toolskind.Add(tool);
 
             ToolBuilder toolbuilder;
-               Tool.Types tytype;int tybtype;
-               double toyjd;
-               int yh;
-               int tyh;
+               Tool.Types toolType;int toolnum;
+               double toolDia;
+               int toolLenNum;
+               int cutComNum;
             // toolbuilder comes back null when tool parameters can't be read; the out numbers are
             // not used in that case.
-            GetToolBuilder(tool , out toolbuilder, out tytype, out toyjd, out tybtype, out yh, out tyh);
+            GetToolBuilder(tool , out toolbuilder, out toolType, out toolDia, out toolnum, out toolLenNum, out cutComNum);
             if (toolbuilder == null)
             {
                 Print("刀具:" + tool.Name + " 无法获取刀具参数");
@@ -58,34 +58,34 @@ public partial class 后处理程式单FORNX1926
 
             // Mill, barrel and form mill tools share one rule set; drills get a shorter one and
             // every other type is not checked.
-            bool millflag = (tytype == Tool.Types.Mill || tytype == Tool.Types.Barrel || tytype == Tool.Types.MillForm);
+            bool millflag = (toolType == Tool.Types.Mill || toolType == Tool.Types.Barrel || toolType == Tool.Types.MillForm);
             if (millflag)
             {
                 // Register checks run only while ToggleNinth is on; with it off, any tool that
                 // yields a builder passes.
                 if (ToggleNinth.Value)
                 {
-                    // tybtype must lie in 1..99 and equal yh, and yh must equal tyh, so all three
+                    // toolnum must lie in 1..99 and equal toolLenNum, and toolLenNum must equal cutComNum, so all three
                     // numbers agree; e.g. 5, 5, 5 passes, 5, 5, 6 fails.
-                    if (tybtype == 0)
+                    if (toolnum == 0)
                     {
                         UserInterface.NXMessageBox.Show("提示", NXMessageBox.DialogType.Error, "NC仿真刀补为零，请检查!!");
                         flag = false;
                         return flag;
                     }
-                    if (tybtype > 99)
+                    if (toolnum > 99)
                     {
                         UserInterface.NXMessageBox.Show("提示", NXMessageBox.DialogType.Error, "NC仿真刀补大于99，请检查!!");
                         flag = false;
                         return flag;
                     }
-                    if (tybtype != yh)
+                    if (toolnum != toolLenNum)
                     {
                         UserInterface.NXMessageBox.Show("提示", NXMessageBox.DialogType.Error, "刀补号与刀具号不一致，请检查!!");
                         flag = false;
                         return flag;
                     }
-                    if (yh != tyh)
+                    if (toolLenNum != cutComNum)
                     {
                         UserInterface.NXMessageBox.Show("提示", NXMessageBox.DialogType.Error, "刀具号与补偿号不一致，请检查!!");
                         flag = false;
@@ -93,19 +93,19 @@ public partial class 后处理程式单FORNX1926
                     }
                 }
             }
-            else if (tytype == Tool.Types.Drill)
+            else if (toolType == Tool.Types.Drill)
             {
-                // Drills are checked for a nonzero tybtype equal to yh, with no upper bound and no
-                // tyh comparison.
+                // Drills are checked for a nonzero toolnum equal to toolLenNum, with no upper bound and no
+                // cutComNum comparison.
                 if (ToggleNinth.Value)
                 {
-                    if (tybtype == 0)
+                    if (toolnum == 0)
                     {
                         UserInterface.NXMessageBox.Show("提示", NXMessageBox.DialogType.Error, "NC仿真刀补为零，请检查!!");
                         flag = false;
                         return flag;
                     }
-                    if (tybtype != yh)
+                    if (toolnum != toolLenNum)
                     {
                         UserInterface.NXMessageBox.Show("提示", NXMessageBox.DialogType.Error, "刀补号与刀具号不一致，请检查!!");
                         flag = false;
