@@ -64,7 +64,7 @@ public partial class 后处理程式单FORNX1926
             // The builder is only needed to read the MCS Z axis. It is destroyed before the
             // toolpath work starts.
             NXOpen.CAM.MillOrientGeomBuilder orientBuilder = CamSetup.CAMGroupCollection.CreateMillOrientGeomBuilder(mcsGroups[0]);
-            NXOpen.CartesianCoordinateSystem Wcs_csys = (NXOpen.CartesianCoordinateSystem)orientBuilder.Mcs;
+            NXOpen.CartesianCoordinateSystem Wcs_csys = orientBuilder.Mcs;
             NXOpen.Matrix3x3 mcsOrientation = Wcs_csys.Orientation.Element;
             NXOpen.Vector3d cordinate = default(NXOpen.Vector3d);
             cordinate.X = mcsOrientation.Zx;
