@@ -1528,8 +1528,8 @@ public partial class 后处理程式单FORNX1926
 
                 if (gongyishuoming_dic["单独设置单日标题"] == "Y") AddNoteYPS(fileout, gongyishuoming_dic, 6);
 
-                var asdqwer = x_length.ToString(Resources2.StringTable.cCl7oumwfb(7254)) + "×" + y_length.ToString(Resources2.StringTable.cCl7oumwfb(7254)) + "×" + z_length.ToString(Resources2.StringTable.cCl7oumwfb(7254));
-                if (jiagongpeizhi_dic["单独设置单日标题"] == "Y") AddNoteYPS(asdqwer, 2.5, 0.6, jiagongpeizhi_dic);
+                var sizeText = x_length.ToString(Resources2.StringTable.cCl7oumwfb(7254)) + "×" + y_length.ToString(Resources2.StringTable.cCl7oumwfb(7254)) + "×" + z_length.ToString(Resources2.StringTable.cCl7oumwfb(7254));
+                if (jiagongpeizhi_dic["单独设置单日标题"] == "Y") AddNoteYPS(sizeText, 2.5, 0.6, jiagongpeizhi_dic);
 
                 DateTime currentTime = new DateTime();
                 currentTime = DateTime.Now;
@@ -1708,8 +1708,8 @@ public partial class 后处理程式单FORNX1926
                     AddNote(fileout, curtomers5, BorderBlock_303_dic, 6);
 
                     Point3d isKp15 = new Point3d(20, 269, 0);
-                    var asdqwer = x_length.ToString("0.####") + "×" + y_length.ToString("0.####") + "×" + z_length.ToString("0.####");
-                    AddNote(asdqwer, isKp15, jiagongpeizhi_dic, 6);
+                    var sizeText = x_length.ToString("0.####") + "×" + y_length.ToString("0.####") + "×" + z_length.ToString("0.####");
+                    AddNote(sizeText, isKp15, jiagongpeizhi_dic, 6);
 
                     DateTime currentTime = new DateTime();
                     currentTime = DateTime.Now;
@@ -1998,8 +1998,8 @@ public partial class 后处理程式单FORNX1926
                 AddNote(diminformation_z_char, isKp13b, BorderBlock_303_dic);
 
                 Point3d isKp15b = new Point3d(82.5, 169, 0);
-                var asdqwer = x_length.ToString(Resources2.StringTable.cCl7oumwfb(7254)) + "×" + y_length.ToString(Resources2.StringTable.cCl7oumwfb(7254)) + "×" + z_length.ToString(Resources2.StringTable.cCl7oumwfb(7254));
-                AddNote(asdqwer, isKp15b, BorderBlock_303_dic);
+                var sizeText = x_length.ToString(Resources2.StringTable.cCl7oumwfb(7254)) + "×" + y_length.ToString(Resources2.StringTable.cCl7oumwfb(7254)) + "×" + z_length.ToString(Resources2.StringTable.cCl7oumwfb(7254));
+                AddNote(sizeText, isKp15b, BorderBlock_303_dic);
 
                 DateTime currentTime = new DateTime();
                 currentTime = DateTime.Now;
