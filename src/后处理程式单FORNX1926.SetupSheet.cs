@@ -725,15 +725,15 @@ public partial class 后处理程式单FORNX1926
             var yzhong = canvasY / (y_length + z_length);
             var yscale = yzhongx < yzhong ? yzhongx : yzhong;
 
-            double xcallx = yscale * x_length;
-            double xcallz = yscale * z_length;
-            double xcallY = yscale * y_length;
+            double scaledX = yscale * x_length;
+            double scaledZ = yscale * z_length;
+            double scaledY = yscale * y_length;
 
             // The view block is pulled down to its real scaled height, so the table or the next
             // setup can start just below it.
             if (setupnum == 0 | after)
             {
-                viewBottom = viewTop - gapTop - xcallz - gapMiddle - viewSpacing * 2 - xcallY - gapBottom;
+                viewBottom = viewTop - gapTop - scaledZ - gapMiddle - viewSpacing * 2 - scaledY - gapBottom;
             }
             tableHeight -= tableBottom;
             if (after)
@@ -810,51 +810,51 @@ public partial class 后处理程式单FORNX1926
             // 动态计算页面高度
             if (setupnum == 0)
             {
-                if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - xcallz - viewSpacing;
-                else pageypptss = viewTop - gapTop - xcallY - viewSpacing;
+                if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - scaledZ - viewSpacing;
+                else pageypptss = viewTop - gapTop - scaledY - viewSpacing;
             }
             else
             {
                 if (after)
                 {
                     zjPageYmax = viewTop;
-                    if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - xcallz - viewSpacing;
-                    else pageypptss = viewTop - gapTop - xcallY - gapMiddle - viewSpacing;
+                    if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - scaledZ - viewSpacing;
+                    else pageypptss = viewTop - gapTop - scaledY - gapMiddle - viewSpacing;
                 }
                 else
                 {
                     // This is the top the view block would have if it were stacked on the bottom.
                     // If that stays below the table top, the views are aligned to the table top
                     // instead.
-                    zjPageYmax = viewBottom + gapTop + xcallz + gapMiddle + viewSpacing * 2 + xcallY + gapBottom;
+                    zjPageYmax = viewBottom + gapTop + scaledZ + gapMiddle + viewSpacing * 2 + scaledY + gapBottom;
                     if (zjPageYmax > tableTop)
                     {
-                        if (jiagongzitifangshi_text_bool) pageypptss = viewBottom + gapBottom + xcallY + gapMiddle + viewSpacing;
-                        else pageypptss = viewBottom + gapBottom + xcallz + gapMiddle + viewSpacing;
+                        if (jiagongzitifangshi_text_bool) pageypptss = viewBottom + gapBottom + scaledY + gapMiddle + viewSpacing;
+                        else pageypptss = viewBottom + gapBottom + scaledZ + gapMiddle + viewSpacing;
                     }
                     else
                     {
                         viewTop = tableTop;
-                        if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - xcallz - viewSpacing;
-                        else pageypptss = viewTop - gapTop - xcallY - gapMiddle - viewSpacing;
+                        if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - scaledZ - viewSpacing;
+                        else pageypptss = viewTop - gapTop - scaledY - gapMiddle - viewSpacing;
                     }
                 }
             }
 
             Point3d isKp; Point3d isKp1;
-            double viewCenterX = viewLeft + gapLeft + xcallx / 2;
+            double viewCenterX = viewLeft + gapLeft + scaledX / 2;
 
             // Adaptive mode puts the Z-height view above and the Y-depth view below. Non-adaptive
             // mode swaps them.
             if (jiagongzitifangshi_text_bool)
             {
-                isKp = new Point3d(viewCenterX, pageypptss - viewSpacing - gapMiddle - xcallY / 2, 0);
-                isKp1 = new Point3d(viewCenterX, pageypptss + viewSpacing + xcallz / 2, 0);
+                isKp = new Point3d(viewCenterX, pageypptss - viewSpacing - gapMiddle - scaledY / 2, 0);
+                isKp1 = new Point3d(viewCenterX, pageypptss + viewSpacing + scaledZ / 2, 0);
             }
             else
             {
-                isKp = new Point3d(viewCenterX, pageypptss + viewSpacing + xcallY / 2, 0);
-                isKp1 = new Point3d(viewCenterX, pageypptss - gapMiddle - viewSpacing - xcallz / 2, 0);
+                isKp = new Point3d(viewCenterX, pageypptss + viewSpacing + scaledY / 2, 0);
+                isKp1 = new Point3d(viewCenterX, pageypptss - gapMiddle - viewSpacing - scaledZ / 2, 0);
             }
 
             NXOpen.View vfront;
