@@ -806,20 +806,20 @@ public partial class 后处理程式单FORNX1926
             }
 
             double zjPageYmax = 0;
-            double pageypptss;
+            double viewSplitY;
             // 动态计算页面高度
             if (setupnum == 0)
             {
-                if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - scaledZ - viewSpacing;
-                else pageypptss = viewTop - gapTop - scaledY - viewSpacing;
+                if (jiagongzitifangshi_text_bool) viewSplitY = viewTop - gapTop - scaledZ - viewSpacing;
+                else viewSplitY = viewTop - gapTop - scaledY - viewSpacing;
             }
             else
             {
                 if (after)
                 {
                     zjPageYmax = viewTop;
-                    if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - scaledZ - viewSpacing;
-                    else pageypptss = viewTop - gapTop - scaledY - gapMiddle - viewSpacing;
+                    if (jiagongzitifangshi_text_bool) viewSplitY = viewTop - gapTop - scaledZ - viewSpacing;
+                    else viewSplitY = viewTop - gapTop - scaledY - gapMiddle - viewSpacing;
                 }
                 else
                 {
@@ -829,14 +829,14 @@ public partial class 后处理程式单FORNX1926
                     zjPageYmax = viewBottom + gapTop + scaledZ + gapMiddle + viewSpacing * 2 + scaledY + gapBottom;
                     if (zjPageYmax > tableTop)
                     {
-                        if (jiagongzitifangshi_text_bool) pageypptss = viewBottom + gapBottom + scaledY + gapMiddle + viewSpacing;
-                        else pageypptss = viewBottom + gapBottom + scaledZ + gapMiddle + viewSpacing;
+                        if (jiagongzitifangshi_text_bool) viewSplitY = viewBottom + gapBottom + scaledY + gapMiddle + viewSpacing;
+                        else viewSplitY = viewBottom + gapBottom + scaledZ + gapMiddle + viewSpacing;
                     }
                     else
                     {
                         viewTop = tableTop;
-                        if (jiagongzitifangshi_text_bool) pageypptss = viewTop - gapTop - scaledZ - viewSpacing;
-                        else pageypptss = viewTop - gapTop - scaledY - gapMiddle - viewSpacing;
+                        if (jiagongzitifangshi_text_bool) viewSplitY = viewTop - gapTop - scaledZ - viewSpacing;
+                        else viewSplitY = viewTop - gapTop - scaledY - gapMiddle - viewSpacing;
                     }
                 }
             }
@@ -848,13 +848,13 @@ public partial class 后处理程式单FORNX1926
             // mode swaps them.
             if (jiagongzitifangshi_text_bool)
             {
-                isKp = new Point3d(viewCenterX, pageypptss - viewSpacing - gapMiddle - scaledY / 2, 0);
-                isKp1 = new Point3d(viewCenterX, pageypptss + viewSpacing + scaledZ / 2, 0);
+                isKp = new Point3d(viewCenterX, viewSplitY - viewSpacing - gapMiddle - scaledY / 2, 0);
+                isKp1 = new Point3d(viewCenterX, viewSplitY + viewSpacing + scaledZ / 2, 0);
             }
             else
             {
-                isKp = new Point3d(viewCenterX, pageypptss + viewSpacing + scaledY / 2, 0);
-                isKp1 = new Point3d(viewCenterX, pageypptss - gapMiddle - viewSpacing - scaledZ / 2, 0);
+                isKp = new Point3d(viewCenterX, viewSplitY + viewSpacing + scaledY / 2, 0);
+                isKp1 = new Point3d(viewCenterX, viewSplitY - gapMiddle - viewSpacing - scaledZ / 2, 0);
             }
 
             NXOpen.View vfront;
