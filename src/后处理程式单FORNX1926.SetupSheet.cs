@@ -765,11 +765,11 @@ public partial class 后处理程式单FORNX1926
                 isoBottom = viewBottom;
                 // The isometric footprint is sized by the XY diagonal across and by that diagonal
                 // plus Z in height. This is a conservative bound for any rotation about Z.
-                var oya = Math.Sqrt(Math.Pow(y_length, 2) + Math.Pow(x_length, 2));
+                var xyDiagonal = Math.Sqrt(Math.Pow(y_length, 2) + Math.Pow(x_length, 2));
                 var yzhongmax = isoTop - isoBottom;
                 var dis_ = isoRight - xian - xian1 - isoLeft;
-                var isoScaleX = dis_ / oya;
-                var isoScaleY = yzhongmax / (oya + z_length);
+                var isoScaleX = dis_ / xyDiagonal;
+                var isoScaleY = yzhongmax / (xyDiagonal + z_length);
                 var isoScale = isoScaleX < isoScaleY ? isoScaleX : isoScaleY;
 
                 Point3d dirg = new Point3d(isoLeft + xian + dis_ / 2, isoBottom + (isoTop - isoBottom) / 2, 0);
