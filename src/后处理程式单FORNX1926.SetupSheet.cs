@@ -1077,9 +1077,9 @@ public partial class 后处理程式单FORNX1926
                     if (test_2_1_[1] - test_1_0_[1] > 0)
                     {
                         var aava = test_2_0_[1] - test_1_0_[1];
-                        var tttttss = WPmin[1] - csys_cl_mat[1];
+                        var distance = WPmin[1] - csys_cl_mat[1];
 
-                        diminformation_y_char = "距离：" + tttttss.ToString("0.####");
+                        diminformation_y_char = "距离：" + distance.ToString("0.####");
 
                         var yzh = dis_avg - aava;
 
@@ -1100,8 +1100,8 @@ public partial class 后处理程式单FORNX1926
                     else
                     {
                         var aava = test_1_0_[1] - test_2_1_[1];
-                        var tddss = csys_cl_mat[1] - WPmax[1];
-                        diminformation_y_char = "距离：" + tddss.ToString("0.####");
+                        var distance = csys_cl_mat[1] - WPmax[1];
+                        diminformation_y_char = "距离：" + distance.ToString("0.####");
 
                         var yzh = dis_avg - aava;
 
@@ -1212,9 +1212,9 @@ public partial class 后处理程式单FORNX1926
                     if (test_3_0_[0] - test_1_0_[0] > 0)
                     {
                         var b = test_3_1_[0] - test_1_0_[0];
-                        var tttttss = WPmin[0] - csys_cl_mat[0];
+                        var distance = WPmin[0] - csys_cl_mat[0];
 
-                        diminformation_x_char = "距离：" + tttttss.ToString("0.####");
+                        diminformation_x_char = "距离：" + distance.ToString("0.####");
                         var yzh = dis_avg - b;
                         if (b < dis_avg)
                         {
