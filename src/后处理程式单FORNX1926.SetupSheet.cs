@@ -915,23 +915,23 @@ public partial class 后处理程式单FORNX1926
             // symbol from the template is unblanked and passed to Smart.
             foreach (CustomSymbol m in workPart.Annotations.CustomSymbols)
             {
-                var fdaa = "DimZobiao_G";
-                var fdaa_y = "DimYobiao_G";
-                var fdaa_offset = "DimOffsetYobiao_G";
+                var xSymbolName = "DimZobiao_G";
+                var ySymbolName = "DimYobiao_G";
+                var offsetSymbolName = "DimOffsetYobiao_G";
 
-                if (m.SymbolName == fdaa)
+                if (m.SymbolName == xSymbolName)
                 {
                     x_Symbol = m;
                 }
                 else
                 {
-                    if (m.SymbolName == fdaa_y)
+                    if (m.SymbolName == ySymbolName)
                     {
                         y_Symbol = m;
                     }
                 }
 
-                if (m.SymbolName == fdaa_offset)
+                if (m.SymbolName == offsetSymbolName)
                 {
                     offsetSymbol = m;
                 }
