@@ -1744,20 +1744,20 @@ public partial class 后处理程式单FORNX1926
                 // strip repeats the dimension-type summary at the left, right and centre.
                 if (setupnum > 0)
                 {
-                    var wzwzwzwz = zjPageYmax > tableTop ? zjPageYmax : tableTop;
-                    Linepoint ergf = new Linepoint() { starpoint = new Point3d(1.5, wzwzwzwz - 1, 0), endpoint = new Point3d(208.6, wzwzwzwz - 1, 0) };
-                    Linepoint ergf2 = new Linepoint() { starpoint = new Point3d(1.5, wzwzwzwz + 5, 0), endpoint = new Point3d(208.6, wzwzwzwz + 5, 0) };
+                    var stripY = zjPageYmax > tableTop ? zjPageYmax : tableTop;
+                    Linepoint stripLowerLine = new Linepoint() { starpoint = new Point3d(1.5, stripY - 1, 0), endpoint = new Point3d(208.6, stripY - 1, 0) };
+                    Linepoint stripUpperLine = new Linepoint() { starpoint = new Point3d(1.5, stripY + 5, 0), endpoint = new Point3d(208.6, stripY + 5, 0) };
 
-                    Point3d gete = new Point3d { X = 3.5, Y = wzwzwzwz + 2.5, Z = 0 };
-                    Point3d gete1 = new Point3d { X = 206.6, Y = wzwzwzwz + 2.5, Z = 0 };
-                    Point3d gete2 = new Point3d { X = 103.55, Y = wzwzwzwz + 2.5, Z = 0 };
-                    var twq = diminformation_x_char + " " + diminformation_y_char + " " + diminformation_z_char;
+                    Point3d stripLeftPoint = new Point3d { X = 3.5, Y = stripY + 2.5, Z = 0 };
+                    Point3d stripRightPoint = new Point3d { X = 206.6, Y = stripY + 2.5, Z = 0 };
+                    Point3d stripCentrePoint = new Point3d { X = 103.55, Y = stripY + 2.5, Z = 0 };
+                    var dimensionTypes = diminformation_x_char + " " + diminformation_y_char + " " + diminformation_z_char;
 
-                    AddNote("标注类型：" + twq, gete, BorderBlock_303_dic, 3);
-                    AddNote("标注类型：" + twq, gete1, BorderBlock_303_dic, 5);
-                    AddNote("标注类型：" + twq, gete2, BorderBlock_303_dic);
-                    yixinq.Add(ergf);
-                    yixinq.Add(ergf2);
+                    AddNote("标注类型：" + dimensionTypes, stripLeftPoint, BorderBlock_303_dic, 3);
+                    AddNote("标注类型：" + dimensionTypes, stripRightPoint, BorderBlock_303_dic, 5);
+                    AddNote("标注类型：" + dimensionTypes, stripCentrePoint, BorderBlock_303_dic);
+                    yixinq.Add(stripLowerLine);
+                    yixinq.Add(stripUpperLine);
                 }
 
                 Linepoint lvv = new Linepoint() { starpoint = new Point3d(tableLeft, isKp7_1_0, 0), endpoint = new Point3d(tableRight, isKp7_1_0, 0) };
