@@ -1694,8 +1694,8 @@ public partial class 后处理程式单FORNX1926
             {
                 if (setupnum == 0)
                 {
-                    Point3d ysr = new Point3d(20, 275, 0);
-                    AddNote(workPart.Name, ysr, BorderBlock_303_dic, 6);
+                    Point3d partNamePoint = new Point3d(20, 275, 0);
+                    AddNote(workPart.Name, partNamePoint, BorderBlock_303_dic, 6);
 
                     if (workPart.FullPath.Length > 70)
                     {
@@ -1704,8 +1704,8 @@ public partial class 后处理程式单FORNX1926
                     AddNoteXK(workPart.FullPath, jiagongshuoming_dic, 6);
 
                     var fileout = GetPostNcPath();
-                    Point3d curtomers5 = new Point3d(5, 7.9, 0);
-                    AddNote(fileout, curtomers5, BorderBlock_303_dic, 6);
+                    Point3d ncPathPoint = new Point3d(5, 7.9, 0);
+                    AddNote(fileout, ncPathPoint, BorderBlock_303_dic, 6);
 
                     Point3d isKp15 = new Point3d(20, 269, 0);
                     var sizeText = x_length.ToString("0.####") + "×" + y_length.ToString("0.####") + "×" + z_length.ToString("0.####");
