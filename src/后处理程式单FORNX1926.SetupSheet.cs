@@ -1426,18 +1426,18 @@ public partial class 后处理程式单FORNX1926
                 // marked.
                 if (iof.ximo == "CYB")
                 {
-                    Point3d tofgd = new Point3d(17, 255.5, 0);
-                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), tofgd, BorderBlock_303_dic);
+                    Point3d ximoPoint = new Point3d(17, 255.5, 0);
+                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), ximoPoint, BorderBlock_303_dic);
                 }
                 else if (iof.ximo == "CYD")
                 {
-                    Point3d tofgd = new Point3d(33, 255.5, 0);
-                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), tofgd, BorderBlock_303_dic);
+                    Point3d ximoPoint = new Point3d(33, 255.5, 0);
+                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), ximoPoint, BorderBlock_303_dic);
                 }
                 else if (iof.ximo == "MY")
                 {
-                    Point3d tofgd = new Point3d(53, 255, 0);
-                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), tofgd, BorderBlock_303_dic);
+                    Point3d ximoPoint = new Point3d(53, 255, 0);
+                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), ximoPoint, BorderBlock_303_dic);
                 }
 
                 if (iof.zhengchang == "正")
@@ -1909,13 +1909,13 @@ public partial class 后处理程式单FORNX1926
 
                 if (iof.ximo == "CYB")
                 {
-                    Point3d tofgd = new Point3d(170.6, 168.5, 0);
-                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), tofgd, BorderBlock_303_dic);
+                    Point3d ximoPoint = new Point3d(170.6, 168.5, 0);
+                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), ximoPoint, BorderBlock_303_dic);
                 }
                 else if (iof.ximo == "CYD")
                 {
-                    Point3d tofgd = new Point3d(185.6, 168.5, 0);
-                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), tofgd, BorderBlock_303_dic);
+                    Point3d ximoPoint = new Point3d(185.6, 168.5, 0);
+                    AddNote(Resources2.StringTable.cCl7oumwfb(7148), ximoPoint, BorderBlock_303_dic);
                 }
 
                 if (iof.zhengchang == "正")
