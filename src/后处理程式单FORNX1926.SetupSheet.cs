@@ -1551,9 +1551,9 @@ public partial class 后处理程式单FORNX1926
                 var yixinq = new List<Linepoint>();
                 double alltime = 0;
 
-                Linepoint lone = new Linepoint() { starpoint = new Point3d(tableLeft, isKp7_1_0, 0), endpoint = new Point3d(tableRight, isKp7_1_0, 0) };
+                Linepoint topLine = new Linepoint() { starpoint = new Point3d(tableLeft, isKp7_1_0, 0), endpoint = new Point3d(tableRight, isKp7_1_0, 0) };
 
-                yixinq.Add(lone);
+                yixinq.Add(topLine);
 
                 yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
 
@@ -1760,9 +1760,9 @@ public partial class 后处理程式单FORNX1926
                     yixinq.Add(stripUpperLine);
                 }
 
-                Linepoint lvv = new Linepoint() { starpoint = new Point3d(tableLeft, isKp7_1_0, 0), endpoint = new Point3d(tableRight, isKp7_1_0, 0) };
+                Linepoint topLine = new Linepoint() { starpoint = new Point3d(tableLeft, isKp7_1_0, 0), endpoint = new Point3d(tableRight, isKp7_1_0, 0) };
 
-                yixinq.Add(lvv);
+                yixinq.Add(topLine);
                 yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                 double textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                 // Only the first setup uses the full header. Later setups use the continuation
@@ -2019,9 +2019,9 @@ public partial class 后处理程式单FORNX1926
                 var nndsf = new List<Linepoint>();
                 var alltime = 0d;
 
-                Linepoint ccwe = new Linepoint() { starpoint = new Point3d(tableLeft, wdwd1, 0), endpoint = new Point3d(tableRight, wdwd1, 0) };
+                Linepoint topLine = new Linepoint() { starpoint = new Point3d(tableLeft, wdwd1, 0), endpoint = new Point3d(tableRight, wdwd1, 0) };
 
-                nndsf.Add(ccwe);
+                nndsf.Add(topLine);
                 nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
                 var textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
 
