@@ -1548,14 +1548,14 @@ public partial class 后处理程式单FORNX1926
                 var isKp7_1_0 = tableTop;
                 var isKp7_1_1 = isKp7_1_0 - rowHeight;
 
-                var yixinq = new List<Linepoint>();
+                var tableLines = new List<Linepoint>();
                 double alltime = 0;
 
                 Linepoint topLine = new Linepoint() { starpoint = new Point3d(tableLeft, isKp7_1_0, 0), endpoint = new Point3d(tableRight, isKp7_1_0, 0) };
 
-                yixinq.Add(topLine);
+                tableLines.Add(topLine);
 
-                yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
+                tableLines.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
 
                 double textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
 
@@ -1575,7 +1575,7 @@ public partial class 后处理程式单FORNX1926
                     // that group with full data. Its time is counted only there.
                     if (i > maxRowIndex)
                     {
-                        yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
+                        tableLines.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                         textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                         Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, textY, 0);
                         AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
@@ -1587,7 +1587,7 @@ public partial class 后处理程式单FORNX1926
                     }
                     else
                     {
-                        yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
+                        tableLines.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                         textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                         Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                         isKp7_1_0 = isKp7_1_0 - rowHeight;
@@ -1595,7 +1595,7 @@ public partial class 后处理程式单FORNX1926
                         alltime = alltime + mcssetup.Value[i].time;
                     }
                 }
-                Createline(yixinq);
+                Createline(tableLines);
 
                 // Continuation sheets are created from a template until every group has been
                 // placed. Each one starts at a fixed top of 274.6 and holds up to 43 rows before
@@ -1624,7 +1624,7 @@ public partial class 后处理程式单FORNX1926
                             {
                                 // The overflow row is added to the first sheet's line list, which
                                 // has already been drawn. Only twdatabase is drawn for this sheet.
-                                yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
+                                tableLines.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                                 textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                                 Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, textY, 0);
                                 AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
@@ -1738,7 +1738,7 @@ public partial class 后处理程式单FORNX1926
                 var isKp7_1_1 = isKp7_1_0 - rowHeight;
 
                 double alltime = 0;
-                var yixinq = new List<Linepoint>();
+                var tableLines = new List<Linepoint>();
 
                 // A later setup gets a strip framed by two lines above its block, 6 apart. The
                 // strip repeats the dimension-type summary at the left, right and centre.
@@ -1756,14 +1756,14 @@ public partial class 后处理程式单FORNX1926
                     AddNote("标注类型：" + dimensionTypes, stripLeftPoint, BorderBlock_303_dic, 3);
                     AddNote("标注类型：" + dimensionTypes, stripRightPoint, BorderBlock_303_dic, 5);
                     AddNote("标注类型：" + dimensionTypes, stripCentrePoint, BorderBlock_303_dic);
-                    yixinq.Add(stripLowerLine);
-                    yixinq.Add(stripUpperLine);
+                    tableLines.Add(stripLowerLine);
+                    tableLines.Add(stripUpperLine);
                 }
 
                 Linepoint topLine = new Linepoint() { starpoint = new Point3d(tableLeft, isKp7_1_0, 0), endpoint = new Point3d(tableRight, isKp7_1_0, 0) };
 
-                yixinq.Add(topLine);
-                yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
+                tableLines.Add(topLine);
+                tableLines.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                 double textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                 // Only the first setup uses the full header. Later setups use the continuation
                 // header.
@@ -1780,7 +1780,7 @@ public partial class 后处理程式单FORNX1926
                 {
                     if (i > maxRowIndex)
                     {
-                        yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
+                        tableLines.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                         textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                         Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, textY, 0);
                         AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
@@ -1792,7 +1792,7 @@ public partial class 后处理程式单FORNX1926
                     }
                     else
                     {
-                        yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
+                        tableLines.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                         textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                         Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                         isKp7_1_0 = isKp7_1_0 - rowHeight;
@@ -1800,7 +1800,7 @@ public partial class 后处理程式单FORNX1926
                         alltime = alltime + mcssetup.Value[i].time;
                     }
                 }
-                Createline(yixinq);
+                Createline(tableLines);
 
                 if (overflowIndex > maxRowIndex)
                 {
@@ -1824,7 +1824,7 @@ public partial class 后处理程式单FORNX1926
                         {
                             if (i > overflowIndex + 42)
                             {
-                                yixinq.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
+                                tableLines.AddRange(MakeR(tableLeft, tableRight, isKp7_1_0, isKp7_1_1, widthScale, true));
                                 textY = isKp7_1_1 + (isKp7_1_0 - isKp7_1_1) / 2;
                                 Point3d isKp07 = new Point3d(tableLeft + KeyWidths.ElementAt(0).Value / 2, textY, 0);
                                 AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, isKp07, BorderBlock_303_dic);
@@ -2016,13 +2016,13 @@ public partial class 后处理程式单FORNX1926
                 double wdwd1 = tableTop;
                 double wdwd2_c_t3 = wdwd1 - rowHeight;
 
-                var nndsf = new List<Linepoint>();
+                var tableLines = new List<Linepoint>();
                 var alltime = 0d;
 
                 Linepoint topLine = new Linepoint() { starpoint = new Point3d(tableLeft, wdwd1, 0), endpoint = new Point3d(tableRight, wdwd1, 0) };
 
-                nndsf.Add(topLine);
-                nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
+                tableLines.Add(topLine);
+                tableLines.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
                 var textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
 
                 Textbiaoti(tableLeft, tableRight, textY, widthScale, BorderBlock_303_dic);
@@ -2035,7 +2035,7 @@ public partial class 后处理程式单FORNX1926
                 {
                     if (i > maxRowIndex)
                     {
-                        nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
+                        tableLines.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
                         textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
                         // In "View" style the overflow row shows only the remark text, placed in
                         // the first column.
@@ -2046,7 +2046,7 @@ public partial class 后处理程式单FORNX1926
                     }
                     else
                     {
-                        nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
+                        tableLines.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
                         textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
                         Textgroup(mcssetup.Value[i], tableLeft, tableRight, textY, WPmax[2], widthScale, BorderBlock_303_dic, yzh2, after);
                         wdwd1 = wdwd1 - rowHeight;
@@ -2054,7 +2054,7 @@ public partial class 后处理程式单FORNX1926
                         alltime = alltime + mcssetup.Value[i].time;
                     }
                 }
-                Createline(nndsf);
+                Createline(tableLines);
 
                 if (overflowIndex > maxRowIndex)
                 {
@@ -2080,7 +2080,7 @@ public partial class 后处理程式单FORNX1926
                         {
                             if (i > overflowIndex + maxRowIndex)
                             {
-                                nndsf.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
+                                tableLines.AddRange(MakeR(tableLeft, tableRight, wdwd1, wdwd2_c_t3, widthScale, true));
                                 textY = wdwd2_c_t3 + (wdwd1 - wdwd2_c_t3) / 2;
                                 Point3d isKp1119 = new Point3d(tableLeft + KeyWidths.First().Value / 2, textY, 0);
                                 AddNote("加工备注", isKp1119, BorderBlock_303_dic);
