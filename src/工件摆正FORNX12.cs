@@ -15,7 +15,7 @@ public partial class 工件摆正FORNX12
     private static UI ui;
 
     // class members
-    private string savedMessage;
+    private string theDlxFileName;
     private Part workPart = null; // 假设这是您的工作零件
     private NXOpen.BlockStyler.BlockDialog theDialog;
     private NXOpen.BlockStyler.Group alignmentGroup;
@@ -122,13 +122,13 @@ public partial class 工件摆正FORNX12
         ui = UI.GetUI();
         ufSession = UFSession.GetUFSession();
 
-        savedMessage = "工件摆正FORNX12.dlx";
+        theDlxFileName = "工件摆正FORNX12.dlx";
 
-        // The dialog is built from the .dlx file named in savedMessage, so that file must be
+        // The dialog is built from the .dlx file named in theDlxFileName, so that file must be
         // findable by NX when the dialog is constructed, or construction throws and Main reports
         // it.
         workPart = session.Parts.Work;
-        theDialog = ui.CreateDialog(savedMessage);
+        theDialog = ui.CreateDialog(theDlxFileName);
         theDialog.AddApplyHandler(new BlockDialog.Apply(apply_cb));
         theDialog.AddOkHandler(new BlockDialog.Ok(OnOkPressed));
         theDialog.AddUpdateHandler(new BlockDialog.Update(update_cb));
