@@ -21,7 +21,7 @@ public partial class 工件摆正FORNX11
     private static Session nxSession;
     private static UFSession ufSession;
     private static UI nxUi;
-    private string workpieceLabel;
+    private string dialogFileName;
     private NXOpen.Part workPart;
     private BlockDialog dialog;
     private Group alignmentGroup;
@@ -198,8 +198,8 @@ public partial class 工件摆正FORNX11
         nxUi = UI.GetUI();
         ufSession = UFSession.GetUFSession();
         workPart = nxSession.Parts.Work;
-        workpieceLabel = "工件摆正FORNX11.dlx";
-        dialog = nxUi.CreateDialog(workpieceLabel);
+        dialogFileName = "工件摆正FORNX11.dlx";
+        dialog = nxUi.CreateDialog(dialogFileName);
         dialog.AddApplyHandler(new BlockDialog.Apply(apply_cb));
         dialog.AddOkHandler(new BlockDialog.Ok(ok_cb));
         dialog.AddUpdateHandler(new BlockDialog.Update(update_cb));
