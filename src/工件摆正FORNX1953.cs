@@ -14,7 +14,7 @@ public partial class 工件摆正FORNX1953
     private static NXOpen.Session Session;
     private static NXOpen.UF.UFSession UfSession;
     private static NXOpen.UI UserInterface;
-    private string partName;
+    private string dialogFileName;
     private NXOpen.Part WorkPart;
     private NXOpen.BlockStyler.BlockDialog Dialog;
     private NXOpen.BlockStyler.Group OptionsGroup;
@@ -95,8 +95,8 @@ public partial class 工件摆正FORNX1953
         SetJournalState6(GetUFPs(UfSession), 0);
         UserInterface = NXOpen.UI.GetUI();
         WorkPart = (NXOpen.Part)GetWorkPart(GetParts(Session));
-        partName = (string)GetHostObject(5318);
-        Dialog = UserInterface.CreateDialog(partName);
+        dialogFileName = (string)GetHostObject(5318);
+        Dialog = UserInterface.CreateDialog(dialogFileName);
         AddApplyHandler14(Dialog, new NXOpen.BlockStyler.BlockDialog.Apply(apply_cb));
         AddOkHandler12(Dialog, new NXOpen.BlockStyler.BlockDialog.Ok(ok_cb));
         AddUpdateHandler11(Dialog, new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
