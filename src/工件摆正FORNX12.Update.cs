@@ -255,31 +255,31 @@ public partial class 工件摆正FORNX12
                     targetBody.RedisplayObject();
                 }
             }
-            else if (block == orientButton)
+            else if (block == topCentreButton)
             {
                 AlignToBoxPoint(box => new Point3d(Mid(box.xmin, box.xmax), Mid(box.ymin, box.ymax), box.zmax));
             }
-            else if (block == flipButton)
+            else if (block == cornerXminYmaxButton)
             {
                 AlignToBoxPoint(box => new Point3d(box.xmin, box.ymax, 0d));
             }
-            else if (block == rotateButton)
+            else if (block == cornerXmaxYmaxButton)
             {
                 AlignToBoxPoint(box => new Point3d(box.xmax, box.ymax, 0d));
             }
-            else if (block == resetButton)
+            else if (block == bottomCentreButton)
             {
                 AlignToBoxPoint(box => new Point3d(Mid(box.xmin, box.xmax), Mid(box.ymin, box.ymax), box.zmin));
             }
-            else if (block == xAxisButton)
+            else if (block == cornerXminYminButton)
             {
                 AlignToBoxPoint(box => new Point3d(box.xmin, box.ymin, 0d));
             }
-            else if (block == yAxisButton)
+            else if (block == cornerXmaxYminButton)
             {
                 AlignToBoxPoint(box => new Point3d(box.xmax, box.ymin, 0d));
             }
-            else if (block == zAxisButton)
+            else if (block == quarterTurnButton)
             {
                 if (targetBody != null)
                 {
@@ -298,19 +298,19 @@ public partial class 工件摆正FORNX12
                     FitWorkView();
                 }
             }
-            else if (block == topFaceButton)
+            else if (block == edgeMidYmaxButton)
             {
                 AlignToBoxPoint(box => new Point3d(Mid(box.xmin, box.xmax), box.ymax, 0d));
             }
-            else if (block == bottomFaceButton)
+            else if (block == edgeMidXminButton)
             {
                 AlignToBoxPoint(box => new Point3d(box.xmin, Mid(box.ymin, box.ymax), 0d));
             }
-            else if (block == frontButton)
+            else if (block == edgeMidXmaxButton)
             {
                 AlignToBoxPoint(box => new Point3d(box.xmax, Mid(box.ymin, box.ymax), 0d));
             }
-            else if (block == backButton)
+            else if (block == edgeMidYminButton)
             {
                 AlignToBoxPoint(box => new Point3d(Mid(box.xmin, box.xmax), box.ymin, 0d));
             }

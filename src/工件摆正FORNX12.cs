@@ -20,17 +20,17 @@ public partial class 工件摆正FORNX12
     private NXOpen.BlockStyler.BlockDialog theDialog;
     private NXOpen.BlockStyler.Group alignmentGroup;
     private FaceCollector faceSelector;
-    private Button orientButton;
-    private Button flipButton;
-    private Button rotateButton;
-    private Button resetButton;
-    private Button xAxisButton;
-    private Button yAxisButton;
-    private Button zAxisButton;
-    private Button topFaceButton;
-    private Button bottomFaceButton;
-    private Button frontButton;
-    private Button backButton;
+    private Button topCentreButton;
+    private Button cornerXminYmaxButton;
+    private Button cornerXmaxYmaxButton;
+    private Button bottomCentreButton;
+    private Button cornerXminYminButton;
+    private Button cornerXmaxYminButton;
+    private Button quarterTurnButton;
+    private Button edgeMidYmaxButton;
+    private Button edgeMidXminButton;
+    private Button edgeMidXmaxButton;
+    private Button edgeMidYminButton;
     private NXOpen.BlockStyler.SelectObject objectSelector;
     private NXOpen.CartesianCoordinateSystem coordinateSystem;
     private Body targetBody;
@@ -191,17 +191,17 @@ public partial class 工件摆正FORNX12
             // and a wrong type makes the cast throw, which aborts the remaining lookups in this
             // try block.
             this.alignmentGroup = (NXOpen.BlockStyler.Group)this.theDialog.TopBlock.FindBlock("group12");
-            this.xAxisButton = (Button)this.theDialog.TopBlock.FindBlock("BUT2");
-            this.orientButton = (Button)this.theDialog.TopBlock.FindBlock("BUT3");
-            this.zAxisButton = (Button)this.theDialog.TopBlock.FindBlock("BUT4");
-            this.resetButton = (Button)this.theDialog.TopBlock.FindBlock("BUT5");
-            this.flipButton = (Button)this.theDialog.TopBlock.FindBlock("BUT6");
-            this.topFaceButton = (Button)this.theDialog.TopBlock.FindBlock("BUT7");
-            this.bottomFaceButton = (Button)this.theDialog.TopBlock.FindBlock("BUT8");
-            this.rotateButton = (Button)this.theDialog.TopBlock.FindBlock("BUT9");
-            this.yAxisButton = (Button)this.theDialog.TopBlock.FindBlock("BUT10");
-            this.frontButton = (Button)this.theDialog.TopBlock.FindBlock("BUT11");
-            this.backButton = (Button)this.theDialog.TopBlock.FindBlock("BUT12");
+            this.cornerXminYminButton = (Button)this.theDialog.TopBlock.FindBlock("BUT2");
+            this.topCentreButton = (Button)this.theDialog.TopBlock.FindBlock("BUT3");
+            this.quarterTurnButton = (Button)this.theDialog.TopBlock.FindBlock("BUT4");
+            this.bottomCentreButton = (Button)this.theDialog.TopBlock.FindBlock("BUT5");
+            this.cornerXminYmaxButton = (Button)this.theDialog.TopBlock.FindBlock("BUT6");
+            this.edgeMidYmaxButton = (Button)this.theDialog.TopBlock.FindBlock("BUT7");
+            this.edgeMidXminButton = (Button)this.theDialog.TopBlock.FindBlock("BUT8");
+            this.cornerXmaxYmaxButton = (Button)this.theDialog.TopBlock.FindBlock("BUT9");
+            this.cornerXmaxYminButton = (Button)this.theDialog.TopBlock.FindBlock("BUT10");
+            this.edgeMidXmaxButton = (Button)this.theDialog.TopBlock.FindBlock("BUT11");
+            this.edgeMidYminButton = (Button)this.theDialog.TopBlock.FindBlock("BUT12");
             this.faceSelector = (NXOpen.BlockStyler.FaceCollector)this.theDialog.TopBlock.FindBlock("Face_1");
             this.objectSelector = (NXOpen.BlockStyler.SelectObject)this.theDialog.TopBlock.FindBlock("SelectObject1");
         }
