@@ -236,7 +236,7 @@ public partial class 工件摆正FORNX11
 					}
 				}
 			}
-			else if (block == firstButton)
+			else if (block == topCentreButton)
 			{
 				// The buttons do nothing until a face has set targetBody.
 				if (targetBody != null)
@@ -285,7 +285,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == secondButton)
+			else if (block == cornerXminYmaxButton)
 			{
 				if (targetBody != null)
 				{
@@ -331,7 +331,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == thirdButton)
+			else if (block == cornerXmaxYmaxButton)
 			{
 				if (targetBody != null)
 				{
@@ -376,7 +376,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == fourthButton)
+			else if (block == bottomCentreButton)
 			{
 				if (targetBody != null)
 				{
@@ -421,7 +421,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == fifthButton)
+			else if (block == cornerXminYminButton)
 			{
 				if (targetBody != null)
 				{
@@ -466,7 +466,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == sixthButton)
+			else if (block == cornerXmaxYminButton)
 			{
 				if (targetBody != null)
 				{
@@ -511,7 +511,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == seventhButton)
+			else if (block == quarterTurnButton)
 			{
 				if (targetBody != null)
 				{
@@ -542,7 +542,7 @@ public partial class 工件摆正FORNX11
 					workPart.ModelingViews.WorkView.ZoomAboutPoint(0.8, zoomCenter, zoomCorner);
 				}
 			}
-			else if (block == eighthButton)
+			else if (block == edgeMidYmaxButton)
 			{
 				if (targetBody != null)
 				{
@@ -587,7 +587,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == ninthButton)
+			else if (block == edgeMidXminButton)
 			{
 				if (targetBody != null)
 				{
@@ -632,7 +632,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == tenthButton)
+			else if (block == edgeMidXmaxButton)
 			{
 				if (targetBody != null)
 				{
@@ -677,7 +677,7 @@ public partial class 工件摆正FORNX11
 					workPart.Views.Refresh();
 				}
 			}
-			else if (block == eleventhButton)
+			else if (block == edgeMidYminButton)
 			{
 				if (targetBody != null)
 				{

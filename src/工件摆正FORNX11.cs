@@ -26,17 +26,17 @@ public partial class 工件摆正FORNX11
     private BlockDialog dialog;
     private Group alignmentGroup;
     private FaceCollector faceCollector;
-    private Button firstButton;
-    private Button secondButton;
-    private Button thirdButton;
-    private Button fourthButton;
-    private Button fifthButton;
-    private Button sixthButton;
-    private Button seventhButton;
-    private Button eighthButton;
-    private Button ninthButton;
-    private Button tenthButton;
-    private Button eleventhButton;
+    private Button topCentreButton;
+    private Button cornerXminYmaxButton;
+    private Button cornerXmaxYmaxButton;
+    private Button bottomCentreButton;
+    private Button cornerXminYminButton;
+    private Button cornerXmaxYminButton;
+    private Button quarterTurnButton;
+    private Button edgeMidYmaxButton;
+    private Button edgeMidXminButton;
+    private Button edgeMidXmaxButton;
+    private Button edgeMidYminButton;
     private SelectObject selectObject;
     private NXOpen.CartesianCoordinateSystem cachedCsys;
     private NXOpen.Body targetBody;
@@ -237,27 +237,23 @@ public partial class 工件摆正FORNX11
             // Each lookup goes by the block name given in the dialog layout, so renaming a block
             // in the layout file means changing the string here too.
             alignmentGroup = (Group)dialog.TopBlock.FindBlock("group2");
-            // Field names follow the layout order, not the button labels; the Chinese block names
-            // are what identify each button.
-            thirdButton = (Button)dialog.TopBlock.FindBlock("点最小外圆的圆心");
-            secondButton = (Button)dialog.TopBlock.FindBlock("点包络体外球球心");
+            cornerXmaxYmaxButton = (Button)dialog.TopBlock.FindBlock("点最小外圆的圆心");
+            cornerXminYmaxButton = (Button)dialog.TopBlock.FindBlock("点包络体外球球心");
             faceCollector = (FaceCollector)dialog.TopBlock.FindBlock("faceCollector1");
-            firstButton = (Button)dialog.TopBlock.FindBlock("选择原点");
-            fourthButton = (Button)dialog.TopBlock.FindBlock("选择一点定坐标方向");
-            fifthButton = (Button)dialog.TopBlock.FindBlock("摆正");
-            seventhButton = (Button)dialog.TopBlock.FindBlock("确定坐标方向");
+            topCentreButton = (Button)dialog.TopBlock.FindBlock("选择原点");
+            bottomCentreButton = (Button)dialog.TopBlock.FindBlock("选择一点定坐标方向");
+            cornerXminYminButton = (Button)dialog.TopBlock.FindBlock("摆正");
+            quarterTurnButton = (Button)dialog.TopBlock.FindBlock("确定坐标方向");
 
-            // Ninth, eighth and tenth are looked up out of numeric order, so match buttons by
-            // their block name rather than their field number.
-            ninthButton = (Button)dialog.TopBlock.FindBlock("提取面底");
-            eighthButton = (Button)dialog.TopBlock.FindBlock("片体切片旋转");
-            tenthButton = (Button)dialog.TopBlock.FindBlock("判断为片体");
+            edgeMidXminButton = (Button)dialog.TopBlock.FindBlock("提取面底");
+            edgeMidYmaxButton = (Button)dialog.TopBlock.FindBlock("片体切片旋转");
+            edgeMidXmaxButton = (Button)dialog.TopBlock.FindBlock("判断为片体");
             selectObject = (SelectObject)dialog.TopBlock.FindBlock("selectNXObject1");
 
-            // Sixth and eleventh are looked up last; if a name is missing or the block is of
-            // another type, the cast throws and every later assignment in this try is skipped.
-            sixthButton = (Button)dialog.TopBlock.FindBlock("移动到原点V2");
-            eleventhButton = (Button)dialog.TopBlock.FindBlock("确定");
+            // These two are looked up last; if a name is missing or the block is of another
+            // type, the cast throws and every later assignment in this try is skipped.
+            cornerXmaxYminButton = (Button)dialog.TopBlock.FindBlock("移动到原点V2");
+            edgeMidYminButton = (Button)dialog.TopBlock.FindBlock("确定");
 
 
 
