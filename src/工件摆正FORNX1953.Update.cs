@@ -204,39 +204,39 @@ public partial class 工件摆正FORNX1953
                     TargetBody.RedisplayObject();
                 }
             }
-            else if (block == PanelButton1)
+            else if (block == TopCentreButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(
                     box.xmin + (box.xmax - box.xmin) / 2.0,
                     box.ymin + (box.ymax - box.ymin) / 2.0,
                     box.zmax));
             }
-            else if (block == PanelButton2)
+            else if (block == CornerXminYmaxButton)
             {
                 // Corner and edge-midpoint buttons use z = 0, so only X and Y shift, while the
                 // centre buttons also move zmax or zmin to zero.
                 AlignTargetToBoxPoint(box => new Point3d(box.xmin, box.ymax, 0.0));
             }
-            else if (block == PanelButton3)
+            else if (block == CornerXmaxYmaxButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(box.xmax, box.ymax, 0.0));
             }
-            else if (block == PanelButton4)
+            else if (block == BottomCentreButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(
                     box.xmin + (box.xmax - box.xmin) / 2.0,
                     box.ymin + (box.ymax - box.ymin) / 2.0,
                     box.zmin));
             }
-            else if (block == PanelButton5)
+            else if (block == CornerXminYminButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(box.xmin, box.ymin, 0.0));
             }
-            else if (block == PanelButton6)
+            else if (block == CornerXmaxYminButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(box.xmax, box.ymin, 0.0));
             }
-            else if (block == PanelButton7)
+            else if (block == QuarterTurnButton)
             {
                 if (TargetBody != null)
                 {
@@ -263,19 +263,19 @@ public partial class 工件摆正FORNX1953
                     FitWorkViewIsometric();
                 }
             }
-            else if (block == PanelButton8)
+            else if (block == EdgeMidYmaxButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(box.xmin + (box.xmax - box.xmin) / 2.0, box.ymax, 0.0));
             }
-            else if (block == PanelButton9)
+            else if (block == EdgeMidXminButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(box.xmin, box.ymin + (box.ymax - box.ymin) / 2.0, 0.0));
             }
-            else if (block == PanelButton10)
+            else if (block == EdgeMidXmaxButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(box.xmax, box.ymin + (box.ymax - box.ymin) / 2.0, 0.0));
             }
-            else if (block == PanelButton11)
+            else if (block == EdgeMidYminButton)
             {
                 AlignTargetToBoxPoint(box => new Point3d(box.xmin + (box.xmax - box.xmin) / 2.0, box.ymin, 0.0));
             }

@@ -19,17 +19,17 @@ public partial class 工件摆正FORNX1953
     private NXOpen.BlockStyler.BlockDialog Dialog;
     private NXOpen.BlockStyler.Group OptionsGroup;
     private NXOpen.BlockStyler.FaceCollector TargetFaces;
-    private NXOpen.BlockStyler.Button PanelButton1;
-    private NXOpen.BlockStyler.Button PanelButton2;
-    private NXOpen.BlockStyler.Button PanelButton3;
-    private NXOpen.BlockStyler.Button PanelButton4;
-    private NXOpen.BlockStyler.Button PanelButton5;
-    private NXOpen.BlockStyler.Button PanelButton6;
-    private NXOpen.BlockStyler.Button PanelButton7;
-    private NXOpen.BlockStyler.Button PanelButton8;
-    private NXOpen.BlockStyler.Button PanelButton9;
-    private NXOpen.BlockStyler.Button PanelButton10;
-    private NXOpen.BlockStyler.Button PanelButton11;
+    private NXOpen.BlockStyler.Button TopCentreButton;
+    private NXOpen.BlockStyler.Button CornerXminYmaxButton;
+    private NXOpen.BlockStyler.Button CornerXmaxYmaxButton;
+    private NXOpen.BlockStyler.Button BottomCentreButton;
+    private NXOpen.BlockStyler.Button CornerXminYminButton;
+    private NXOpen.BlockStyler.Button CornerXmaxYminButton;
+    private NXOpen.BlockStyler.Button QuarterTurnButton;
+    private NXOpen.BlockStyler.Button EdgeMidYmaxButton;
+    private NXOpen.BlockStyler.Button EdgeMidXminButton;
+    private NXOpen.BlockStyler.Button EdgeMidXmaxButton;
+    private NXOpen.BlockStyler.Button EdgeMidYminButton;
     private NXOpen.BlockStyler.SelectObject ObjectSelector;
     private NXOpen.CartesianCoordinateSystem AlignmentCsys;
     private NXOpen.Body TargetBody;
@@ -183,18 +183,17 @@ public partial class 工件摆正FORNX1953
         {
             OptionsGroup = (NXOpen.BlockStyler.Group)Dialog.TopBlock.FindBlock((string)Resources2.StringTable.cCl7oumwfb(2728));
             TargetFaces = (NXOpen.BlockStyler.FaceCollector)Dialog.TopBlock.FindBlock((string)GetHostObject(5338));
-            // Buttons are assigned in layout lookup order, not in numeric order of their fields.
-            PanelButton1 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(2690));
-            PanelButton4 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)Resources2.StringTable.cCl7oumwfb(2708));
-            PanelButton5 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5366));
-            PanelButton6 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)Resources2.StringTable.cCl7oumwfb(5386));
-            PanelButton7 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5406));
-            PanelButton2 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5426));
-            PanelButton3 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5446));
-            PanelButton8 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5466));
-            PanelButton9 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5486));
-            PanelButton10 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)Resources2.StringTable.cCl7oumwfb(5506));
-            PanelButton11 = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5526));
+            TopCentreButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(2690));
+            BottomCentreButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)Resources2.StringTable.cCl7oumwfb(2708));
+            CornerXminYminButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5366));
+            CornerXmaxYminButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)Resources2.StringTable.cCl7oumwfb(5386));
+            QuarterTurnButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5406));
+            CornerXminYmaxButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5426));
+            CornerXmaxYmaxButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5446));
+            EdgeMidYmaxButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5466));
+            EdgeMidXminButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5486));
+            EdgeMidXmaxButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)Resources2.StringTable.cCl7oumwfb(5506));
+            EdgeMidYminButton = (NXOpen.BlockStyler.Button)Dialog.TopBlock.FindBlock((string)GetHostObject(5526));
             // The object selector is found last, so any earlier failed lookup leaves it null.
             ObjectSelector = (NXOpen.BlockStyler.SelectObject)Dialog.TopBlock.FindBlock((string)GetHostObject(1804));
         }
