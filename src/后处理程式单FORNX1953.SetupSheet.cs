@@ -697,11 +697,11 @@ public partial class 后处理程式单FORNX1953
             // The configured widths are stretched to the real table width. Example: widths summing
             // to 200 on a 180-wide table give a scale of 0.9, so each row is 6 × 0.9 = 5.4 tall.
             double columnScale = tableWidth / columnTotal;
-            double demWidhhhh = 6 * columnScale;
+            double rowHeight = 6 * columnScale;
             double viewGap = 3;
             // Height is reserved for a header row, one extra row and the group rows, capped at 21
             // rows in all. Example: 5 groups give 7 rows × 5.4 = 37.8, plus the table bottom.
-            tableHeight = demWidhhhh * (groupCount > 21 ? 21 : groupCount + 2) + tableYmin;
+            tableHeight = rowHeight * (groupCount > 21 ? 21 : groupCount + 2) + tableYmin;
             double demWidthY;
             if (dongtai)
             {
@@ -1515,29 +1515,29 @@ public partial class 后处理程式单FORNX1953
                 //添加明细
                 int number = mcssetup.Value.Count;
                 int adsss = 0;
-                var hv8 = tableYmax;
-                var hu8 = hv8 - demWidhhhh;
+                var rowTop = tableYmax;
+                var rowBottom = rowTop - rowHeight;
                 List<Linepoint> lines = new List<Linepoint>();
                 double cx = 0;
 
                 //添加表头 
                 Linepoint linep0 = new Linepoint
                 {
-                    starpoint = new Point3d(tableXmin, hv8, 0),
-                    endpoint = new Point3d(tableXmax, hv8, 0)
+                    starpoint = new Point3d(tableXmin, rowTop, 0),
+                    endpoint = new Point3d(tableXmax, rowTop, 0)
                 };
                 lines.Add(linep0);
-                lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                double Position11 = hu8 + (hv8 - hu8) / 2;
+                lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                double Position11 = rowBottom + (rowTop - rowBottom) / 2;
                 Textbiaoti(tableXmin, tableXmax, Position11, columnScale, normalparamdic);
-                hv8 = hv8 - demWidhhhh;
-                hu8 = hu8 - demWidhhhh;
+                rowTop = rowTop - rowHeight;
+                rowBottom = rowBottom - rowHeight;
 
 
 
                 // ok is the last row index that fits in the table. Example: a 40-tall table with
                 // 5-unit rows gives 8 − 2 = 6, so rows 0 to 6 are full entries.
-                int ok = (int)((tableYmax - tableYmin) / demWidhhhh) - 2;//计算显示的区域
+                int ok = (int)((tableYmax - tableYmin) / rowHeight) - 2;//计算显示的区域
                 //添加内容
                 for (int i = 0; i < number; i++)
                 {
@@ -1546,8 +1546,8 @@ public partial class 后处理程式单FORNX1953
                     // sheets, so that group is listed again there in full.
                     if (i > ok)
                     {
-                        lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                        Position11 = hu8 + (hv8 - hu8) / 2;
+                        lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                        Position11 = rowBottom + (rowTop - rowBottom) / 2;
                         double Position1 = tableXmin + pageOffsets.ElementAt(0).Value / 2;
                         Point3d Position12 = new Point3d(Position1, Position11, 0.0);
                         AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, Position12, normalparamdic);
@@ -1558,11 +1558,11 @@ public partial class 后处理程式单FORNX1953
                         adsss = i;
                         break;
                     }
-                    lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                    Position11 = hu8 + (hv8 - hu8) / 2;
+                    lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                    Position11 = rowBottom + (rowTop - rowBottom) / 2;
                     Textgroup(mcssetup.Value[i], tableXmin, tableXmax, Position11, bodyMin[2], columnScale, normalparamdic, hhhhh, after);
-                    hv8 = hv8 - demWidhhhh;
-                    hu8 = hu8 - demWidhhhh;
+                    rowTop = rowTop - rowHeight;
+                    rowBottom = rowBottom - rowHeight;
                     cx = cx + mcssetup.Value[i].time;
                 }
 
@@ -1584,9 +1584,9 @@ public partial class 后处理程式单FORNX1953
                         workPart.Drafting.SetTemplateInstantiationIsComplete(true);
                         // Overflow sheets use fixed row positions from the continuation template,
                         // with the first row top at 274.6.
-                        hv8 = 274.6;
-                        hu8 = 268.6;
-                        Position11 = hu8 - 6;
+                        rowTop = 274.6;
+                        rowBottom = 268.6;
+                        Position11 = rowBottom - 6;
                         List<Linepoint> lineps = new List<Linepoint>();
                         for (int i = adsss; i < number; i++)
                         {
@@ -1595,8 +1595,8 @@ public partial class 后处理程式单FORNX1953
                             // next one.
                             if (i > adsss + 42)
                             {
-                                lineps.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                                Position11 = hu8 + (hv8 - hu8) / 2;
+                                lineps.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                                Position11 = rowBottom + (rowTop - rowBottom) / 2;
                                 double Position1 = tableXmin + pageOffsets.ElementAt(0).Value / 2;
                                 Point3d Position12 = new Point3d(Position1, Position11, 0.0);
                                 AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, Position12, normalparamdic);
@@ -1608,11 +1608,11 @@ public partial class 后处理程式单FORNX1953
                                 break;
                             }
 
-                            lineps.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                            Position11 = hu8 + (hv8 - hu8) / 2;
+                            lineps.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                            Position11 = rowBottom + (rowTop - rowBottom) / 2;
                             Textgroup(mcssetup.Value[i], tableXmin, tableXmax, Position11, bodyMin[2], columnScale, normalparamdic, hhhhh, after);
-                            hv8 = hv8 - demWidhhhh;
-                            hu8 = hu8 - demWidhhhh;
+                            rowTop = rowTop - rowHeight;
+                            rowBottom = rowBottom - rowHeight;
                             cx = cx + mcssetup.Value[i].time;
                         }
                         Createline(lineps);
@@ -1704,8 +1704,8 @@ public partial class 后处理程式单FORNX1953
                 }
                 //主体
                 int adsss = 0;
-                var hv8 = tableYmax;
-                var hu8 = hv8 - demWidhhhh;
+                var rowTop = tableYmax;
+                var rowBottom = rowTop - rowHeight;
                 List<Linepoint> lines = new List<Linepoint>();
                 double cx = 0;
                 if (setupnum > 0)
@@ -1737,31 +1737,31 @@ public partial class 后处理程式单FORNX1953
                 }
                 Linepoint linep0 = new Linepoint
                 {
-                    starpoint = new Point3d(tableXmin, hv8, 0),
-                    endpoint = new Point3d(tableXmax, hv8, 0)
+                    starpoint = new Point3d(tableXmin, rowTop, 0),
+                    endpoint = new Point3d(tableXmax, rowTop, 0)
                 };
                 lines.Add(linep0);
-                lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                var Position11 = hu8 + (hv8 - hu8) / 2;
+                lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                var Position11 = rowBottom + (rowTop - rowBottom) / 2;
 
                 // Later setups use a different header row.
                 if (setupnum == 0)
                     Textbiaoti(tableXmin, tableXmax, Position11, columnScale, normalparamdic);
                 else
                     Textbiaotinext(tableXmin, tableXmax, Position11, columnScale, normalparamdic);
-                hv8 = hv8 - demWidhhhh;
-                hu8 = hu8 - demWidhhhh;
+                rowTop = rowTop - rowHeight;
+                rowBottom = rowBottom - rowHeight;
 
 
                 // The same fit rule as above: rows up to index ss are full, and row ss + 1 becomes
                 // the continuation marker.
-                int ss = (int)((tableYmax - tableYmin) / demWidhhhh) - 2;
+                int ss = (int)((tableYmax - tableYmin) / rowHeight) - 2;
                 for (int i = 0; i < groupCount; i++)
                 {
                     if (i > ss)
                     {
-                        lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                        Position11 = hu8 + (hv8 - hu8) / 2;
+                        lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                        Position11 = rowBottom + (rowTop - rowBottom) / 2;
                         double Position1 = tableXmin + pageOffsets.ElementAt(0).Value / 2;
                         Point3d Position12 = new Point3d(Position1, Position11, 0.0);
                         AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, Position12, normalparamdic);
@@ -1771,11 +1771,11 @@ public partial class 后处理程式单FORNX1953
                         adsss = i;
                         break;
                     }
-                    lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                    Position11 = hu8 + (hv8 - hu8) / 2;
+                    lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                    Position11 = rowBottom + (rowTop - rowBottom) / 2;
                     Textgroup(mcssetup.Value[i], tableXmin, tableXmax, Position11, bodyMin[2], columnScale, normalparamdic, hhhhh, after);
-                    hv8 = hv8 - demWidhhhh;
-                    hu8 = hu8 - demWidhhhh;
+                    rowTop = rowTop - rowHeight;
+                    rowBottom = rowBottom - rowHeight;
                     cx = cx + mcssetup.Value[i].time;
                 }
 
@@ -1792,16 +1792,16 @@ public partial class 后处理程式单FORNX1953
                         workPart.Drafting.EnterDraftingApplication();
                         workPart.Views.WorkView.UpdateCustomSymbols();
                         workPart.Drafting.SetTemplateInstantiationIsComplete(true);
-                        hv8 = 274.6;
-                        hu8 = 268.6;
-                        Position11 = hu8 - 6;
+                        rowTop = 274.6;
+                        rowBottom = 268.6;
+                        Position11 = rowBottom - 6;
                         List<Linepoint> linesp = new List<Linepoint>();
                         for (int i = adsss; i < groupCount; i++)
                         {
                             if (i > adsss + 42)
                             {
-                                linesp.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                                Position11 = hu8 + (hv8 - hu8) / 2;
+                                linesp.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                                Position11 = rowBottom + (rowTop - rowBottom) / 2;
                                 double Position1 = tableXmin + pageOffsets.ElementAt(0).Value / 2;
                                 Point3d Position12 = new Point3d(Position1, Position11, 0.0);
                                 AddNote(mcssetup.Value[i].group == null ? "" : mcssetup.Value[i].group.Name, Position12, normalparamdic);
@@ -1812,11 +1812,11 @@ public partial class 后处理程式单FORNX1953
                                 adsss = i;
                                 break;
                             }
-                            linesp.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                            Position11 = hu8 + (hv8 - hu8) / 2;
+                            linesp.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                            Position11 = rowBottom + (rowTop - rowBottom) / 2;
                             Textgroup(mcssetup.Value[i], tableXmin, tableXmax, Position11, bodyMin[2], columnScale, normalparamdic, hhhhh, after);
-                            hv8 = hv8 - demWidhhhh;
-                            hu8 = hu8 - demWidhhhh;
+                            rowTop = rowTop - rowHeight;
+                            rowBottom = rowBottom - rowHeight;
                             cx = cx + mcssetup.Value[i].time;
                         }
                         Createline(linesp);
@@ -1969,42 +1969,42 @@ public partial class 后处理程式单FORNX1953
 
                 int number = mcssetup.Value.Count;
                 int adsss = 0;
-                var hv8 = tableYmax;
-                var hu8 = hv8 - demWidhhhh;
+                var rowTop = tableYmax;
+                var rowBottom = rowTop - rowHeight;
                 List<Linepoint> lines = new List<Linepoint>();
                 double cx = 0;
                 Linepoint linep0 = new Linepoint
                 {
-                    starpoint = new Point3d(tableXmin, hv8, 0),
-                    endpoint = new Point3d(tableXmax, hv8, 0)
+                    starpoint = new Point3d(tableXmin, rowTop, 0),
+                    endpoint = new Point3d(tableXmax, rowTop, 0)
                 };
                 lines.Add(linep0);
-                lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                var Position11 = hu8 + (hv8 - hu8) / 2;
+                lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                var Position11 = rowBottom + (rowTop - rowBottom) / 2;
                 Textbiaoti(tableXmin, tableXmax, Position11, columnScale, normalparamdic);
-                hv8 = hv8 - demWidhhhh;
-                hu8 = hu8 - demWidhhhh;
+                rowTop = rowTop - rowHeight;
+                rowBottom = rowBottom - rowHeight;
 
 
                 // In this style the overflow marker goes in the first column only.
-                int ss = (int)((tableYmax - tableYmin) / demWidhhhh) - 2;
+                int ss = (int)((tableYmax - tableYmin) / rowHeight) - 2;
                 for (int i = 0; i < number; i++)
                 {
                     if (i > ss)
                     {
-                        lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                        Position11 = hu8 + (hv8 - hu8) / 2;
+                        lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                        Position11 = rowBottom + (rowTop - rowBottom) / 2;
                         double Position1 = tableXmin + pageOffsets.First().Value / 2;
                         Point3d Position12 = new Point3d(Position1, Position11, 0.0);
                         AddNote(StringTable.GetString(7270), Position12, normalparamdic);
                         adsss = i;
                         break;
                     }
-                    lines.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                    Position11 = hu8 + (hv8 - hu8) / 2;
+                    lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                    Position11 = rowBottom + (rowTop - rowBottom) / 2;
                     Textgroup(mcssetup.Value[i], tableXmin, tableXmax, Position11, bodyMin[2], columnScale, normalparamdic, hhhhh, after);
-                    hv8 = hv8 - demWidhhhh;
-                    hu8 = hu8 - demWidhhhh;
+                    rowTop = rowTop - rowHeight;
+                    rowBottom = rowBottom - rowHeight;
                     cx = cx + mcssetup.Value[i].time;
                 }
 
@@ -2023,17 +2023,17 @@ public partial class 后处理程式单FORNX1953
                         workPart.Drafting.EnterDraftingApplication();
                         workPart.Views.WorkView.UpdateCustomSymbols();
                         workPart.Drafting.SetTemplateInstantiationIsComplete(true);
-                        hv8 = tableYmax;
-                        hu8 = hv8 - demWidhhhh;
-                        Position11 = hu8 - 6;
+                        rowTop = tableYmax;
+                        rowBottom = rowTop - rowHeight;
+                        Position11 = rowBottom - 6;
                         var Position13 = StringTable.GetString(7270);
                         List<Linepoint> linest = new List<Linepoint>();
                         for (int i = adsss; i < number; i++)
                         {
                             if (i > adsss + ss)
                             {
-                                linest.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                                Position11 = hu8 + (hv8 - hu8) / 2;
+                                linest.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                                Position11 = rowBottom + (rowTop - rowBottom) / 2;
                                 double Position1 = tableXmin + pageOffsets.First().Value / 2;
                                 Point3d Position12 = new Point3d(Position1, Position11, 0.0);
                                 AddNote(Position13, Position12, normalparamdic);
@@ -2042,11 +2042,11 @@ public partial class 后处理程式单FORNX1953
                                 break;
                             }
 
-                            linest.AddRange(MakeR(tableXmin, tableXmax, hv8, hu8, columnScale, true));
-                            Position11 = hu8 + (hv8 - hu8) / 2;
+                            linest.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
+                            Position11 = rowBottom + (rowTop - rowBottom) / 2;
                             Textgroup(mcssetup.Value[i], tableXmin, tableXmax, Position11, bodyMin[2], columnScale, normalparamdic, hhhhh, after);
-                            hv8 = hv8 - demWidhhhh;
-                            hu8 = hu8 - demWidhhhh;
+                            rowTop = rowTop - rowHeight;
+                            rowBottom = rowBottom - rowHeight;
                             cx = cx + mcssetup.Value[i].time;
                         }
                         Createline(linest);
