@@ -1514,7 +1514,7 @@ public partial class 后处理程式单FORNX1953
                 AddNote(value, Position10, normalparamdic);
                 //添加明细
                 int number = mcssetup.Value.Count;
-                int adsss = 0;
+                int overflowRow = 0;
                 var rowTop = tableYmax;
                 var rowBottom = rowTop - rowHeight;
                 List<Linepoint> lines = new List<Linepoint>();
@@ -1555,7 +1555,7 @@ public partial class 后处理程式单FORNX1953
                         double Position2 = tableXmin + pageOffsets.ElementAt(0).Value + pageOffsets.ElementAt(1).Value / 2;
                         Point3d Position13 = new Point3d(Position2, Position11, 0.0);
                         AddNote(StringTable.GetString(7270), Position13, normalparamdic);
-                        adsss = i;
+                        overflowRow = i;
                         break;
                     }
                     lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
@@ -1567,9 +1567,9 @@ public partial class 后处理程式单FORNX1953
                 }
 
                 Createline(lines);
-                // adsss is set only when a row overflowed. When ok is negative, adsss stays 0 and
+                // overflowRow is set only when a row overflowed. When ok is negative, overflowRow stays 0 and
                 // no overflow sheet is made.
-                if (adsss > ok)
+                if (overflowRow > ok)
                 {
                     int paodaisi = 1;
                     bool finishall = false;
@@ -1588,12 +1588,12 @@ public partial class 后处理程式单FORNX1953
                         rowBottom = 268.6;
                         Position11 = rowBottom - 6;
                         List<Linepoint> lineps = new List<Linepoint>();
-                        for (int i = adsss; i < number; i++)
+                        for (int i = overflowRow; i < number; i++)
                         {
-                            // Each continuation sheet holds rows adsss to adsss + 42. Reaching row
-                            // adsss + 43 ends the sheet, sets finishall, and loops to create the
+                            // Each continuation sheet holds rows overflowRow to overflowRow + 42. Reaching row
+                            // overflowRow + 43 ends the sheet, sets finishall, and loops to create the
                             // next one.
-                            if (i > adsss + 42)
+                            if (i > overflowRow + 42)
                             {
                                 lineps.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
                                 Position11 = rowBottom + (rowTop - rowBottom) / 2;
@@ -1604,7 +1604,7 @@ public partial class 后处理程式单FORNX1953
                                 Point3d Position13 = new Point3d(Position2, Position11, 0.0);
                                 AddNote(StringTable.GetString(7270), Position13, normalparamdic);
                                 finishall = true;
-                                adsss = i;
+                                overflowRow = i;
                                 break;
                             }
 
@@ -1703,7 +1703,7 @@ public partial class 后处理程式单FORNX1953
                     AddNote(userName2, Position5, normalparamdic);//Z
                 }
                 //主体
-                int adsss = 0;
+                int overflowRow = 0;
                 var rowTop = tableYmax;
                 var rowBottom = rowTop - rowHeight;
                 List<Linepoint> lines = new List<Linepoint>();
@@ -1768,7 +1768,7 @@ public partial class 后处理程式单FORNX1953
                         double Position2 = tableXmin + pageOffsets.ElementAt(0).Value + pageOffsets.ElementAt(1).Value / 2;
                         Point3d Position13 = new Point3d(Position2, Position11, 0);
                         AddNote(StringTable.GetString(7270), Position13, normalparamdic);
-                        adsss = i;
+                        overflowRow = i;
                         break;
                     }
                     lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
@@ -1780,7 +1780,7 @@ public partial class 后处理程式单FORNX1953
                 }
 
                 Createline(lines);
-                if (adsss > ss)
+                if (overflowRow > ss)
                 {
                     int paodaisi = 1;
                     bool finishall = false;
@@ -1796,9 +1796,9 @@ public partial class 后处理程式单FORNX1953
                         rowBottom = 268.6;
                         Position11 = rowBottom - 6;
                         List<Linepoint> linesp = new List<Linepoint>();
-                        for (int i = adsss; i < groupCount; i++)
+                        for (int i = overflowRow; i < groupCount; i++)
                         {
-                            if (i > adsss + 42)
+                            if (i > overflowRow + 42)
                             {
                                 linesp.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
                                 Position11 = rowBottom + (rowTop - rowBottom) / 2;
@@ -1809,7 +1809,7 @@ public partial class 后处理程式单FORNX1953
                                 Point3d Position13 = new Point3d(Position2, Position11, 0.0);
                                 AddNote(StringTable.GetString(7270), Position13, normalparamdic);
                                 finishall = true;
-                                adsss = i;
+                                overflowRow = i;
                                 break;
                             }
                             linesp.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
@@ -1968,7 +1968,7 @@ public partial class 后处理程式单FORNX1953
 
 
                 int number = mcssetup.Value.Count;
-                int adsss = 0;
+                int overflowRow = 0;
                 var rowTop = tableYmax;
                 var rowBottom = rowTop - rowHeight;
                 List<Linepoint> lines = new List<Linepoint>();
@@ -1997,7 +1997,7 @@ public partial class 后处理程式单FORNX1953
                         double Position1 = tableXmin + pageOffsets.First().Value / 2;
                         Point3d Position12 = new Point3d(Position1, Position11, 0.0);
                         AddNote(StringTable.GetString(7270), Position12, normalparamdic);
-                        adsss = i;
+                        overflowRow = i;
                         break;
                     }
                     lines.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
@@ -2009,7 +2009,7 @@ public partial class 后处理程式单FORNX1953
                 }
 
                 Createline(lines);
-                if (adsss > ss)
+                if (overflowRow > ss)
                 {
                     int paodaisi = 1;
                     bool finishall = false;
@@ -2028,9 +2028,9 @@ public partial class 后处理程式单FORNX1953
                         Position11 = rowBottom - 6;
                         var Position13 = StringTable.GetString(7270);
                         List<Linepoint> linest = new List<Linepoint>();
-                        for (int i = adsss; i < number; i++)
+                        for (int i = overflowRow; i < number; i++)
                         {
-                            if (i > adsss + ss)
+                            if (i > overflowRow + ss)
                             {
                                 linest.AddRange(MakeR(tableXmin, tableXmax, rowTop, rowBottom, columnScale, true));
                                 Position11 = rowBottom + (rowTop - rowBottom) / 2;
@@ -2038,7 +2038,7 @@ public partial class 后处理程式单FORNX1953
                                 Point3d Position12 = new Point3d(Position1, Position11, 0.0);
                                 AddNote(Position13, Position12, normalparamdic);
                                 finishall = true;
-                                adsss = i;
+                                overflowRow = i;
                                 break;
                             }
 
