@@ -1619,11 +1619,11 @@ public partial class 后处理程式单FORNX1953
 
                         // Overflow sheets are named from the base name plus a running count from
                         // 1. An older sheet with the same name is deleted first.
-                        string daytugarmentquote = oldname + StringTable.GetString(1922) + paodaisi;
+                        string sheetName = oldname + StringTable.GetString(1922) + paodaisi;
                         var myNewDrawingSheet11 = workPart.DraftingDrawingSheets.CurrentDrawingSheet;
                         foreach (NXOpen.Drawings.DraftingDrawingSheet drawingSheet in workPart.DraftingDrawingSheets)
                         {
-                            if (drawingSheet.Name == daytugarmentquote && drawingSheet != myNewDrawingSheet11)
+                            if (drawingSheet.Name == sheetName && drawingSheet != myNewDrawingSheet11)
                             {
                                 NXOpen.Session.UndoMarkId mk = NxSession.SetUndoMark(NXOpen.Session.MarkVisibility.Invisible, StringTable.GetString(7318));
                                 NXOpen.TaggedObject[] objects = { drawingSheet };
@@ -1633,7 +1633,7 @@ public partial class 后处理程式单FORNX1953
                                 break;
                             }
                         }
-                        myNewDrawingSheet11.SetName(daytugarmentquote);
+                        myNewDrawingSheet11.SetName(sheetName);
 
                         if (xcdic[StringTable.GetString(7232)] == StringTable.GetString(6760))
                         {
@@ -1821,11 +1821,11 @@ public partial class 后处理程式单FORNX1953
                         }
                         Createline(linesp);
 
-                        string daytugarmentquote = oldname + StringTable.GetString(1922) + paodaisi;
+                        string sheetName = oldname + StringTable.GetString(1922) + paodaisi;
                         var myNewDrawingSheet11 = workPart.DraftingDrawingSheets.CurrentDrawingSheet;
                         foreach (NXOpen.Drawings.DraftingDrawingSheet drawingSheet in workPart.DraftingDrawingSheets)
                         {
-                            if (drawingSheet.Name == daytugarmentquote && drawingSheet != myNewDrawingSheet11)
+                            if (drawingSheet.Name == sheetName && drawingSheet != myNewDrawingSheet11)
                             {
                                 NXOpen.Session.UndoMarkId mk = NxSession.SetUndoMark(NXOpen.Session.MarkVisibility.Invisible, StringTable.GetString(7318));
                                 NXOpen.TaggedObject[] objects = { drawingSheet };
@@ -1835,7 +1835,7 @@ public partial class 后处理程式单FORNX1953
                                 break;
                             }
                         }
-                        myNewDrawingSheet11.SetName(daytugarmentquote);
+                        myNewDrawingSheet11.SetName(sheetName);
                         if (workPart.FullPath.Length > 70)
                         {
                             // This style scales the path text as 6 × 70 / length, not 4 × 80 /
@@ -2051,11 +2051,11 @@ public partial class 后处理程式单FORNX1953
                         }
                         Createline(linest);
 
-                        string daytugarmentquote = oldname + StringTable.GetString(1922) + paodaisi;
+                        string sheetName = oldname + StringTable.GetString(1922) + paodaisi;
                         var myNewDrawingSheet11 = workPart.DraftingDrawingSheets.CurrentDrawingSheet;
                         foreach (NXOpen.Drawings.DraftingDrawingSheet drawingSheet in workPart.DraftingDrawingSheets)
                         {
-                            if (drawingSheet.Name == daytugarmentquote && drawingSheet != myNewDrawingSheet11)
+                            if (drawingSheet.Name == sheetName && drawingSheet != myNewDrawingSheet11)
                             {
                                 NXOpen.Session.UndoMarkId mk = NxSession.SetUndoMark(NXOpen.Session.MarkVisibility.Invisible, StringTable.GetString(7318));
                                 NXOpen.TaggedObject[] objects = { drawingSheet };
@@ -2065,7 +2065,7 @@ public partial class 后处理程式单FORNX1953
                                 break;
                             }
                         }
-                        myNewDrawingSheet11.SetName(daytugarmentquote);
+                        myNewDrawingSheet11.SetName(sheetName);
                         if (xcdic[StringTable.GetString(7402)] == StringTable.GetString(6760))
                         {
                             if (workPart.FullPath.Length > 70)
