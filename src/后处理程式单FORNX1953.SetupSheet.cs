@@ -767,9 +767,9 @@ public partial class 后处理程式单FORNX1953
                 double diagonal = Math.Sqrt(Math.Pow(l2, 2) + Math.Pow(l1, 2));
                 double isoHeight = isoYmax - isoYmin;
                 double isoWidth = isoXmax - specialNum0 - specialNum00 - isoXmin;
-                var kkb = isoWidth / diagonal;
-                var kkc = isoHeight / (diagonal + l3);
-                double kkd = kkb < kkc ? kkb : kkc;
+                var widthScale = isoWidth / diagonal;
+                var heightScale = isoHeight / (diagonal + l3);
+                double isoScale = widthScale < heightScale ? widthScale : heightScale;
                 Point3d center1 = new Point3d(isoXmin + specialNum0 + isoWidth / 2, isoYmin + (isoYmax - isoYmin) / 2, 0.0);
                 Point3d origin = new Point3d(0, 0, 0);
                 double[] pp3 = Tan_MAT_ABS_To(origin, MCSVe1, MCSVe2);
@@ -788,7 +788,7 @@ public partial class 后处理程式单FORNX1953
                 v1.Y = yl[1];
                 v1.Z = yl[2];
                 Vector3d v2 = GetVec_CrossProduct(v0, v1);
-                AddviewIso(Mcs.Origin, v0, v2, kkd, center1, touziqiangdic[StringTable.GetString(6834)] == StringTable.GetString(6844), out baseV00);
+                AddviewIso(Mcs.Origin, v0, v2, isoScale, center1, touziqiangdic[StringTable.GetString(6834)] == StringTable.GetString(6844), out baseV00);
                 double[] s = new double[4];
                 s[0] = isoXmin;
                 s[1] = isoYmin;
