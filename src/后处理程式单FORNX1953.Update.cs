@@ -78,16 +78,16 @@ public partial class 后处理程式单FORNX1953
                         selgroups.Add(a);
                         NCGroup target = null;
                         bool foundParent = false;
-                        NCGroup ppp = (NCGroup)a.GetParent();
-                        for (int i = 0; ppp != null && ppp.Name != GetString(1928) && i < 9; i++)
+                        NCGroup ancestor = (NCGroup)a.GetParent();
+                        for (int i = 0; ancestor != null && ancestor.Name != GetString(1928) && i < 9; i++)
                         {
-                            if (selobjs.Contains(ppp))
+                            if (selobjs.Contains(ancestor))
                             {
-                                target = ppp;
-                                selgroups.Add(ppp);
+                                target = ancestor;
+                                selgroups.Add(ancestor);
                                 foundParent = true;
                             }
-                            ppp = (NCGroup)ppp.GetParent();
+                            ancestor = (NCGroup)ancestor.GetParent();
                         }
                         // With no selected ancestor found, the group itself becomes the dictionary
                         // key.
@@ -99,13 +99,13 @@ public partial class 后处理程式单FORNX1953
                         // add a single entry.
                         if (selgroupdic.ContainsKey(target) == false)
                         {
-                            CycNcMembers(target, out CAMObject[] ggpap, out NCGroup[] camg);
+                            CycNcMembers(target, out CAMObject[] targetOpers, out NCGroup[] camg);
                             // Targets without operations get no entry, so selecting only empty
                             // groups leaves the output path null.
-                            if (ggpap.Length > 0)
+                            if (targetOpers.Length > 0)
                             {
-                                selopers.Add(ggpap);
-                                List<NCGroup> vvv = new List<NXOpen.CAM.NCGroup>();
+                                selopers.Add(targetOpers);
+                                List<NCGroup> operGroups = new List<NXOpen.CAM.NCGroup>();
                                 foreach (NCGroup c in camg)
                                 {
                                     selgroups.Add(c);
@@ -114,10 +114,10 @@ public partial class 后处理程式单FORNX1953
                                     // selgroups.
                                     if (HaveOper(c))
                                     {
-                                        vvv.Add(c);
+                                        operGroups.Add(c);
                                     }
                                 }
-                                selgroupdic.Add(target, vvv.ToArray());
+                                selgroupdic.Add(target, operGroups.ToArray());
                             }
                         }
                     }
