@@ -30,16 +30,16 @@ public partial class 后处理程式单FORNX1953
 			CycNcMembers(ncgroup, out opers, out subgroups);
 			// The coordinate system is looked up from the operations of the whole selected group,
 			// including nested ones, and becomes the dictionary key below.
-			bool asds = Getmcs(opers, out NXOpen.CAM.OrientGeometry workset);
-			if (asds && !CheckNcName(subgroups))
+			bool checksPassed = Getmcs(opers, out NXOpen.CAM.OrientGeometry workset);
+			if (checksPassed && !CheckNcName(subgroups))
 			{
 				int response = nxUi.NXMessageBox.Show((string)GetString(8094), NXOpen.NXMessageBox.DialogType.Question, (string)GetString(7702));
 				// A response of 2 cancels; any other answer keeps going despite the name check
 				// failing.
 				if (response == 2)
-					asds = false;
+					checksPassed = false;
 			}
-			if (!asds)
+			if (!checksPassed)
 			{
 				nxUi.NXMessageBox.Show((string)GetString(7962), NXOpen.NXMessageBox.DialogType.Error, (string)GetString(8006));
 				// Even on failure the key is stored with an empty list, so the dictionary holds an
@@ -190,15 +190,15 @@ public partial class 后处理程式单FORNX1953
 		var Flag = false;
 		// Only the part of the path matched by the pattern is compared against drive names; no
 		// match means not removable.
-		var qrqtqt = Regex.Match(name, (string)GetString(10240));
-		bool FlagA = qrqtqt.Success;
+		var driveMatch = Regex.Match(name, (string)GetString(10240));
+		bool FlagA = driveMatch.Success;
 	   if (FlagA == false)
 		{
 			return Flag;
 		}
 		else
 		{
-		    var diskName = qrqtqt.Value;
+		    var diskName = driveMatch.Value;
 			DriveInfo[] drives = DriveInfo.GetDrives();
 			for (int i = 0; i < drives.Length; i++)
 			{
