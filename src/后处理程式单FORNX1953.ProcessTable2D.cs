@@ -42,8 +42,8 @@ public partial class 后处理程式单FORNX1953
         ufSession.Ui.SpecifyScreenPosition(selmsg, new UFUi.MotionFnT(motion_cb), ptr, screen_pos, out view_tag, out Responses);
         // Only a response of 1 continues. Any other response ends the command before any note or
         // line is created.
-        bool lll = Responses == 1;
-        if (!lll) { return; }
+        bool positionPicked = Responses == 1;
+        if (!positionPicked) { return; }
         // The Z of the body's max point is converted to absolute coordinates and passed on as
         // zmax. It feeds the depth column.
         AskBodyMax(out starpoi, out endpoi, (CartesianCoordinateSystem)workPart.WCS.CoordinateSystem);
