@@ -209,8 +209,7 @@ public partial class 工件摆正FORNX1953
         NXObject nXObject = (NXObject)CommitBuilder(waveLinkBuilder1);
         ((Builder)waveLinkBuilder1).Destroy();
         CleanUpFacetedFaces(Session);
-        NXObject waveLink = nXObject;
-        return waveLink;
+        return nXObject;
     }
     static 工件摆正FORNX1953()
     {
