@@ -32,8 +32,7 @@ public partial class 工件摆正FORNX12
         // is the source and the given csys the target; the To_ABS overloads swap the two triples
         // to get the inverse mapping.
         ufSession.Mtx4.CsysToCsys(sxc, zxc, yxc, cc, xdd, ydd, mt);
-        double[] reMat = mt;
-        return reMat;
+        return mt;
 
     }
 
