@@ -158,8 +158,7 @@ public partial class 工件摆正FORNX11
     /// </summary>
     public static double Get_multiply(global::NXOpen.Vector3d vec1, global::NXOpen.Vector3d vec2)
     {
-        double result_number = vec1.X * vec2.X + vec1.Y * vec2.Y + vec1.Z * vec2.Z;
-        return result_number;
+        return vec1.X * vec2.X + vec1.Y * vec2.Y + vec1.Z * vec2.Z;
     }
 
     /// <summary>
@@ -181,8 +180,7 @@ public partial class 工件摆正FORNX11
     /// </summary>
     public static double GetMolHei(global::NXOpen.Vector3d vec)
     {
-        double result_mol = Math.Sqrt(Math.Pow(vec.X, 2.0) + Math.Pow(vec.Y, 2.0) + Math.Pow(vec.Z, 2.0));
-        return result_mol;
+        return Math.Sqrt(Math.Pow(vec.X, 2.0) + Math.Pow(vec.Y, 2.0) + Math.Pow(vec.Z, 2.0));
     }
 
     /// <summary>
