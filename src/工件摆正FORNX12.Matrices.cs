@@ -174,10 +174,10 @@ public partial class 工件摆正FORNX12
         WaveLinkBuilder waveLinkBuilder;
         // Passing a null feature makes the builder create a new link rather than edit an existing
         // one.
-        waveLinkBuilder = (WaveLinkBuilder)workPart.BaseFeatures.CreateWaveLinkBuilder(nullFeat);
+        waveLinkBuilder = workPart.BaseFeatures.CreateWaveLinkBuilder(nullFeat);
 
         ExtractFaceBuilder extractFaceBuilder1;
-        extractFaceBuilder1 = (ExtractFaceBuilder)waveLinkBuilder.ExtractFaceBuilder;
+        extractFaceBuilder1 = waveLinkBuilder.ExtractFaceBuilder;
 
         extractFaceBuilder1.FaceOption = ExtractFaceBuilder.FaceOptionType.FaceChain;
         waveLinkBuilder.Type = WaveLinkBuilder.Types.BodyLink;
@@ -192,7 +192,7 @@ public partial class 工件摆正FORNX12
         extractFaceBuilder1.InheritDisplayProperties = false;
 
         ScCollector scCollector1;
-        scCollector1 = (ScCollector)extractFaceBuilder1.ExtractBodyCollector;
+        scCollector1 = extractFaceBuilder1.ExtractBodyCollector;
 
         extractFaceBuilder1.CopyThreads = true;
         extractFaceBuilder1.FeatureOption = ExtractFaceBuilder.FeatureOptionType.OneFeatureForAllBodies;
@@ -205,7 +205,7 @@ public partial class 工件摆正FORNX12
         dumbRule1Objects1[0] = body;
         // The dumb rule selects exactly this one body, with no intent-based growth to related
         // bodies.
-        dumbRule1 = (BodyDumbRule)workPart.ScRuleFactory.CreateRuleBodyDumb(dumbRule1Objects1, true);
+        dumbRule1 = workPart.ScRuleFactory.CreateRuleBodyDumb(dumbRule1Objects1, true);
 
         SelectionIntentRule[] rules1;
         rules1 = new SelectionIntentRule[1];
