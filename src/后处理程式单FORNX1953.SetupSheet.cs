@@ -1651,9 +1651,9 @@ public partial class 后处理程式单FORNX1953
                 }
                 // The total time goes in the second-to-last column, one row below the last row
                 // drawn. cx counts only groups written in full.
-                var hv0 = tableXmax - pageOffsets.ElementAt(pageOffsets.Count - 1).Value;
+                var lastColumnLeft = tableXmax - pageOffsets.ElementAt(pageOffsets.Count - 1).Value;
                 Position11 = Position11 - 6;
-                Point3d Position15 = new Point3d(hv0 - pageOffsets.ElementAt(pageOffsets.Count - 2).Value / 2, Position11, 0.0);
+                Point3d Position15 = new Point3d(lastColumnLeft - pageOffsets.ElementAt(pageOffsets.Count - 2).Value / 2, Position11, 0.0);
                 AddNote(StringTable.GetString(7334) + cx.ToString(StringTable.GetString(7346)), Position15, normalparamdic);
 
 
@@ -1849,9 +1849,9 @@ public partial class 后处理程式单FORNX1953
                     }
                     while (finishall);
                 }
-                var hv0 = tableXmax - pageOffsets.ElementAt(pageOffsets.Count - 1).Value;
+                var lastColumnLeft = tableXmax - pageOffsets.ElementAt(pageOffsets.Count - 1).Value;
                 Position11 = Position11 - 6;
-                Point3d Position15 = new Point3d(hv0 - pageOffsets.ElementAt(pageOffsets.Count - 2).Value / 2, Position11, 0.0);
+                Point3d Position15 = new Point3d(lastColumnLeft - pageOffsets.ElementAt(pageOffsets.Count - 2).Value / 2, Position11, 0.0);
                 AddNote(StringTable.GetString(7334) + cx.ToString(StringTable.GetString(7346)), Position15, normalparamdic);
                 workPart.Layers.WorkLayer = selectlayer;
             }
