@@ -18,7 +18,7 @@ public partial class 后处理程式单FORNX1953
     /// Returns 0 on success and 1 only when sheel throws; the warning below does not stop
     /// generation.
     /// </summary>
-    public int apply(IOperationHandler plisr)
+    public int apply(IOperationHandler iof)
 
     {
         int resp = 0;
@@ -30,7 +30,7 @@ public partial class 后处理程式单FORNX1953
             {
                 nxUi.NXMessageBox.Show("提示", NXMessageBox.DialogType.Warning, "检测到不是线切割程式单,请生成相关程式单!");
             }
-            sheel(plisr);
+            sheel(iof);
 
         }
         catch (Exception ex)
