@@ -43,7 +43,7 @@ public class SubDialogHost
     private NXOpen.BlockStyler.Label label;
 
     private static bool unloadOptionValue;
-    private static bool showDialogError = false;
+    private static bool isDialogShown = false;
     private DialogState dialogState;
     private string settingsPath;
 
@@ -69,7 +69,7 @@ public class SubDialogHost
         theDialog.AddUpdateHandler(new NXOpen.BlockStyler.BlockDialog.Update(update_cb));
         theDialog.AddInitializeHandler(new NXOpen.BlockStyler.BlockDialog.Initialize(initialize_cb));
         theDialog.AddDialogShownHandler(new NXOpen.BlockStyler.BlockDialog.DialogShown(dialogShown_cb));
-        showDialogError = false;
+        isDialogShown = false;
         settingsPath = theSession.GetEnvironmentVariableValue("SETTINGS_DIR") + "\\settings.xml";
     }
 
@@ -177,7 +177,7 @@ public class SubDialogHost
             lingjianString.Value = workPart.Name;
             // Set last, so it only turns true once every list and the part name are in place.
             // DoPerformOK waits on this flag before pressing OK.
-            showDialogError = true;
+            isDialogShown = true;
         }
         catch (System.Exception ex)
         {
@@ -334,7 +334,7 @@ public class SubDialogHost
         {
             // Polls every 100 ms with no timeout. If dialogShown_cb never reaches the end of its
             // try block, this loop never exits.
-            while (!showDialogError)
+            while (!isDialogShown)
             {
                 Thread.Sleep(100);
             }
