@@ -42,7 +42,7 @@ public class SubDialogHost
     private NXOpen.BlockStyler.DoubleBlock diangaoDouble;
     private NXOpen.BlockStyler.Label label;
 
-    private static bool unloadOptionValue;
+    private static bool isDialogFinished;
     private static bool isDialogShown = false;
     private DialogState dialogState;
     private string settingsPath;
@@ -216,7 +216,7 @@ public class SubDialogHost
             dialogState.dian = dianToggle.Value;
             dialogState.diangao = diangaoDouble.Value;
             // Marks the dialog as finished so a pending DoPerformOK does not press OK as well.
-            unloadOptionValue = true;
+            isDialogFinished = true;
         }
         catch (System.Exception ex)
         {
@@ -262,7 +262,7 @@ public class SubDialogHost
         try
         {
             result = apply_cb();
-            unloadOptionValue = true;
+            isDialogFinished = true;
         }
         catch (System.Exception ex)
         {
@@ -278,10 +278,10 @@ public class SubDialogHost
     /// </summary>
     public int Cancel_cb()
     {
-        unloadOptionValue = true;
+        isDialogFinished = true;
         try
         {
-            unloadOptionValue = true;
+            isDialogFinished = true;
             return 0;
         }
         catch (System.Exception ex)
@@ -340,7 +340,7 @@ public class SubDialogHost
             }
             // Skips PerformOK once apply, OK or cancel has already set the flag, so the dialog is
             // not confirmed a second time.
-            if (unloadOptionValue)
+            if (isDialogFinished)
             {
                 return;
             }
@@ -351,7 +351,7 @@ public class SubDialogHost
         }
         // Set on every path out of the try block, including a swallowed exception. A later call
         // therefore returns right after the wait without confirming.
-        unloadOptionValue = true;
+        isDialogFinished = true;
     }
 }
 
