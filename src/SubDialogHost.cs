@@ -297,8 +297,7 @@ public class SubDialogHost
     /// </summary>
     public DialogState GetSelectedObject()
     {
-        DialogState a = dialogState;
-        return a;
+        return dialogState;
     }
    
     /// <summary>
