@@ -154,9 +154,7 @@ public class PartSettingsDialog
     /// </summary>
     public void Dispose()
     {
-        bool flag = theDialog != null;
-
-        if (flag)
+        if (theDialog != null)
         {
             theDialog.Dispose();
             theDialog = null;
@@ -421,8 +419,7 @@ public class PartSettingsDialog
 
             // theUI is static, so it is still reachable here even if the constructor failed after
             // setting it.
-            UI ui = theUI;
-            ui.NXMessageBox.Show(Resources2.StringTable.GetString(716), NXMessageBox.DialogType.Error, ex.ToString());
+            theUI.NXMessageBox.Show(Resources2.StringTable.GetString(716), NXMessageBox.DialogType.Error, ex.ToString());
         }
         finally
         {
@@ -446,8 +443,7 @@ public class PartSettingsDialog
                 System.Threading.Thread.Sleep(100);
             }
 
-            bool c = !isDialogFinished;
-            if (c)
+            if (!isDialogFinished)
             {
                 theDialog.PerformOK();//关闭对话框
             }
