@@ -26,7 +26,7 @@ public class 改刀号FORNX1980
     private BlockDialog theDialog;
     private NXOpen.BlockStyler.Group group0;// Block type: Group
     private SelectObject select0;// Block type: SelectObject
-    private Enumeration ifleed0;// Block type: Enumeration
+    private Enumeration modeEnum;// Block type: Enumeration
     private FileSelection file_sel0;// Block type: File Selection
     private MultilineString multiline0;// Block type: Multiline String
     private Button button0;// Block type: Button
@@ -192,7 +192,7 @@ public class 改刀号FORNX1980
             // The selection filter limits picks to one object type and subtype, which
             // FruseToolList expects to be a CAM group.
             select0.AddFilter(121, 160, -1);
-            ifleed0 = (Enumeration)theDialog.TopBlock.FindBlock("enum0");
+            modeEnum = (Enumeration)theDialog.TopBlock.FindBlock("enum0");
         }
         catch (Exception ex)
         {
@@ -539,7 +539,7 @@ public class 改刀号FORNX1980
                 tooltohave.Clear();
                 FruseToolList();
             }
-            else if (block == ifleed0)
+            else if (block == modeEnum)
             {
                 // Changing the mode or toggle resets the running count and the kept numbers, so
                 // the whole list is renumbered from the start.
@@ -638,7 +638,7 @@ public class 改刀号FORNX1980
         {
             // In any mode but the plan mode, tools are simply numbered 1, 2, 3 in the order they
             // were found. A tool already present in tooltohave has its number overwritten.
-            if (ifleed0.ValueAsString != GetString(4380))
+            if (modeEnum.ValueAsString != GetString(4380))
             {
                 tooltohave[t] = index;
                 index++;
