@@ -549,7 +549,7 @@ public class 改刀号FORNX1980
             }
             else if (block == file_sel0)
             {
-                savefilename=(string)file_sel0.Path;
+                savefilename=file_sel0.Path;
                 tooltohave.Clear();
                 FruseToolList();
             }
@@ -646,7 +646,7 @@ public class 改刀号FORNX1980
             }
             // Returns 0 when the plan has no line for this tool name, and that 0 is kept as the
             // tool's number unless the running count below replaces it.
-            Get_Toolnumber(savefilename, (string)t.Name, out intBuf);
+            Get_Toolnumber(savefilename, t.Name, out intBuf);
             if (tooltohave.ContainsKey(t))
             {
                 continue;
