@@ -343,8 +343,7 @@ public class 改刀号FORNX1980
     public bool IsThatTool(string toolname, String[] list)
     {
         bool result = false;
-        String[] theInommings = list;
-        foreach (var inomming in theInommings)
+        foreach (var inomming in list)
         {
             // A prefix match, so an empty entry in the filter list matches every tool.
             if (toolname.StartsWith(inomming))
@@ -793,11 +792,10 @@ public class 改刀号FORNX1980
     public void CycSavevalue(string path,string[] values,bool withlw)//修改保存值后调用写入文本的函数
     {
         Regex reg = new Regex(GetString(3964));
-        string[] Values = values;
         Match match;
-        for (int i = 0; i < Values.Length; i++)
+        for (int i = 0; i < values.Length; i++)
         {
-            string textmatch = Values[i];
+            string textmatch = values[i];
             match = reg.Match(textmatch);
             if (!match.Success)
             {
@@ -952,8 +950,7 @@ public class 改刀号FORNX1980
         //utf-16保存的记事本文件：Unicode
         //ANSI保存的记事本文件：Default
         values = new List<string>();
-        bool fileexit = File.Exists(file);
-        if (!fileexit)
+        if (!File.Exists(file))
         {
             theUI.NXMessageBox.Show("文件打开失败：", NXMessageBox.DialogType.Warning, GetString(4894) + @file);
             return;
@@ -1099,13 +1096,11 @@ public class 改刀号FORNX1980
         }
         finally
         {
-            bool havereader = br != null;
-            if (havereader)
+            if (br != null)
             {
                 br.Close();
             }
-            bool default1 = fs != null;
-            if (default1)
+            if (fs != null)
             {
                 fs.Close();
                 fs.Dispose();
