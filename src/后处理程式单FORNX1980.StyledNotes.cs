@@ -59,13 +59,13 @@ public partial class 后处理程式单FORNX1980
     public void Createline(System.Collections.Generic.List<Linepoint> points)
     {
         System.Collections.Generic.List<NXOpen.Line> linelist = new System.Collections.Generic.List<NXOpen.Line>();
-        NXOpen.Line qtxw;
+        NXOpen.Line line;
         foreach (Linepoint i in points)
         {
             // Points are used as given, in work-part coordinates. Coincident start and end points
             // are passed straight to CreateLine.
-            qtxw = ((NXOpen.BasePart)workPart).Curves.CreateLine(i.starpoint, i.endpoint);
-            linelist.Add(qtxw);
+            line = ((NXOpen.BasePart)workPart).Curves.CreateLine(i.starpoint, i.endpoint);
+            linelist.Add(line);
         }
 
         NXOpen.DisplayModification displayModification1;
