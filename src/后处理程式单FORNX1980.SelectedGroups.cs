@@ -287,9 +287,9 @@ public partial class 后处理程式单FORNX1980
     /// </summary>
     public void Get_set(string filename, string toolname, out string value)
     {
-        bool foolers;
-        GetSetValue(filename, toolname, out foolers, out value);
-        if (!foolers)
+        bool found;
+        GetSetValue(filename, toolname, out found, out value);
+        if (!found)
             value = null;
     }
 
