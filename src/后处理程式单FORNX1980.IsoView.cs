@@ -187,28 +187,28 @@ public partial class 后处理程式单FORNX1980
         // Starts at MaxValue so the first matched value always replaces it. If no line matches, or
         // the file is empty, MaxValue is returned, so callers should treat that as "no Z found".
         double min = double.MaxValue;
-        string sIll;
-        while ((sIll = sr.ReadLine()) != null)
+        string line;
+        while ((line = sr.ReadLine()) != null)
         {
             // The number must contain a decimal point to match, so a "Z: 12" line is skipped while
             // "Z: 12.5" and "Z: .5" are read. Group 1 holds the optional minus, the digits and the
             // point.
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"Z: *([-]?[0-9]*[.][0-9]*)");
-            System.Text.RegularExpressions.Match match = regex.Match(sIll);
+            System.Text.RegularExpressions.Match match = regex.Match(line);
             if (match.Success)
             {
-                double a_ZmaXiber;
+                double z;
                 // The group can hold just "." (for example "Z: ."). Conversion is done only when
                 // the group is non-empty, and an empty group gives MaxValue, which never lowers
                 // the minimum.
                 if (match.Groups[1].Value != "")
 
-                    a_ZmaXiber = System.Convert.ToDouble(match.Groups[1].Value);
+                    z = System.Convert.ToDouble(match.Groups[1].Value);
                 else
-                    a_ZmaXiber = double.MaxValue;
+                    z = double.MaxValue;
 
-                if (a_ZmaXiber < min)
-                    min = a_ZmaXiber;
+                if (z < min)
+                    min = z;
             }
 
         }
