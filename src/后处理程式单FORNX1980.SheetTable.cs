@@ -180,7 +180,7 @@ public partial class 后处理程式单FORNX1980
     {
         double dayu = double.Parse(dic["zitidayu"]) * scan;
         double curx = stax;
-        string fhana = dic["fontangle"];
+        string fontAngle = dic["fontangle"];
         string font = dic["headertextFUONT"];
         int bold = int.Parse(dic["headertextbold"]);
         foreach (var it in Segments)
@@ -219,14 +219,14 @@ public partial class 后处理程式单FORNX1980
                     }
                 }
 
-                this.AddNote(group.group == null ? "" : group.group.Name, locpoint, dayu, 0.7, fhana, font, bold, Textjustiflagt);
+                this.AddNote(group.group == null ? "" : group.group.Name, locpoint, dayu, 0.7, fontAngle, font, bold, Textjustiflagt);
             }
             else if (it.Key == "工艺路线")
             {
                 curx += it.Value * scan / 2;
                 Point3d locpoint = new Point3d(curx, reow, 0);
                 string content = group.tool == null ? null : group.tool.Name;
-                AddNote(content, locpoint, dayu, 0.5, fhana, font, bold);
+                AddNote(content, locpoint, dayu, 0.5, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -237,7 +237,7 @@ public partial class 后处理程式单FORNX1980
                 Point3d locpoint = new Point3d(curx, reow, 0);
                 // toolnumber is read only when a tool is present.
                 string content = group.tool == null ? null : group.toolnumber.ToString();
-                AddNote(content, locpoint, dayu, tscal, fhana, font, bold);
+                AddNote(content, locpoint, dayu, tscal, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -254,12 +254,12 @@ public partial class 后处理程式单FORNX1980
                 GetSetValue(ConfigKey, "B|C|字符串", out lux, out iuds);
                 if (iuds == "B|C|字符串")
                 {
-                    AddNote(group.methodname, locpoint, dayu, 0.8, fhana, font, bold);
+                    AddNote(group.methodname, locpoint, dayu, 0.8, fontAngle, font, bold);
                 }
                 else
                 {
 
-                    AddNote(group.cujin, locpoint, dayu, 0.8, fhana, font, bold);
+                    AddNote(group.cujin, locpoint, dayu, 0.8, fontAngle, font, bold);
                 }
 
 
@@ -273,7 +273,7 @@ public partial class 后处理程式单FORNX1980
                 // Joins ps and fs as "ps.fs". When fs has no value this gives "ps." with a
                 // trailing dot. When ps has no value the cell is left empty, whatever fs holds.
                 string content = !group.ps.HasValue ? null : string.Format("{0}", group.ps) + "." + (!group.fs.HasValue ? null : string.Format("{0}", group.fs));
-                AddNote(content, locpoint, dayu, 0.5, fhana, font, bold);
+                AddNote(content, locpoint, dayu, 0.5, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -285,7 +285,7 @@ public partial class 后处理程式单FORNX1980
                 string content = group.tool == null ? null : group.speed.ToString("0");
                 // A speed of -1 is written as an empty cell rather than "-1".
                 if (content == "-1") content = "";
-                AddNote(content, locpoint, dayu, tscal, fhana, font, bold);
+                AddNote(content, locpoint, dayu, tscal, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -298,7 +298,7 @@ public partial class 后处理程式单FORNX1980
                 string content = group.tool == null ? null : group.feed.ToString("0");
                 // A feed of -1 is shown blank, the same way as speed.
                 if (content == "-1") content = "";
-                AddNote(content, locpoint, dayu, tscal, fhana, font, bold);
+                AddNote(content, locpoint, dayu, tscal, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -308,7 +308,7 @@ public partial class 后处理程式单FORNX1980
                 curx += it.Value * scan / 2;
                 Point3d locpoint = new Point3d(curx, reow, 0);
                 string content = (group.minz.HasValue) ? group.minz.Value.ToString("0.00") : null;
-                AddNote(content, locpoint, dayu, tscal, fhana, font, bold);
+                AddNote(content, locpoint, dayu, tscal, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -320,7 +320,7 @@ public partial class 后处理程式单FORNX1980
                 // Depth below the top, rounded to a whole number. Example: zmax 50, minz 12.3 and
                 // addz 0 give 37.7, which prints as "38".
                 string content = (group.minz.HasValue) ? ((zmax - group.minz.Value + addz).ToString("0")) : null;
-                AddNote(content, locpoint, dayu, tscal, fhana, font, bold);
+                AddNote(content, locpoint, dayu, tscal, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -330,7 +330,7 @@ public partial class 后处理程式单FORNX1980
                 curx += it.Value * scan / 2;
                 Point3d locpoint = new Point3d(curx, reow, 0);
                 string content = group.opernote;
-                AddNote(content, locpoint, dayu, tscal, fhana, font, bold);
+                AddNote(content, locpoint, dayu, tscal, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -340,7 +340,7 @@ public partial class 后处理程式单FORNX1980
                 curx += it.Value * scan / 2;
                 Point3d locpoint = new Point3d(curx, reow, 0);
                 string content = group.tool == null ? null : group.time.ToString("0.00");
-                AddNote(content, locpoint, dayu, tscal, fhana, font, bold);
+                AddNote(content, locpoint, dayu, tscal, fontAngle, font, bold);
 
 
                 curx += it.Value * scan / 2;
@@ -354,7 +354,7 @@ public partial class 后处理程式单FORNX1980
                 if (group.cutcom)
                 {
                     string content = "D" + group.cutcomnum.ToString();
-                    AddNote(content, locpoint, dayu, 0.7, fhana, font, bold);
+                    AddNote(content, locpoint, dayu, 0.7, fontAngle, font, bold);
 
                 }
                 // curx advances even when nothing is written, so the later columns stay aligned.
@@ -371,7 +371,7 @@ public partial class 后处理程式单FORNX1980
     /// </summary>
     public void Textbiaoti(double stax, double endx, double ypoi, double scan, Dictionary<string, string> dic)
     {
-        string fhana = dic["fontangle"];
+        string fontAngle = dic["fontangle"];
         string font = dic["headertextFUONT"];
         int bold = int.Parse(dic["headertextbold"]);
         // Text size is taken from the config and scaled by the same factor as the column widths.
@@ -385,7 +385,7 @@ public partial class 后处理程式单FORNX1980
             curx += item.Value * scan / 2;
             Point3d locp = new Point3d(curx, ypoi, 0);
 
-            this.AddNote(item.Key, locp, dayu, scalf, fhana, font, bold);
+            this.AddNote(item.Key, locp, dayu, scalf, fontAngle, font, bold);
 
 
             curx += item.Value * scan / 2;
@@ -399,7 +399,7 @@ public partial class 后处理程式单FORNX1980
     /// </summary>
     public void Textbiaotinext(double stax, double endx, double ypoi, double scan, Dictionary<string, string> dic)
     {
-        string fhana = dic["fontangle"];
+        string fontAngle = dic["fontangle"];
         string font = dic["headertextFUONT"];
         int bold = int.Parse(dic["headertextbold"]);
         double dayu = double.Parse(dic["zitidayu"]) * scan;
@@ -412,9 +412,9 @@ public partial class 后处理程式单FORNX1980
             curx += item.Value * scan / 2;
             Point3d locp = new Point3d(curx, ypoi, 0);
             if (inde == 0)
-                this.AddNote("下一道工步序号", locp, dayu, scalf, fhana, font, bold);
+                this.AddNote("下一道工步序号", locp, dayu, scalf, fontAngle, font, bold);
             else
-                this.AddNote(item.Key, locp, dayu, scalf, fhana, font, bold);
+                this.AddNote(item.Key, locp, dayu, scalf, fontAngle, font, bold);
             curx += item.Value * scan / 2;
             inde++;
         }
