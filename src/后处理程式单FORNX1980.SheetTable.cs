@@ -246,13 +246,13 @@ public partial class 后处理程式单FORNX1980
             {
                 curx += it.Value * scan / 2;
                 Point3d locpoint = new Point3d(curx, reow, 0);
-                bool lux;
-                string iuds;
+                bool found;
+                string columnChoice;
                 // The configured value chooses which field goes in this column. When the stored
                 // value equals the key string itself, methodname is shown; any other value shows
                 // cujin.
-                GetSetValue(ConfigKey, "B|C|字符串", out lux, out iuds);
-                if (iuds == "B|C|字符串")
+                GetSetValue(ConfigKey, "B|C|字符串", out found, out columnChoice);
+                if (columnChoice == "B|C|字符串")
                 {
                     AddNote(group.methodname, locpoint, dayu, 0.8, fontAngle, font, bold);
                 }
