@@ -430,14 +430,14 @@ public partial class 后处理程式单FORNX1980
     {
         DraftingDrawingSheet sheet = (DraftingDrawingSheet)GetCurrentDrawingSheet(GetDraftingDrawingSheets(workPart));
 
-        NXOpen.View xxxview = (NXOpen.View)((object[])GetDraftingViews4(sheet))[view];
+        NXOpen.View draftingView = (NXOpen.View)((object[])GetDraftingViews4(sheet))[view];
 
-        DefineViewManualRect2(ufSession.Draw, xxxview.Tag, viewbords01);
+        DefineViewManualRect2(ufSession.Draw, draftingView.Tag, viewbords01);
 
         int Num_views = 1;
         NXObject[] objsetviews = new NXObject[Num_views];
 
-        objsetviews[0] = xxxview;
+        objsetviews[0] = draftingView;
         // Only this one view is updated after its border changes. Other views on the sheet are not
         // refreshed here.
         UpdateSheetsAndViews3(workPart.DraftingViews, objsetviews);
