@@ -102,20 +102,20 @@ public partial class 后处理程式单FORNX1980
                         return 1;
                     }
 
-                    var mG = new MachiningGroup();
-                    mG.group = fanNcMember;
-                    mG.opers = pOperations;
-                    mG.speed = pspeed;
-                    mG.feed = pfeed;
-                    mG.minz = pminz;
-                    mG.ps = pps;
-                    mG.fs = pfs;
-                    mG.time = ptime;
-                    mG.methodname = pmethodname;
-                    mG.cutcom = pcutcom;
-                    mG.opernote = popernote;
-                    mG.feanum = pfeanum;
-                    mG.cujin = pcujin;
+                    var entry = new MachiningGroup();
+                    entry.group = fanNcMember;
+                    entry.opers = pOperations;
+                    entry.speed = pspeed;
+                    entry.feed = pfeed;
+                    entry.minz = pminz;
+                    entry.ps = pps;
+                    entry.fs = pfs;
+                    entry.time = ptime;
+                    entry.methodname = pmethodname;
+                    entry.cutcom = pcutcom;
+                    entry.opernote = popernote;
+                    entry.feanum = pfeanum;
+                    entry.cujin = pcujin;
                     NXOpen.CAM.Tool[] pTool;
                     CycTools(fanNcMember, out pTool);
                     goodncname = CheckNcOpertools(pOperations);
@@ -123,9 +123,9 @@ public partial class 后处理程式单FORNX1980
                     { return 1; }
                     if (pTool.Length != 0)
                     {
-                        mG.tool = pTool[0];
-                        mG.cutcomnum = pcutcomnum;
-                        mG.toolnumber = pToolnumber;
+                        entry.tool = pTool[0];
+                        entry.cutcomnum = pcutcomnum;
+                        entry.toolnumber = pToolnumber;
                     }
                     // Every tool in the sub group must equal the first one; a second distinct tool
                     // aborts the whole collection.
@@ -139,8 +139,8 @@ public partial class 后处理程式单FORNX1980
                     }
                     // Sub groups without operations are dropped, yet they were still validated
                     // above.
-                    if (mG.opers.Length != 0)
-                        rtn.Add(mG);
+                    if (entry.opers.Length != 0)
+                        rtn.Add(entry);
                 }
             }
             else
@@ -155,13 +155,13 @@ public partial class 后处理程式单FORNX1980
                 if (!goodncname)
                 { return 1; }
 
-                var mG = new MachiningGroup();
-                mG.group = group;
+                var entry = new MachiningGroup();
+                entry.group = group;
                 // When the group has no members, the entry is still added, with only the group
                 // set.
                 if (bNcMembers.Length != 0)
                 {
-                    mG.opers = bNcMembers;
+                    entry.opers = bNcMembers;
                     NXOpen.CAM.Tool[] pTool;
                     CycTools(group, out pTool);
                     goodncname = CheckNcOpertools(bNcMembers);
@@ -171,20 +171,20 @@ public partial class 后处理程式单FORNX1980
                     // only for the check that all tools are the same.
                     foreach (NXOpen.CAM.Tool item in pTool)
                     {
-                        mG.tool = pTool[0];
-                        mG.toolnumber = pToolnumber;
-                        mG.cutcomnum = pcutcomnum;
-                        mG.speed = pspeed;
-                        mG.feed = pfeed;
-                        mG.minz = pminz;
-                        mG.ps = pps;
-                        mG.fs = pfs;
-                        mG.time = ptime;
-                        mG.methodname = pmethodname;
-                        mG.cutcom = pcutcom;
-                        mG.opernote = popernote;
-                        mG.feanum = pfeanum;
-                        mG.cujin = pcujin;
+                        entry.tool = pTool[0];
+                        entry.toolnumber = pToolnumber;
+                        entry.cutcomnum = pcutcomnum;
+                        entry.speed = pspeed;
+                        entry.feed = pfeed;
+                        entry.minz = pminz;
+                        entry.ps = pps;
+                        entry.fs = pfs;
+                        entry.time = ptime;
+                        entry.methodname = pmethodname;
+                        entry.cutcom = pcutcom;
+                        entry.opernote = popernote;
+                        entry.feanum = pfeanum;
+                        entry.cujin = pcujin;
                         if (!item.Equals(pTool[0]))
                         {
                             userInterface.NXMessageBox.Show(StringTable.GetString(7764), NXOpen.NXMessageBox.DialogType.Error, StringTable.GetString(7778) + group.Name);
@@ -192,7 +192,7 @@ public partial class 后处理程式单FORNX1980
                         }
                     }
                 }
-                rtn.Add(mG);
+                rtn.Add(entry);
             }
             seeldic.Add(mc, rtn);
         }
