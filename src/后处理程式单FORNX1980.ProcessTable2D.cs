@@ -269,7 +269,7 @@ double[] YdirInG = VECDou(inredY);
         {
             while (enumerator.MoveNext())
             {
-                MachiningGroup dq = enumerator.Current;
+                MachiningGroup group = enumerator.Current;
                 Point3d point3d2 = new Point3d(starpoi[0], num5, 0.0);
                 for (int k = 0; k < 12; k++)
                 {
@@ -280,7 +280,7 @@ double[] YdirInG = VECDou(inredY);
                         case 0:
                             // Each cell advances X by its column width even when the note is empty
                             // or skipped. This keeps every row aligned with the header.
-                            AddNote(dq.group.Name, point3d2, size, 1, num2, 0);
+                            AddNote(group.group.Name, point3d2, size, 1, num2, 0);
                             point3d2.X += array2[k] * num;
                             continue;
                         case 1:
@@ -289,13 +289,13 @@ double[] YdirInG = VECDou(inredY);
                                 // Groups without a tool pass null text for their tool-dependent
                                 // cells. The X step still happens, so those columns stay blank but
                                 // aligned.
-                                if (dq.tool == null)
+                                if (group.tool == null)
                                 {
                                     text4 = null;
                                 }
                                 else
                                 {
-                                    text4 = dq.tool.Name;
+                                    text4 = group.tool.Name;
                                 }
                                 text = text4;
                                 AddNote(text, point3d2, size, 1, num2, 0);
@@ -305,13 +305,13 @@ double[] YdirInG = VECDou(inredY);
                         case 2:
                             {
                                 string text5;
-                                if (dq.tool == null)
+                                if (group.tool == null)
                                 {
                                     text5 = null;
                                 }
                                 else
                                 {
-                                    int toolnumber = dq.toolnumber;
+                                    int toolnumber = group.toolnumber;
                                     text5 = toolnumber.ToString();
                                 }
                                 AddNote(text5, point3d2, size, 2, num2, 0);
@@ -319,9 +319,9 @@ double[] YdirInG = VECDou(inredY);
                                 continue;
                             }
                         case 3:
-                            if (dq.methodname != null)
+                            if (group.methodname != null)
                             {
-                                text2 = dq.methodname;
+                                text2 = group.methodname;
                                 // The method name is rewritten by four regex replacements in this
                                 // order before display. Each one works on the result of the
                                 // previous one.
@@ -342,7 +342,7 @@ double[] YdirInG = VECDou(inredY);
                             if (flag)
                             {
                                 string text6;
-                                if (dq.tool == null)
+                                if (group.tool == null)
                                 {
                                     text6 = null;
                                 }
@@ -352,10 +352,10 @@ double[] YdirInG = VECDou(inredY);
                                     // For example, 0.5 and 0.25 give "0.50/0.25".
                                     text6 = string.Format("{0:F2}", new object[]
                                     {
-                                        dq.ps
+                                        group.ps
                                     }) + "/" + string.Format("{0:F2}", new object[]
                                     {
-                                        dq.fs
+                                        group.fs
                                     });
                                 }
                                 text2 = text6;
@@ -367,13 +367,13 @@ double[] YdirInG = VECDou(inredY);
                         case 5:
                             {
                                 string text7;
-                                if (dq.tool == null)
+                                if (group.tool == null)
                                 {
                                     text7 = null;
                                 }
                                 else
                                 {
-                                    double speed = dq.speed;
+                                    double speed = group.speed;
                                     text7 = speed.ToString("F0");
                                 }
                                 text2 = text7;
@@ -384,13 +384,13 @@ double[] YdirInG = VECDou(inredY);
                         case 6:
                             {
                                 string text8;
-                                if (dq.tool == null)
+                                if (group.tool == null)
                                 {
                                     text8 = null;
                                 }
                                 else
                                 {
-                                    double feed = dq.feed;
+                                    double feed = group.feed;
                                     text8 = feed.ToString("F0");
                                 }
                                 string text9 = text8;
@@ -404,13 +404,13 @@ double[] YdirInG = VECDou(inredY);
                                 // This column depends on minz, not on the tool. It shows minz with
                                 // one decimal, for example -12.345 gives "-12.3", and stays blank
                                 // when minz has no value.
-                                if (dq.minz == null)
+                                if (group.minz == null)
                                 {
                                     text10 = null;
                                 }
                                 else
                                 {
-                                    double value = dq.minz.Value;
+                                    double value = group.minz.Value;
                                     text10 = value.ToString("F1");
                                 }
                                 string text11 = text10;
@@ -421,7 +421,7 @@ double[] YdirInG = VECDou(inredY);
                         case 8:
                             {
                                 string text12;
-                                if (dq.tool == null)
+                                if (group.tool == null)
                                 {
                                     text12 = null;
                                 }
@@ -432,7 +432,7 @@ double[] YdirInG = VECDou(inredY);
                                     // carries through as null, and GetValueOrDefault then prints
                                     // "0".
                                     double num7 = zmax;
-                                    double? num8 = dq.minz;
+                                    double? num8 = group.minz;
                                     double? num9;
                                     if (num8 == null)
                                     {
@@ -466,13 +466,13 @@ double[] YdirInG = VECDou(inredY);
                         case 9:
                             {
                                 string text14;
-                                if (dq.tool == null)
+                                if (group.tool == null)
                                 {
                                     text14 = null;
                                 }
                                 else
                                 {
-                                    double time = dq.time;
+                                    double time = group.time;
                                     text14 = time.ToString("F0");
                                 }
                                 string text15 = text14;
@@ -483,9 +483,9 @@ double[] YdirInG = VECDou(inredY);
                         case 10:
                             // A feature count of zero leaves the cell blank instead of showing
                             // "0".
-                            if (dq.feanum != 0)
+                            if (group.feanum != 0)
                             {
-                                int feanum = dq.feanum;
+                                int feanum = group.feanum;
                                 AddNote(feanum.ToString(), point3d2, size, 1, 0.7, 0);
                             }
                             point3d2.X += array2[k] * num;
@@ -493,7 +493,7 @@ double[] YdirInG = VECDou(inredY);
                         case 11:
                             // The compensation column prints a fixed marker only for groups with
                             // cutcom set. Otherwise it stays blank.
-                            if (dq.cutcom)
+                            if (group.cutcom)
                             {
                                 AddNote(Resources2.StringTable.cCl7oumwfb(10230), point3d2, size, 1, 0.7, 0);
                             }
