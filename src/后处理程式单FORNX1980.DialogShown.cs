@@ -201,8 +201,7 @@ public partial class 后处理程式单FORNX1980 {
             // Builds a 4x4 matrix that maps from absolute coordinates (origin, X=(1,0,0),
             // Y=(0,1,0)) into the given csys.
             ufSession.Mtx4.CsysToCsys(orign, XP, YP, FCP, FXP, FYP, ma);
-            double[] rv=ma;
-            return rv;
+            return ma;
         }
       
         public double[] XFpoint(double[] target,double[] transform)
@@ -251,8 +250,7 @@ public partial class 后处理程式单FORNX1980 {
             ufSession.Mtx4.CsysToCsys(FCP, FXP, FYP,
                 orign, XP, YP, rma);
             
-            double[] rv=rma;
-            return rv;
+            return rma;
         }
          /// <summary>
          /// Same as the csys overload, but takes the origin and axes directly. The X and Y
