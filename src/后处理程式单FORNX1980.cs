@@ -104,7 +104,7 @@ public partial class 后处理程式单FORNX1980
 
             seeldic = new Dictionary<OrientGeometry, List<后处理程式单FORNX1980.MachiningGroup>>();
 
-            BlockDialog = (BlockDialog)userInterface.CreateDialog(dialogFile);
+            BlockDialog = userInterface.CreateDialog(dialogFile);
             // All handlers must be registered before Show. The callbacks fill the selection
             // collections created below.
             BlockDialog.AddApplyHandler(this.apply_cb);
@@ -122,7 +122,7 @@ public partial class 后处理程式单FORNX1980
             selgroups = new List<NXOpen.CAM.NCGroup>();
             selgroupdic = new Dictionary<NCGroup, NCGroup[]>();
 
-            string temppath = (string)session.GetEnvironmentVariableValue("UGII_USER_DIR");
+            string temppath = session.GetEnvironmentVariableValue("UGII_USER_DIR");
             // The file name is joined with a path separator when the UGII_USER_DIR value does
             // not end with one.
             configPath = System.IO.Path.Combine(temppath, "shexml_NX9_12.xml");
