@@ -30,22 +30,22 @@ public partial class 后处理程式单FORNX1872
         }
         // Last path segment after the final backslash; a srcPath ending in a backslash yields an
         // empty name, so files go directly into tarPath.
-        string tarmfd = srcPath.Substring(srcPath.LastIndexOf('\\') + 1, srcPath.Length - srcPath.LastIndexOf('\\') - 1);
-        if (!Directory.Exists(tarPath + '\\' + tarmfd))
+        string folderName = srcPath.Substring(srcPath.LastIndexOf('\\') + 1, srcPath.Length - srcPath.LastIndexOf('\\') - 1);
+        if (!Directory.Exists(tarPath + '\\' + folderName))
         {
-            Directory.CreateDirectory(tarPath + '\\' + tarmfd);
+            Directory.CreateDirectory(tarPath + '\\' + folderName);
         }
 
         // 拷贝指定类型的文件
         string[] files = Directory.GetFiles(srcPath, pattern,
                 SearchOption.TopDirectoryOnly);
-        // Only matches directly in srcPath are collected and copied into tarPath\tarmfd;
+        // Only matches directly in srcPath are collected and copied into tarPath\folderName;
         // subfolders are handled by the recursion below.
         for (int i = 0; i < files.Length; i++)
         {
             string file = files[i];
             string name1 = file.Substring(file.LastIndexOf('\\') + 1, file.Length - file.LastIndexOf('\\') - 1);
-            String tarFile = tarPath + '\\' + tarmfd + '\\' + name1;
+            String tarFile = tarPath + '\\' + folderName + '\\' + name1;
             File.Copy(file, tarFile, true);
         }
 
@@ -54,9 +54,9 @@ public partial class 后处理程式单FORNX1872
         DirectoryInfo[] dirSons = di.GetDirectories();
         foreach (DirectoryInfo dir in dirSons)
         {
-            // The recursion targets tarPath\tarmfd, so each subfolder lands inside the copied
+            // The recursion targets tarPath\folderName, so each subfolder lands inside the copied
             // folder under its own name.
-            this.CopyFolder(srcPath + '\\' + dir.Name, tarPath + '\\' + tarmfd, pattern);
+            this.CopyFolder(srcPath + '\\' + dir.Name, tarPath + '\\' + folderName, pattern);
         }
     }
 
