@@ -318,13 +318,13 @@ public partial class 后处理程式单FORNX1872
                         // Rows without a tool pass null text for the tool, number, speed, feed,
                         // reach and time columns while still advancing X, keeping later columns
                         // aligned.
-                        var tuut = (group.tool == null) ? (null) : group.tool.Name.ToString();
-                        AddNote(tuut, point3DTable, size, 1, difsize);
+                        var toolName = (group.tool == null) ? (null) : group.tool.Name.ToString();
+                        AddNote(toolName, point3DTable, size, 1, difsize);
                         point3DTable.X = point3DTable.X + step[i] * size / 6;
                         break;
                     case 2:
-                        var tuutnmb = (group.tool != null) ? (group.toolnumber.ToString()) : null;
-                        AddNote(tuutnmb, point3DTable, size, 2, difsize);
+                        var toolNumber = (group.tool != null) ? (group.toolnumber.ToString()) : null;
+                        AddNote(toolNumber, point3DTable, size, 2, difsize);
                         point3DTable.X = point3DTable.X + step[i] * size / 6;
                         break;
                     case 3:
