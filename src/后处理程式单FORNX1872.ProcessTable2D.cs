@@ -99,9 +99,9 @@ public partial class 后处理程式单FORNX1872
         ufSession.Ui.SpecifyScreenPosition(message, new UFUi.MotionFnT(motion_cb), methodPtr, p, out view, out resp);
         
         // Only response 1 continues; any other response leaves without drawing anything.
-        bool dog = resp == 1;
+        bool picked = resp == 1;
         
-        if (dog!=true)
+        if (picked!=true)
         { 
             return; 
         }
