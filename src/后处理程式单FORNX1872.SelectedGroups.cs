@@ -94,14 +94,14 @@ public partial class 后处理程式单FORNX1872
                             return 1;
                         }
 
-                        GroupInfo gh = new GroupInfo();
+                        GroupInfo groupInfo = new GroupInfo();
                         //将组数据存储到数据块中
-                        gh.group = group;
-                        gh.opers = Opers;
-                        gh.speed = speed; gh.feed = feed; gh.MinZ = minz;
-                        gh.PlungeSpeed = ps; gh.FinishSpeed = fs; gh.time = time;
-                        gh.methodname = methodname; gh.cutcom = cutcom; gh.opernote = opernote;
-                        gh.feanum = feanum; gh.cujin = cujin;
+                        groupInfo.group = group;
+                        groupInfo.opers = Opers;
+                        groupInfo.speed = speed; groupInfo.feed = feed; groupInfo.MinZ = minz;
+                        groupInfo.PlungeSpeed = ps; groupInfo.FinishSpeed = fs; groupInfo.time = time;
+                        groupInfo.methodname = methodname; groupInfo.cutcom = cutcom; groupInfo.opernote = opernote;
+                        groupInfo.feanum = feanum; groupInfo.cujin = cujin;
 
                         //然后获取所有刀具
                         Tool[] tools1;
@@ -115,8 +115,8 @@ public partial class 后处理程式单FORNX1872
                         // A group with no tool keeps the default tool and tool number.
                         if (tools1.Length != 0)
                         {
-                            gh.tool = tools1[0];
-                            gh.toolnumber = toolnumber;
+                            groupInfo.tool = tools1[0];
+                            groupInfo.toolnumber = toolnumber;
                         }
                         // Every tool must equal the first. Index 0 compares with itself, and one
                         // differing tool rejects the run.
@@ -132,8 +132,8 @@ public partial class 后处理程式单FORNX1872
                         }
                         // Subgroups without operations pass all the checks above but are not
                         // stored.
-                        if (gh.opers.Length != 0)
-                            ghseelgroups.Add(gh);
+                        if (groupInfo.opers.Length != 0)
+                            ghseelgroups.Add(groupInfo);
                     }
                 }
                 else
@@ -166,12 +166,12 @@ public partial class 后处理程式单FORNX1872
                     if (!ok1)
                         return 1;
 
-                    GroupInfo gh = new GroupInfo();
-                    gh.group = maingroup;
+                    GroupInfo groupInfo = new GroupInfo();
+                    groupInfo.group = maingroup;
                     // Without operations the entry is still added below, holding only the group.
                     if (opers.Length != 0)
                     {
-                        gh.opers = opers;
+                        groupInfo.opers = opers;
                         //然后获取所有刀具
                         Tool[] tools0;
                         CycTools(maingroup, out tools0);
@@ -186,12 +186,12 @@ public partial class 后处理程式单FORNX1872
                             // operations but no tool therefore keeps default parameter values.
                             if (j == 0)
                             {
-                                gh.tool = tools0[0];
-                                gh.toolnumber = toolnumber;
-                                gh.speed = speed; gh.feed = feed; gh.MinZ = minz;
-                                gh.PlungeSpeed = ps; gh.FinishSpeed = fs; gh.time = time;
-                                gh.methodname = methodname; gh.cutcom = cutcom; gh.opernote = opernote;
-                                gh.feanum = feanum; gh.cujin = cujin;
+                                groupInfo.tool = tools0[0];
+                                groupInfo.toolnumber = toolnumber;
+                                groupInfo.speed = speed; groupInfo.feed = feed; groupInfo.MinZ = minz;
+                                groupInfo.PlungeSpeed = ps; groupInfo.FinishSpeed = fs; groupInfo.time = time;
+                                groupInfo.methodname = methodname; groupInfo.cutcom = cutcom; groupInfo.opernote = opernote;
+                                groupInfo.feanum = feanum; groupInfo.cujin = cujin;
                             }
                             if (!tl.Equals(tools0[0]))
                             {
@@ -202,7 +202,7 @@ public partial class 后处理程式单FORNX1872
                         }
                     }
                     // Added in every case, even when empty.
-                    ghseelgroups.Add(gh);
+                    ghseelgroups.Add(groupInfo);
                 }
             }
         }
