@@ -30,7 +30,7 @@ public partial class 后处理程式单FORNX1872
                 // The operations read here from the selected group are used only when it has no
                 // subgroups, in the else branch below.
                 CycNcMembers(maingroup, out opers, out chidlgroups);
-                bool gg = true;
+                bool proceed = true;
                 // A failed name check does not stop the run by itself. The user is asked, and only
                 // answer 2 cancels.
                 if (!CheckNcName(chidlgroups))
@@ -38,9 +38,9 @@ public partial class 后处理程式单FORNX1872
                     int answer = nxUi.NXMessageBox.Show("CAM信息栏 后处理程式单【FORNX1872】", NXMessageBox.DialogType.Question,
                     "程序组名称检查未通过，是否继续？");
                     if (answer == 2)
-                        gg = false;
+                        proceed = false;
                 }
-                if (!gg)
+                if (!proceed)
                 {
                     nxUi.NXMessageBox.Show("CAM信息栏 后处理程式单【FORNX1872】", NXMessageBox.DialogType.Error,
                     "已取消");
