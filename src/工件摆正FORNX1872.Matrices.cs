@@ -225,16 +225,16 @@ public partial class 工件摆正FORNX1872
     public NXOpen.NXObject WaveLinkBody(NXOpen.Body body)
         {
             NXOpen.Features.Feature nullNXOpen_Features_Feature = null;
-            NXOpen.Features.WaveLinkBuilder boolean1;
-            boolean1 = workPart.BaseFeatures.CreateWaveLinkBuilder(nullNXOpen_Features_Feature);
+            NXOpen.Features.WaveLinkBuilder waveLinkBuilder1;
+            waveLinkBuilder1 = workPart.BaseFeatures.CreateWaveLinkBuilder(nullNXOpen_Features_Feature);
             NXOpen.NXObject nullNXOpen_NXObject = default(NXOpen.NXObject);
 
             NXOpen.Features.ExtractFaceBuilder extractFaceBuilder1;
-            extractFaceBuilder1 = boolean1.ExtractFaceBuilder;
+            extractFaceBuilder1 = waveLinkBuilder1.ExtractFaceBuilder;
 
             extractFaceBuilder1.FaceOption = NXOpen.Features.ExtractFaceBuilder.FaceOptionType.AllFaces;
 
-            boolean1.Type = NXOpen.Features.WaveLinkBuilder.Types.BodyLink;
+            waveLinkBuilder1.Type = NXOpen.Features.WaveLinkBuilder.Types.BodyLink;
 
             // The angle tolerance belongs to the face extraction settings; with BodyLink and
             // AllFaces the whole body is copied.
@@ -242,7 +242,7 @@ public partial class 工件摆正FORNX1872
 
             // Non-associative on both the link builder and the extract builder, so the copy does
             // not update when the source body changes.
-            boolean1.Associative = false;
+            waveLinkBuilder1.Associative = false;
 
             extractFaceBuilder1.ParentPart = NXOpen.Features.ExtractFaceBuilder.ParentPartType.OtherPart;
 
@@ -278,10 +278,10 @@ public partial class 工件摆正FORNX1872
             rules1[0] = bodyDumbRule1;
             scCollector.ReplaceRules(rules1, false);
 
-            nullNXOpen_NXObject = boolean1.Commit();
+            nullNXOpen_NXObject = waveLinkBuilder1.Commit();
             // Destroy is called only after Commit, so the returned object is already created; if
             // Commit throws, the builder is not destroyed.
-            boolean1.Destroy();
+            waveLinkBuilder1.Destroy();
 
         nxSession.CleanUpFacetedFacesAndEdges();
         return nullNXOpen_NXObject;
