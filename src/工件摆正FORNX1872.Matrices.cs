@@ -227,7 +227,7 @@ public partial class 工件摆正FORNX1872
             NXOpen.Features.Feature nullNXOpen_Features_Feature = null;
             NXOpen.Features.WaveLinkBuilder waveLinkBuilder1;
             waveLinkBuilder1 = workPart.BaseFeatures.CreateWaveLinkBuilder(nullNXOpen_Features_Feature);
-            NXOpen.NXObject nullNXOpen_NXObject = default(NXOpen.NXObject);
+            NXOpen.NXObject nXObject1 = default(NXOpen.NXObject);
 
             NXOpen.Features.ExtractFaceBuilder extractFaceBuilder1;
             extractFaceBuilder1 = waveLinkBuilder1.ExtractFaceBuilder;
@@ -266,25 +266,25 @@ public partial class 工件摆正FORNX1872
 
             NXOpen.SelectionIntentRule[] rules1;
             rules1 = new NXOpen.SelectionIntentRule[1];
-            NXOpen.Body[] features1;
-            features1 = new NXOpen.Body[1];
-            features1[0] = body;
+            NXOpen.Body[] bodies1;
+            bodies1 = new NXOpen.Body[1];
+            bodies1[0] = body;
 
             NXOpen.BodyDumbRule bodyDumbRule1;
             // The dumb rule fixes the selection to exactly this body rather than a rule that could
             // pick up other bodies later.
-            bodyDumbRule1 = workPart.ScRuleFactory.CreateRuleBodyDumb(features1, true);
+            bodyDumbRule1 = workPart.ScRuleFactory.CreateRuleBodyDumb(bodies1, true);
 
             rules1[0] = bodyDumbRule1;
             scCollector.ReplaceRules(rules1, false);
 
-            nullNXOpen_NXObject = waveLinkBuilder1.Commit();
+            nXObject1 = waveLinkBuilder1.Commit();
             // Destroy is called only after Commit, so the returned object is already created; if
             // Commit throws, the builder is not destroyed.
             waveLinkBuilder1.Destroy();
 
         nxSession.CleanUpFacetedFacesAndEdges();
-        return nullNXOpen_NXObject;
+        return nXObject1;
         
     }
 
