@@ -79,8 +79,8 @@ public partial class 工件摆正FORNX1872
         // This creates a new Xform and a new coordinate system in the work part on each call. The
         // created ToCsys is a smart object updated within modeling, so repeated calls add more of
         // them to the part.
-        Xform xform1 = (NXOpen.Xform)workPart.Xforms.CreateXform(NXOpen.SmartObject.UpdateOption.WithinModeling, 1.0);
-        CartesianCoordinateSystem coordinateSystem1 = (NXOpen.CartesianCoordinateSystem)workPart.CoordinateSystems.CreateCoordinateSystem(xform1, NXOpen.SmartObject.UpdateOption.WithinModeling);
+        Xform xform1 = workPart.Xforms.CreateXform(NXOpen.SmartObject.UpdateOption.WithinModeling, 1.0);
+        CartesianCoordinateSystem coordinateSystem1 = workPart.CoordinateSystems.CreateCoordinateSystem(xform1, NXOpen.SmartObject.UpdateOption.WithinModeling);
         moveObjectBuilder1.TransformMotion.ToCsys = coordinateSystem1;
         // Commit creates the feature and applies the move. The builder is not destroyed here.
         moveObjectBuilder1.Commit();
@@ -133,8 +133,8 @@ public partial class 工件摆正FORNX1872
         moveObjectBuilder1.ObjectToMoveObject.Add(objs);
         moveObjectBuilder1.TransformMotion.FromCsys = cys;
 
-        Xform xform1 = (NXOpen.Xform)workPart.Xforms.CreateXform(NXOpen.SmartObject.UpdateOption.WithinModeling, 1.0);
-        CartesianCoordinateSystem coordinateSystem1 = (NXOpen.CartesianCoordinateSystem)workPart.CoordinateSystems.CreateCoordinateSystem(xform1, NXOpen.SmartObject.UpdateOption.WithinModeling);
+        Xform xform1 = workPart.Xforms.CreateXform(NXOpen.SmartObject.UpdateOption.WithinModeling, 1.0);
+        CartesianCoordinateSystem coordinateSystem1 = workPart.CoordinateSystems.CreateCoordinateSystem(xform1, NXOpen.SmartObject.UpdateOption.WithinModeling);
         moveObjectBuilder1.TransformMotion.ToCsys = coordinateSystem1;
         moveObjectBuilder1.Commit();
     }

@@ -21,7 +21,7 @@ public partial class 工件摆正FORNX1872
 
         gridpoint[0] = input.X;
         gridpoint[1] = input.Y;
-        gridpoint[2] = (double)input.Z;
+        gridpoint[2] = input.Z;
 
         double[] gridpoint1 = new double[3];
         // Mtx4.Vec3Multiply takes the point as a 3-element array and writes the transformed point into
