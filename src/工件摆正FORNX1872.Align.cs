@@ -151,42 +151,42 @@ public partial class 工件摆正FORNX1872
         Vector3d xv = new Vector3d();
         Vector3d yv = new Vector3d();
         cys.GetDirections(out xv, out yv);
-        Point3d ogs = new Point3d(0, 0, 0);
-        double[] rotateMat = Tan_MAT_To_ABS(ogs, xv, yv);
+        Point3d origin = new Point3d(0, 0, 0);
+        double[] rotateMat = Tan_MAT_To_ABS(origin, xv, yv);
         double[] transformMat = Tan_MAT_To_ABS(cys);
         MaxXYZ maxXYZ = new MaxXYZ();
-        double[] ogsS = new double[3];
+        double[] minCorner = new double[3];
         double[,] BodyBoxInCYS = new double[3, 3];
         distances = new double[3];
-        // ogsS receives the minimum corner, and each row of BodyBoxInCYS holds one box edge
+        // minCorner receives the minimum corner, and each row of BodyBoxInCYS holds one box edge
         // direction. The array sizes 3 and 3x3 must match what AskBoundingBoxExact fills.
-        ufSession.Modl.AskBoundingBoxExact(body.Tag, cys.Tag, ogsS, BodyBoxInCYS, distances);
+        ufSession.Modl.AskBoundingBoxExact(body.Tag, cys.Tag, minCorner, BodyBoxInCYS, distances);
         double[] c1 = { BodyBoxInCYS[0, 0], BodyBoxInCYS[0, 1], BodyBoxInCYS[0, 2] };
         double[] c2 = { BodyBoxInCYS[1, 0], BodyBoxInCYS[1, 1], BodyBoxInCYS[1, 2] };
         double[] c3 = { BodyBoxInCYS[2, 0], BodyBoxInCYS[2, 1], BodyBoxInCYS[2, 2] };
-        boxInMcs.xmin = ogsS[0];
-        boxInMcs.ymin = ogsS[1];
-        boxInMcs.zmin = ogsS[2];
+        boxInMcs.xmin = minCorner[0];
+        boxInMcs.ymin = minCorner[1];
+        boxInMcs.zmin = minCorner[2];
         // Each max is the min corner plus the edge length times that edge's matching component.
         // For example, with min x 10, edge direction (1,0,0) and length 50, xmax is 60. Only the
         // diagonal component is used, so an edge that does not lie on its own axis gives a shorter
         // extent.
-        boxInMcs.xmax = c1[0] * distances[0] + ogsS[0];
-        boxInMcs.YMax = c2[1] * distances[1] + ogsS[1];
-        boxInMcs.ZMax = c3[2] * distances[2] + ogsS[2];
+        boxInMcs.xmax = c1[0] * distances[0] + minCorner[0];
+        boxInMcs.YMax = c2[1] * distances[1] + minCorner[1];
+        boxInMcs.ZMax = c3[2] * distances[2] + minCorner[2];
         // The edge directions are turned with rotateMat, which is built from the origin (0,0,0)
         // and carries no translation. The corner point is moved with transformMat, which includes
         // cys's origin. Directions must not pick up the origin shift.
         c1 = XFpoint(c1, rotateMat);
         c2 = XFpoint(c2, rotateMat);
         c3 = XFpoint(c3, rotateMat);
-        ogsS = XFpoint(ogsS, transformMat);
-        maxXYZ.xmin = ogsS[0];
-        maxXYZ.xmax = c1[0] * distances[0] + ogsS[0];
-        maxXYZ.ymin = ogsS[1];
-        maxXYZ.YMax = c2[1] * distances[1] + ogsS[1];
-        maxXYZ.zmin = ogsS[2];
-        maxXYZ.ZMax = c3[2] * distances[2] + ogsS[2];
+        minCorner = XFpoint(minCorner, transformMat);
+        maxXYZ.xmin = minCorner[0];
+        maxXYZ.xmax = c1[0] * distances[0] + minCorner[0];
+        maxXYZ.ymin = minCorner[1];
+        maxXYZ.YMax = c2[1] * distances[1] + minCorner[1];
+        maxXYZ.zmin = minCorner[2];
+        maxXYZ.ZMax = c3[2] * distances[2] + minCorner[2];
         boxInWcs = maxXYZ;
     }
     /// <summary>
@@ -199,15 +199,15 @@ public partial class 工件摆正FORNX1872
         Vector3d xv = new Vector3d();
         Vector3d yv = new Vector3d();
         csys.GetDirections(out xv, out yv);
-        Point3d ogs = csys.Origin;
+        Point3d origin = csys.Origin;
         double[] outputMat = new double[16];
         double[] absOrigin = new double[3];
         double[] absX = new double[] { 1, 0, 0 };
         double[] absY = new double[] { 0, 1, 0 };
-        double[] ogsS = new double[] { ogs.X, ogs.Y, ogs.Z };
+        double[] originArray = new double[] { origin.X, origin.Y, origin.Z };
         double[] xvS = new double[] { xv.X, xv.Y, xv.Z };
         double[] yvS = new double[] { yv.X, yv.Y, yv.Z };
-        ufSession.Mtx4.CsysToCsys(absOrigin, absX, absY, ogsS, xvS, yvS, outputMat);
+        ufSession.Mtx4.CsysToCsys(absOrigin, absX, absY, originArray, xvS, yvS, outputMat);
         return outputMat;
     }
 
