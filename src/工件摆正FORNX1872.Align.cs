@@ -156,14 +156,14 @@ public partial class 工件摆正FORNX1872
         double[] transformMat = Tan_MAT_To_ABS(cys);
         MaxXYZ maxXYZ = new MaxXYZ();
         double[] minCorner = new double[3];
-        double[,] BodyBoxInCYS = new double[3, 3];
+        double[,] boxDirections = new double[3, 3];
         distances = new double[3];
-        // minCorner receives the minimum corner, and each row of BodyBoxInCYS holds one box edge
+        // minCorner receives the minimum corner, and each row of boxDirections holds one box edge
         // direction. The array sizes 3 and 3x3 must match what AskBoundingBoxExact fills.
-        ufSession.Modl.AskBoundingBoxExact(body.Tag, cys.Tag, minCorner, BodyBoxInCYS, distances);
-        double[] c1 = { BodyBoxInCYS[0, 0], BodyBoxInCYS[0, 1], BodyBoxInCYS[0, 2] };
-        double[] c2 = { BodyBoxInCYS[1, 0], BodyBoxInCYS[1, 1], BodyBoxInCYS[1, 2] };
-        double[] c3 = { BodyBoxInCYS[2, 0], BodyBoxInCYS[2, 1], BodyBoxInCYS[2, 2] };
+        ufSession.Modl.AskBoundingBoxExact(body.Tag, cys.Tag, minCorner, boxDirections, distances);
+        double[] c1 = { boxDirections[0, 0], boxDirections[0, 1], boxDirections[0, 2] };
+        double[] c2 = { boxDirections[1, 0], boxDirections[1, 1], boxDirections[1, 2] };
+        double[] c3 = { boxDirections[2, 0], boxDirections[2, 1], boxDirections[2, 2] };
         boxInMcs.xmin = minCorner[0];
         boxInMcs.ymin = minCorner[1];
         boxInMcs.zmin = minCorner[2];
