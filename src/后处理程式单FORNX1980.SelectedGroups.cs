@@ -84,8 +84,8 @@ public partial class 后处理程式单FORNX1980
                 {
                     CAMObject fanNcMember = bOptionals[i];
                     CAMObject[] pOperations;
-                    CAMObject[] machine_Codes;
-                    CycNcMembers(fanNcMember, out pOperations, out machine_Codes);
+                    CAMObject[] nestedGroups;
+                    CycNcMembers(fanNcMember, out pOperations, out nestedGroups);
                     // The toggle selects between two ways of gathering the cutting data; both fill
                     // the same out values.
                     if (autoToggle.Value)
@@ -96,7 +96,7 @@ public partial class 后处理程式单FORNX1980
                     { return 1; }
 
                     // A sub group may hold operations or nested members, but not both at once.
-                    if (pOperations.Length != 0 && machine_Codes.Length != 0)
+                    if (pOperations.Length != 0 && nestedGroups.Length != 0)
                     {
                         userInterface.NXMessageBox.Show(StringTable.GetString(5628), NXOpen.NXMessageBox.DialogType.Error, StringTable.GetString(7742) + fanNcMember.Name);
                         return 1;
@@ -146,8 +146,8 @@ public partial class 后处理程式单FORNX1980
             else
             {
                 CAMObject[] pOperations;
-                CAMObject[] machine_Codes;
-                CycNcMembers(group, out pOperations, out machine_Codes);
+                CAMObject[] nestedGroups;
+                CycNcMembers(group, out pOperations, out nestedGroups);
                 if (autoToggle.Value)
                     goodncname = CheckNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
                 else
