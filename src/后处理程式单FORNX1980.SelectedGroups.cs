@@ -42,16 +42,16 @@ public partial class 后处理程式单FORNX1980
             CAMObject[] bOptionals;
             CycNcMembers(group, out bNcMembers, out bOptionals);
             NXOpen.CAM.OrientGeometry mc;
-            bool goodncname = Getmcs(bNcMembers, out mc);
+            bool checkPassed = Getmcs(bNcMembers, out mc);
             // The question box lets the user reject a name check failure; answer 2 turns it into
             // the error path below.
-            if (goodncname && !CheckNcName(bOptionals))
+            if (checkPassed && !CheckNcName(bOptionals))
             {
                 int answer = userInterface.NXMessageBox.Show(StringTable.GetString(8094), NXOpen.NXMessageBox.DialogType.Question, StringTable.GetString(7702));
                 if (answer == 2)
-                    goodncname = false;
+                    checkPassed = false;
             }
-            if (!goodncname)
+            if (!checkPassed)
             {
                 userInterface.NXMessageBox.Show(StringTable.GetString(7962), NXOpen.NXMessageBox.DialogType.Error, StringTable.GetString(8006));
                 // Even on failure the orientation maps to an empty list, so callers find the key
@@ -89,10 +89,10 @@ public partial class 后处理程式单FORNX1980
                     // The toggle selects between two ways of gathering the cutting data; both fill
                     // the same out values.
                     if (autoToggle.Value)
-                        goodncname = CheckNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
+                        checkPassed = CheckNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
                     else
-                        goodncname = CycNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
-                    if (!goodncname)
+                        checkPassed = CycNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
+                    if (!checkPassed)
                     { return 1; }
 
                     // A sub group may hold operations or nested members, but not both at once.
@@ -118,8 +118,8 @@ public partial class 后处理程式单FORNX1980
                     entry.cujin = pcujin;
                     NXOpen.CAM.Tool[] pTool;
                     CycTools(fanNcMember, out pTool);
-                    goodncname = CheckNcOpertools(pOperations);
-                    if (!goodncname)
+                    checkPassed = CheckNcOpertools(pOperations);
+                    if (!checkPassed)
                     { return 1; }
                     if (pTool.Length != 0)
                     {
@@ -149,10 +149,10 @@ public partial class 后处理程式单FORNX1980
                 CAMObject[] nestedGroups;
                 CycNcMembers(group, out pOperations, out nestedGroups);
                 if (autoToggle.Value)
-                    goodncname = CheckNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
+                    checkPassed = CheckNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
                 else
-                    goodncname = CycNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
-                if (!goodncname)
+                    checkPassed = CycNcOper(pOperations, 0, out pspeed, out pfeed, out pminz, out pps, out pfs, out ptime, out pmethodname, out pcutcom, out popernote, out pfeanum, out pcujin, out pToolnumber, out pcutcomnum);
+                if (!checkPassed)
                 { return 1; }
 
                 var entry = new MachiningGroup();
@@ -164,8 +164,8 @@ public partial class 后处理程式单FORNX1980
                     entry.opers = bNcMembers;
                     NXOpen.CAM.Tool[] pTool;
                     CycTools(group, out pTool);
-                    goodncname = CheckNcOpertools(bNcMembers);
-                    if (!goodncname)
+                    checkPassed = CheckNcOpertools(bNcMembers);
+                    if (!checkPassed)
                     { return 1; }
                     // Fields are reassigned from the first tool on each pass; the loop matters
                     // only for the check that all tools are the same.
