@@ -305,15 +305,15 @@ public class 改刀号FORNX1980
     public void CycSetToolNumber()
     {
        Regex toolnamematch = new Regex(GetString(3964));
-        string[] theInommings = multiline0.GetValue();
+        string[] lines = multiline0.GetValue();
         Match match;
         // Each edited line must match the tool-line pattern. The named groups ToolName and
         // ToolNumber pick the tool, and the same number is used for tool, length register and
         // cutter-compensation register.
-        for (int i = 0; i < theInommings.Length; i++)
+        for (int i = 0; i < lines.Length; i++)
         {
-            string inomming = theInommings[i];
-            match = toolnamematch.Match(inomming);
+            string line = lines[i];
+            match = toolnamematch.Match(line);
             if (!match.Success)
             {
                 continue;
@@ -343,10 +343,10 @@ public class 改刀号FORNX1980
     public bool IsThatTool(string toolname, String[] list)
     {
         bool result = false;
-        foreach (var inomming in list)
+        foreach (var prefix in list)
         {
             // A prefix match, so an empty entry in the filter list matches every tool.
-            if (toolname.StartsWith(inomming))
+            if (toolname.StartsWith(prefix))
             {
                 result = true;
                 break;
@@ -615,16 +615,16 @@ public class 改刀号FORNX1980
         // The edit list is emptied first, so with nothing selected the dialog shows an empty list.
         var template = new String[] { };
         multiline0.SetValue(template);
-        NXOpen.TaggedObject[] theInommings = select0.GetSelectedObjects();
+        NXOpen.TaggedObject[] selected = select0.GetSelectedObjects();
 
-        bool need = theInommings.Length > 0;
+        bool need = selected.Length > 0;
         if (!need)
         {
             return;
         }
         // Only the first selected object is used, and it must be an NCGroup, or CycNcMembers
         // throws on the cast.
-        CAMObject obj = (CAMObject)theInommings[0];
+        CAMObject obj = (CAMObject)selected[0];
         CAMObject[] list1;
         CAMObject[] list2;
         CycNcMembers(obj, out list1, out list2);
