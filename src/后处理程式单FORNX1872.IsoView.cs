@@ -69,7 +69,7 @@ using System.Diagnostics.Eventing.Reader;
             // toppoi is the drawing-sheet location of the top view, picked against the work view.
             SetSelectNXObjectValue(GetPlacementOptions(GetBaseViewPlacement(baseViewBuilder1)), null, ((BasePart)WorkPart).Views.WorkView, toppoi);
             //top
-            NXObject firstcop = ((NXObject)CommitBuilder(baseViewBuilder1));
+            NXObject topViewObject = ((NXObject)CommitBuilder(baseViewBuilder1));
             // The builder is destroyed only after commit, because the committed view is still
             // needed for the projection below.
             DestroyBuilder(baseViewBuilder1);
@@ -91,9 +91,9 @@ using System.Diagnostics.Eventing.Reader;
             // The projected view needs the committed base view as its parent and alignment target,
             // so the base builder must be committed before this cast. The cast fails if the commit
             // returned something other than a BaseView.
-            NXOpen.Drawings.BaseView secondacop = (NXOpen.Drawings.BaseView)firstcop;
+            NXOpen.Drawings.BaseView topView = (NXOpen.Drawings.BaseView)topViewObject;
 
-            SetSelectedDraftingView(GetParentView(GetProjectedParent(projectedViewBuilder1)), secondacop);
+            SetSelectedDraftingView(GetParentView(GetProjectedParent(projectedViewBuilder1)), topView);
             SetCenterlines(GetViewStyleGeneral(projectedViewBuilder1.Style), false);
             ((ViewStyleBaseBuilder)GetViewStyleBase(projectedViewBuilder1.Style)).PartName = ((BasePart)WorkPart).FullPath;
             SetOrient(projectedViewBuilder1.Style.ViewStyleDetail, false);
@@ -116,15 +116,15 @@ using System.Diagnostics.Eventing.Reader;
             // An alignment point is created at toppoi and tied to the parent view. This point
             // object stays in the part after the method returns.
             NXOpen.Point point3 = (NXOpen.Point)CreatePoint4(((BasePart)WorkPart).Points, toppoi);
-            SetSelectTaggedValue(GetAlignmentPoint(GetProjectedPlacement(projectedViewBuilder1)), point3, secondacop, point3d2);
+            SetSelectTaggedValue(GetAlignmentPoint(GetProjectedPlacement(projectedViewBuilder1)), point3, topView, point3d2);
             ((ArrangementsBuilder)GetStyleArrangement(GetViewStyleBase(GetProjectedStyle(projectedViewBuilder1)))).SelectedArrangement = arrangement4;
             // Unlike the base view, the projected view inherits its arrangement from the parent.
             SetInheritArrangement(GetStyleArrangement(((ViewStyleBuilder)GetProjectedStyle(projectedViewBuilder1)).ViewStyleBase), true);
-            ((SelectDraftingView)GetAlignmentView(GetProjectedPlacement(projectedViewBuilder1))).Value = secondacop;
+            ((SelectDraftingView)GetAlignmentView(GetProjectedPlacement(projectedViewBuilder1))).Value = topView;
 
             //front
             SetSelectNXObjectValue(GetPlacementOptions(GetProjectedPlacement(projectedViewBuilder1)), null, GetWorkView(((BasePart)WorkPart).Views), frontpoi);
-            NXObject cop = ((NXObject)CommitBuilder(projectedViewBuilder1));
+            NXObject frontViewObject = ((NXObject)CommitBuilder(projectedViewBuilder1));
             DestroyBuilder(projectedViewBuilder1);
             // expression11, like expression10, is created and then deleted only after the
             // projected view is committed.
