@@ -216,7 +216,7 @@ public partial class 后处理程式单FORNX1980
         if (!match.Success)
             return false;
 
-        string nd = match.Value;
+        string drive = match.Value;
 
         System.IO.DriveInfo[] allDrives = System.IO.DriveInfo.GetDrives();
         for (int i = 0; i < allDrives.Length; i++)
@@ -229,7 +229,7 @@ public partial class 后处理程式单FORNX1980
                 var allDiska = GetListDisk();
                 foreach (var items in allDiska)
                 {
-                    if (items == nd)
+                    if (items == drive)
                     {
                         result = true;
                         break;
@@ -239,7 +239,7 @@ public partial class 后处理程式单FORNX1980
             }
             // Contains is used because DriveInfo.Name carries a trailing separator after the
             // letter, so an exact comparison with the matched prefix would not succeed.
-            if (allDrives[i].Name.Contains(nd))
+            if (allDrives[i].Name.Contains(drive))
             {
                 result = true;
 
