@@ -29,11 +29,11 @@ public partial class 后处理程式单FORNX1980
 
 			if (tool != null)
 			{
-				ToolOper too = new ToolOper();
-				too.TOOL = tool;
-				too.Oper = oper;
+				ToolOper toolOper = new ToolOper();
+				toolOper.TOOL = tool;
+				toolOper.Oper = oper;
 
-				tools.Add(too);
+				tools.Add(toolOper);
 			}
 		}
 	}
