@@ -63,7 +63,7 @@ public partial class 刀轨编缉FORNX11
             }
             else if (block == curveCollector)
             {
-                TaggedObject[] x = (TaggedObject[])GetCurveSelection(curveCollector);
+                TaggedObject[] selectedCurves = (TaggedObject[])GetCurveSelection(curveCollector);
                 // Every curve selection change rebuilds the derived selection from scratch, so
                 // previous chains, regions and per-lead groups never accumulate.
                 ClearCurveLists(CurveChains);
@@ -71,81 +71,81 @@ public partial class 刀轨编缉FORNX11
                 EventLinesById.Clear();
                 areaLeas.Clear();
                 ClearEventLineMap(endEventLines);
-                string y = (string)GetValueAsString(ModeEnumeration);
-                if (x.Length != 0)
+                string mode = (string)GetValueAsString(ModeEnumeration);
+                if (selectedCurves.Length != 0)
                 {
                     // Selecting at least as many curves as were created counts as selecting
                     // everything. Every event line and every region is taken, and all created
                     // curves form one chain, so names are not parsed one by one.
-                    if (x.Length >= GetCurveCount(createdCurves))
+                    if (selectedCurves.Length >= GetCurveCount(createdCurves))
                     {
-                        foreach (KeyValuePair<int, EVENTLINE> ea in eventLines)
+                        foreach (KeyValuePair<int, EVENTLINE> entry in eventLines)
                         {
-                            EventLinesById.Add(ea.Key, ea.Value);
+                            EventLinesById.Add(entry.Key, entry.Value);
                         }
                         SelectedRegions.AddRange(RegionsById.Values.ToArray());
-                        List<Curve> by = new List<Curve>();
-                        by.AddRange((IEnumerable<Curve>)ToCurveArray(createdCurves));
-                        CurveChains.Add(by);
+                        List<Curve> chain = new List<Curve>();
+                        chain.AddRange((IEnumerable<Curve>)ToCurveArray(createdCurves));
+                        CurveChains.Add(chain);
                     }
                     else
                     {
                         // In this mode a picked curve stands for its whole region. The curve name
                         // must match the pattern, and the number parsed from it is the key into
                         // eventLines.
-                        if (AreStringsEqual(y, GetObjectByTag(2818)))
+                        if (AreStringsEqual(mode, GetObjectByTag(2818)))
                         {
-                            Regex gd = new Regex((string)GetObjectByTag(2826));
-                            foreach (TaggedObject item in x)
+                            Regex namePattern = new Regex((string)GetObjectByTag(2826));
+                            foreach (TaggedObject item in selectedCurves)
                             {
-                                string go = (string)GetName((NXObject)item);
-                                if (IsMatchSuccess(MatchPattern(gd, go)))
+                                string curveName = (string)GetName((NXObject)item);
+                                if (IsMatchSuccess(MatchPattern(namePattern, curveName)))
                                 {
                                     // The parsed number is used directly as a dictionary key, so a
                                     // curve whose name matches but has no entry in eventLines
                                     // throws, and the error box shows.
-                                    int gq = ParseInt(go);
-                                    LoopArea gr = eventLines[gq].Lead.area;
+                                    int eventIndex = ParseInt(curveName);
+                                    LoopArea area = eventLines[eventIndex].Lead.area;
                                     // Several curves can belong to one region, so regions are
                                     // added only once.
-                                    if (!SelectedRegions.Contains(gr))
+                                    if (!SelectedRegions.Contains(area))
                                     {
-                                        SelectedRegions.Add(gr);
+                                        SelectedRegions.Add(area);
                                     }
                                 }
                             }
                         }
-                        else if (AreStringsEqual(y, GetObjectByTag(2836)))
+                        else if (AreStringsEqual(mode, GetObjectByTag(2836)))
                         {
                             // In this mode picked curves are grouped by area. Each area collects
                             // the distinct leads whose curves were picked.
-                            Regex gu = new Regex((string)GetObjectByTag(2826));
-                            foreach (TaggedObject item in x)
+                            Regex namePattern = new Regex((string)GetObjectByTag(2826));
+                            foreach (TaggedObject item in selectedCurves)
                             {
-                                string gy = (string)GetName((NXObject)item);
-                                if (IsMatchSuccess(MatchPattern(gu, gy)))
+                                string curveName = (string)GetName((NXObject)item);
+                                if (IsMatchSuccess(MatchPattern(namePattern, curveName)))
                                 {
-                                    AreaFinder ha = new AreaFinder();
-                                    int hb = ParseInt(gy);
-                                    LoopLea hc = eventLines[hb].Lead;
-                                    ha.TargetArea = eventLines[hb].Lead.area;
+                                    AreaFinder finder = new AreaFinder();
+                                    int eventIndex = ParseInt(curveName);
+                                    LoopLea lea = eventLines[eventIndex].Lead;
+                                    finder.TargetArea = eventLines[eventIndex].Lead.area;
                                     // Exists and Find use two different match methods of
                                     // AreaFinder. The grouping stays consistent only if both test
                                     // the same area.
-                                    if (!areaLeas.Exists(ha.MatchesArea))
+                                    if (!areaLeas.Exists(finder.MatchesArea))
                                     {
-                                        AreaLea he = new AreaLea();
-                                        he.Area = ha.TargetArea;
-                                        he.leas = new List<LoopLea>();
-                                        he.leas.Add(hc);
-                                        areaLeas.Add(he);
+                                        AreaLea areaLea = new AreaLea();
+                                        areaLea.Area = finder.TargetArea;
+                                        areaLea.leas = new List<LoopLea>();
+                                        areaLea.leas.Add(lea);
+                                        areaLeas.Add(areaLea);
                                     }
                                     else
                                     {
-                                        AreaLea hf = areaLeas.Find(ha.MatchesAreaIdentity);
-                                        if (!hf.leas.Contains(hc))
+                                        AreaLea existing = areaLeas.Find(finder.MatchesAreaIdentity);
+                                        if (!existing.leas.Contains(lea))
                                         {
-                                            hf.leas.Add(hc);
+                                            existing.leas.Add(lea);
                                         }
                                     }
                                 }
@@ -154,61 +154,61 @@ public partial class 刀轨编缉FORNX11
 
                         // The selected regions are mirrored into the tree selection and the tree
                         // scrolls to the first one, so the user sees what will be edited.
-                        List<Node> eb = new List<Node>();
-                        foreach (LoopArea hi in SelectedRegions)
+                        List<Node> nodes = new List<Node>();
+                        foreach (LoopArea area in SelectedRegions)
                         {
-                            eb.Add(hi.node);
+                            nodes.Add(area.node);
                         }
                         if (SelectedRegions.Count > 0)
                         {
-                            SelectNodes2(loopTree, ToNodeArray(eb), true, true);
-                            ScrollTo2(eb[0], 0, (Node.Scroll)0);
+                            SelectNodes2(loopTree, ToNodeArray(nodes), true, true);
+                            ScrollTo2(nodes[0], 0, (Node.Scroll)0);
                         }
 
-                        foreach (AreaLea hl in areaLeas)
+                        foreach (AreaLea areaLea in areaLeas)
                         {
-                            List<Curve> hm = new List<Curve>();
+                            List<Curve> chain = new List<Curve>();
                             // For a small group of leads (fewer than five), missing cut curves are
                             // created first, so the chain built below also shows the cut moves.
-                            if (GetLoopLeaCount(hl.leas) < 5)
+                            if (GetLoopLeaCount(areaLea.leas) < 5)
                             {
-                                Dictionary<int, EVENTLINE> ho = new Dictionary<int, EVENTLINE>();
-                                foreach (LoopLea hq in hl.leas)
+                                Dictionary<int, EVENTLINE> cutEvents = new Dictionary<int, EVENTLINE>();
+                                foreach (LoopLea lea in areaLea.leas)
                                 {
-                                    foreach (EVENTLINE hs in hq.cuts)
+                                    foreach (EVENTLINE line in lea.cuts)
                                     {
-                                        if (hs.curve == null)
+                                        if (line.curve == null)
                                         {
                                             // Only event lines without a curve are passed on, so
                                             // existing curves are not created twice. Duplicate
                                             // nums throw from Dictionary.Add.
-                                            ho.Add(hs.num, hs);
+                                            cutEvents.Add(line.num, line);
                                         }
                                     }
                                 }
-                                CreateCut(orientGeometry, ho);
+                                CreateCut(orientGeometry, cutEvents);
                             }
-                            foreach (LoopLea hv in hl.leas)
+                            foreach (LoopLea lea in areaLea.leas)
                             {
-                                foreach (EVENTLINE hx in hv.leaevens)
+                                foreach (EVENTLINE line in lea.leaevens)
                                 {
-                                    if (hx.curve != null)
+                                    if (line.curve != null)
                                     {
-                                        hm.Add(hx.curve);
+                                        chain.Add(line.curve);
                                     }
                                 }
                             }
-                            CurveChains.Add(hm);
+                            CurveChains.Add(chain);
                         }
 
                         // Every chain is highlighted and redisplayed so the picked set is visible
                         // before a button is pressed.
-                        foreach (List<Curve> ia in CurveChains)
+                        foreach (List<Curve> chain in CurveChains)
                         {
-                            foreach (Curve ic in ia)
+                            foreach (Curve curve in chain)
                             {
-                                Highlight2(ic);
-                                Redisplay(ic);
+                                Highlight2(curve);
+                                Redisplay(curve);
                             }
                         }
                     }
