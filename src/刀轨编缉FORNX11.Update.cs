@@ -224,8 +224,8 @@ public partial class 刀轨编缉FORNX11
                 ClearEventLineMap(endEventLines);
                 SelectedRegions.Clear();
                 ClearAreaLeaList(areaLeas);
-                TaggedObject[] ie = new TaggedObject[0];
-                SetSelectedObjects2(curveCollector, ie);
+                TaggedObject[] noCurves = new TaggedObject[0];
+                SetSelectedObjects2(curveCollector, noCurves);
             }
             else if (block == optionEnum)
             {
@@ -813,8 +813,8 @@ public partial class 刀轨编缉FORNX11
 
                 // After any action the collector is emptied and the path redisplayed, so a stale
                 // selection can't be applied again to the edited path.
-                TaggedObject[] im = new TaggedObject[0];
-                SetSelectedObjects2(curveCollector, im);
+                TaggedObject[] noCurves = new TaggedObject[0];
+                SetSelectedObjects2(curveCollector, noCurves);
                 ShowToolPath2(((CAMSession)GetCamSession(session)).PathDisplay, operation);
             }
             else if (block == secondButton)
