@@ -237,16 +237,16 @@ public partial class 刀轨编缉FORNX11
             }
             else if (block == firstButton)
             {
-                string ii = optionEnum.ValueAsString;
+                string option = optionEnum.ValueAsString;
                 // The MCS matrix is computed once here and passed to every edit, so reversed or
                 // raised moves are expressed in the operation's own coordinate system.
-                MillOrientGeomBuilder ij = (MillOrientGeomBuilder)CreateMillOrientGeomBuilder2(GetCamGroups(camSetup), orientGeometry);
-                CoordinateSystem ik = ((OrientGeomBuilder)ij).Mcs;
-                Matrix4x4 il = (Matrix4x4)GetMatrixCsToAbs(ik);
+                MillOrientGeomBuilder orientBuilder = (MillOrientGeomBuilder)CreateMillOrientGeomBuilder2(GetCamGroups(camSetup), orientGeometry);
+                CoordinateSystem mcsCsys = ((OrientGeomBuilder)orientBuilder).Mcs;
+                Matrix4x4 mcsToAbs = (Matrix4x4)GetMatrixCsToAbs(mcsCsys);
 
                 // Alternate reversal: each region's even-indexed leads (0, 2, 4, ...) always get a
                 // plain Reverse. Odd-indexed leads may get Reverse01 instead.
-                if (ii == Resources2.StringTable.GetString(2842))
+                if (option == Resources2.StringTable.GetString(2842))
                 {
                     List<Node> io = new List<Node>();
                     foreach (LoopArea iq in SelectedRegions)
@@ -256,7 +256,7 @@ public partial class 刀轨编缉FORNX11
                         {
                             if (@is % 2 == 0)
                             {
-                                Reverse(il, ir[@is], path);
+                                Reverse(mcsToAbs, ir[@is], path);
                                 continue;
                             }
 
@@ -302,11 +302,11 @@ public partial class 刀轨编缉FORNX11
                             bool ji = iv && (!ir[@is - 1].side || ir[@is].side);
                             if (ji)
                             {
-                                Reverse01(il, ir[@is], path);
+                                Reverse01(mcsToAbs, ir[@is], path);
                             }
                             else
                             {
-                                Reverse(il, ir[@is], path);
+                                Reverse(mcsToAbs, ir[@is], path);
                             }
                         }
                         io.Add(iq.node);
@@ -327,7 +327,7 @@ public partial class 刀轨编缉FORNX11
                     CreateCutLine(orientGeometry, EventLinesById);
                     loopTree.SelectNodes((Node[])ToNodeArray(io), false, true);
                 }
-                else if (ii == Resources2.StringTable.GetString(2852))
+                else if (option == Resources2.StringTable.GetString(2852))
                 {
                     // Nearest-neighbour reordering: the starting cut moves to index 0, and then
                     // each next cut is the closest unvisited start point to the previous one.
@@ -481,7 +481,7 @@ public partial class 刀轨编缉FORNX11
                     RefreshViews(((BasePart)workPart).Views);
                     curveArrays.Add((Curve[])ToCurveArray(createdCurves));
                 }
-                else if (AreStringsEqual(ii, Resources2.StringTable.GetString(2860)))
+                else if (AreStringsEqual(option, Resources2.StringTable.GetString(2860)))
                 {
                     // lz and ly collect the event lines whose retract moves were rewritten, filled
                     // by SetLeaEndMoveHei and SetLeaStrMoveHei. They are drawn again at the end.
@@ -528,7 +528,7 @@ public partial class 刀轨编缉FORNX11
                             // the following lead.
                             if (!ml.leas.Contains(mn))
                             {
-                                SetLeaEndMoveHei(mn, ms, il, ref lz, ref ly);
+                                SetLeaEndMoveHei(mn, ms, mcsToAbs, ref lz, ref ly);
                             }
                             else
                             {
@@ -536,7 +536,7 @@ public partial class 刀轨编缉FORNX11
                             }
                             if (!mm.leas.Contains(mq))
                             {
-                                SetLeaStrMoveHei(mq, mn, ms, il, ref lz, ref ly);
+                                SetLeaStrMoveHei(mq, mn, ms, mcsToAbs, ref lz, ref ly);
                             }
                             foreach (LoopArea mw in mj.areas)
                             {
@@ -570,7 +570,7 @@ public partial class 刀轨编缉FORNX11
                                 double ni = GetLeaMoveHei(nh);
                                 if (!nc.leas.Contains(nd))
                                 {
-                                    SetLeaEndMoveHei(nd, ni, il, ref lz, ref ly);
+                                    SetLeaEndMoveHei(nd, ni, mcsToAbs, ref lz, ref ly);
                                 }
                                 else
                                 {
@@ -578,7 +578,7 @@ public partial class 刀轨编缉FORNX11
                                 }
                                 if (!nc.leas.Contains(ng))
                                 {
-                                    SetLeaStrMoveHei(ng, nd, ni, il, ref lz, ref ly);
+                                    SetLeaStrMoveHei(ng, nd, ni, mcsToAbs, ref lz, ref ly);
                                 }
                                 // A loop cut that loses its last area is dropped from loopCuts, so
                                 // later reordering never sees an empty cut.
@@ -653,7 +653,7 @@ public partial class 刀轨编缉FORNX11
                             // becomes the next lead's start in XY at the computed height.
                             if (og != oe)
                             {
-                                SetLeaEndMoveHei(og, oj, il, ref lz, ref ly);
+                                SetLeaEndMoveHei(og, oj, mcsToAbs, ref lz, ref ly);
                             }
                             else
                             {
@@ -663,7 +663,7 @@ public partial class 刀轨编缉FORNX11
                                 oo.Z = oj;
                                 og.endpoi = oo;
                             }
-                            SetLeaStrMoveHei(oh, og, oj, il, ref lz, ref ly);
+                            SetLeaStrMoveHei(oh, og, oj, mcsToAbs, ref lz, ref ly);
 
                             // Entries that belong to leads about to be deleted are removed from lz
                             // and ly, so no cut lines are drawn for moves that no longer exist.
@@ -797,13 +797,13 @@ public partial class 刀轨编缉FORNX11
                     ClearEventLineMap(EventLinesById);
                     areaLeas.Clear();
                 }
-                else if (ii == (string)GetObjectByTag(2742))
+                else if (option == (string)GetObjectByTag(2742))
                 {
                     // The split distance must be greater than 2. Otherwise a warning is shown and
                     // the path is left as it is.
                     if (GetDoubleValue(distanceBlock) > 2d)
                     {
-                        DivideNEW(operation, il, distanceBlock.Value, countBlock.Value);
+                        DivideNEW(operation, mcsToAbs, distanceBlock.Value, countBlock.Value);
                     }
                     else
                     {
