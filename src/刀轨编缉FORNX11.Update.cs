@@ -248,84 +248,84 @@ public partial class 刀轨编缉FORNX11
                 // plain Reverse. Odd-indexed leads may get Reverse01 instead.
                 if (option == Resources2.StringTable.GetString(2842))
                 {
-                    List<Node> io = new List<Node>();
-                    foreach (LoopArea iq in SelectedRegions)
+                    List<Node> nodes = new List<Node>();
+                    foreach (LoopArea area in SelectedRegions)
                     {
-                        List<LoopLea> ir = iq.leas;
-                        for (int @is = 0; @is < GetLoopLeaCount(ir); @is++)
+                        List<LoopLea> leas = area.leas;
+                        for (int i = 0; i < GetLoopLeaCount(leas); i++)
                         {
-                            if (@is % 2 == 0)
+                            if (i % 2 == 0)
                             {
-                                Reverse(mcsToAbs, ir[@is], path);
+                                Reverse(mcsToAbs, leas[i], path);
                                 continue;
                             }
 
-                            // iv stays true unless the lead is open. An open lead has more than
+                            // notClosed stays true unless the lead is closed. An open lead has more than
                             // one cut, and its first cut start and last cut end are at least 1
                             // unit apart in XY. A lead whose ends meet within 1 unit is treated as
                             // closed and always gets Reverse.
-                            bool iv = true;
-                            int iw = GetEventLineCount(ir[@is].cuts);
-                            if (iw > 1)
+                            bool notClosed = true;
+                            int lineCount = GetEventLineCount(leas[i].cuts);
+                            if (lineCount > 1)
                             {
-                                Point3d iy = default(Point3d);
-                                Point3d iz = default(Point3d);
-                                foreach (EVENTLINE jc in ir[@is].cuts)
+                                Point3d startPoint = default(Point3d);
+                                Point3d endPoint = default(Point3d);
+                                foreach (EVENTLINE line in leas[i].cuts)
                                 {
                                     // Motions of the type excluded here are skipped from the
                                     // front, and a different type from the back, so lead-in and
                                     // lead-out moves don't decide whether the lead is closed.
-                                    if (jc.linepoi.type != (CamPathMotionType)2)
+                                    if (line.linepoi.type != (CamPathMotionType)2)
                                     {
-                                        iy = jc.linepoi.starpoint;
+                                        startPoint = line.linepoi.starpoint;
                                         break;
                                     }
                                 }
-                                for (int je = iw - 1; je >= 0; je--)
+                                for (int j = lineCount - 1; j >= 0; j--)
                                 {
-                                    if (ir[@is].cuts[je].linepoi.type != (CamPathMotionType)4)
+                                    if (leas[i].cuts[j].linepoi.type != (CamPathMotionType)4)
                                     {
-                                        iz = ir[@is].cuts[je].linepoi.endpoint;
+                                        endPoint = leas[i].cuts[j].linepoi.endpoint;
                                         break;
                                     }
                                 }
-                                double ja = GetTwoDLength(iy, iz);
-                                if (ja < 1d)
+                                double endsDistance = GetTwoDLength(startPoint, endPoint);
+                                if (endsDistance < 1d)
                                 {
-                                    iv = false;
+                                    notClosed = false;
                                 }
                             }
 
-                            // Odd indices start at 1, so the @is - 1 look-back always stays in
+                            // Odd indices start at 1, so the i - 1 look-back always stays in
                             // range. Reverse01 is used only for an open lead where the previous
                             // lead's side is false or this lead's side is true.
-                            bool ji = iv && (!ir[@is - 1].side || ir[@is].side);
-                            if (ji)
+                            bool useReverse01 = notClosed && (!leas[i - 1].side || leas[i].side);
+                            if (useReverse01)
                             {
-                                Reverse01(mcsToAbs, ir[@is], path);
+                                Reverse01(mcsToAbs, leas[i], path);
                             }
                             else
                             {
-                                Reverse(mcsToAbs, ir[@is], path);
+                                Reverse(mcsToAbs, leas[i], path);
                             }
                         }
-                        io.Add(iq.node);
+                        nodes.Add(area.node);
                     }
 
                     // The curves shown for the edited chains are now out of date. They are dropped
                     // from createdCurves and hidden, and kept in curveArrays rather than deleted.
-                    foreach (List<Curve> jl in CurveChains)
+                    foreach (List<Curve> chain in CurveChains)
                     {
-                        foreach (Curve jn in jl)
+                        foreach (Curve curve in chain)
                         {
-                            createdCurves.Remove(jn);
+                            createdCurves.Remove(curve);
                         }
-                        HideCurve(jl);
-                        curveArrays.Add((Curve[])ToCurveArray(jl));
+                        HideCurve(chain);
+                        curveArrays.Add((Curve[])ToCurveArray(chain));
                     }
                     // New cut lines are drawn only for the event lines of the edited selection.
                     CreateCutLine(orientGeometry, EventLinesById);
-                    loopTree.SelectNodes((Node[])ToNodeArray(io), false, true);
+                    loopTree.SelectNodes((Node[])ToNodeArray(nodes), false, true);
                 }
                 else if (option == Resources2.StringTable.GetString(2852))
                 {
