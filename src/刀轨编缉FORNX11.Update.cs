@@ -331,76 +331,76 @@ public partial class 刀轨编缉FORNX11
                 {
                     // Nearest-neighbour reordering: the starting cut moves to index 0, and then
                     // each next cut is the closest unvisited start point to the previous one.
-                    CutListHolder jp = new CutListHolder();
-                    double jq = double.MaxValue;
-                    double jr = double.MaxValue;
-                    int js = 0;
-                    for (int jv = 0; jv < loopCuts.Count; jv++)
+                    CutListHolder ordered = new CutListHolder();
+                    double minX = double.MaxValue;
+                    double minY = double.MaxValue;
+                    int startIndex = 0;
+                    for (int i = 0; i < loopCuts.Count; i++)
                     {
-                        if (loopCuts[jv].stapoi.X < jq)
+                        if (loopCuts[i].stapoi.X < minX)
                         {
-                            jq = loopCuts[jv].stapoi.X;
-                            if (jr > loopCuts[jv].stapoi.Y)
+                            minX = loopCuts[i].stapoi.X;
+                            if (minY > loopCuts[i].stapoi.Y)
                             {
-                                jr = loopCuts[jv].stapoi.Y;
-                                js = jv;
+                                minY = loopCuts[i].stapoi.Y;
+                                startIndex = i;
                             }
                         }
                     }
-                    if (js != 0)
+                    if (startIndex != 0)
                     {
-                        Loopcut ka = loopCuts[js];
-                        loopCuts.RemoveAt(js);
-                        loopCuts.Insert(0, ka);
+                        Loopcut first = loopCuts[startIndex];
+                        loopCuts.RemoveAt(startIndex);
+                        loopCuts.Insert(0, first);
                     }
 
-                    List<int> jt = new List<int>();
-                    jt.Add(0);
+                    List<int> order = new List<int>();
+                    order.Add(0);
                     // The list has n entries in total: index 0, then n - 1 greedy picks. Each pick
-                    // scans all cuts and skips any already in jt, so the cost is O(n²). With an
-                    // empty loopCuts, jt still holds index 0, and reading loopCuts[0] below
+                    // scans all cuts and skips any already in order, so the cost is O(n²). With an
+                    // empty loopCuts, order still holds index 0, and reading loopCuts[0] below
                     // throws.
-                    for (int kb = 0; kb < GetLoopcutCount(loopCuts) - 1; kb++)
+                    for (int i = 0; i < GetLoopcutCount(loopCuts) - 1; i++)
                     {
-                        double kc = double.MaxValue;
-                        int kd = 0;
-                        IndexCursor ke = new IndexCursor();
-                        ke.TargetIndex = 0;
-                        while (ke.TargetIndex < loopCuts.Count)
+                        double nearest = double.MaxValue;
+                        int nearestIndex = 0;
+                        IndexCursor cursor = new IndexCursor();
+                        cursor.TargetIndex = 0;
+                        while (cursor.TargetIndex < loopCuts.Count)
                         {
-                            if (!jt.Exists(ke.MatchesIndex))
+                            if (!order.Exists(cursor.MatchesIndex))
                             {
-                                double kg = GetLen_PoiToPoi(loopCuts[jt[kb]].stapoi, loopCuts[ke.TargetIndex].stapoi);
-                                if (kg < kc)
+                                double length = GetLen_PoiToPoi(loopCuts[order[i]].stapoi, loopCuts[cursor.TargetIndex].stapoi);
+                                if (length < nearest)
                                 {
-                                    kc = kg;
-                                    kd = ke.TargetIndex;
+                                    nearest = length;
+                                    nearestIndex = cursor.TargetIndex;
                                 }
                             }
-                            ke.TargetIndex++;
+                            cursor.TargetIndex++;
                         }
-                        jt.Add(kd);
+                        order.Add(nearestIndex);
                     }
 
-                    jp.LoopCuts = new List<Loopcut>();
-                    foreach (int km in jt)
+                    ordered.LoopCuts = new List<Loopcut>();
+                    foreach (int index in order)
                     {
-                        jp.LoopCuts.Add(loopCuts[km]);
+                        ordered.LoopCuts.Add(loopCuts[index]);
                     }
 
                     // The reversal check only runs for more than three cuts. It compares the unit
                     // directions of consecutive hops, and a dot product below -0.7 (an angle above
                     // about 134°) marks a sharp backtrack.
-                    if (GetLoopcutCount(jp.LoopCuts) > 3)
+                    if (GetLoopcutCount(ordered.LoopCuts) > 3)
                     {
                         Vector3d? ko = null;
                         List<int> kp = new List<int>();
-                        for (int kq = 0; kq < jp.LoopCuts.Count; kq++)
+                        for (int kq = 0; kq < ordered.LoopCuts.Count; kq++)
                         {
                             int kr = kq + 1;
-                            if (kr < jp.LoopCuts.Count)
+                            if (kr < ordered.LoopCuts.Count)
                             {
-                                Vector3d kt = GetVectorBetween(jp.LoopCuts[kq].stapoi, jp.LoopCuts[kr].stapoi);
+                                Vector3d kt = GetVectorBetween(ordered.LoopCuts[kq].stapoi, ordered.LoopCuts[kr].stapoi);
                                 kt = GetStandardVector(kt);
                                 if (ko.HasValue)
                                 {
@@ -411,7 +411,7 @@ public partial class 刀轨编缉FORNX11
                                         int? ky = null;
                                         for (int kz = kq - 1; kz >= 0; kz--)
                                         {
-                                            Vector3d la = GetVectorBetween(jp.LoopCuts[kq].stapoi, jp.LoopCuts[kz].stapoi);
+                                            Vector3d la = GetVectorBetween(ordered.LoopCuts[kq].stapoi, ordered.LoopCuts[kz].stapoi);
                                             double lb = MultiplyVectors(kt, la);
                                             if (lb > kv)
                                             {
@@ -433,7 +433,7 @@ public partial class 刀轨编缉FORNX11
                         foreach (int index in kp)
                         {
                             CutMover lh = new CutMover();
-                            lh.CutHolder = jp;
+                            lh.CutHolder = ordered;
                             lh.CutIndex = index;
                             Loopcut li = lh.CutHolder.LoopCuts[lh.CutIndex];
                             int lj = lh.CutHolder.LoopCuts.FindIndex(lh.MatchesCut);
@@ -453,28 +453,28 @@ public partial class 刀轨编缉FORNX11
                     // The path events are gathered in the new cut order, and each one is moved
                     // after its predecessor only if it isn't already next. If the path is already
                     // in this order, nothing moves.
-                    List<PathEvent> ju = new List<PathEvent>();
-                    foreach (Loopcut lm in jp.LoopCuts)
+                    List<PathEvent> orderedEvents = new List<PathEvent>();
+                    foreach (Loopcut cut in ordered.LoopCuts)
                     {
-                        foreach (LoopArea lo in lm.areas)
+                        foreach (LoopArea area in cut.areas)
                         {
-                            foreach (LoopLea lq in lo.leas)
+                            foreach (LoopLea lea in area.leas)
                             {
-                                foreach (EVENTLINE ls in lq.leaevens)
+                                foreach (EVENTLINE line in lea.leaevens)
                                 {
-                                    ju.Add(ls.pathevent);
+                                    orderedEvents.Add(line.pathevent);
                                 }
                             }
                         }
                     }
-                    for (int lt = 0; lt < GetPathEventCount(ju) - 1; lt++)
+                    for (int i = 0; i < GetPathEventCount(orderedEvents) - 1; i++)
                     {
-                        PathEvent lu = (PathEvent)GetNextEvent(ju[lt]);
-                        if (IsDifferentHandle(GetHandle(lu), ((TransientObject)ju[lt + 1]).Handle))
+                        PathEvent following = (PathEvent)GetNextEvent(orderedEvents[i]);
+                        if (IsDifferentHandle(GetHandle(following), ((TransientObject)orderedEvents[i + 1]).Handle))
                         {
                             // Events are relocated one by one from the front, so every earlier
                             // event is already in its final place when the next one is placed.
-                            MoveEvent2(path, ju[lt + 1], (CamPathToolpathEventLocation)1, ju[lt]);
+                            MoveEvent2(path, orderedEvents[i + 1], (CamPathToolpathEventLocation)1, orderedEvents[i]);
                         }
                     }
                     HideCurve(createdCurves);
