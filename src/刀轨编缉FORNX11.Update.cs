@@ -483,10 +483,10 @@ public partial class 刀轨编缉FORNX11
                 }
                 else if (AreStringsEqual(option, Resources2.StringTable.GetString(2860)))
                 {
-                    // lz and ly collect the event lines whose retract moves were rewritten, filled
+                    // editedLines and addedLines collect the event lines whose retract moves were rewritten, filled
                     // by SetLeaEndMoveHei and SetLeaStrMoveHei. They are drawn again at the end.
-                    Dictionary<int, EVENTLINE> ly = new Dictionary<int, EVENTLINE>();
-                    Dictionary<int, EVENTLINE> lz = new Dictionary<int, EVENTLINE>();
+                    Dictionary<int, EVENTLINE> addedLines = new Dictionary<int, EVENTLINE>();
+                    Dictionary<int, EVENTLINE> editedLines = new Dictionary<int, EVENTLINE>();
                     // The selected regions are grouped by their loop cut, so a cut whose regions
                     // are all selected is removed as a whole instead of region by region.
                     Dictionary<Loopcut, List<LoopArea>> ma = new Dictionary<Loopcut, List<LoopArea>>();
@@ -528,7 +528,7 @@ public partial class 刀轨编缉FORNX11
                             // the following lead.
                             if (!ml.leas.Contains(mn))
                             {
-                                SetLeaEndMoveHei(mn, ms, mcsToAbs, ref lz, ref ly);
+                                SetLeaEndMoveHei(mn, ms, mcsToAbs, ref editedLines, ref addedLines);
                             }
                             else
                             {
@@ -536,7 +536,7 @@ public partial class 刀轨编缉FORNX11
                             }
                             if (!mm.leas.Contains(mq))
                             {
-                                SetLeaStrMoveHei(mq, mn, ms, mcsToAbs, ref lz, ref ly);
+                                SetLeaStrMoveHei(mq, mn, ms, mcsToAbs, ref editedLines, ref addedLines);
                             }
                             foreach (LoopArea mw in mj.areas)
                             {
@@ -570,7 +570,7 @@ public partial class 刀轨编缉FORNX11
                                 double ni = GetLeaMoveHei(nh);
                                 if (!nc.leas.Contains(nd))
                                 {
-                                    SetLeaEndMoveHei(nd, ni, mcsToAbs, ref lz, ref ly);
+                                    SetLeaEndMoveHei(nd, ni, mcsToAbs, ref editedLines, ref addedLines);
                                 }
                                 else
                                 {
@@ -578,7 +578,7 @@ public partial class 刀轨编缉FORNX11
                                 }
                                 if (!nc.leas.Contains(ng))
                                 {
-                                    SetLeaStrMoveHei(ng, nd, ni, mcsToAbs, ref lz, ref ly);
+                                    SetLeaStrMoveHei(ng, nd, ni, mcsToAbs, ref editedLines, ref addedLines);
                                 }
                                 // A loop cut that loses its last area is dropped from loopCuts, so
                                 // later reordering never sees an empty cut.
@@ -653,7 +653,7 @@ public partial class 刀轨编缉FORNX11
                             // becomes the next lead's start in XY at the computed height.
                             if (og != oe)
                             {
-                                SetLeaEndMoveHei(og, oj, mcsToAbs, ref lz, ref ly);
+                                SetLeaEndMoveHei(og, oj, mcsToAbs, ref editedLines, ref addedLines);
                             }
                             else
                             {
@@ -663,12 +663,12 @@ public partial class 刀轨编缉FORNX11
                                 oo.Z = oj;
                                 og.endpoi = oo;
                             }
-                            SetLeaStrMoveHei(oh, og, oj, mcsToAbs, ref lz, ref ly);
+                            SetLeaStrMoveHei(oh, og, oj, mcsToAbs, ref editedLines, ref addedLines);
 
-                            // Entries that belong to leads about to be deleted are removed from lz
-                            // and ly, so no cut lines are drawn for moves that no longer exist.
+                            // Entries that belong to leads about to be deleted are removed from editedLines
+                            // and addedLines, so no cut lines are drawn for moves that no longer exist.
                             List<int> ok = new List<int>();
-                            foreach (KeyValuePair<int, EVENTLINE> oq in lz)
+                            foreach (KeyValuePair<int, EVENTLINE> oq in editedLines)
                             {
                                 if (od.leas.Contains(oq.Value.Lead))
                                 {
@@ -677,11 +677,11 @@ public partial class 刀轨编缉FORNX11
                             }
                             foreach (int ot in ok)
                             {
-                                lz.Remove(ot);
+                                editedLines.Remove(ot);
                             }
 
                             List<int> ol = new List<int>();
-                            foreach (KeyValuePair<int, EVENTLINE> ov in ly)
+                            foreach (KeyValuePair<int, EVENTLINE> ov in addedLines)
                             {
                                 if (od.leas.Contains(ov.Value.Lead))
                                 {
@@ -690,7 +690,7 @@ public partial class 刀轨编缉FORNX11
                             }
                             foreach (int oy in ol)
                             {
-                                ly.Remove(oy);
+                                addedLines.Remove(oy);
                             }
 
                             foreach (LoopLea pa in od.leas)
@@ -729,15 +729,15 @@ public partial class 刀轨编缉FORNX11
 
                     List<Curve> mb = new List<Curve>();
                     List<int> mc = new List<int>();
-                    // A rewritten line outside the selected regions and not also in ly has its old
-                    // curve deleted, so CreateCutLine can redraw it. Lines that are in ly or
-                    // inside selected regions are left out of lz so they aren't drawn twice or
+                    // A rewritten line outside the selected regions and not also in addedLines has its old
+                    // curve deleted, so CreateCutLine can redraw it. Lines that are in addedLines or
+                    // inside selected regions are left out of editedLines so they aren't drawn twice or
                     // drawn for deleted regions.
-                    foreach (KeyValuePair<int, EVENTLINE> pk in lz)
+                    foreach (KeyValuePair<int, EVENTLINE> pk in editedLines)
                     {
                         if (!SelectedRegions.Contains(pk.Value.Lead.area))
                         {
-                            if (!ly.ContainsKey(pk.Key))
+                            if (!addedLines.ContainsKey(pk.Key))
                             {
                                 if (pk.Value.curve != null)
                                 {
@@ -758,13 +758,13 @@ public partial class 刀轨编缉FORNX11
                     }
                     foreach (int pp in mc)
                     {
-                        lz.Remove(pp);
+                        editedLines.Remove(pp);
                     }
                     DeletCurve(mb);
 
                     // Event lines in selected regions are deleted together with their path events
                     // and forgotten in eventLines, so the curve names no longer resolve to them.
-                    foreach (KeyValuePair<int, EVENTLINE> rd in ly)
+                    foreach (KeyValuePair<int, EVENTLINE> rd in addedLines)
                     {
                         if (SelectedRegions.Contains(rd.Value.Lead.area))
                         {
@@ -789,8 +789,8 @@ public partial class 刀轨编缉FORNX11
                         }
                         DeletCurve(qq);
                     }
-                    CreateCutLine(orientGeometry, lz);
-                    CreateCutLine(orientGeometry, ly);
+                    CreateCutLine(orientGeometry, editedLines);
+                    CreateCutLine(orientGeometry, addedLines);
                     // After a delete, all selection state is reset, because the regions and leads
                     // it referred to have been removed.
                     ClearLoopAreaList(SelectedRegions);
