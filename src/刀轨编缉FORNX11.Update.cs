@@ -489,106 +489,106 @@ public partial class 刀轨编缉FORNX11
                     Dictionary<int, EVENTLINE> editedLines = new Dictionary<int, EVENTLINE>();
                     // The selected regions are grouped by their loop cut, so a cut whose regions
                     // are all selected is removed as a whole instead of region by region.
-                    Dictionary<Loopcut, List<LoopArea>> ma = new Dictionary<Loopcut, List<LoopArea>>();
-                    foreach (LoopArea me in SelectedRegions)
+                    Dictionary<Loopcut, List<LoopArea>> areasByCut = new Dictionary<Loopcut, List<LoopArea>>();
+                    foreach (LoopArea area in SelectedRegions)
                     {
-                        if (!ma.ContainsKey(me.loopcut))
+                        if (!areasByCut.ContainsKey(area.loopcut))
                         {
-                            List<LoopArea> mg = new List<LoopArea>();
-                            mg.Add(me);
-                            ma.Add(me.loopcut, mg);
+                            List<LoopArea> areas = new List<LoopArea>();
+                            areas.Add(area);
+                            areasByCut.Add(area.loopcut, areas);
                         }
                         else
                         {
-                            ma[me.loopcut].Add(me);
+                            areasByCut[area.loopcut].Add(area);
                         }
                     }
 
-                    foreach (KeyValuePair<Loopcut, List<LoopArea>> mi in ma)
+                    foreach (KeyValuePair<Loopcut, List<LoopArea>> pair in areasByCut)
                     {
-                        Loopcut mj = mi.Key;
-                        if (mi.Value.Count == GetLoopAreaCount(mi.Key.areas))
+                        Loopcut cut = pair.Key;
+                        if (pair.Value.Count == GetLoopAreaCount(pair.Key.areas))
                         {
-                            LoopArea ml = mj.areas[0];
-                            LoopArea mm = mj.areas[GetLoopAreaCount(mj.areas) - 1];
-                            LoopLea mn = GetBeforLea(mj);
-                            LoopLea mo = GetFistLea(ml);
-                            LoopLea mp = GetLastLea(mm);
-                            LoopLea mq = GetAfterLea(mj);
-                            LoopLea[] mr = new LoopLea[4];
-                            mr[0] = mn;
-                            mr[1] = mo;
-                            mr[2] = mp;
-                            mr[3] = mq;
+                            LoopArea firstArea = cut.areas[0];
+                            LoopArea lastArea = cut.areas[GetLoopAreaCount(cut.areas) - 1];
+                            LoopLea before = GetBeforLea(cut);
+                            LoopLea first = GetFistLea(firstArea);
+                            LoopLea last = GetLastLea(lastArea);
+                            LoopLea after = GetAfterLea(cut);
+                            LoopLea[] around = new LoopLea[4];
+                            around[0] = before;
+                            around[1] = first;
+                            around[2] = last;
+                            around[3] = after;
                             // The retract height comes from the leads before, first, last and
                             // after the removed block, so the joining move clears all of them.
-                            double ms = GetLeaMoveHei(mr);
+                            double moveHeight = GetLeaMoveHei(around);
                             // If the lead before the cut belongs to its first area, there is no
                             // outside lead to raise. It is reconnected straight to the start of
                             // the following lead.
-                            if (!ml.leas.Contains(mn))
+                            if (!firstArea.leas.Contains(before))
                             {
-                                SetLeaEndMoveHei(mn, ms, mcsToAbs, ref editedLines, ref addedLines);
+                                SetLeaEndMoveHei(before, moveHeight, mcsToAbs, ref editedLines, ref addedLines);
                             }
                             else
                             {
-                                mn.endpoi = mq.stapoi;
+                                before.endpoi = after.stapoi;
                             }
-                            if (!mm.leas.Contains(mq))
+                            if (!lastArea.leas.Contains(after))
                             {
-                                SetLeaStrMoveHei(mq, mn, ms, mcsToAbs, ref editedLines, ref addedLines);
+                                SetLeaStrMoveHei(after, before, moveHeight, mcsToAbs, ref editedLines, ref addedLines);
                             }
-                            foreach (LoopArea mw in mj.areas)
+                            foreach (LoopArea area in cut.areas)
                             {
-                                RegionsById.Remove(mw.key);
-                                DeleteNode2(loopTree, mw.node);
+                                RegionsById.Remove(area.key);
+                                DeleteNode2(loopTree, area.node);
                             }
-                            loopCuts.Remove(mj);
+                            loopCuts.Remove(cut);
                         }
                         else
                         {
-                            Dictionary<int, LoopArea> mx = new Dictionary<int, LoopArea>();
-                            foreach (LoopArea mz in mi.Value)
+                            Dictionary<int, LoopArea> areasByIndex = new Dictionary<int, LoopArea>();
+                            foreach (LoopArea area in pair.Value)
                             {
-                                int na = mj.areas.IndexOf(mz);
-                                mx.Add(na, mz);
+                                int index = cut.areas.IndexOf(area);
+                                areasByIndex.Add(index, area);
                             }
                             // Regions are handled in index order so their before and after leads
                             // are looked up in the order they appear along the cut.
-                            Sort(ref mx);
-                            foreach (LoopArea nc in mx.Values)
+                            Sort(ref areasByIndex);
+                            foreach (LoopArea area in areasByIndex.Values)
                             {
-                                LoopLea nd = GetBeforLea(nc);
-                                LoopLea ne = GetFistLea(nc);
-                                LoopLea nf = GetLastLea(nc);
-                                LoopLea ng = GetAfterLea(nc);
-                                LoopLea[] nh = new LoopLea[4];
-                                nh[0] = nd;
-                                nh[1] = ne;
-                                nh[2] = nf;
-                                nh[3] = ng;
-                                double ni = GetLeaMoveHei(nh);
-                                if (!nc.leas.Contains(nd))
+                                LoopLea before = GetBeforLea(area);
+                                LoopLea first = GetFistLea(area);
+                                LoopLea last = GetLastLea(area);
+                                LoopLea after = GetAfterLea(area);
+                                LoopLea[] around = new LoopLea[4];
+                                around[0] = before;
+                                around[1] = first;
+                                around[2] = last;
+                                around[3] = after;
+                                double moveHeight = GetLeaMoveHei(around);
+                                if (!area.leas.Contains(before))
                                 {
-                                    SetLeaEndMoveHei(nd, ni, mcsToAbs, ref editedLines, ref addedLines);
+                                    SetLeaEndMoveHei(before, moveHeight, mcsToAbs, ref editedLines, ref addedLines);
                                 }
                                 else
                                 {
-                                    nd.endpoi = ng.stapoi;
+                                    before.endpoi = after.stapoi;
                                 }
-                                if (!nc.leas.Contains(ng))
+                                if (!area.leas.Contains(after))
                                 {
-                                    SetLeaStrMoveHei(ng, nd, ni, mcsToAbs, ref editedLines, ref addedLines);
+                                    SetLeaStrMoveHei(after, before, moveHeight, mcsToAbs, ref editedLines, ref addedLines);
                                 }
                                 // A loop cut that loses its last area is dropped from loopCuts, so
                                 // later reordering never sees an empty cut.
-                                nc.loopcut.areas.Remove(nc);
-                                if (nc.loopcut.areas.Count == 0)
+                                area.loopcut.areas.Remove(area);
+                                if (area.loopcut.areas.Count == 0)
                                 {
-                                    loopCuts.Remove(nc.loopcut);
+                                    loopCuts.Remove(area.loopcut);
                                 }
-                                RegionsById.Remove(nc.key);
-                                DeleteNode2(loopTree, nc.node);
+                                RegionsById.Remove(area.key);
+                                DeleteNode2(loopTree, area.node);
                             }
                         }
                     }
