@@ -596,134 +596,134 @@ public partial class 刀轨编缉FORNX11
                     // Deleting leads: each area's picked leads are sorted by position and split
                     // into runs of consecutive indices. For example, indices 2, 3, 4, 7 give the
                     // groups [2..4] and [7]. Each run is bridged by one raised move.
-                    foreach (AreaLea nn in areaLeas)
+                    foreach (AreaLea areaLea in areaLeas)
                     {
-                        LoopArea no = nn.Area;
-                        List<LeaGroup> np = new List<LeaGroup>();
-                        Dictionary<int, LoopLea> nq = new Dictionary<int, LoopLea>();
-                        foreach (LoopLea nv in nn.leas)
+                        LoopArea area = areaLea.Area;
+                        List<LeaGroup> groups = new List<LeaGroup>();
+                        Dictionary<int, LoopLea> leasByIndex = new Dictionary<int, LoopLea>();
+                        foreach (LoopLea lea in areaLea.leas)
                         {
                             // IndexOf returns -1 for a lead not in the area. Two such leads would
                             // collide, and Dictionary.Add would throw.
-                            nq.Add(no.leas.IndexOf(nv), nv);
+                            leasByIndex.Add(area.leas.IndexOf(lea), lea);
                         }
-                        Sort(ref nq);
-                        bool nr = false;
-                        int ns = 0;
-                        int nt = 0;
-                        foreach (KeyValuePair<int, LoopLea> nx in nq)
+                        Sort(ref leasByIndex);
+                        bool started = false;
+                        int lastKey = 0;
+                        int groupIndex = 0;
+                        foreach (KeyValuePair<int, LoopLea> entry in leasByIndex)
                         {
-                            if (!nr)
+                            if (!started)
                             {
-                                LeaGroup nz = new LeaGroup { stritm = nx.Key, enditm = nx.Key, leas = new List<LoopLea>() };
-                                nz.leas.Add(nx.Value);
-                                np.Add(nz);
-                                ns = nx.Key;
-                                nr = true;
+                                LeaGroup group = new LeaGroup { stritm = entry.Key, enditm = entry.Key, leas = new List<LoopLea>() };
+                                group.leas.Add(entry.Value);
+                                groups.Add(group);
+                                lastKey = entry.Key;
+                                started = true;
                             }
-                            else if (nx.Key - ns == 1)
+                            else if (entry.Key - lastKey == 1)
                             {
-                                np[nt].leas.Add(nx.Value);
-                                np[nt].enditm = nx.Key;
-                                ns = nx.Key;
+                                groups[groupIndex].leas.Add(entry.Value);
+                                groups[groupIndex].enditm = entry.Key;
+                                lastKey = entry.Key;
                             }
                             else
                             {
-                                LeaGroup ob = new LeaGroup { stritm = nx.Key, enditm = nx.Key, leas = new List<LoopLea>() };
-                                ob.leas.Add(nx.Value);
-                                np.Add(ob);
-                                ns = nx.Key;
-                                nt++;
+                                LeaGroup group = new LeaGroup { stritm = entry.Key, enditm = entry.Key, leas = new List<LoopLea>() };
+                                group.leas.Add(entry.Value);
+                                groups.Add(group);
+                                lastKey = entry.Key;
+                                groupIndex++;
                             }
                         }
 
-                        foreach (LeaGroup od in np)
+                        foreach (LeaGroup group in groups)
                         {
-                            LoopLea oe = od.leas[0];
-                            LoopLea of = od.leas[od.leas.Count - 1];
-                            LoopLea og = GetBeforLea(oe);
-                            LoopLea oh = GetAfterLea(of);
-                            LoopLea[] oi = new LoopLea[4];
-                            oi[0] = og;
-                            oi[1] = oe;
-                            oi[2] = of;
-                            oi[3] = oh;
-                            double oj = GetLeaMoveHei(oi);
+                            LoopLea first = group.leas[0];
+                            LoopLea last = group.leas[group.leas.Count - 1];
+                            LoopLea before = GetBeforLea(first);
+                            LoopLea after = GetAfterLea(last);
+                            LoopLea[] around = new LoopLea[4];
+                            around[0] = before;
+                            around[1] = first;
+                            around[2] = last;
+                            around[3] = after;
+                            double moveHeight = GetLeaMoveHei(around);
                             // When the lead before the run is its own first lead, its end point
                             // becomes the next lead's start in XY at the computed height.
-                            if (og != oe)
+                            if (before != first)
                             {
-                                SetLeaEndMoveHei(og, oj, mcsToAbs, ref editedLines, ref addedLines);
+                                SetLeaEndMoveHei(before, moveHeight, mcsToAbs, ref editedLines, ref addedLines);
                             }
                             else
                             {
-                                Point3d oo = default(Point3d);
-                                oo.X = oh.stapoi.X;
-                                oo.Y = oh.stapoi.Y;
-                                oo.Z = oj;
-                                og.endpoi = oo;
+                                Point3d endPoint = default(Point3d);
+                                endPoint.X = after.stapoi.X;
+                                endPoint.Y = after.stapoi.Y;
+                                endPoint.Z = moveHeight;
+                                before.endpoi = endPoint;
                             }
-                            SetLeaStrMoveHei(oh, og, oj, mcsToAbs, ref editedLines, ref addedLines);
+                            SetLeaStrMoveHei(after, before, moveHeight, mcsToAbs, ref editedLines, ref addedLines);
 
                             // Entries that belong to leads about to be deleted are removed from editedLines
                             // and addedLines, so no cut lines are drawn for moves that no longer exist.
-                            List<int> ok = new List<int>();
-                            foreach (KeyValuePair<int, EVENTLINE> oq in editedLines)
+                            List<int> staleEditKeys = new List<int>();
+                            foreach (KeyValuePair<int, EVENTLINE> entry in editedLines)
                             {
-                                if (od.leas.Contains(oq.Value.Lead))
+                                if (group.leas.Contains(entry.Value.Lead))
                                 {
-                                    ok.Add(oq.Key);
+                                    staleEditKeys.Add(entry.Key);
                                 }
                             }
-                            foreach (int ot in ok)
+                            foreach (int key in staleEditKeys)
                             {
-                                editedLines.Remove(ot);
+                                editedLines.Remove(key);
                             }
 
-                            List<int> ol = new List<int>();
-                            foreach (KeyValuePair<int, EVENTLINE> ov in addedLines)
+                            List<int> staleAddKeys = new List<int>();
+                            foreach (KeyValuePair<int, EVENTLINE> entry in addedLines)
                             {
-                                if (od.leas.Contains(ov.Value.Lead))
+                                if (group.leas.Contains(entry.Value.Lead))
                                 {
-                                    ol.Add(ov.Key);
+                                    staleAddKeys.Add(entry.Key);
                                 }
                             }
-                            foreach (int oy in ol)
+                            foreach (int key in staleAddKeys)
                             {
-                                addedLines.Remove(oy);
+                                addedLines.Remove(key);
                             }
 
-                            foreach (LoopLea pa in od.leas)
+                            foreach (LoopLea lea in group.leas)
                             {
-                                foreach (EVENTLINE pc in pa.leaevens)
+                                foreach (EVENTLINE line in lea.leaevens)
                                 {
                                     // Only events of type 0 are deleted from the path. linepoi is
                                     // cleared so later code sees the event line as having no
                                     // motion.
-                                    if (path.GetToolpathEventType(pc.pathevent) == (CamPathToolpathEventType)0)
+                                    if (path.GetToolpathEventType(line.pathevent) == (CamPathToolpathEventType)0)
                                     {
-                                        path.DeleteOneEvent(pc.pathevent);
-                                        pc.linepoi = null;
+                                        path.DeleteOneEvent(line.pathevent);
+                                        line.linepoi = null;
                                     }
                                 }
                             }
-                            foreach (LoopLea pg in od.leas)
+                            foreach (LoopLea lea in group.leas)
                             {
-                                no.leas.Remove(pg);
+                                area.leas.Remove(lea);
                             }
                         }
 
                         // An area left with no leads leaves RegionsById, the tree and its loop
                         // cut. An emptied loop cut leaves loopCuts.
-                        if (GetLoopLeaCount(no.leas) == 0)
+                        if (GetLoopLeaCount(area.leas) == 0)
                         {
-                            RegionsById.Remove(no.key);
-                            DeleteNode2(loopTree, no.node);
-                            no.loopcut.areas.Remove(no);
+                            RegionsById.Remove(area.key);
+                            DeleteNode2(loopTree, area.node);
+                            area.loopcut.areas.Remove(area);
                         }
-                        if (GetLoopAreaCount(no.loopcut.areas) == 0)
+                        if (GetLoopAreaCount(area.loopcut.areas) == 0)
                         {
-                            loopCuts.Remove(no.loopcut);
+                            loopCuts.Remove(area.loopcut);
                         }
                     }
 
