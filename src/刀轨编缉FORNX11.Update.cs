@@ -727,67 +727,67 @@ public partial class 刀轨编缉FORNX11
                         }
                     }
 
-                    List<Curve> mb = new List<Curve>();
-                    List<int> mc = new List<int>();
+                    List<Curve> removedCurves = new List<Curve>();
+                    List<int> removedKeys = new List<int>();
                     // A rewritten line outside the selected regions and not also in addedLines has its old
                     // curve deleted, so CreateCutLine can redraw it. Lines that are in addedLines or
                     // inside selected regions are left out of editedLines so they aren't drawn twice or
                     // drawn for deleted regions.
-                    foreach (KeyValuePair<int, EVENTLINE> pk in editedLines)
+                    foreach (KeyValuePair<int, EVENTLINE> entry in editedLines)
                     {
-                        if (!SelectedRegions.Contains(pk.Value.Lead.area))
+                        if (!SelectedRegions.Contains(entry.Value.Lead.area))
                         {
-                            if (!addedLines.ContainsKey(pk.Key))
+                            if (!addedLines.ContainsKey(entry.Key))
                             {
-                                if (pk.Value.curve != null)
+                                if (entry.Value.curve != null)
                                 {
-                                    mb.Add(pk.Value.curve);
-                                    createdCurves.Remove(pk.Value.curve);
-                                    pk.Value.curve = null;
+                                    removedCurves.Add(entry.Value.curve);
+                                    createdCurves.Remove(entry.Value.curve);
+                                    entry.Value.curve = null;
                                 }
                             }
                             else
                             {
-                                mc.Add(pk.Key);
+                                removedKeys.Add(entry.Key);
                             }
                         }
                         else
                         {
-                            mc.Add(pk.Key);
+                            removedKeys.Add(entry.Key);
                         }
                     }
-                    foreach (int pp in mc)
+                    foreach (int key in removedKeys)
                     {
-                        editedLines.Remove(pp);
+                        editedLines.Remove(key);
                     }
-                    DeletCurve(mb);
+                    DeletCurve(removedCurves);
 
                     // Event lines in selected regions are deleted together with their path events
                     // and forgotten in eventLines, so the curve names no longer resolve to them.
-                    foreach (KeyValuePair<int, EVENTLINE> rd in addedLines)
+                    foreach (KeyValuePair<int, EVENTLINE> entry in addedLines)
                     {
-                        if (SelectedRegions.Contains(rd.Value.Lead.area))
+                        if (SelectedRegions.Contains(entry.Value.Lead.area))
                         {
-                            EventLinesById.Add(rd.Value.num, rd.Value);
+                            EventLinesById.Add(entry.Value.num, entry.Value);
                         }
                     }
-                    foreach (KeyValuePair<int, EVENTLINE> se in EventLinesById)
+                    foreach (KeyValuePair<int, EVENTLINE> entry in EventLinesById)
                     {
-                        if (GetToolpathEventType2(path, se.Value.pathevent) == (CamPathToolpathEventType)0)
+                        if (GetToolpathEventType2(path, entry.Value.pathevent) == (CamPathToolpathEventType)0)
                         {
-                            DeleteOneEvent2(path, se.Value.pathevent);
-                            se.Value.linepoi = null;
-                            se.Value.curve = null;
-                            eventLines.Remove(se.Key);
+                            DeleteOneEvent2(path, entry.Value.pathevent);
+                            entry.Value.linepoi = null;
+                            entry.Value.curve = null;
+                            eventLines.Remove(entry.Key);
                         }
                     }
-                    foreach (List<Curve> qq in CurveChains)
+                    foreach (List<Curve> chain in CurveChains)
                     {
-                        foreach (Curve tk in qq)
+                        foreach (Curve curve in chain)
                         {
-                            createdCurves.Remove(tk);
+                            createdCurves.Remove(curve);
                         }
-                        DeletCurve(qq);
+                        DeletCurve(chain);
                     }
                     CreateCutLine(orientGeometry, editedLines);
                     CreateCutLine(orientGeometry, addedLines);
