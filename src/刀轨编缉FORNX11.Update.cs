@@ -275,7 +275,7 @@ public partial class 刀轨编缉FORNX11
                                     // Motions of the type excluded here are skipped from the
                                     // front, and a different type from the back, so lead-in and
                                     // lead-out moves don't decide whether the lead is closed.
-                                    if (line.linepoi.type != (CamPathMotionType)2)
+                                    if (line.linepoi.type != CamPathMotionType.Engage)
                                     {
                                         startPoint = line.linepoi.starpoint;
                                         break;
@@ -283,7 +283,7 @@ public partial class 刀轨编缉FORNX11
                                 }
                                 for (int j = lineCount - 1; j >= 0; j--)
                                 {
-                                    if (leas[i].cuts[j].linepoi.type != (CamPathMotionType)4)
+                                    if (leas[i].cuts[j].linepoi.type != CamPathMotionType.Retract)
                                     {
                                         endPoint = leas[i].cuts[j].linepoi.endpoint;
                                         break;
@@ -474,7 +474,7 @@ public partial class 刀轨编缉FORNX11
                         {
                             // Events are relocated one by one from the front, so every earlier
                             // event is already in its final place when the next one is placed.
-                            MoveEvent2(path, orderedEvents[i + 1], (CamPathToolpathEventLocation)1, orderedEvents[i]);
+                            MoveEvent2(path, orderedEvents[i + 1], CamPathToolpathEventLocation.After, orderedEvents[i]);
                         }
                     }
                     HideCurve(createdCurves);
@@ -700,7 +700,7 @@ public partial class 刀轨编缉FORNX11
                                     // Only events of type 0 are deleted from the path. linepoi is
                                     // cleared so later code sees the event line as having no
                                     // motion.
-                                    if (path.GetToolpathEventType(line.pathevent) == (CamPathToolpathEventType)0)
+                                    if (path.GetToolpathEventType(line.pathevent) == CamPathToolpathEventType.Motion)
                                     {
                                         path.DeleteOneEvent(line.pathevent);
                                         line.linepoi = null;
@@ -773,7 +773,7 @@ public partial class 刀轨编缉FORNX11
                     }
                     foreach (KeyValuePair<int, EVENTLINE> entry in EventLinesById)
                     {
-                        if (GetToolpathEventType2(path, entry.Value.pathevent) == (CamPathToolpathEventType)0)
+                        if (GetToolpathEventType2(path, entry.Value.pathevent) == CamPathToolpathEventType.Motion)
                         {
                             DeleteOneEvent2(path, entry.Value.pathevent);
                             entry.Value.linepoi = null;
