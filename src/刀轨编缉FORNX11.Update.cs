@@ -33,27 +33,27 @@ public partial class 刀轨编缉FORNX11
                     createdCurves.Clear();
                     // Only the first selected object is used; anything other than an Operation, or
                     // an operation without a generated path, leaves the cleared state empty.
-                    TaggedObject c = selectObject.GetSelectedObjects()[0];
-                    Operation e = c as Operation;
-                    if (e != null)
+                    TaggedObject selected = selectObject.GetSelectedObjects()[0];
+                    Operation oper = selected as Operation;
+                    if (oper != null)
                     {
-                        Boolean flag2 = ((CAMObject)e).AskPathExists();
+                        Boolean flag2 = ((CAMObject)oper).AskPathExists();
                         if (flag2)
                         {
-                            Path o = (Path)GetPath2(e);
-                            Tool s;
-                            GetOperTool(e, out s);
+                            Path operPath = (Path)GetPath2(oper);
+                            Tool operTool;
+                            GetOperTool(oper, out operTool);
                             // The path, tool, operation and orient geometry are cached in fields
                             // because the button handler later edits this same path and needs the
                             // MCS of the same operation.
-                            path = o;
-                            tool = s;
-                            operation = e;
-                            OrientGeometry u;
-                            ResolveMcs(e, out u);
-                            orientGeometry = u;
-                            ShowPath(u, s, o);
-                            ShowToolPath2(GetPathDisplay(GetCamSession(session)), e);
+                            path = operPath;
+                            tool = operTool;
+                            operation = oper;
+                            OrientGeometry mcs;
+                            ResolveMcs(oper, out mcs);
+                            orientGeometry = mcs;
+                            ShowPath(mcs, operTool, operPath);
+                            ShowToolPath2(GetPathDisplay(GetCamSession(session)), oper);
                             // The tree is built after the path is shown, because the loops and
                             // event lines it lists come from the displayed path.
                             CreatTree();
