@@ -37,7 +37,7 @@ public partial class 刀轨编缉FORNX11
                     Operation oper = selected as Operation;
                     if (oper != null)
                     {
-                        Boolean flag2 = ((CAMObject)oper).AskPathExists();
+                        Boolean flag2 = oper.AskPathExists();
                         if (flag2)
                         {
                             Path operPath = (Path)GetPath2(oper);
@@ -241,7 +241,7 @@ public partial class 刀轨编缉FORNX11
                 // The MCS matrix is computed once here and passed to every edit, so reversed or
                 // raised moves are expressed in the operation's own coordinate system.
                 MillOrientGeomBuilder orientBuilder = (MillOrientGeomBuilder)CreateMillOrientGeomBuilder2(GetCamGroups(camSetup), orientGeometry);
-                CoordinateSystem mcsCsys = ((OrientGeomBuilder)orientBuilder).Mcs;
+                CoordinateSystem mcsCsys = orientBuilder.Mcs;
                 Matrix4x4 mcsToAbs = (Matrix4x4)GetMatrixCsToAbs(mcsCsys);
 
                 // Alternate reversal: each region's even-indexed leads (0, 2, 4, ...) always get a
@@ -470,7 +470,7 @@ public partial class 刀轨编缉FORNX11
                     for (int i = 0; i < GetPathEventCount(orderedEvents) - 1; i++)
                     {
                         PathEvent following = (PathEvent)GetNextEvent(orderedEvents[i]);
-                        if (IsDifferentHandle(GetHandle(following), ((TransientObject)orderedEvents[i + 1]).Handle))
+                        if (IsDifferentHandle(GetHandle(following), orderedEvents[i + 1].Handle))
                         {
                             // Events are relocated one by one from the front, so every earlier
                             // event is already in its final place when the next one is placed.
