@@ -100,7 +100,7 @@ public partial class 刀轨编缉FORNX11
         LoopLea area3 = GetLastLea(loopCuts[loopCuts.Count - 1]);
         // One safe height for every copy, taken from the first and last leas of the whole path.
         double mh = GetLeaMoveHei(new LoopLea[2] { area2, area3 });
-        var bg123 = new List<CAMObject>();
+        var newOperations = new List<CAMObject>();
         Path srcPath = ((Operation)oper).GetPath();
         // With a single group the path fits the time and no copies are made.
         if (!(gpl.Count > 1))
@@ -311,14 +311,14 @@ public partial class 刀轨编缉FORNX11
             // The time set on the copy comes from the grouping totals, so it leaves out the
             // overlap leas.
             SetToolpathTime2(newOper, dlFZZ[i]);
-            bg123.Add(newOper);
+            newOperations.Add(newOper);
         }
 
         var moveObjects = new CAMObject[1] { operation };
         var group = (NCGroup)FindNcGroup(workPart.CAMSetup.CAMGroupCollection, GetObjectByTag(3228));
         workPart.CAMSetup.MoveObjects(CAMSetup.View.ProgramOrder, moveObjects, group, CAMSetup.Paste.After);
         // The copies are approved together only after all of them have been built.
-        ApproveObjects2(workPart.CAMSetup, bg123.ToArray());
+        ApproveObjects2(workPart.CAMSetup, newOperations.ToArray());
         UfSession.UiOnt.Refresh();
     }
 }
