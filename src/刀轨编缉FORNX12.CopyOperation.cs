@@ -161,13 +161,13 @@ public partial class 刀轨编缉FORNX12
          // removed.
          CamPathToolpathEventType Type = path.GetToolpathEventType(evet);
 
-         bool aa = Type == CamPathToolpathEventType.Motion;
+         bool isMotion = Type == CamPathToolpathEventType.Motion;
 
          // The previous event is taken before any delete. After the first event this reaches the
          // start of the path; the loop stops on the count before using that value.
          PathEvent prev = (PathEvent)GetPreviousEvent(evet);
 
-         if (aa == true)
+         if (isMotion == true)
          {
             DeleteOneEvent3(path, evet);
          }
@@ -176,11 +176,11 @@ public partial class 刀轨编缉FORNX12
 
          Num = Num - 1;
 
-         bool bb = Num > 0;
+         bool hasMore = Num > 0;
 
          // The loop is post-tested, so with zero events the body still runs once on whatever
          // GetLastPathEvent returned.
-         if (bb == false) break;
+         if (hasMore == false) break;
       }
 
    }
