@@ -26,10 +26,10 @@ public partial class 刀轨编缉FORNX12
 		NXOpen.Point3d loc = line.linepoi.endpoint ;
 		// A point exactly at Hight counts as high enough, so it is returned unchanged and nothing
 		// is recorded.
-		bool cc =  loc.Z < Hight  ;
+		bool isBelow =  loc.Z < Hight  ;
 		
 		NXOpen.Point3d po = new NXOpen.Point3d()  ;
-		if(cc)
+		if(isBelow)
 		{
 			po = new NXOpen.Point3d(loc.X,loc.Y,Hight) ;
 		}
@@ -83,8 +83,8 @@ public partial class 刀轨编缉FORNX12
 		刀轨编缉FORNX12.LoopLea next = this.GetAfterLea(lea) ;
 		// GetAfterLea returns the same pass for the very last pass, so only a real successor has
 		// its start raised.
-		bool fg = next != lea ;
-		if(fg)
+		bool hasNext = next != lea ;
+		if(hasNext)
 		{
 			this.SetLeaStrMoveHei(next, lea, Hight, mat4, ref edits, ref adds) ;
 		}
