@@ -99,12 +99,12 @@ public partial class 刀轨编缉FORNX1953
         int ar = -1;
         Leastate state = Leastate.strreps;
         Point3d? by = null;
-        Point3d gw = default(Point3d);
+        Point3d endPoint = default(Point3d);
         // io holds the event just created for the current motion. AddLead and OpenArea read it, so
         // it must be set before either is called.
         EVENTLINE io = null;
 
-        // Starts a new lead whose first event is io and whose start point is the current point gw.
+        // Starts a new lead whose first event is io and whose start point is the current point endPoint.
         // The lead's state is reset so the next motion must be an approach or a cut. The caller
         // passes the lead's index within targetArea, which must equal its position after the Add.
         void AddLead(LoopArea targetArea, int leadIndex, bool side)
@@ -115,7 +115,7 @@ public partial class 刀轨编缉FORNX1953
             io.Loop = newLead;
             newLead.strreps.Add(io);
             newLead.leaevens.Add(io);
-            newLead.stapoi = gw;
+            newLead.stapoi = endPoint;
             newLead.IsSideCut = side;
             state = Leastate.strreps;
             targetArea.Leads.Add(newLead);
@@ -130,7 +130,7 @@ public partial class 刀轨编缉FORNX1953
             ar++;
             newArea.key = ar;
             loopAreas.Add(ar, newArea);
-            newArea.stapoi = gw;
+            newArea.stapoi = endPoint;
             AddLead(newArea, 0, true);
             LoopCuts[v].areas.Add(newArea);
             newArea.loopcut = LoopCuts[v];
@@ -179,17 +179,17 @@ public partial class 刀轨编缉FORNX1953
                 if (gv == CamPathMotionShapeType.Linear)
                 {
                     PathLinearMotion gz = (PathLinearMotion)GetPathLinearMotion(path, n);
-                    gw = TransformPoint(GetLinearMotionEndPoint(gz), e);
+                    endPoint = TransformPoint(GetLinearMotionEndPoint(gz), e);
                     // by is the previous motion's end point. The very first motion has none, so it
                     // is stored as a zero-length line at its own end point. An arc or helix in
                     // that position also becomes such a line.
                     if (by.HasValue)
                     {
-                        gx = new Linepoint() { starpoint = by.Value, endpoint = gw, MotionType = gu, Feed = gz.IsCustomFeedrate, ShapeType = gv };
+                        gx = new Linepoint() { starpoint = by.Value, endpoint = endPoint, MotionType = gu, Feed = gz.IsCustomFeedrate, ShapeType = gv };
                     }
                     else
                     {
-                        gx = new Linepoint() { starpoint = gw, endpoint = gw, MotionType = gu, Feed = IsCustomFeedrate(gz), ShapeType = gv };
+                        gx = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(gz), ShapeType = gv };
                     }
                 }
                 else if (gv == CamPathMotionShapeType.Circular)
@@ -197,27 +197,27 @@ public partial class 刀轨编缉FORNX1953
                     PathCircularMotion hc = (PathCircularMotion)GetCircularMotion7(path, n);
                     // Arc geometry keeps its own centre, radius, axis and direction; only the end
                     // point is mapped into the MCS here.
-                    gw = CoordinateSystemTransforms.CysPoi3MultMat4(((PathLinearMotion)hc).EndPoint, e);
+                    endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(((PathLinearMotion)hc).EndPoint, e);
                     if (by.HasValue)
                     {
-                        gx = new Arcpoint() { CENT = GetArcCenter(hc), Radius = hc.ArcRadius, starpoint = by.Value, endpoint = gw, DIR = hc.Direction, ZVEC = hc.ArcAxis, MotionType = gu, Feed = ((PathLinearMotion)hc).IsCustomFeedrate, ShapeKind = gv };
+                        gx = new Arcpoint() { CENT = GetArcCenter(hc), Radius = hc.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = hc.Direction, ZVEC = hc.ArcAxis, MotionType = gu, Feed = ((PathLinearMotion)hc).IsCustomFeedrate, ShapeKind = gv };
                     }
                     else
                     {
-                        gx = new Linepoint() { starpoint = gw, endpoint = gw, MotionType = gu, Feed = IsCustomFeedrate(hc), ShapeType = gv };
+                        gx = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(hc), ShapeType = gv };
                     }
                 }
                 else if (gv == CamPathMotionShapeType.Helical)
                 {
                     PathHelixMotion hf = path.GetHelixMotion(n);
-                    gw = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(hf), e);
+                    endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(hf), e);
                     if (by.HasValue)
                     {
-                        gx = new Helixpoint() { CENT = ((PathCircularMotion)hf).ArcCenter, Radius = GetArcRadius(hf), starpoint = by.Value, endpoint = gw, DIR = GetArcDirection(hf), ZVEC = ((PathCircularMotion)hf).ArcAxis, MotionType = gu, Feed = IsCustomFeedrate(hf), NUM = GetHelixRevolutions(hf), ShapeKind = gv };
+                        gx = new Helixpoint() { CENT = ((PathCircularMotion)hf).ArcCenter, Radius = GetArcRadius(hf), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(hf), ZVEC = ((PathCircularMotion)hf).ArcAxis, MotionType = gu, Feed = IsCustomFeedrate(hf), NUM = GetHelixRevolutions(hf), ShapeKind = gv };
                     }
                     else
                     {
-                        gx = new Linepoint() { starpoint = gw, endpoint = gw, MotionType = gu, Feed = IsCustomFeedrate(hf), ShapeType = gv };
+                        gx = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(hf), ShapeType = gv };
                     }
                 }
                 else
@@ -228,7 +228,7 @@ public partial class 刀轨编缉FORNX1953
                 // A move whose end lies on the clearance plane either starts or continues a cut,
                 // or closes the current lead. Moves below it are sorted by the lead state machine
                 // further down.
-                if (Math.Abs(gw.Z - o) < 0.001)
+                if (Math.Abs(endPoint.Z - o) < 0.001)
                 {
                     // A rapid at clearance either joins the current area as a new lead, or starts
                     // a new loop cut. It joins only if it lands within k in XY of the area's or
@@ -248,21 +248,21 @@ public partial class 刀轨编缉FORNX1953
                             // from its end.
                             if (y == 0)
                             {
-                                hk = GetPointDistance2d(gw, LoopCuts[v].areas[x].stapoi);
-                                hl = GetPointDistance2d(gw, LoopCuts[v].areas[x].endpoi);
+                                hk = GetPointDistance2d(endPoint, LoopCuts[v].areas[x].stapoi);
+                                hl = GetPointDistance2d(endPoint, LoopCuts[v].areas[x].endpoi);
                             }
                             else
                             {
                                 LoopLea prev = LoopCuts[v].areas[x].Leads[y - 1];
                                 if (prev.IsSideCut)
                                 {
-                                    hk = GetPointDistance2d(gw, prev.stapoi);
-                                    hl = Get2dLen_PoiToPoi(gw, prev.endpoi);
+                                    hk = GetPointDistance2d(endPoint, prev.stapoi);
+                                    hl = Get2dLen_PoiToPoi(endPoint, prev.endpoi);
                                 }
                                 else
                                 {
-                                    hk = GetPointDistance2d(gw, prev.endpoi);
-                                    hl = GetPointDistance2d(gw, prev.stapoi);
+                                    hk = GetPointDistance2d(endPoint, prev.endpoi);
+                                    hl = GetPointDistance2d(endPoint, prev.stapoi);
                                 }
                             }
                             nearLast = hk < k || hl < k;
@@ -280,7 +280,7 @@ public partial class 刀轨编缉FORNX1953
                                 hp.strreps.Add(lv);
                                 hp.leaevens.Add(lv);
                             }
-                            hp.stapoi = gw;
+                            hp.stapoi = endPoint;
                             // The lead is a side cut only when it lies near the previous start
                             // (hk), not when it lies only near the previous end.
                             hp.IsSideCut = hk < k;
@@ -301,7 +301,7 @@ public partial class 刀轨编缉FORNX1953
                             ar++;
                             firstArea.key = ar;
                             loopAreas.Add(ar, firstArea);
-                            firstArea.stapoi = gw;
+                            firstArea.stapoi = endPoint;
                             LoopLea firstLead = new LoopLea();
                             y = 0;
                             firstLead.Area2 = firstArea;
@@ -309,13 +309,13 @@ public partial class 刀轨编缉FORNX1953
                             eventLines.Add(u, firstLine);
                             firstLead.strreps.Add(firstLine);
                             firstLead.leaevens.Add(firstLine);
-                            firstLead.stapoi = gw;
+                            firstLead.stapoi = endPoint;
                             firstLead.IsSideCut = true;
                             state = Leastate.strreps;
                             firstArea.Leads.Add(firstLead);
                             LoopCuts[v].areas.Add(firstArea);
                             firstArea.loopcut = LoopCuts[v];
-                            LoopCuts[v].stapoi = gw;
+                            LoopCuts[v].stapoi = endPoint;
                         }
                     }
                     else
@@ -331,7 +331,7 @@ public partial class 刀轨编缉FORNX1953
                         {
                             LoopLea lead = LoopCuts[v].areas[x].Leads[y];
                             LoopLea prev = LoopCuts[v].areas[x].Leads[y - 1];
-                            Point3d id = gw;
+                            Point3d id = endPoint;
                             double ic;
                             if (lead.IsSideCut)
                             {
@@ -350,17 +350,17 @@ public partial class 刀轨编缉FORNX1953
                         eventLines.Add(u, ev);
                         if (!splitCut)
                         {
-                            LoopCuts[v].areas[x].Leads[y].endpoi = gw;
+                            LoopCuts[v].areas[x].Leads[y].endpoi = endPoint;
                             LoopCuts[v].areas[x].Leads[y].departure.Add(ev);
                             LoopCuts[v].areas[x].Leads[y].leaevens.Add(ev);
                             state = Leastate.departure;
-                            LoopCuts[v].areas[x].endpoi = gw;
-                            LoopCuts[v].endpoi = gw;
+                            LoopCuts[v].areas[x].endpoi = endPoint;
+                            LoopCuts[v].endpoi = endPoint;
                         }
                         else
                         {
                             state = Leastate.departure;
-                            LoopCuts[v].areas[x].Leads[y].endpoi = gw;
+                            LoopCuts[v].areas[x].Leads[y].endpoi = endPoint;
                             LoopCuts[v].areas[x].Leads[y].departure.Add(ev);
                             LoopCuts[v].areas[x].Leads[y].leaevens.Add(ev);
                             LoopLea ik = LoopCuts[v].areas[x].Leads[y];
@@ -384,8 +384,8 @@ public partial class 刀轨编缉FORNX1953
                             ik.Area2 = im;
                             im.loopcut = LoopCuts[v];
                             LoopCuts[v].areas.Add(im);
-                            LoopCuts[v].areas[x].endpoi = gw;
-                            LoopCuts[v].endpoi = gw;
+                            LoopCuts[v].areas[x].endpoi = endPoint;
+                            LoopCuts[v].endpoi = endPoint;
                         }
                     }
                 }
@@ -447,16 +447,16 @@ public partial class 刀轨编缉FORNX1953
                             lead.Cuts.Add(io);
                             lead.leaevens.Add(io);
                             state = Leastate.retract;
-                            lead.endpoi = gw;
-                            area.endpoi = gw;
+                            lead.endpoi = endPoint;
+                            area.endpoi = endPoint;
                         }
                         else if (gu == CamPathMotionType.Departure)
                         {
                             lead.departure.Add(io);
                             lead.leaevens.Add(io);
                             state = Leastate.departure;
-                            lead.endpoi = gw;
-                            area.endpoi = gw;
+                            lead.endpoi = endPoint;
+                            area.endpoi = endPoint;
                         }
                         else if (gu == CamPathMotionType.Traversal || gu == CamPathMotionType.Rapid)
                         {
@@ -465,21 +465,21 @@ public partial class 刀轨编缉FORNX1953
                             double ja = 0;
                             if (y == 0)
                             {
-                                iy = GetPointDistance2d(gw, area.stapoi);
-                                iz = GetPointDistance2d(gw, area.endpoi);
+                                iy = GetPointDistance2d(endPoint, area.stapoi);
+                                iz = GetPointDistance2d(endPoint, area.endpoi);
                             }
                             else
                             {
                                 LoopLea prev = area.Leads[y - 1];
                                 if (prev.IsSideCut)
                                 {
-                                    iy = GetPointDistance2d(gw, prev.stapoi);
-                                    iz = GetPointDistance2d(gw, prev.endpoi);
+                                    iy = GetPointDistance2d(endPoint, prev.stapoi);
+                                    iz = GetPointDistance2d(endPoint, prev.endpoi);
                                 }
                                 else
                                 {
-                                    iy = Get2dLen_PoiToPoi(gw, prev.endpoi);
-                                    iz = GetPointDistance2d(gw, prev.stapoi);
+                                    iy = Get2dLen_PoiToPoi(endPoint, prev.endpoi);
+                                    iz = GetPointDistance2d(endPoint, prev.stapoi);
                                 }
                                 // ja measures how far the current lead's end is from the matching
                                 // end of the previous lead. Above k, the current lead is split
@@ -500,7 +500,7 @@ public partial class 刀轨编缉FORNX1953
                             if (ja > k)
                             {
                                 LoopLea jj = SplitLead();
-                                if (GetPointDistance2d(gw, jj.stapoi) < k)
+                                if (GetPointDistance2d(endPoint, jj.stapoi) < k)
                                 {
                                     // If the new point is near the moved lead's start, the new
                                     // lead becomes index 1 of the new area; otherwise a fresh area
@@ -536,15 +536,15 @@ public partial class 刀轨编缉FORNX1953
                             lead.departure.Add(io);
                             lead.leaevens.Add(io);
                             state = Leastate.departure;
-                            lead.endpoi = gw;
-                            area.endpoi = gw;
+                            lead.endpoi = endPoint;
+                            area.endpoi = endPoint;
                         }
                         else if (gu == CamPathMotionType.Retract)
                         {
                             lead.Cuts.Add(io);
                             lead.leaevens.Add(io);
-                            lead.endpoi = gw;
-                            area.endpoi = gw;
+                            lead.endpoi = endPoint;
+                            area.endpoi = endPoint;
                         }
                         else if (gu == CamPathMotionType.Stepover || gu == CamPathMotionType.Engage)
                         {
@@ -559,21 +559,21 @@ public partial class 刀轨编缉FORNX1953
                             double kb = 0;
                             if (y == 0)
                             {
-                                jz = Get2dLen_PoiToPoi(gw, area.stapoi);
-                                ka = GetPointDistance2d(gw, area.endpoi);
+                                jz = Get2dLen_PoiToPoi(endPoint, area.stapoi);
+                                ka = GetPointDistance2d(endPoint, area.endpoi);
                             }
                             else
                             {
                                 LoopLea prev = area.Leads[y - 1];
                                 if (prev.IsSideCut)
                                 {
-                                    jz = GetPointDistance2d(gw, prev.stapoi);
-                                    ka = GetPointDistance2d(gw, prev.endpoi);
+                                    jz = GetPointDistance2d(endPoint, prev.stapoi);
+                                    ka = GetPointDistance2d(endPoint, prev.endpoi);
                                 }
                                 else
                                 {
-                                    jz = GetPointDistance2d(gw, prev.endpoi);
-                                    ka = GetPointDistance2d(gw, prev.stapoi);
+                                    jz = GetPointDistance2d(endPoint, prev.endpoi);
+                                    ka = GetPointDistance2d(endPoint, prev.stapoi);
                                 }
                                 Point3d kd = lead.endpoi;
                                 if (lead.IsSideCut)
@@ -589,7 +589,7 @@ public partial class 刀轨编缉FORNX1953
                             if (kb > k)
                             {
                                 LoopLea kk = SplitLead();
-                                if (GetPointDistance2d(gw, kk.stapoi) < k)
+                                if (GetPointDistance2d(endPoint, kk.stapoi) < k)
                                 {
                                     AddLead(kk.Area2, 1, true);
                                 }
@@ -619,21 +619,21 @@ public partial class 刀轨编缉FORNX1953
                         double ky = 0;
                         if (y == 0)
                         {
-                            kw = GetPointDistance2d(gw, area.stapoi);
-                            kx = GetPointDistance2d(gw, area.endpoi);
+                            kw = GetPointDistance2d(endPoint, area.stapoi);
+                            kx = GetPointDistance2d(endPoint, area.endpoi);
                         }
                         else
                         {
                             LoopLea prev = area.Leads[y - 1];
                             if (prev.IsSideCut)
                             {
-                                kw = GetPointDistance2d(gw, prev.stapoi);
-                                kx = GetPointDistance2d(gw, prev.endpoi);
+                                kw = GetPointDistance2d(endPoint, prev.stapoi);
+                                kx = GetPointDistance2d(endPoint, prev.endpoi);
                             }
                             else
                             {
-                                kw = GetPointDistance2d(gw, prev.endpoi);
-                                kx = GetPointDistance2d(gw, prev.stapoi);
+                                kw = GetPointDistance2d(endPoint, prev.endpoi);
+                                kx = GetPointDistance2d(endPoint, prev.stapoi);
                             }
                             Point3d la = lead.endpoi;
                             if (lead.IsSideCut)
@@ -649,7 +649,7 @@ public partial class 刀轨编缉FORNX1953
                         if (ky > k)
                         {
                             LoopLea lh = SplitLead();
-                            if (GetPointDistance2d(gw, lh.stapoi) < k)
+                            if (GetPointDistance2d(endPoint, lh.stapoi) < k)
                             {
                                 AddLead(lh.Area2, 1, true);
                             }
@@ -669,7 +669,7 @@ public partial class 刀轨编缉FORNX1953
                     }
                 }
 
-                by = new Point3d?(gw);
+                by = new Point3d?(endPoint);
             }
             else if (v >= 0)
             {
