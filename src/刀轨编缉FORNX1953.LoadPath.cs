@@ -174,7 +174,7 @@ public partial class 刀轨编缉FORNX1953
                 CamPathMotionType gu;
                 CamPathMotionShapeType gv;
                 path.IsToolpathEventAMotion(n, out gu, out gv);
-                Linepoint gx = null;
+                Linepoint linePoint = null;
 
                 if (gv == CamPathMotionShapeType.Linear)
                 {
@@ -185,11 +185,11 @@ public partial class 刀轨编缉FORNX1953
                     // that position also becomes such a line.
                     if (by.HasValue)
                     {
-                        gx = new Linepoint() { starpoint = by.Value, endpoint = endPoint, MotionType = gu, Feed = gz.IsCustomFeedrate, ShapeType = gv };
+                        linePoint = new Linepoint() { starpoint = by.Value, endpoint = endPoint, MotionType = gu, Feed = gz.IsCustomFeedrate, ShapeType = gv };
                     }
                     else
                     {
-                        gx = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(gz), ShapeType = gv };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(gz), ShapeType = gv };
                     }
                 }
                 else if (gv == CamPathMotionShapeType.Circular)
@@ -200,11 +200,11 @@ public partial class 刀轨编缉FORNX1953
                     endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(((PathLinearMotion)hc).EndPoint, e);
                     if (by.HasValue)
                     {
-                        gx = new Arcpoint() { CENT = GetArcCenter(hc), Radius = hc.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = hc.Direction, ZVEC = hc.ArcAxis, MotionType = gu, Feed = ((PathLinearMotion)hc).IsCustomFeedrate, ShapeKind = gv };
+                        linePoint = new Arcpoint() { CENT = GetArcCenter(hc), Radius = hc.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = hc.Direction, ZVEC = hc.ArcAxis, MotionType = gu, Feed = ((PathLinearMotion)hc).IsCustomFeedrate, ShapeKind = gv };
                     }
                     else
                     {
-                        gx = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(hc), ShapeType = gv };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(hc), ShapeType = gv };
                     }
                 }
                 else if (gv == CamPathMotionShapeType.Helical)
@@ -213,11 +213,11 @@ public partial class 刀轨编缉FORNX1953
                     endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(hf), e);
                     if (by.HasValue)
                     {
-                        gx = new Helixpoint() { CENT = ((PathCircularMotion)hf).ArcCenter, Radius = GetArcRadius(hf), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(hf), ZVEC = ((PathCircularMotion)hf).ArcAxis, MotionType = gu, Feed = IsCustomFeedrate(hf), NUM = GetHelixRevolutions(hf), ShapeKind = gv };
+                        linePoint = new Helixpoint() { CENT = ((PathCircularMotion)hf).ArcCenter, Radius = GetArcRadius(hf), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(hf), ZVEC = ((PathCircularMotion)hf).ArcAxis, MotionType = gu, Feed = IsCustomFeedrate(hf), NUM = GetHelixRevolutions(hf), ShapeKind = gv };
                     }
                     else
                     {
-                        gx = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(hf), ShapeType = gv };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(hf), ShapeType = gv };
                     }
                 }
                 else
@@ -273,9 +273,9 @@ public partial class 刀轨编缉FORNX1953
                             LoopLea hp = new LoopLea();
                             y++;
                             hp.Area2 = LoopCuts[v].areas[x];
-                            if (gx != null)
+                            if (linePoint != null)
                             {
-                                EVENTLINE lv = new EVENTLINE() { pathevent = n, linepoi = gx, Loop = hp, Number = u };
+                                EVENTLINE lv = new EVENTLINE() { pathevent = n, linepoi = linePoint, Loop = hp, Number = u };
                                 eventLines.Add(u, lv);
                                 hp.strreps.Add(lv);
                                 hp.leaevens.Add(lv);
@@ -305,7 +305,7 @@ public partial class 刀轨编缉FORNX1953
                             LoopLea firstLead = new LoopLea();
                             y = 0;
                             firstLead.Area2 = firstArea;
-                            EVENTLINE firstLine = new EVENTLINE() { pathevent = n, linepoi = gx, Loop = firstLead, Number = u };
+                            EVENTLINE firstLine = new EVENTLINE() { pathevent = n, linepoi = linePoint, Loop = firstLead, Number = u };
                             eventLines.Add(u, firstLine);
                             firstLead.strreps.Add(firstLine);
                             firstLead.leaevens.Add(firstLine);
@@ -346,7 +346,7 @@ public partial class 刀轨编缉FORNX1953
 
                         // The event is created against the current lead before any split, so it
                         // remains tied to the lead object that is then moved.
-                        EVENTLINE ev = new EVENTLINE() { pathevent = n, linepoi = gx, Loop = LoopCuts[v].areas[x].Leads[y], Number = u };
+                        EVENTLINE ev = new EVENTLINE() { pathevent = n, linepoi = linePoint, Loop = LoopCuts[v].areas[x].Leads[y], Number = u };
                         eventLines.Add(u, ev);
                         if (!splitCut)
                         {
@@ -395,7 +395,7 @@ public partial class 刀轨编缉FORNX1953
                     // cut already exists, since the first clearance rapid must come first.
                     io = new EVENTLINE();
                     io.pathevent = n;
-                    io.linepoi = gx;
+                    io.linepoi = linePoint;
                     io.Loop = LoopCuts[v].areas[x].Leads[y];
                     io.Number = u;
                     eventLines.Add(u, io);
