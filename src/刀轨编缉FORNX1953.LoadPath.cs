@@ -50,21 +50,21 @@ public partial class 刀轨编缉FORNX1953
         {
             if (GetEventToolpathType(path, n) == CamPathToolpathEventType.Motion)//仅适用于刀轨为运动
             {
-                CamPathMotionType eb;
-                CamPathMotionShapeType fs;
-                path.IsToolpathEventAMotion(n, out eb, out fs);
+                CamPathMotionType motionType;
+                CamPathMotionShapeType shapeType;
+                path.IsToolpathEventAMotion(n, out motionType, out shapeType);
                 Point3d gd;
-                if (fs == CamPathMotionShapeType.Linear)
+                if (shapeType == CamPathMotionShapeType.Linear)
                 {
                     PathLinearMotion gl = (PathLinearMotion)GetPathLinearMotion(path, n);
                     gd = gl.EndPoint;
                 }
-                else if (fs == CamPathMotionShapeType.Circular)
+                else if (shapeType == CamPathMotionShapeType.Circular)
                 {
                     PathCircularMotion gn = (PathCircularMotion)GetCircularMotion7(path, n);
                     gd = GetLinearMotionEndPoint(gn);
                 }
-                else if (fs == CamPathMotionShapeType.Helical)
+                else if (shapeType == CamPathMotionShapeType.Helical)
                 {
                     PathHelixMotion gp = (PathHelixMotion)GetHelixMotion8(path, n);
                     gd = GetLinearMotionEndPoint(gp);
@@ -73,7 +73,7 @@ public partial class 刀轨编缉FORNX1953
                 {
                     // Motion shapes other than linear, circular and helical are not supported, and
                     // the whole read is aborted rather than guessed.
-                    throw new Exception((string)ConcatStrings(ToSnapValue(2998), fs.ToString()));
+                    throw new Exception((string)ConcatStrings(ToSnapValue(2998), shapeType.ToString()));
                 }
                 gd = CoordinateSystemTransforms.CysPoi3MultMat4(gd, e);
                 o = gd.Z;
@@ -171,12 +171,12 @@ public partial class 刀轨编缉FORNX1953
         {
             if (GetEventToolpathType(path, n) == CamPathToolpathEventType.Motion)//仅适用于刀轨为运动
             {
-                CamPathMotionType gu;
-                CamPathMotionShapeType gv;
-                path.IsToolpathEventAMotion(n, out gu, out gv);
+                CamPathMotionType motionType;
+                CamPathMotionShapeType shapeType;
+                path.IsToolpathEventAMotion(n, out motionType, out shapeType);
                 Linepoint linePoint = null;
 
-                if (gv == CamPathMotionShapeType.Linear)
+                if (shapeType == CamPathMotionShapeType.Linear)
                 {
                     PathLinearMotion gz = (PathLinearMotion)GetPathLinearMotion(path, n);
                     endPoint = TransformPoint(GetLinearMotionEndPoint(gz), e);
@@ -185,14 +185,14 @@ public partial class 刀轨编缉FORNX1953
                     // that position also becomes such a line.
                     if (by.HasValue)
                     {
-                        linePoint = new Linepoint() { starpoint = by.Value, endpoint = endPoint, MotionType = gu, Feed = gz.IsCustomFeedrate, ShapeType = gv };
+                        linePoint = new Linepoint() { starpoint = by.Value, endpoint = endPoint, MotionType = motionType, Feed = gz.IsCustomFeedrate, ShapeType = shapeType };
                     }
                     else
                     {
-                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(gz), ShapeType = gv };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(gz), ShapeType = shapeType };
                     }
                 }
-                else if (gv == CamPathMotionShapeType.Circular)
+                else if (shapeType == CamPathMotionShapeType.Circular)
                 {
                     PathCircularMotion hc = (PathCircularMotion)GetCircularMotion7(path, n);
                     // Arc geometry keeps its own centre, radius, axis and direction; only the end
@@ -200,29 +200,29 @@ public partial class 刀轨编缉FORNX1953
                     endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(((PathLinearMotion)hc).EndPoint, e);
                     if (by.HasValue)
                     {
-                        linePoint = new Arcpoint() { CENT = GetArcCenter(hc), Radius = hc.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = hc.Direction, ZVEC = hc.ArcAxis, MotionType = gu, Feed = ((PathLinearMotion)hc).IsCustomFeedrate, ShapeKind = gv };
+                        linePoint = new Arcpoint() { CENT = GetArcCenter(hc), Radius = hc.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = hc.Direction, ZVEC = hc.ArcAxis, MotionType = motionType, Feed = ((PathLinearMotion)hc).IsCustomFeedrate, ShapeKind = shapeType };
                     }
                     else
                     {
-                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(hc), ShapeType = gv };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(hc), ShapeType = shapeType };
                     }
                 }
-                else if (gv == CamPathMotionShapeType.Helical)
+                else if (shapeType == CamPathMotionShapeType.Helical)
                 {
                     PathHelixMotion hf = path.GetHelixMotion(n);
                     endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(hf), e);
                     if (by.HasValue)
                     {
-                        linePoint = new Helixpoint() { CENT = ((PathCircularMotion)hf).ArcCenter, Radius = GetArcRadius(hf), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(hf), ZVEC = ((PathCircularMotion)hf).ArcAxis, MotionType = gu, Feed = IsCustomFeedrate(hf), NUM = GetHelixRevolutions(hf), ShapeKind = gv };
+                        linePoint = new Helixpoint() { CENT = ((PathCircularMotion)hf).ArcCenter, Radius = GetArcRadius(hf), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(hf), ZVEC = ((PathCircularMotion)hf).ArcAxis, MotionType = motionType, Feed = IsCustomFeedrate(hf), NUM = GetHelixRevolutions(hf), ShapeKind = shapeType };
                     }
                     else
                     {
-                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = gu, Feed = IsCustomFeedrate(hf), ShapeType = gv };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(hf), ShapeType = shapeType };
                     }
                 }
                 else
                 {
-                    throw new Exception((string)ConcatStrings(Resources2.StringTable.cCl7oumwfb(3010), gv.ToString()));
+                    throw new Exception((string)ConcatStrings(Resources2.StringTable.cCl7oumwfb(3010), shapeType.ToString()));
                 }
 
                 // A move whose end lies on the clearance plane either starts or continues a cut,
@@ -235,7 +235,7 @@ public partial class 刀轨编缉FORNX1953
                     // the previous lead's endpoints. For example, with k = 10, a point 6 away from
                     // the previous lead's start joins as a side cut. A point 12 from both ends
                     // starts a new loop cut.
-                    if (gu == CamPathMotionType.Rapid)
+                    if (motionType == CamPathMotionType.Rapid)
                     {
                         double hk = 0;
                         double hl = 0;
@@ -408,13 +408,13 @@ public partial class 刀轨编缉FORNX1953
                     // where other types are simply added as cuts.
                     if (state == Leastate.strreps)
                     {
-                        if (gu == CamPathMotionType.Approach)
+                        if (motionType == CamPathMotionType.Approach)
                         {
                             lead.approach = io;
                             lead.leaevens.Add(io);
                             state = Leastate.approach;
                         }
-                        else if (gu == CamPathMotionType.Engage || gu == CamPathMotionType.Cut || gu == CamPathMotionType.FirstCut)
+                        else if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.FirstCut)
                         {
                             lead.Cuts.Add(io);
                             lead.leaevens.Add(io);
@@ -422,12 +422,12 @@ public partial class 刀轨编缉FORNX1953
                         }
                         else
                         {
-                            throw new Exception(string.Concat((string)ToSnapValue(3028), gu.ToString()));
+                            throw new Exception(string.Concat((string)ToSnapValue(3028), motionType.ToString()));
                         }
                     }
                     else if (state == Leastate.approach)
                     {
-                        if (gu == CamPathMotionType.Engage || gu == CamPathMotionType.Cut || gu == CamPathMotionType.FirstCut || gu == CamPathMotionType.Stepover)
+                        if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.FirstCut || motionType == CamPathMotionType.Stepover)
                         {
                             lead.Cuts.Add(io);
                             lead.leaevens.Add(io);
@@ -435,14 +435,14 @@ public partial class 刀轨编缉FORNX1953
                         }
                         else
                         {
-                            throw new Exception((string)ConcatStrings(Resources2.StringTable.cCl7oumwfb(3044), gu.ToString()));
+                            throw new Exception((string)ConcatStrings(Resources2.StringTable.cCl7oumwfb(3044), motionType.ToString()));
                         }
                     }
                     else if (state == Leastate.Cut)
                     {
                         // A retract stays in the lead's cut list but fixes the lead's and the
                         // area's end point at this move.
-                        if (gu == CamPathMotionType.Retract)
+                        if (motionType == CamPathMotionType.Retract)
                         {
                             lead.Cuts.Add(io);
                             lead.leaevens.Add(io);
@@ -450,7 +450,7 @@ public partial class 刀轨编缉FORNX1953
                             lead.endpoi = endPoint;
                             area.endpoi = endPoint;
                         }
-                        else if (gu == CamPathMotionType.Departure)
+                        else if (motionType == CamPathMotionType.Departure)
                         {
                             lead.departure.Add(io);
                             lead.leaevens.Add(io);
@@ -458,7 +458,7 @@ public partial class 刀轨编缉FORNX1953
                             lead.endpoi = endPoint;
                             area.endpoi = endPoint;
                         }
-                        else if (gu == CamPathMotionType.Traversal || gu == CamPathMotionType.Rapid)
+                        else if (motionType == CamPathMotionType.Traversal || motionType == CamPathMotionType.Rapid)
                         {
                             double iy;
                             double iz;
@@ -531,7 +531,7 @@ public partial class 刀轨编缉FORNX1953
                     }
                     else if (state == Leastate.retract)
                     {
-                        if (gu == CamPathMotionType.Departure)
+                        if (motionType == CamPathMotionType.Departure)
                         {
                             lead.departure.Add(io);
                             lead.leaevens.Add(io);
@@ -539,20 +539,20 @@ public partial class 刀轨编缉FORNX1953
                             lead.endpoi = endPoint;
                             area.endpoi = endPoint;
                         }
-                        else if (gu == CamPathMotionType.Retract)
+                        else if (motionType == CamPathMotionType.Retract)
                         {
                             lead.Cuts.Add(io);
                             lead.leaevens.Add(io);
                             lead.endpoi = endPoint;
                             area.endpoi = endPoint;
                         }
-                        else if (gu == CamPathMotionType.Stepover || gu == CamPathMotionType.Engage)
+                        else if (motionType == CamPathMotionType.Stepover || motionType == CamPathMotionType.Engage)
                         {
                             lead.Cuts.Add(io);
                             lead.leaevens.Add(io);
                             state = Leastate.Cut;
                         }
-                        else if (gu == CamPathMotionType.Traversal || gu == CamPathMotionType.Rapid)
+                        else if (motionType == CamPathMotionType.Traversal || motionType == CamPathMotionType.Rapid)
                         {
                             double jz;
                             double ka;
@@ -609,7 +609,7 @@ public partial class 刀轨编缉FORNX1953
                         }
                         else
                         {
-                            throw new Exception((string)ConcatStrings(Resources2.StringTable.cCl7oumwfb(3062), gu.ToString()));
+                            throw new Exception((string)ConcatStrings(Resources2.StringTable.cCl7oumwfb(3062), motionType.ToString()));
                         }
                     }
                     else if (state == Leastate.departure)
