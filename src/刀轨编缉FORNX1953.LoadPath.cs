@@ -53,21 +53,21 @@ public partial class 刀轨编缉FORNX1953
                 CamPathMotionType motionType;
                 CamPathMotionShapeType shapeType;
                 path.IsToolpathEventAMotion(n, out motionType, out shapeType);
-                Point3d gd;
+                Point3d firstEnd;
                 if (shapeType == CamPathMotionShapeType.Linear)
                 {
-                    PathLinearMotion gl = (PathLinearMotion)GetPathLinearMotion(path, n);
-                    gd = gl.EndPoint;
+                    PathLinearMotion linearMotion = (PathLinearMotion)GetPathLinearMotion(path, n);
+                    firstEnd = linearMotion.EndPoint;
                 }
                 else if (shapeType == CamPathMotionShapeType.Circular)
                 {
-                    PathCircularMotion gn = (PathCircularMotion)GetCircularMotion7(path, n);
-                    gd = GetLinearMotionEndPoint(gn);
+                    PathCircularMotion circularMotion = (PathCircularMotion)GetCircularMotion7(path, n);
+                    firstEnd = GetLinearMotionEndPoint(circularMotion);
                 }
                 else if (shapeType == CamPathMotionShapeType.Helical)
                 {
-                    PathHelixMotion gp = (PathHelixMotion)GetHelixMotion8(path, n);
-                    gd = GetLinearMotionEndPoint(gp);
+                    PathHelixMotion helixMotion = (PathHelixMotion)GetHelixMotion8(path, n);
+                    firstEnd = GetLinearMotionEndPoint(helixMotion);
                 }
                 else
                 {
@@ -75,8 +75,8 @@ public partial class 刀轨编缉FORNX1953
                     // the whole read is aborted rather than guessed.
                     throw new Exception((string)ConcatStrings(ToSnapValue(2998), shapeType.ToString()));
                 }
-                gd = CoordinateSystemTransforms.CysPoi3MultMat4(gd, e);
-                o = gd.Z;
+                firstEnd = CoordinateSystemTransforms.CysPoi3MultMat4(firstEnd, e);
+                o = firstEnd.Z;
                 break;
             }
             // s is the event count and u starts at 0, so the loop can visit up to s + 1 events;
@@ -178,46 +178,46 @@ public partial class 刀轨编缉FORNX1953
 
                 if (shapeType == CamPathMotionShapeType.Linear)
                 {
-                    PathLinearMotion gz = (PathLinearMotion)GetPathLinearMotion(path, n);
-                    endPoint = TransformPoint(GetLinearMotionEndPoint(gz), e);
+                    PathLinearMotion linearMotion = (PathLinearMotion)GetPathLinearMotion(path, n);
+                    endPoint = TransformPoint(GetLinearMotionEndPoint(linearMotion), e);
                     // by is the previous motion's end point. The very first motion has none, so it
                     // is stored as a zero-length line at its own end point. An arc or helix in
                     // that position also becomes such a line.
                     if (by.HasValue)
                     {
-                        linePoint = new Linepoint() { starpoint = by.Value, endpoint = endPoint, MotionType = motionType, Feed = gz.IsCustomFeedrate, ShapeType = shapeType };
+                        linePoint = new Linepoint() { starpoint = by.Value, endpoint = endPoint, MotionType = motionType, Feed = linearMotion.IsCustomFeedrate, ShapeType = shapeType };
                     }
                     else
                     {
-                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(gz), ShapeType = shapeType };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(linearMotion), ShapeType = shapeType };
                     }
                 }
                 else if (shapeType == CamPathMotionShapeType.Circular)
                 {
-                    PathCircularMotion hc = (PathCircularMotion)GetCircularMotion7(path, n);
+                    PathCircularMotion circularMotion = (PathCircularMotion)GetCircularMotion7(path, n);
                     // Arc geometry keeps its own centre, radius, axis and direction; only the end
                     // point is mapped into the MCS here.
-                    endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(((PathLinearMotion)hc).EndPoint, e);
+                    endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(((PathLinearMotion)circularMotion).EndPoint, e);
                     if (by.HasValue)
                     {
-                        linePoint = new Arcpoint() { CENT = GetArcCenter(hc), Radius = hc.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = hc.Direction, ZVEC = hc.ArcAxis, MotionType = motionType, Feed = ((PathLinearMotion)hc).IsCustomFeedrate, ShapeKind = shapeType };
+                        linePoint = new Arcpoint() { CENT = GetArcCenter(circularMotion), Radius = circularMotion.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = circularMotion.Direction, ZVEC = circularMotion.ArcAxis, MotionType = motionType, Feed = ((PathLinearMotion)circularMotion).IsCustomFeedrate, ShapeKind = shapeType };
                     }
                     else
                     {
-                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(hc), ShapeType = shapeType };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(circularMotion), ShapeType = shapeType };
                     }
                 }
                 else if (shapeType == CamPathMotionShapeType.Helical)
                 {
-                    PathHelixMotion hf = path.GetHelixMotion(n);
-                    endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(hf), e);
+                    PathHelixMotion helixMotion = path.GetHelixMotion(n);
+                    endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(helixMotion), e);
                     if (by.HasValue)
                     {
-                        linePoint = new Helixpoint() { CENT = ((PathCircularMotion)hf).ArcCenter, Radius = GetArcRadius(hf), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(hf), ZVEC = ((PathCircularMotion)hf).ArcAxis, MotionType = motionType, Feed = IsCustomFeedrate(hf), NUM = GetHelixRevolutions(hf), ShapeKind = shapeType };
+                        linePoint = new Helixpoint() { CENT = ((PathCircularMotion)helixMotion).ArcCenter, Radius = GetArcRadius(helixMotion), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(helixMotion), ZVEC = ((PathCircularMotion)helixMotion).ArcAxis, MotionType = motionType, Feed = IsCustomFeedrate(helixMotion), NUM = GetHelixRevolutions(helixMotion), ShapeKind = shapeType };
                     }
                     else
                     {
-                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(hf), ShapeType = shapeType };
+                        linePoint = new Linepoint() { starpoint = endPoint, endpoint = endPoint, MotionType = motionType, Feed = IsCustomFeedrate(helixMotion), ShapeType = shapeType };
                     }
                 }
                 else
