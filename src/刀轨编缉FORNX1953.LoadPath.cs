@@ -197,10 +197,10 @@ public partial class 刀轨编缉FORNX1953
                     PathCircularMotion circularMotion = (PathCircularMotion)GetCircularMotion7(path, n);
                     // Arc geometry keeps its own centre, radius, axis and direction; only the end
                     // point is mapped into the MCS here.
-                    endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(((PathLinearMotion)circularMotion).EndPoint, e);
+                    endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(circularMotion.EndPoint, e);
                     if (by.HasValue)
                     {
-                        linePoint = new Arcpoint() { CENT = GetArcCenter(circularMotion), Radius = circularMotion.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = circularMotion.Direction, ZVEC = circularMotion.ArcAxis, MotionType = motionType, Feed = ((PathLinearMotion)circularMotion).IsCustomFeedrate, ShapeKind = shapeType };
+                        linePoint = new Arcpoint() { CENT = GetArcCenter(circularMotion), Radius = circularMotion.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = circularMotion.Direction, ZVEC = circularMotion.ArcAxis, MotionType = motionType, Feed = circularMotion.IsCustomFeedrate, ShapeKind = shapeType };
                     }
                     else
                     {
@@ -213,7 +213,7 @@ public partial class 刀轨编缉FORNX1953
                     endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(helixMotion), e);
                     if (by.HasValue)
                     {
-                        linePoint = new Helixpoint() { CENT = ((PathCircularMotion)helixMotion).ArcCenter, Radius = GetArcRadius(helixMotion), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(helixMotion), ZVEC = ((PathCircularMotion)helixMotion).ArcAxis, MotionType = motionType, Feed = IsCustomFeedrate(helixMotion), NUM = GetHelixRevolutions(helixMotion), ShapeKind = shapeType };
+                        linePoint = new Helixpoint() { CENT = helixMotion.ArcCenter, Radius = GetArcRadius(helixMotion), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(helixMotion), ZVEC = helixMotion.ArcAxis, MotionType = motionType, Feed = IsCustomFeedrate(helixMotion), NUM = GetHelixRevolutions(helixMotion), ShapeKind = shapeType };
                     }
                     else
                     {
