@@ -100,11 +100,11 @@ public partial class 刀轨编缉FORNX1953
         Leastate state = Leastate.strreps;
         Point3d? by = null;
         Point3d endPoint = default(Point3d);
-        // io holds the event just created for the current motion. AddLead and OpenArea read it, so
+        // eventLine holds the event just created for the current motion. AddLead and OpenArea read it, so
         // it must be set before either is called.
-        EVENTLINE io = null;
+        EVENTLINE eventLine = null;
 
-        // Starts a new lead whose first event is io and whose start point is the current point endPoint.
+        // Starts a new lead whose first event is eventLine and whose start point is the current point endPoint.
         // The lead's state is reset so the next motion must be an approach or a cut. The caller
         // passes the lead's index within targetArea, which must equal its position after the Add.
         void AddLead(LoopArea targetArea, int leadIndex, bool side)
@@ -112,9 +112,9 @@ public partial class 刀轨编缉FORNX1953
             LoopLea newLead = new LoopLea();
             y = leadIndex;
             newLead.Area2 = targetArea;
-            io.Loop = newLead;
-            newLead.strreps.Add(io);
-            newLead.leaevens.Add(io);
+            eventLine.Loop = newLead;
+            newLead.strreps.Add(eventLine);
+            newLead.leaevens.Add(eventLine);
             newLead.stapoi = endPoint;
             newLead.IsSideCut = side;
             state = Leastate.strreps;
@@ -393,12 +393,12 @@ public partial class 刀轨编缉FORNX1953
                 {
                     // Every motion below clearance is tied to the current lead. It assumes a loop
                     // cut already exists, since the first clearance rapid must come first.
-                    io = new EVENTLINE();
-                    io.pathevent = n;
-                    io.linepoi = linePoint;
-                    io.Loop = LoopCuts[v].areas[x].Leads[y];
-                    io.Number = u;
-                    eventLines.Add(u, io);
+                    eventLine = new EVENTLINE();
+                    eventLine.pathevent = n;
+                    eventLine.linepoi = linePoint;
+                    eventLine.Loop = LoopCuts[v].areas[x].Leads[y];
+                    eventLine.Number = u;
+                    eventLines.Add(u, eventLine);
 
                     LoopArea area = LoopCuts[v].areas[x];
                     LoopLea lead = area.Leads[y];
@@ -410,14 +410,14 @@ public partial class 刀轨编缉FORNX1953
                     {
                         if (motionType == CamPathMotionType.Approach)
                         {
-                            lead.approach = io;
-                            lead.leaevens.Add(io);
+                            lead.approach = eventLine;
+                            lead.leaevens.Add(eventLine);
                             state = Leastate.approach;
                         }
                         else if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.FirstCut)
                         {
-                            lead.Cuts.Add(io);
-                            lead.leaevens.Add(io);
+                            lead.Cuts.Add(eventLine);
+                            lead.leaevens.Add(eventLine);
                             state = Leastate.Cut;
                         }
                         else
@@ -429,8 +429,8 @@ public partial class 刀轨编缉FORNX1953
                     {
                         if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.FirstCut || motionType == CamPathMotionType.Stepover)
                         {
-                            lead.Cuts.Add(io);
-                            lead.leaevens.Add(io);
+                            lead.Cuts.Add(eventLine);
+                            lead.leaevens.Add(eventLine);
                             state = Leastate.Cut;
                         }
                         else
@@ -444,16 +444,16 @@ public partial class 刀轨编缉FORNX1953
                         // area's end point at this move.
                         if (motionType == CamPathMotionType.Retract)
                         {
-                            lead.Cuts.Add(io);
-                            lead.leaevens.Add(io);
+                            lead.Cuts.Add(eventLine);
+                            lead.leaevens.Add(eventLine);
                             state = Leastate.retract;
                             lead.endpoi = endPoint;
                             area.endpoi = endPoint;
                         }
                         else if (motionType == CamPathMotionType.Departure)
                         {
-                            lead.departure.Add(io);
-                            lead.leaevens.Add(io);
+                            lead.departure.Add(eventLine);
+                            lead.leaevens.Add(eventLine);
                             state = Leastate.departure;
                             lead.endpoi = endPoint;
                             area.endpoi = endPoint;
@@ -525,31 +525,31 @@ public partial class 刀轨编缉FORNX1953
                         }
                         else
                         {
-                            lead.Cuts.Add(io);
-                            lead.leaevens.Add(io);
+                            lead.Cuts.Add(eventLine);
+                            lead.leaevens.Add(eventLine);
                         }
                     }
                     else if (state == Leastate.retract)
                     {
                         if (motionType == CamPathMotionType.Departure)
                         {
-                            lead.departure.Add(io);
-                            lead.leaevens.Add(io);
+                            lead.departure.Add(eventLine);
+                            lead.leaevens.Add(eventLine);
                             state = Leastate.departure;
                             lead.endpoi = endPoint;
                             area.endpoi = endPoint;
                         }
                         else if (motionType == CamPathMotionType.Retract)
                         {
-                            lead.Cuts.Add(io);
-                            lead.leaevens.Add(io);
+                            lead.Cuts.Add(eventLine);
+                            lead.leaevens.Add(eventLine);
                             lead.endpoi = endPoint;
                             area.endpoi = endPoint;
                         }
                         else if (motionType == CamPathMotionType.Stepover || motionType == CamPathMotionType.Engage)
                         {
-                            lead.Cuts.Add(io);
-                            lead.leaevens.Add(io);
+                            lead.Cuts.Add(eventLine);
+                            lead.leaevens.Add(eventLine);
                             state = Leastate.Cut;
                         }
                         else if (motionType == CamPathMotionType.Traversal || motionType == CamPathMotionType.Rapid)
@@ -673,8 +673,8 @@ public partial class 刀轨编缉FORNX1953
             }
             else if (v >= 0)
             {
-                EVENTLINE ls = new EVENTLINE() { pathevent = n, linepoi = null, Loop = LoopCuts[v].areas[x].Leads[y], Number = u };
-                LoopCuts[v].areas[x].Leads[y].leaevens.Add(ls);
+                EVENTLINE otherEvent = new EVENTLINE() { pathevent = n, linepoi = null, Loop = LoopCuts[v].areas[x].Leads[y], Number = u };
+                LoopCuts[v].areas[x].Leads[y].leaevens.Add(otherEvent);
             }
 
             if (u >= s)
