@@ -98,7 +98,7 @@ public partial class 刀轨编缉FORNX1953
         int y = -1;
         int ar = -1;
         Leastate state = Leastate.strreps;
-        Point3d? by = null;
+        Point3d? lastPoint = null;
         Point3d endPoint = default(Point3d);
         // eventLine holds the event just created for the current motion. AddLead and OpenArea read it, so
         // it must be set before either is called.
@@ -180,12 +180,12 @@ public partial class 刀轨编缉FORNX1953
                 {
                     PathLinearMotion linearMotion = (PathLinearMotion)GetPathLinearMotion(path, n);
                     endPoint = TransformPoint(GetLinearMotionEndPoint(linearMotion), e);
-                    // by is the previous motion's end point. The very first motion has none, so it
+                    // lastPoint is the previous motion's end point. The very first motion has none, so it
                     // is stored as a zero-length line at its own end point. An arc or helix in
                     // that position also becomes such a line.
-                    if (by.HasValue)
+                    if (lastPoint.HasValue)
                     {
-                        linePoint = new Linepoint() { starpoint = by.Value, endpoint = endPoint, MotionType = motionType, Feed = linearMotion.IsCustomFeedrate, ShapeType = shapeType };
+                        linePoint = new Linepoint() { starpoint = lastPoint.Value, endpoint = endPoint, MotionType = motionType, Feed = linearMotion.IsCustomFeedrate, ShapeType = shapeType };
                     }
                     else
                     {
@@ -198,9 +198,9 @@ public partial class 刀轨编缉FORNX1953
                     // Arc geometry keeps its own centre, radius, axis and direction; only the end
                     // point is mapped into the MCS here.
                     endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(circularMotion.EndPoint, e);
-                    if (by.HasValue)
+                    if (lastPoint.HasValue)
                     {
-                        linePoint = new Arcpoint() { CENT = GetArcCenter(circularMotion), Radius = circularMotion.ArcRadius, starpoint = by.Value, endpoint = endPoint, DIR = circularMotion.Direction, ZVEC = circularMotion.ArcAxis, MotionType = motionType, Feed = circularMotion.IsCustomFeedrate, ShapeKind = shapeType };
+                        linePoint = new Arcpoint() { CENT = GetArcCenter(circularMotion), Radius = circularMotion.ArcRadius, starpoint = lastPoint.Value, endpoint = endPoint, DIR = circularMotion.Direction, ZVEC = circularMotion.ArcAxis, MotionType = motionType, Feed = circularMotion.IsCustomFeedrate, ShapeKind = shapeType };
                     }
                     else
                     {
@@ -211,9 +211,9 @@ public partial class 刀轨编缉FORNX1953
                 {
                     PathHelixMotion helixMotion = path.GetHelixMotion(n);
                     endPoint = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(helixMotion), e);
-                    if (by.HasValue)
+                    if (lastPoint.HasValue)
                     {
-                        linePoint = new Helixpoint() { CENT = helixMotion.ArcCenter, Radius = GetArcRadius(helixMotion), starpoint = by.Value, endpoint = endPoint, DIR = GetArcDirection(helixMotion), ZVEC = helixMotion.ArcAxis, MotionType = motionType, Feed = IsCustomFeedrate(helixMotion), NUM = GetHelixRevolutions(helixMotion), ShapeKind = shapeType };
+                        linePoint = new Helixpoint() { CENT = helixMotion.ArcCenter, Radius = GetArcRadius(helixMotion), starpoint = lastPoint.Value, endpoint = endPoint, DIR = GetArcDirection(helixMotion), ZVEC = helixMotion.ArcAxis, MotionType = motionType, Feed = IsCustomFeedrate(helixMotion), NUM = GetHelixRevolutions(helixMotion), ShapeKind = shapeType };
                     }
                     else
                     {
@@ -240,7 +240,7 @@ public partial class 刀轨编缉FORNX1953
                         double hk = 0;
                         double hl = 0;
                         bool nearLast = false;
-                        if (by.HasValue)
+                        if (lastPoint.HasValue)
                         {
                             // With no previous lead, compare with the area's own start and end.
                             // After a side-cut lead, its start and end are compared in that order;
@@ -669,7 +669,7 @@ public partial class 刀轨编缉FORNX1953
                     }
                 }
 
-                by = new Point3d?(endPoint);
+                lastPoint = new Point3d?(endPoint);
             }
             else if (v >= 0)
             {
