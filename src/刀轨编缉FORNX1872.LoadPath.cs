@@ -101,52 +101,52 @@ public partial class 刀轨编缉FORNX1872
             {
                 path.IsToolpathEventAMotion(eve, out 类型, out 延长线类型);
                 Linepoint gx = null;
-                Point3d gw;
+                Point3d endPoint;
                 if (延长线类型 == CamPathMotionShapeType.Linear)
                 {
                     PathLinearMotion gz = (PathLinearMotion)GetLinearMotion8(path, eve);
-                    gw = TransformPoint(GetEndPoint(gz), MATRIX);//x，y，z点打包,转化
+                    endPoint = TransformPoint(GetEndPoint(gz), MATRIX);//x，y，z点打包,转化
                     if (开始点.HasValue)
                     {
-                        gx = new Linepoint { starpoint = 开始点.Value, endpoint = gw, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
+                        gx = new Linepoint { starpoint = 开始点.Value, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
                     }
                     else
                     {
-                        // Without a previous point the record is a zero-length line at gw. This
+                        // Without a previous point the record is a zero-length line at endPoint. This
                         // happens even for arcs and helices, because their geometry needs a start
                         // point.
-                        gx = new Linepoint { starpoint = gw, endpoint = gw, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
+                        gx = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
                     }
                 }
                 else if (延长线类型 == CamPathMotionShapeType.Circular)
                 {
                     PathCircularMotion hc = (PathCircularMotion)GetCircularMotion6(path, eve);
-                    gw = TransformPoint(hc.EndPoint, MATRIX);//x，y，z点打包,转化
+                    endPoint = TransformPoint(hc.EndPoint, MATRIX);//x，y，z点打包,转化
                     if (开始点.HasValue)
                     {
                         // An arc needs a previous end point as its start. Its centre, radius,
                         // direction and axis are taken as the circular motion reports them,
                         // without the MCS conversion used for the end point.
-                        gx = new Arcpoint { CENT = GetArcCenter(hc), Radius = GetArcRadius(hc), starpoint = 开始点.Value, endpoint = gw, DIR = GetDirection(hc), ZVEC = GetArcAxis(hc), MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
+                        gx = new Arcpoint { CENT = GetArcCenter(hc), Radius = GetArcRadius(hc), starpoint = 开始点.Value, endpoint = endPoint, DIR = GetDirection(hc), ZVEC = GetArcAxis(hc), MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
                     }
                     else
                     {
-                        gx = new Linepoint { starpoint = gw, endpoint = gw, MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
+                        gx = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
                     }
                 }
                 else if (延长线类型 == CamPathMotionShapeType.Helical)
                 {
                     PathHelixMotion hf = (PathHelixMotion)GetHelixMotion7(path, eve);
-                    gw = TransformPoint(GetEndPoint(hf), MATRIX);//x，y，z点打包,转化
+                    endPoint = TransformPoint(GetEndPoint(hf), MATRIX);//x，y，z点打包,转化
                     if (开始点.HasValue)
                     {
                         // A helix follows the same rule as an arc, and NUM comes from the helix
                         // motion as it stands.
-                        gx = new Helixpoint { CENT = hf.ArcCenter, Radius = GetArcRadius(hf), starpoint = 开始点.Value, endpoint = gw, DIR = hf.Direction, ZVEC = GetArcAxis(hf), MotionType = 类型, Feed = IsCustomFeedrate(hf), NUM = GetHelixTurnCount(hf), ShapeType = 延长线类型 };
+                        gx = new Helixpoint { CENT = hf.ArcCenter, Radius = GetArcRadius(hf), starpoint = 开始点.Value, endpoint = endPoint, DIR = hf.Direction, ZVEC = GetArcAxis(hf), MotionType = 类型, Feed = IsCustomFeedrate(hf), NUM = GetHelixTurnCount(hf), ShapeType = 延长线类型 };
                     }
                     else
                     {
-                        gx = new Linepoint { starpoint = gw, endpoint = gw, MotionType = 类型, Feed = IsCustomFeedrate(hf), ShapeType = 延长线类型 };
+                        gx = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(hf), ShapeType = 延长线类型 };
                     }
                 }
                 else
@@ -158,7 +158,7 @@ public partial class 刀轨编缉FORNX1872
                 // being at the reference level. Rapids at that level open or extend a lea, and
                 // other motions there close it. Events off that level go through the state machine
                 // below, which decides where they belong in the current lea.
-                if (GetAbsoluteValue(gw.Z - Z) < 0.001)
+                if (GetAbsoluteValue(endPoint.Z - Z) < 0.001)
                 {
                     if (类型 == CamPathMotionType.Rapid)
                     {
@@ -172,18 +172,18 @@ public partial class 刀轨编缉FORNX1872
                             // side flag swaps which of its two points counts as the near start.
                             if (leaIndex == 0)
                             {
-                                nearStart = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].stapoi);
-                                nearEnd = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].endpoi);
+                                nearStart = Get2dLen_PoiToPoi(endPoint, loopCuts[cutIndex].areas[areaIndex].stapoi);
+                                nearEnd = Get2dLen_PoiToPoi(endPoint, loopCuts[cutIndex].areas[areaIndex].endpoi);
                             }
                             else if (loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].side)
                             {
-                                nearStart = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].stapoi);
-                                nearEnd = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].endpoi);
+                                nearStart = Get2dLen_PoiToPoi(endPoint, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].stapoi);
+                                nearEnd = Get2dLen_PoiToPoi(endPoint, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].endpoi);
                             }
                             else
                             {
-                                nearStart = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].endpoi);
-                                nearEnd = Get2dLen_PoiToPoi(gw, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].stapoi);
+                                nearStart = Get2dLen_PoiToPoi(endPoint, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].endpoi);
+                                nearEnd = Get2dLen_PoiToPoi(endPoint, loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1].stapoi);
                             }
                             // The comparison is strictly less than tooldia. For example, with
                             // tooldia 10, a rapid landing 6 from the reference start joins the
@@ -207,7 +207,7 @@ public partial class 刀轨编缉FORNX1872
                                     lea.strreps.Add(line);
                                     lea.leaevens.Add(line);
                                 }
-                                lea.stapoi = gw;
+                                lea.stapoi = endPoint;
                                 // side is true when the point is near the start. When only the end
                                 // point is near, side is false, and later distance checks read the
                                 // lea's points the other way round.
@@ -229,7 +229,7 @@ public partial class 刀轨编缉FORNX1872
                             areaKey++;
                             area.key = areaKey;
                             loopAreas.Add(areaKey, area);
-                            area.stapoi = gw;
+                            area.stapoi = endPoint;
                             LoopLea lea = new LoopLea();
                             leaIndex = 0;
                             lea.area = area;
@@ -237,13 +237,13 @@ public partial class 刀轨编缉FORNX1872
                             eventLines.Add(数统, line);
                             lea.strreps.Add(line);
                             lea.leaevens.Add(line);
-                            lea.stapoi = gw;
+                            lea.stapoi = endPoint;
                             lea.side = true;
                             state = Leastate.strreps;
                             area.leas.Add(lea);
                             loopCuts[cutIndex].areas.Add(area);
                             area.loopcut = loopCuts[cutIndex];
-                            loopCuts[cutIndex].stapoi = gw;
+                            loopCuts[cutIndex].stapoi = endPoint;
                         }
                     }
                     else
@@ -255,7 +255,7 @@ public partial class 刀轨编缉FORNX1872
                         {
                             LoopLea current = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
                             LoopLea previous = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex - 1];
-                            Point3d leaEnd = gw;
+                            Point3d leaEnd = endPoint;
                             double gap;
                             if (current.side)
                             {
@@ -275,18 +275,18 @@ public partial class 刀轨编缉FORNX1872
                         eventLines.Add(数统, line);
                         if (!分离)
                         {
-                            loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].endpoi = gw;
+                            loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].endpoi = endPoint;
                             loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].departure.Add(line);
                             loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].leaevens.Add(line);
                             state = Leastate.departure;
-                            loopCuts[cutIndex].areas[areaIndex].endpoi = gw;
-                            loopCuts[cutIndex].endpoi = gw;
+                            loopCuts[cutIndex].areas[areaIndex].endpoi = endPoint;
+                            loopCuts[cutIndex].endpoi = endPoint;
                         }
                         else
                         {
                             state = Leastate.departure;
                             LoopArea oldArea = loopCuts[cutIndex].areas[areaIndex];
-                            oldArea.leas[leaIndex].endpoi = gw;
+                            oldArea.leas[leaIndex].endpoi = endPoint;
                             oldArea.leas[leaIndex].departure.Add(line);
                             oldArea.leas[leaIndex].leaevens.Add(line);
                             LoopLea moved = oldArea.leas[leaIndex];
@@ -299,7 +299,7 @@ public partial class 刀轨编缉FORNX1872
                             cut.tooldia = tooldia;
                             loopCuts.Add(cut);
                             // The new cut and area start where the moved lea started, not at the
-                            // current point gw.
+                            // current point endPoint.
                             loopCuts[cutIndex].stapoi = moved.stapoi;
                             leaIndex = 0;
                             LoopArea area = new LoopArea();
@@ -312,8 +312,8 @@ public partial class 刀轨编缉FORNX1872
                             moved.area = area;
                             area.loopcut = loopCuts[cutIndex];
                             loopCuts[cutIndex].areas.Add(area);
-                            loopCuts[cutIndex].areas[areaIndex].endpoi = gw;
-                            loopCuts[cutIndex].endpoi = gw;
+                            loopCuts[cutIndex].areas[areaIndex].endpoi = endPoint;
+                            loopCuts[cutIndex].endpoi = endPoint;
                         }
                     }
                 }
@@ -377,16 +377,16 @@ public partial class 刀轨编缉FORNX1872
                                 lea.Cuts.Add(io);
                                 lea.leaevens.Add(io);
                                 state = Leastate.retract;
-                                lea.endpoi = gw;
-                                area.endpoi = gw;
+                                lea.endpoi = endPoint;
+                                area.endpoi = endPoint;
                             }
                             else if (类型 == CamPathMotionType.Departure)
                             {
                                 lea.departure.Add(io);
                                 lea.leaevens.Add(io);
                                 state = Leastate.departure;
-                                lea.endpoi = gw;
-                                area.endpoi = gw;
+                                lea.endpoi = endPoint;
+                                area.endpoi = endPoint;
                             }
                             else if (类型 == CamPathMotionType.Traversal || 类型 == CamPathMotionType.Rapid)
                             {
@@ -397,21 +397,21 @@ public partial class 刀轨编缉FORNX1872
                                 flatCheck = true;
                                 if (leaIndex == 0)
                                 {
-                                    nearStart = Get2dLen_PoiToPoi(gw, area.stapoi);
-                                    nearEnd = Get2dLen_PoiToPoi(gw, area.endpoi);
+                                    nearStart = Get2dLen_PoiToPoi(endPoint, area.stapoi);
+                                    nearEnd = Get2dLen_PoiToPoi(endPoint, area.endpoi);
                                 }
                                 else
                                 {
                                     LoopLea previous = area.leas[leaIndex - 1];
                                     if (previous.side)
                                     {
-                                        nearStart = Get2dLen_PoiToPoi(gw, previous.stapoi);
-                                        nearEnd = Get2dLen_PoiToPoi(gw, previous.endpoi);
+                                        nearStart = Get2dLen_PoiToPoi(endPoint, previous.stapoi);
+                                        nearEnd = Get2dLen_PoiToPoi(endPoint, previous.endpoi);
                                     }
                                     else
                                     {
-                                        nearStart = Get2dLen_PoiToPoi(gw, previous.endpoi);
-                                        nearEnd = Get2dLen_PoiToPoi(gw, previous.stapoi);
+                                        nearStart = Get2dLen_PoiToPoi(endPoint, previous.endpoi);
+                                        nearEnd = Get2dLen_PoiToPoi(endPoint, previous.stapoi);
                                     }
                                     Point3d leaEnd = lea.endpoi;
                                     if (lea.side)
@@ -438,15 +438,15 @@ public partial class 刀轨编缉FORNX1872
                                 lea.departure.Add(io);
                                 lea.leaevens.Add(io);
                                 state = Leastate.departure;
-                                lea.endpoi = gw;
-                                area.endpoi = gw;
+                                lea.endpoi = endPoint;
+                                area.endpoi = endPoint;
                             }
                             else if (类型 == CamPathMotionType.Retract)
                             {
                                 lea.Cuts.Add(io);
                                 lea.leaevens.Add(io);
-                                lea.endpoi = gw;
-                                area.endpoi = gw;
+                                lea.endpoi = endPoint;
+                                area.endpoi = endPoint;
                             }
                             else if (类型 == CamPathMotionType.Engage || 类型 == CamPathMotionType.Cut)
                             {
@@ -459,21 +459,21 @@ public partial class 刀轨编缉FORNX1872
                                 regroup = true;
                                 if (leaIndex == 0)
                                 {
-                                    nearStart = Get2dLen_PoiToPoi(gw, area.stapoi);
-                                    nearEnd = Get2dLen_PoiToPoi(gw, area.endpoi);
+                                    nearStart = Get2dLen_PoiToPoi(endPoint, area.stapoi);
+                                    nearEnd = Get2dLen_PoiToPoi(endPoint, area.endpoi);
                                 }
                                 else
                                 {
                                     LoopLea previous = area.leas[leaIndex - 1];
                                     if (previous.side)
                                     {
-                                        nearStart = Get2dLen_PoiToPoi(gw, previous.stapoi);
-                                        nearEnd = Get2dLen_PoiToPoi(gw, previous.endpoi);
+                                        nearStart = Get2dLen_PoiToPoi(endPoint, previous.stapoi);
+                                        nearEnd = Get2dLen_PoiToPoi(endPoint, previous.endpoi);
                                     }
                                     else
                                     {
-                                        nearStart = Get2dLen_PoiToPoi(gw, previous.endpoi);
-                                        nearEnd = Get2dLen_PoiToPoi(gw, previous.stapoi);
+                                        nearStart = Get2dLen_PoiToPoi(endPoint, previous.endpoi);
+                                        nearEnd = Get2dLen_PoiToPoi(endPoint, previous.stapoi);
                                     }
                                     Point3d leaEnd = lea.endpoi;
                                     if (lea.side)
@@ -498,21 +498,21 @@ public partial class 刀轨编缉FORNX1872
                             regroup = true;
                             if (leaIndex == 0)
                             {
-                                nearStart = Get2dLen_PoiToPoi(gw, area.stapoi);
-                                nearEnd = Get2dLen_PoiToPoi(gw, area.endpoi);
+                                nearStart = Get2dLen_PoiToPoi(endPoint, area.stapoi);
+                                nearEnd = Get2dLen_PoiToPoi(endPoint, area.endpoi);
                             }
                             else
                             {
                                 LoopLea previous = area.leas[leaIndex - 1];
                                 if (previous.side)
                                 {
-                                    nearStart = Get2dLen_PoiToPoi(gw, previous.stapoi);
-                                    nearEnd = Get2dLen_PoiToPoi(gw, previous.endpoi);
+                                    nearStart = Get2dLen_PoiToPoi(endPoint, previous.stapoi);
+                                    nearEnd = Get2dLen_PoiToPoi(endPoint, previous.endpoi);
                                 }
                                 else
                                 {
-                                    nearStart = Get2dLen_PoiToPoi(gw, previous.endpoi);
-                                    nearEnd = Get2dLen_PoiToPoi(gw, previous.stapoi);
+                                    nearStart = Get2dLen_PoiToPoi(endPoint, previous.endpoi);
+                                    nearEnd = Get2dLen_PoiToPoi(endPoint, previous.stapoi);
                                 }
                                 Point3d leaEnd = lea.endpoi;
                                 if (lea.side)
@@ -556,7 +556,7 @@ public partial class 刀轨编缉FORNX1872
                             // flatCheck is set only when a Traversal or Rapid ends the Cut state.
                             // Either way the 2D distance from the new point to the start of the
                             // moved lea is measured.
-                            double toMoved = flatCheck ? Get2dLen_PoiToPoi(gw, movedLea.stapoi) : Get2dLen_PoiToPoi(gw, movedLea.stapoi);
+                            double toMoved = flatCheck ? Get2dLen_PoiToPoi(endPoint, movedLea.stapoi) : Get2dLen_PoiToPoi(endPoint, movedLea.stapoi);
                             if (toMoved < tooldia)
                             {
                                 LoopLea newLea = new LoopLea();
@@ -567,7 +567,7 @@ public partial class 刀轨编缉FORNX1872
                                 io.Lea = newLea;
                                 newLea.strreps.Add(io);
                                 newLea.leaevens.Add(io);
-                                newLea.stapoi = gw;
+                                newLea.stapoi = endPoint;
                                 newLea.side = true;
                                 state = Leastate.strreps;
                                 splitArea.leas.Add(newLea);
@@ -585,7 +585,7 @@ public partial class 刀轨编缉FORNX1872
                             io.Lea = newLea;
                             newLea.strreps.Add(io);
                             newLea.leaevens.Add(io);
-                            newLea.stapoi = gw;
+                            newLea.stapoi = endPoint;
                             state = Leastate.strreps;
                             newLea.side = nearStart < tooldia;
                             loopCuts[cutIndex].areas[areaIndex].leas.Add(newLea);
@@ -597,7 +597,7 @@ public partial class 刀轨编缉FORNX1872
 
                         // Here the point was neither near enough to the previous geometry nor
                         // close to the moved lea. A new area is opened in the same cut, starting
-                        // at gw with side true.
+                        // at endPoint with side true.
                         if (新区域)
                         {
                             LoopArea newArea = new LoopArea();
@@ -605,14 +605,14 @@ public partial class 刀轨编缉FORNX1872
                             areaKey++;
                             newArea.key = areaKey;
                             loopAreas.Add(areaKey, newArea);
-                            newArea.stapoi = gw;
+                            newArea.stapoi = endPoint;
                             LoopLea newLea = new LoopLea();
                             leaIndex = 0;
                             newLea.area = newArea;
                             io.Lea = newLea;
                             newLea.strreps.Add(io);
                             newLea.leaevens.Add(io);
-                            newLea.stapoi = gw;
+                            newLea.stapoi = endPoint;
                             newLea.side = true;
                             state = Leastate.strreps;
                             newArea.leas.Add(newLea);
@@ -623,7 +623,7 @@ public partial class 刀轨编缉FORNX1872
                 }
                 // The start point advances only on motion events, so non-motion events between
                 // motions leave it unchanged.
-                开始点 = gw;
+                开始点 = endPoint;
             }
             else if (cutIndex >= 0)
             {
