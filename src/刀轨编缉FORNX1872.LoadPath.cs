@@ -100,7 +100,7 @@ public partial class 刀轨编缉FORNX1872
             if (op_type == CamPathToolpathEventType.Motion)
             {
                 path.IsToolpathEventAMotion(eve, out 类型, out 延长线类型);
-                Linepoint gx = null;
+                Linepoint linePoint = null;
                 Point3d endPoint;
                 if (延长线类型 == CamPathMotionShapeType.Linear)
                 {
@@ -108,14 +108,14 @@ public partial class 刀轨编缉FORNX1872
                     endPoint = TransformPoint(GetEndPoint(gz), MATRIX);//x，y，z点打包,转化
                     if (开始点.HasValue)
                     {
-                        gx = new Linepoint { starpoint = 开始点.Value, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
+                        linePoint = new Linepoint { starpoint = 开始点.Value, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
                     }
                     else
                     {
                         // Without a previous point the record is a zero-length line at endPoint. This
                         // happens even for arcs and helices, because their geometry needs a start
                         // point.
-                        gx = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
+                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
                     }
                 }
                 else if (延长线类型 == CamPathMotionShapeType.Circular)
@@ -127,11 +127,11 @@ public partial class 刀轨编缉FORNX1872
                         // An arc needs a previous end point as its start. Its centre, radius,
                         // direction and axis are taken as the circular motion reports them,
                         // without the MCS conversion used for the end point.
-                        gx = new Arcpoint { CENT = GetArcCenter(hc), Radius = GetArcRadius(hc), starpoint = 开始点.Value, endpoint = endPoint, DIR = GetDirection(hc), ZVEC = GetArcAxis(hc), MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
+                        linePoint = new Arcpoint { CENT = GetArcCenter(hc), Radius = GetArcRadius(hc), starpoint = 开始点.Value, endpoint = endPoint, DIR = GetDirection(hc), ZVEC = GetArcAxis(hc), MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
                     }
                     else
                     {
-                        gx = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
+                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
                     }
                 }
                 else if (延长线类型 == CamPathMotionShapeType.Helical)
@@ -142,11 +142,11 @@ public partial class 刀轨编缉FORNX1872
                     {
                         // A helix follows the same rule as an arc, and NUM comes from the helix
                         // motion as it stands.
-                        gx = new Helixpoint { CENT = hf.ArcCenter, Radius = GetArcRadius(hf), starpoint = 开始点.Value, endpoint = endPoint, DIR = hf.Direction, ZVEC = GetArcAxis(hf), MotionType = 类型, Feed = IsCustomFeedrate(hf), NUM = GetHelixTurnCount(hf), ShapeType = 延长线类型 };
+                        linePoint = new Helixpoint { CENT = hf.ArcCenter, Radius = GetArcRadius(hf), starpoint = 开始点.Value, endpoint = endPoint, DIR = hf.Direction, ZVEC = GetArcAxis(hf), MotionType = 类型, Feed = IsCustomFeedrate(hf), NUM = GetHelixTurnCount(hf), ShapeType = 延长线类型 };
                     }
                     else
                     {
-                        gx = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(hf), ShapeType = 延长线类型 };
+                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(hf), ShapeType = 延长线类型 };
                     }
                 }
                 else
@@ -195,11 +195,11 @@ public partial class 刀轨编缉FORNX1872
                                 LoopLea lea = new LoopLea();
                                 leaIndex++;
                                 lea.area = loopCuts[cutIndex].areas[areaIndex];
-                                // gx is assigned in every shape branch above, so this check always
+                                // linePoint is assigned in every shape branch above, so this check always
                                 // passes. An unknown shape throws before this point is reached.
-                                if (gx != null)
+                                if (linePoint != null)
                                 {
-                                    EVENTLINE line = new EVENTLINE { pathevent = eve, linepoi = gx, Lea = lea, Number = 数统 };
+                                    EVENTLINE line = new EVENTLINE { pathevent = eve, linepoi = linePoint, Lea = lea, Number = 数统 };
                                     // eventLines is keyed by the event counter. Each motion event
                                     // adds exactly one entry, because the rapid branches above are
                                     // exclusive.
@@ -233,7 +233,7 @@ public partial class 刀轨编缉FORNX1872
                             LoopLea lea = new LoopLea();
                             leaIndex = 0;
                             lea.area = area;
-                            EVENTLINE line = new EVENTLINE { pathevent = eve, linepoi = gx, Lea = lea, Number = 数统 };
+                            EVENTLINE line = new EVENTLINE { pathevent = eve, linepoi = linePoint, Lea = lea, Number = 数统 };
                             eventLines.Add(数统, line);
                             lea.strreps.Add(line);
                             lea.leaevens.Add(line);
@@ -271,7 +271,7 @@ public partial class 刀轨编缉FORNX1872
                         }
                         // The line is bound to the current lea before any split. When a split
                         // follows, the lea keeps the line and is moved with it into the new cut.
-                        EVENTLINE line = new EVENTLINE { pathevent = eve, linepoi = gx, Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex], Number = 数统 };
+                        EVENTLINE line = new EVENTLINE { pathevent = eve, linepoi = linePoint, Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex], Number = 数统 };
                         eventLines.Add(数统, line);
                         if (!分离)
                         {
@@ -324,7 +324,7 @@ public partial class 刀轨编缉FORNX1872
                     // areaIndex and leaIndex are still -1.
                     EVENTLINE io = new EVENTLINE();
                     io.pathevent = eve;
-                    io.linepoi = gx;
+                    io.linepoi = linePoint;
                     io.Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
                     io.Number = 数统;
                     eventLines.Add(数统, io);
