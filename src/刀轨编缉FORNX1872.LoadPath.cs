@@ -104,49 +104,49 @@ public partial class 刀轨编缉FORNX1872
                 Point3d endPoint;
                 if (延长线类型 == CamPathMotionShapeType.Linear)
                 {
-                    PathLinearMotion gz = (PathLinearMotion)GetLinearMotion8(path, eve);
-                    endPoint = TransformPoint(GetEndPoint(gz), MATRIX);//x，y，z点打包,转化
+                    PathLinearMotion linearMotion = (PathLinearMotion)GetLinearMotion8(path, eve);
+                    endPoint = TransformPoint(GetEndPoint(linearMotion), MATRIX);//x，y，z点打包,转化
                     if (开始点.HasValue)
                     {
-                        linePoint = new Linepoint { starpoint = 开始点.Value, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
+                        linePoint = new Linepoint { starpoint = 开始点.Value, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(linearMotion), ShapeType = 延长线类型 };
                     }
                     else
                     {
                         // Without a previous point the record is a zero-length line at endPoint. This
                         // happens even for arcs and helices, because their geometry needs a start
                         // point.
-                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(gz), ShapeType = 延长线类型 };
+                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(linearMotion), ShapeType = 延长线类型 };
                     }
                 }
                 else if (延长线类型 == CamPathMotionShapeType.Circular)
                 {
-                    PathCircularMotion hc = (PathCircularMotion)GetCircularMotion6(path, eve);
-                    endPoint = TransformPoint(hc.EndPoint, MATRIX);//x，y，z点打包,转化
+                    PathCircularMotion circularMotion = (PathCircularMotion)GetCircularMotion6(path, eve);
+                    endPoint = TransformPoint(circularMotion.EndPoint, MATRIX);//x，y，z点打包,转化
                     if (开始点.HasValue)
                     {
                         // An arc needs a previous end point as its start. Its centre, radius,
                         // direction and axis are taken as the circular motion reports them,
                         // without the MCS conversion used for the end point.
-                        linePoint = new Arcpoint { CENT = GetArcCenter(hc), Radius = GetArcRadius(hc), starpoint = 开始点.Value, endpoint = endPoint, DIR = GetDirection(hc), ZVEC = GetArcAxis(hc), MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
+                        linePoint = new Arcpoint { CENT = GetArcCenter(circularMotion), Radius = GetArcRadius(circularMotion), starpoint = 开始点.Value, endpoint = endPoint, DIR = GetDirection(circularMotion), ZVEC = GetArcAxis(circularMotion), MotionType = 类型, Feed = IsCustomFeedrate(circularMotion), ShapeType = 延长线类型 };
                     }
                     else
                     {
-                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(hc), ShapeType = 延长线类型 };
+                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(circularMotion), ShapeType = 延长线类型 };
                     }
                 }
                 else if (延长线类型 == CamPathMotionShapeType.Helical)
                 {
-                    PathHelixMotion hf = (PathHelixMotion)GetHelixMotion7(path, eve);
-                    endPoint = TransformPoint(GetEndPoint(hf), MATRIX);//x，y，z点打包,转化
+                    PathHelixMotion helixMotion = (PathHelixMotion)GetHelixMotion7(path, eve);
+                    endPoint = TransformPoint(GetEndPoint(helixMotion), MATRIX);//x，y，z点打包,转化
                     if (开始点.HasValue)
                     {
                         // A helix follows the same rule as an arc, and NUM comes from the helix
                         // motion as it stands.
-                        linePoint = new Helixpoint { CENT = hf.ArcCenter, Radius = GetArcRadius(hf), starpoint = 开始点.Value, endpoint = endPoint, DIR = hf.Direction, ZVEC = GetArcAxis(hf), MotionType = 类型, Feed = IsCustomFeedrate(hf), NUM = GetHelixTurnCount(hf), ShapeType = 延长线类型 };
+                        linePoint = new Helixpoint { CENT = helixMotion.ArcCenter, Radius = GetArcRadius(helixMotion), starpoint = 开始点.Value, endpoint = endPoint, DIR = helixMotion.Direction, ZVEC = GetArcAxis(helixMotion), MotionType = 类型, Feed = IsCustomFeedrate(helixMotion), NUM = GetHelixTurnCount(helixMotion), ShapeType = 延长线类型 };
                     }
                     else
                     {
-                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(hf), ShapeType = 延长线类型 };
+                        linePoint = new Linepoint { starpoint = endPoint, endpoint = endPoint, MotionType = 类型, Feed = IsCustomFeedrate(helixMotion), ShapeType = 延长线类型 };
                     }
                 }
                 else
