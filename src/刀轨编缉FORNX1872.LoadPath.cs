@@ -322,12 +322,12 @@ public partial class 刀轨编缉FORNX1872
                     // This branch indexes loopCuts, areas and leas with the current indices, so a
                     // level rapid must already have created a cut. Before that, cutIndex,
                     // areaIndex and leaIndex are still -1.
-                    EVENTLINE io = new EVENTLINE();
-                    io.pathevent = eve;
-                    io.linepoi = linePoint;
-                    io.Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
-                    io.Number = 数统;
-                    eventLines.Add(数统, io);
+                    EVENTLINE eventLine = new EVENTLINE();
+                    eventLine.pathevent = eve;
+                    eventLine.linepoi = linePoint;
+                    eventLine.Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex];
+                    eventLine.Number = 数统;
+                    eventLines.Add(数统, eventLine);
 
                     LoopArea area = loopCuts[cutIndex].areas[areaIndex];
                     LoopLea lea = area.leas[leaIndex];
@@ -344,14 +344,14 @@ public partial class 刀轨编缉FORNX1872
                         case Leastate.strreps:
                             if (类型 == CamPathMotionType.Approach)
                             {
-                                lea.approach = io;
-                                lea.leaevens.Add(io);
+                                lea.approach = eventLine;
+                                lea.leaevens.Add(eventLine);
                                 state = Leastate.approach;
                             }
                             else if (类型 == CamPathMotionType.Cut || 类型 == CamPathMotionType.Stepover || 类型 == CamPathMotionType.Firstcut)
                             {
-                                lea.Cuts.Add(io);
-                                lea.leaevens.Add(io);
+                                lea.Cuts.Add(eventLine);
+                                lea.leaevens.Add(eventLine);
                                 state = Leastate.Cut;
                             }
                             else
@@ -362,8 +362,8 @@ public partial class 刀轨编缉FORNX1872
                         case Leastate.approach:
                             if (类型 == CamPathMotionType.Cut || 类型 == CamPathMotionType.Stepover || 类型 == CamPathMotionType.Firstcut || 类型 == CamPathMotionType.Engage)
                             {
-                                lea.Cuts.Add(io);
-                                lea.leaevens.Add(io);
+                                lea.Cuts.Add(eventLine);
+                                lea.leaevens.Add(eventLine);
                                 state = Leastate.Cut;
                             }
                             else
@@ -374,16 +374,16 @@ public partial class 刀轨编缉FORNX1872
                         case Leastate.Cut:
                             if (类型 == CamPathMotionType.Retract)
                             {
-                                lea.Cuts.Add(io);
-                                lea.leaevens.Add(io);
+                                lea.Cuts.Add(eventLine);
+                                lea.leaevens.Add(eventLine);
                                 state = Leastate.retract;
                                 lea.endpoi = endPoint;
                                 area.endpoi = endPoint;
                             }
                             else if (类型 == CamPathMotionType.Departure)
                             {
-                                lea.departure.Add(io);
-                                lea.leaevens.Add(io);
+                                lea.departure.Add(eventLine);
+                                lea.leaevens.Add(eventLine);
                                 state = Leastate.departure;
                                 lea.endpoi = endPoint;
                                 area.endpoi = endPoint;
@@ -426,8 +426,8 @@ public partial class 刀轨编缉FORNX1872
                             }
                             else
                             {
-                                lea.Cuts.Add(io);
-                                lea.leaevens.Add(io);
+                                lea.Cuts.Add(eventLine);
+                                lea.leaevens.Add(eventLine);
                             }
                             break;
                         case Leastate.retract:
@@ -435,23 +435,23 @@ public partial class 刀轨编缉FORNX1872
                             // it, and an Engage or Cut resumes cutting in the same lea.
                             if (类型 == CamPathMotionType.Departure)
                             {
-                                lea.departure.Add(io);
-                                lea.leaevens.Add(io);
+                                lea.departure.Add(eventLine);
+                                lea.leaevens.Add(eventLine);
                                 state = Leastate.departure;
                                 lea.endpoi = endPoint;
                                 area.endpoi = endPoint;
                             }
                             else if (类型 == CamPathMotionType.Retract)
                             {
-                                lea.Cuts.Add(io);
-                                lea.leaevens.Add(io);
+                                lea.Cuts.Add(eventLine);
+                                lea.leaevens.Add(eventLine);
                                 lea.endpoi = endPoint;
                                 area.endpoi = endPoint;
                             }
                             else if (类型 == CamPathMotionType.Engage || 类型 == CamPathMotionType.Cut)
                             {
-                                lea.Cuts.Add(io);
-                                lea.leaevens.Add(io);
+                                lea.Cuts.Add(eventLine);
+                                lea.leaevens.Add(eventLine);
                                 state = Leastate.Cut;
                             }
                             else if (类型 == CamPathMotionType.Traversal || 类型 == CamPathMotionType.Rapid)
@@ -564,9 +564,9 @@ public partial class 刀轨编缉FORNX1872
                                 // this new lea at index 1.
                                 leaIndex = 1;
                                 newLea.area = splitArea;
-                                io.Lea = newLea;
-                                newLea.strreps.Add(io);
-                                newLea.leaevens.Add(io);
+                                eventLine.Lea = newLea;
+                                newLea.strreps.Add(eventLine);
+                                newLea.leaevens.Add(eventLine);
                                 newLea.stapoi = endPoint;
                                 newLea.side = true;
                                 state = Leastate.strreps;
@@ -582,9 +582,9 @@ public partial class 刀轨编缉FORNX1872
                             LoopLea newLea = new LoopLea();
                             leaIndex++;
                             newLea.area = loopCuts[cutIndex].areas[areaIndex];
-                            io.Lea = newLea;
-                            newLea.strreps.Add(io);
-                            newLea.leaevens.Add(io);
+                            eventLine.Lea = newLea;
+                            newLea.strreps.Add(eventLine);
+                            newLea.leaevens.Add(eventLine);
                             newLea.stapoi = endPoint;
                             state = Leastate.strreps;
                             newLea.side = nearStart < tooldia;
@@ -609,9 +609,9 @@ public partial class 刀轨编缉FORNX1872
                             LoopLea newLea = new LoopLea();
                             leaIndex = 0;
                             newLea.area = newArea;
-                            io.Lea = newLea;
-                            newLea.strreps.Add(io);
-                            newLea.leaevens.Add(io);
+                            eventLine.Lea = newLea;
+                            newLea.strreps.Add(eventLine);
+                            newLea.leaevens.Add(eventLine);
                             newLea.stapoi = endPoint;
                             newLea.side = true;
                             state = Leastate.strreps;
@@ -629,8 +629,8 @@ public partial class 刀轨编缉FORNX1872
             {
                 // A non-motion event is attached to the current lea's event list but is not added
                 // to eventLines. One before the first cut is not attached.
-                EVENTLINE ls = new EVENTLINE { pathevent = eve, linepoi = null, Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex], Number = 数统 };
-                loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].leaevens.Add(ls);
+                EVENTLINE otherEvent = new EVENTLINE { pathevent = eve, linepoi = null, Lea = loopCuts[cutIndex].areas[areaIndex].leas[leaIndex], Number = 数统 };
+                loopCuts[cutIndex].areas[areaIndex].leas[leaIndex].leaevens.Add(otherEvent);
             }
 
             if (数统 >= outpath)
