@@ -690,6 +690,6 @@ public partial class 刀轨编缉FORNX1953
         // they are listed in the leads.
         CreateCutLine(mcs, eventLines);
         SetBlockShown(secondButton, false);
-        ((NXOpen.BlockStyler.UIBlock)curveInput).Focus();
+        curveInput.Focus();
     }
 }

@@ -201,7 +201,7 @@ public partial class 刀轨编缉FORNX1953
                 foreach (Curve curve in group)
                 {
                     HighlightObject(curve);
-                    ((DisplayableObject)curve).RedisplayObject();
+                    curve.RedisplayObject();
                 }
             }
             }
@@ -228,8 +228,8 @@ public partial class 刀轨编缉FORNX1953
             }
             else
             {
-            ((UIBlock)lengthBlock).Show=false;
-            ((UIBlock)countBlock).Show=false;
+            lengthBlock.Show=false;
+            countBlock.Show=false;
             }
             }
             else if(block==firstButton)

@@ -150,7 +150,7 @@ public partial class 刀轨编缉FORNX1953
             }
             else
             {
-                ((NXOpen.BlockStyler.UIBlock)lengthBlock).Show = false;
+                lengthBlock.Show = false;
                 SetBlockShown(countBlock, false);
             }
             // The toggle does not keep its value between sessions, so path lines are transformed
