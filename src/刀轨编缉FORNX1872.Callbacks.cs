@@ -77,7 +77,7 @@ public partial class 刀轨编缉FORNX1872
                     {
                         curves2.Add(ell.curve);
                         Highlight3(ell.curve);
-                        ((DisplayableObject)ell.curve).RedisplayObject();
+                        ell.curve.RedisplayObject();
                     }
 
                     // Keyed by Number, so ticking the same area again replaces its entries.

@@ -271,7 +271,7 @@ public partial class 刀轨编缉FORNX1872
             if (modeMatches)
             {
                 SetShow(toleranceBlock, true);
-                ((UIBlock)stepCountBlock).Show = true;
+                stepCountBlock.Show = true;
             }
             else
             {
@@ -281,7 +281,7 @@ public partial class 刀轨编缉FORNX1872
             // Set here because this callback runs before launch, so this value overrides any
             // remembered state.
             retainValueToggle.RetainValue = false;
-            ((UIBlock)labelButton).Label = (string)GetSupportObject(2750);
+            labelButton.Label = (string)GetSupportObject(2750);
             SetShow(labelButton, true);
             curveCollector.DefaultCurveRulesAsString = (string)GetSupportObject(2758);
             // The local variable hides the selectionRule field. The field is left unchanged, and
