@@ -35,7 +35,7 @@ public partial class 刀轨编缉FORNX1953
 
 			// First pass: the Z of the first motion endpoint is taken as the safe height. Every
 			// later point at that Z toggles between entering and leaving a segment.
-			PathEvent path2 = (PathEvent)GetFirstPathEvent(path);
+			PathEvent pathEvent = (PathEvent)GetFirstPathEvent(path);
 			double topZ = 0d;
 			int eventCount = GetToolpathEventCount(path);
 			int eventIndex = 0;
@@ -43,23 +43,23 @@ public partial class 刀轨编缉FORNX1953
 			// stays 0.
 			while (true)
 			{
-				if (GetEventToolpathType(path, path2) == CamPathToolpathEventType.Motion)
+				if (GetEventToolpathType(path, pathEvent) == CamPathToolpathEventType.Motion)
 				{
 					CamPathMotionType firstMotionType;
 					CamPathMotionShapeType firstShapeType;
-					path.IsToolpathEventAMotion(path2, out firstMotionType, out firstShapeType);
+					path.IsToolpathEventAMotion(pathEvent, out firstMotionType, out firstShapeType);
 					Point3d firstPoint;
 					if (firstShapeType == CamPathMotionShapeType.Linear)
 					{
-						firstPoint = GetLinearMotionEndPoint((PathLinearMotion)GetPathLinearMotion(path, path2));
+						firstPoint = GetLinearMotionEndPoint((PathLinearMotion)GetPathLinearMotion(path, pathEvent));
 					}
 					else if (firstShapeType == CamPathMotionShapeType.Circular)
 					{
-						firstPoint = GetLinearMotionEndPoint(path.GetCircularMotion(path2));
+						firstPoint = GetLinearMotionEndPoint(path.GetCircularMotion(pathEvent));
 					}
 					else if (firstShapeType == CamPathMotionShapeType.Helix)
 					{
-						firstPoint = GetLinearMotionEndPoint(path.GetHelixMotion(path2));
+						firstPoint = GetLinearMotionEndPoint(path.GetHelixMotion(pathEvent));
 					}
 					else
 					{
@@ -74,7 +74,7 @@ public partial class 刀轨编缉FORNX1953
 				{
 					break;
 				}
-				path2 = (PathEvent)GetNextPathEvent(path2);
+				pathEvent = (PathEvent)GetNextPathEvent(pathEvent);
 				eventIndex++;
 			}
 
@@ -87,20 +87,20 @@ public partial class 刀轨编缉FORNX1953
 			int areaKey = -1;
 			Leastate leastate = Leastate.strreps;
 			Point3d? lastPoint = null;
-			path2 = (PathEvent)GetFirstPathEvent(path);
+			pathEvent = (PathEvent)GetFirstPathEvent(path);
 			eventIndex = 0;
 			// pathEvents is cleared first, so it holds only this path's events.
 			pathEvents.Clear();
-			pathEvents.Add(path2);
+			pathEvents.Add(pathEvent);
 			while (true)
 			{
-				if (GetEventToolpathType(path, path2) != CamPathToolpathEventType.Motion)
+				if (GetEventToolpathType(path, pathEvent) != CamPathToolpathEventType.Motion)
 				{
 					// Non-motion events are attached to the current segment. A non-motion event
 					// before the first cut is created has no segment and is not attached.
 					EVENTLINE otherEvent = new EVENTLINE
 					{
-						pathevent = path2,
+						pathevent = pathEvent,
 						linepoi = null,
 						Loop = cutIndex >= 0 ? LoopCuts[cutIndex].areas[areaIndex].Leads[leaIndex] : null,
 						Number = eventIndex
@@ -114,12 +114,12 @@ public partial class 刀轨编缉FORNX1953
 				{
 					CamPathMotionType motionType;
 					CamPathMotionShapeType shapeType;
-					path.IsToolpathEventAMotion(path2, out motionType, out shapeType);
+					path.IsToolpathEventAMotion(pathEvent, out motionType, out shapeType);
 					Linepoint linePoint = null;
 					Point3d point;
 					if (shapeType == CamPathMotionShapeType.Linear)
 					{
-						PathLinearMotion linearMotion = (PathLinearMotion)GetPathLinearMotion(path, path2);
+						PathLinearMotion linearMotion = (PathLinearMotion)GetPathLinearMotion(path, pathEvent);
 						// Endpoints are transformed to MCS before comparison with topZ and with
 						// stored start and end points.
 						point = CoordinateSystemTransforms.CysPoi3MultMat4(GetLinearMotionEndPoint(linearMotion), mcstoAbs);
@@ -139,7 +139,7 @@ public partial class 刀轨编缉FORNX1953
 					}
 					else if (shapeType == CamPathMotionShapeType.Circular)
 					{
-						PathCircularMotion circularMotion = path.GetCircularMotion(path2);
+						PathCircularMotion circularMotion = path.GetCircularMotion(pathEvent);
 						point = TransformPoint(GetLinearMotionEndPoint(circularMotion), mcstoAbs);
 						if (lastPoint.HasValue)
 						{
@@ -159,7 +159,7 @@ public partial class 刀轨编缉FORNX1953
 					}
 					else if (shapeType == CamPathMotionShapeType.Helix)
 					{
-						PathHelixMotion helixMotion = (PathHelixMotion)GetHelixMotion8(path, path2);
+						PathHelixMotion helixMotion = (PathHelixMotion)GetHelixMotion8(path, pathEvent);
 						point = TransformPoint(helixMotion.EndPoint, mcstoAbs);
 						if (lastPoint.HasValue)
 						{
@@ -232,7 +232,7 @@ public partial class 刀轨编缉FORNX1953
 									{
 										EVENTLINE sideEvent = new EVENTLINE
 										{
-											pathevent = path2,
+											pathevent = pathEvent,
 											linepoi = linePoint,
 											Loop = sideLea,
 											Number = eventIndex
@@ -270,7 +270,7 @@ public partial class 刀轨编缉FORNX1953
 									loopLea.Area2 = loopArea;
 									EVENTLINE startEvent = new EVENTLINE
 									{
-										pathevent = path2,
+										pathevent = pathEvent,
 										linepoi = linePoint,
 										Loop = loopLea,
 										Number = eventIndex
@@ -311,7 +311,7 @@ public partial class 刀轨编缉FORNX1953
 								}
 								EVENTLINE departureEvent = new EVENTLINE
 								{
-									pathevent = path2,
+									pathevent = pathEvent,
 									linepoi = linePoint,
 									Loop = lea,
 									Number = eventIndex
@@ -353,7 +353,7 @@ public partial class 刀轨编缉FORNX1953
 							LoopLea lea = area.Leads[leaIndex];
 							EVENTLINE eventLine = new EVENTLINE
 							{
-								pathevent = path2,
+								pathevent = pathEvent,
 								linepoi = linePoint,
 								Loop = lea,
 								Number = eventIndex
@@ -579,9 +579,9 @@ public partial class 刀轨编缉FORNX1953
 				{
 					break;
 				}
-				path2 = (PathEvent)GetNextPathEvent(path2);
+				pathEvent = (PathEvent)GetNextPathEvent(pathEvent);
 				eventIndex++;
-				pathEvents.Add(path2);
+				pathEvents.Add(pathEvent);
 			}
 
 			List<LoopLea> items = new List<LoopLea>();
