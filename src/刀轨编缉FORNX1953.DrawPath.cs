@@ -33,7 +33,7 @@ public partial class 刀轨编缉FORNX1953
             // when the line groups are rebuilt.
             Matrix4x4 MWCS2GPMCS = GetAbsToMcsMatrix(Mcs);
             Matrix4x4 MCS2WCS = BSPLINE.CoordinateSystemTransforms.CysGetMat4McsToAbs(Mcs);
-            PathEvent gg = path.GetFirstEvent();
+            PathEvent pathEvent = path.GetFirstEvent();
 
             // End of the previous motion event. It is the start point of the next motion, so it
             // carries across non-motion events and is never reset inside the loop.
@@ -74,12 +74,12 @@ public partial class 刀轨编缉FORNX1953
             // processed before the break, and GetNext is not called after it.
             while (true)
             {
-                CamPathToolpathEventType type = GetEventToolpathType(path, gg);
+                CamPathToolpathEventType type = GetEventToolpathType(path, pathEvent);
                 if (type == CamPathToolpathEventType.Motion)
                 {
                     CamPathMotionType type1;
                     CamPathMotionShapeType type2;
-                    path.IsToolpathEventAMotion(gg, out type1, out type2);
+                    path.IsToolpathEventAMotion(pathEvent, out type1, out type2);
                     bool v2;
                     bool v;
                     Linepoint linepoint = null;
@@ -91,7 +91,7 @@ public partial class 刀轨编缉FORNX1953
                     if (v)
                     {
                         PathLinearMotion pathLinearMotion;
-                        pathLinearMotion = (PathLinearMotion)GetPathLinearMotion(path, gg);
+                        pathLinearMotion = (PathLinearMotion)GetPathLinearMotion(path, pathEvent);
                         // Endpoints are stored in MCS coordinates. With no previous end point, as
                         // on the first motion, no segment is built and linepoint stays null.
                         centpoint = BSPLINE.CoordinateSystemTransforms.CysPoi3MultMat4(pathLinearMotion.EndPoint, MWCS2GPMCS);
@@ -114,7 +114,7 @@ public partial class 刀轨编缉FORNX1953
                         // The arc end point is transformed into the MCS like the linear one. The
                         // arc centre, radius and axis are stored exactly as the event returns
                         // them.
-                        pathCircularMotion = (PathCircularMotion)GetCircularMotion7(path, gg);
+                        pathCircularMotion = (PathCircularMotion)GetCircularMotion7(path, pathEvent);
                         centpoint = TransformPoint(pathCircularMotion.EndPoint, MWCS2GPMCS);
                         bool edf = oldend.HasValue;
                         if (edf)
@@ -143,7 +143,7 @@ public partial class 刀轨编缉FORNX1953
                             throw new Exception("样条线！" + type2);
                         }
                         PathHelixMotion pathHelixMotion;
-                        pathHelixMotion = (PathHelixMotion)GetHelixMotion8(path, gg);
+                        pathHelixMotion = (PathHelixMotion)GetHelixMotion8(path, pathEvent);
                         centpoint = BSPLINE.CoordinateSystemTransforms.CysPoi3MultMat4(pathHelixMotion.EndPoint, MWCS2GPMCS);
                         bool sd = oldend.HasValue;
                         if (sd)
@@ -170,7 +170,7 @@ public partial class 刀轨编缉FORNX1953
                     // group.
                     eventline = new EVENTLINE
                     {
-                        pathevent = gg,
+                        pathevent = pathEvent,
                         linepoi = linepoint,
                         Number = i
                     };
@@ -297,7 +297,7 @@ public partial class 刀轨编缉FORNX1953
                     break;
                 }
 
-                gg = gg.GetNext();
+                pathEvent = pathEvent.GetNext();
 
                 i++;
 
