@@ -95,8 +95,7 @@ public partial class 刀轨编缉FORNX1953
                         // Endpoints are stored in MCS coordinates. With no previous end point, as
                         // on the first motion, no segment is built and linepoint stays null.
                         centpoint = BSPLINE.CoordinateSystemTransforms.CysPoi3MultMat4(pathLinearMotion.EndPoint, MWCS2GPMCS);
-                        bool co = oldend.HasValue;
-                        if (co)
+                        if (oldend.HasValue)
                         {
                             linepoint = new Linepoint
                             {
@@ -116,8 +115,7 @@ public partial class 刀轨编缉FORNX1953
                         // them.
                         pathCircularMotion = (PathCircularMotion)GetCircularMotion7(path, pathEvent);
                         centpoint = TransformPoint(pathCircularMotion.EndPoint, MWCS2GPMCS);
-                        bool edf = oldend.HasValue;
-                        if (edf)
+                        if (oldend.HasValue)
                         {
                             linepoint = new Arcpoint
                             {
@@ -137,16 +135,14 @@ public partial class 刀轨编缉FORNX1953
                     {
                         // Any shape that is not helical here, such as a spline, aborts the whole
                         // edit. The message reports the shape type.
-                        bool fh = type2 == CamPathMotionShapeType.Helical;
-                        if (!fh)
+                        if (type2 != CamPathMotionShapeType.Helical)
                         {
                             throw new Exception("样条线！" + type2);
                         }
                         PathHelixMotion pathHelixMotion;
                         pathHelixMotion = (PathHelixMotion)GetHelixMotion8(path, pathEvent);
                         centpoint = BSPLINE.CoordinateSystemTransforms.CysPoi3MultMat4(pathHelixMotion.EndPoint, MWCS2GPMCS);
-                        bool sd = oldend.HasValue;
-                        if (sd)
+                        if (oldend.HasValue)
                         {
                             // The helix record carries a revolution count but does not set a
                             // custom-feed flag.
@@ -175,8 +171,7 @@ public partial class 刀轨编缉FORNX1953
                         Number = i
                     };
 
-                    bool fe = linepoint != null;
-                    if (fe)
+                    if (linepoint != null)
                     {
                         // Engage, retract and traversal moves are split on the custom-feed flag.
                         // Rapid, approach, departure and cut moves are not, and any other motion
