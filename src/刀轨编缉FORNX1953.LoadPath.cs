@@ -270,22 +270,22 @@ public partial class 刀轨编缉FORNX1953
 
                         if (nearLast)
                         {
-                            LoopLea hp = new LoopLea();
+                            LoopLea newLead = new LoopLea();
                             y++;
-                            hp.Area2 = LoopCuts[v].areas[x];
+                            newLead.Area2 = LoopCuts[v].areas[x];
                             if (linePoint != null)
                             {
-                                EVENTLINE lv = new EVENTLINE() { pathevent = n, linepoi = linePoint, Loop = hp, Number = u };
-                                eventLines.Add(u, lv);
-                                hp.strreps.Add(lv);
-                                hp.leaevens.Add(lv);
+                                EVENTLINE firstLine = new EVENTLINE() { pathevent = n, linepoi = linePoint, Loop = newLead, Number = u };
+                                eventLines.Add(u, firstLine);
+                                newLead.strreps.Add(firstLine);
+                                newLead.leaevens.Add(firstLine);
                             }
-                            hp.stapoi = endPoint;
+                            newLead.stapoi = endPoint;
                             // The lead is a side cut only when it lies near the previous start
                             // (hk), not when it lies only near the previous end.
-                            hp.IsSideCut = hk < k;
+                            newLead.IsSideCut = hk < k;
                             state = Leastate.strreps;
-                            LoopCuts[v].areas[x].Leads.Add(hp);
+                            LoopCuts[v].areas[x].Leads.Add(newLead);
                         }
                         else
                         {
@@ -363,27 +363,27 @@ public partial class 刀轨编缉FORNX1953
                             LoopCuts[v].areas[x].Leads[y].endpoi = endPoint;
                             LoopCuts[v].areas[x].Leads[y].departure.Add(ev);
                             LoopCuts[v].areas[x].Leads[y].leaevens.Add(ev);
-                            LoopLea ik = LoopCuts[v].areas[x].Leads[y];
+                            LoopLea movedLead = LoopCuts[v].areas[x].Leads[y];
                             // The lead is removed from the old area but the old area's endpoint is
                             // left as it was; the new loop cut starts at the lead's own start
                             // point.
-                            LoopCuts[v].areas[x].Leads.Remove(ik);
-                            Loopcut il = new Loopcut();
+                            LoopCuts[v].areas[x].Leads.Remove(movedLead);
+                            Loopcut newCut = new Loopcut();
                             v++;
-                            il.tooldia = k;
-                            LoopCuts.Add(il);
-                            LoopCuts[v].stapoi = ik.stapoi;
+                            newCut.tooldia = k;
+                            LoopCuts.Add(newCut);
+                            LoopCuts[v].stapoi = movedLead.stapoi;
                             y = 0;
-                            LoopArea im = new LoopArea();
+                            LoopArea newArea = new LoopArea();
                             x = 0;
                             ar++;
-                            im.key = ar;
-                            loopAreas.Add(ar, im);
-                            im.stapoi = ik.stapoi;
-                            im.Leads.Add(ik);
-                            ik.Area2 = im;
-                            im.loopcut = LoopCuts[v];
-                            LoopCuts[v].areas.Add(im);
+                            newArea.key = ar;
+                            loopAreas.Add(ar, newArea);
+                            newArea.stapoi = movedLead.stapoi;
+                            newArea.Leads.Add(movedLead);
+                            movedLead.Area2 = newArea;
+                            newArea.loopcut = LoopCuts[v];
+                            LoopCuts[v].areas.Add(newArea);
                             LoopCuts[v].areas[x].endpoi = endPoint;
                             LoopCuts[v].endpoi = endPoint;
                         }
@@ -499,13 +499,13 @@ public partial class 刀轨编缉FORNX1953
                             // never split.
                             if (ja > k)
                             {
-                                LoopLea jj = SplitLead();
-                                if (GetPointDistance2d(endPoint, jj.stapoi) < k)
+                                LoopLea movedLead = SplitLead();
+                                if (GetPointDistance2d(endPoint, movedLead.stapoi) < k)
                                 {
                                     // If the new point is near the moved lead's start, the new
                                     // lead becomes index 1 of the new area; otherwise a fresh area
                                     // is opened.
-                                    AddLead(jj.Area2, 1, true);
+                                    AddLead(movedLead.Area2, 1, true);
                                 }
                                 else
                                 {
@@ -588,10 +588,10 @@ public partial class 刀轨编缉FORNX1953
 
                             if (kb > k)
                             {
-                                LoopLea kk = SplitLead();
-                                if (GetPointDistance2d(endPoint, kk.stapoi) < k)
+                                LoopLea movedLead = SplitLead();
+                                if (GetPointDistance2d(endPoint, movedLead.stapoi) < k)
                                 {
-                                    AddLead(kk.Area2, 1, true);
+                                    AddLead(movedLead.Area2, 1, true);
                                 }
                                 else
                                 {
@@ -648,10 +648,10 @@ public partial class 刀轨编缉FORNX1953
 
                         if (ky > k)
                         {
-                            LoopLea lh = SplitLead();
-                            if (GetPointDistance2d(endPoint, lh.stapoi) < k)
+                            LoopLea movedLead = SplitLead();
+                            if (GetPointDistance2d(endPoint, movedLead.stapoi) < k)
                             {
-                                AddLead(lh.Area2, 1, true);
+                                AddLead(movedLead.Area2, 1, true);
                             }
                             else
                             {
