@@ -11,20 +11,20 @@ public partial class 刀轨编缉FORNX1953
     /// </summary>
     public EVENTLINE GetAfterMove(LoopArea area)
     {
-        EVENTLINE eVENTLINE;
+        EVENTLINE move;
         int num = area.loopcut.areas.IndexOf(area);
         int num2 = GetLoopAreaCount(area.loopcut.areas);
         bool flag = (num == num2 - 1);
         if (flag)
         {
-            eVENTLINE = GetAfterMove(area.loopcut);
+            move = GetAfterMove(area.loopcut);
         }
         else
         {
             LoopArea area2 = area.loopcut.areas[num + 1];
-            eVENTLINE = GetLeaFistMove(area2.Leads[0]);
+            move = GetLeaFistMove(area2.Leads[0]);
         }
-        EVENTLINE result = eVENTLINE;
+        EVENTLINE result = move;
         return result;
     }
 
@@ -34,20 +34,20 @@ public partial class 刀轨编缉FORNX1953
     /// </summary>
     public EVENTLINE GetBeforMove(Loopcut cut)
     {
-        EVENTLINE eVENTLINE;
+        EVENTLINE move;
         int num = LoopCuts.IndexOf(cut);
         bool flag = num == 0;
         if (flag)
         {
-            eVENTLINE = GetAreaFistMove(cut.areas[0]);
+            move = GetAreaFistMove(cut.areas[0]);
         }
         else
         {
             Loopcut loopcut = LoopCuts[num - 1];
             int num2 = GetLoopAreaCount(loopcut.areas);
-            eVENTLINE = GetAreaLastMove(loopcut.areas[num2 - 1]);
+            move = GetAreaLastMove(loopcut.areas[num2 - 1]);
         }
-        EVENTLINE result = eVENTLINE;
+        EVENTLINE result = move;
         return result;
     }
 
@@ -57,20 +57,20 @@ public partial class 刀轨编缉FORNX1953
     /// </summary>
     public EVENTLINE GetAfterMove(Loopcut cut)
     {
-        EVENTLINE eVENTLINE;
+        EVENTLINE move;
         int num = LoopCuts.IndexOf(cut);
         int num2 = GetLoopCutCount(LoopCuts);
         bool flag = (num == num2 - 1);
         if (flag)
         {
-            eVENTLINE = GetAreaLastMove(cut.areas[GetLoopAreaCount(cut.areas) - 1]);
+            move = GetAreaLastMove(cut.areas[GetLoopAreaCount(cut.areas) - 1]);
         }
         else
         {
             Loopcut loopcut = LoopCuts[num + 1];
-            eVENTLINE = GetAreaFistMove(loopcut.areas[0]);
+            move = GetAreaFistMove(loopcut.areas[0]);
         }
-        EVENTLINE result = eVENTLINE;
+        EVENTLINE result = move;
         return result;
     }
 
@@ -80,17 +80,17 @@ public partial class 刀轨编缉FORNX1953
     /// </summary>
     public EVENTLINE GetAreaFistMove(LoopArea area)
     {
-        EVENTLINE eVENTLINE = null;
+        EVENTLINE move = null;
         foreach (EVENTLINE current in area.Leads[0].leaevens)
         {
             bool flag = (current.linepoi != null);
             if (flag)
             {
-                eVENTLINE = current;
+                move = current;
                 break;
             }
         }
-        EVENTLINE result = eVENTLINE;
+        EVENTLINE result = move;
         return result;
     }
 
@@ -100,7 +100,7 @@ public partial class 刀轨编缉FORNX1953
     /// </summary>
     public EVENTLINE GetAreaLastMove(LoopArea area)
     {
-        EVENTLINE eVENTLINE = null;
+        EVENTLINE move = null;
         int num = GetLoopLeadCount(area.Leads);
         LoopLea loopLea = area.Leads[num - 1];
         for (int num2 = loopLea.leaevens.Count - 1; num2 >= 0; num2--)
@@ -108,11 +108,11 @@ public partial class 刀轨编缉FORNX1953
             bool flag = loopLea.leaevens[num2].linepoi != null;
             if (flag)
             {
-                eVENTLINE = loopLea.leaevens[num2];
+                move = loopLea.leaevens[num2];
                 break;
             }
         }
-        EVENTLINE result = eVENTLINE;
+        EVENTLINE result = move;
         return result;
     }
 
@@ -122,9 +122,9 @@ public partial class 刀轨编缉FORNX1953
     /// </summary>
     public double GetLeaMoveHei(LoopLea lea)
     {
-        EVENTLINE eVENTLINE = GetLeaFistMove(lea);
-        EVENTLINE eVENTLINE2 = GetLeaLastMove(lea);
-        double num = (eVENTLINE.linepoi.endpoint.Z > eVENTLINE2.linepoi.endpoint.Z) ? eVENTLINE.linepoi.endpoint.Z : eVENTLINE2.linepoi.endpoint.Z;
+        EVENTLINE firstMove = GetLeaFistMove(lea);
+        EVENTLINE lastMove = GetLeaLastMove(lea);
+        double num = (firstMove.linepoi.endpoint.Z > lastMove.linepoi.endpoint.Z) ? firstMove.linepoi.endpoint.Z : lastMove.linepoi.endpoint.Z;
         double result = num;
         return result;
     }
@@ -140,10 +140,10 @@ public partial class 刀轨编缉FORNX1953
         for (int num = 0; num < array.Length; num++)
         {
             LoopLea lea = array[num];
-            EVENTLINE eVENTLINE = GetLeaFistMove(lea);
-            EVENTLINE eVENTLINE2 = GetLeaLastMove(lea);
-            num2 = (num2 > eVENTLINE2.linepoi.endpoint.Z) ? num2 : eVENTLINE2.linepoi.endpoint.Z;
-            num2 = (num2 > eVENTLINE.linepoi.endpoint.Z) ? num2 : eVENTLINE.linepoi.endpoint.Z;
+            EVENTLINE firstMove = GetLeaFistMove(lea);
+            EVENTLINE lastMove = GetLeaLastMove(lea);
+            num2 = (num2 > lastMove.linepoi.endpoint.Z) ? num2 : lastMove.linepoi.endpoint.Z;
+            num2 = (num2 > firstMove.linepoi.endpoint.Z) ? num2 : firstMove.linepoi.endpoint.Z;
         }
         double result = num2;
         return result;
@@ -151,33 +151,33 @@ public partial class 刀轨编缉FORNX1953
 
     public EVENTLINE GetLeaFistMove(LoopLea lea)
     {
-        EVENTLINE eVENTLINE = null;
+        EVENTLINE move = null;
         foreach (EVENTLINE current in lea.leaevens)
         {
             bool flag = (current.linepoi != null);
             if (flag)
             {
-                eVENTLINE = current;
+                move = current;
                 break;
             }
         }
-        EVENTLINE result = eVENTLINE;
+        EVENTLINE result = move;
         return result;
     }
 
     public EVENTLINE GetLeaLastMove(LoopLea lea)
     {
-        EVENTLINE eVENTLINE = null;
+        EVENTLINE move = null;
         for (int num = GetEventLineCount(lea.leaevens) - 1; num >= 0; num--)
         {
             bool flag = (lea.leaevens[num].linepoi != null);
             if (flag)
             {
-                eVENTLINE = lea.leaevens[num];
+                move = lea.leaevens[num];
                 break;
             }
         }
-        EVENTLINE result = eVENTLINE;
+        EVENTLINE result = move;
         return result;
     }
 
