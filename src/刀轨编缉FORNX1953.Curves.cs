@@ -27,13 +27,13 @@ public partial class 刀轨编缉FORNX1953
             List<DisplayableObject> tcurves = new List<DisplayableObject>();
             foreach (EVENTLINE line in arcs)
             {
-                Arcpoint nn = (Arcpoint)line.linepoi;
-                double len = GetLen_PoiToPoi(nn.starpoint, nn.endpoint);
+                Arcpoint arcpoint = (Arcpoint)line.linepoi;
+                double len = GetLen_PoiToPoi(arcpoint.starpoint, arcpoint.endpoint);
                 // An arc whose start and end are under 0.01 apart and whose sweep is under half a
                 // turn is drawn as a line, named, recorded and styled as the arcs are.
-                if (Math.Abs(len) < 0.01 && Math.Abs(nn.date.endang - nn.date.strang) < Math.PI)
+                if (Math.Abs(len) < 0.01 && Math.Abs(arcpoint.date.endang - arcpoint.date.strang) < Math.PI)
                 {
-                    Line line1 = workPart.Curves.CreateLine(nn.starpoint, nn.endpoint);
+                    Line line1 = workPart.Curves.CreateLine(arcpoint.starpoint, arcpoint.endpoint);
                     line1.SetName(line.num.ToString());
                     line.curve = line1;
                     createdCurves.Add(line1);
@@ -41,7 +41,7 @@ public partial class 刀轨编缉FORNX1953
                 }
                 else
                 {
-                    Arc arc = workPart.Curves.CreateArc(nn.date.CENT, nn.date.XDirection, nn.date.YDirection, nn.date.rader, nn.date.strang, nn.date.endang);
+                    Arc arc = workPart.Curves.CreateArc(arcpoint.date.CENT, arcpoint.date.XDirection, arcpoint.date.YDirection, arcpoint.date.rader, arcpoint.date.strang, arcpoint.date.endang);
                     arc.SetName(line.num.ToString());
                     line.curve = arc;
                     createdCurves.Add(arc);
@@ -149,18 +149,18 @@ public partial class 刀轨编缉FORNX1953
             List<Arc> tcurves = new List<Arc>();
             foreach (EVENTLINE line in arcs)
             {
-                Arcpoint nn = (Arcpoint)line.linepoi;
-                double len = GetLen_PoiToPoi(nn.starpoint, nn.endpoint);
-                if (Math.Abs(len) < 0.01 && Math.Abs(nn.date.endang - nn.date.strang) < Math.PI)
+                Arcpoint arcpoint = (Arcpoint)line.linepoi;
+                double len = GetLen_PoiToPoi(arcpoint.starpoint, arcpoint.endpoint);
+                if (Math.Abs(len) < 0.01 && Math.Abs(arcpoint.date.endang - arcpoint.date.strang) < Math.PI)
                 {
-                    Line line1 = workPart.Curves.CreateLine(nn.starpoint, nn.endpoint);
+                    Line line1 = workPart.Curves.CreateLine(arcpoint.starpoint, arcpoint.endpoint);
                     line1.SetName(line.num.ToString());
                     line.curve = line1;
                     createdCurves.Add(line1);
                 }
                 else
                 {
-                    Arc arc = workPart.Curves.CreateArc(nn.date.CENT, nn.date.XDirection, nn.date.YDirection, nn.date.rader, nn.date.strang, nn.date.endang);
+                    Arc arc = workPart.Curves.CreateArc(arcpoint.date.CENT, arcpoint.date.XDirection, arcpoint.date.YDirection, arcpoint.date.rader, arcpoint.date.strang, arcpoint.date.endang);
                     arc.SetName(line.num.ToString());
                     line.curve = arc;
                     createdCurves.Add(arc);
