@@ -24,8 +24,7 @@ public partial class 刀轨编缉FORNX1953
             LoopArea area2 = area.loopcut.areas[num + 1];
             move = GetLeaFistMove(area2.Leads[0]);
         }
-        EVENTLINE result = move;
-        return result;
+        return move;
     }
 
     /// <summary>
@@ -47,8 +46,7 @@ public partial class 刀轨编缉FORNX1953
             int num2 = GetLoopAreaCount(loopcut.areas);
             move = GetAreaLastMove(loopcut.areas[num2 - 1]);
         }
-        EVENTLINE result = move;
-        return result;
+        return move;
     }
 
     /// <summary>
@@ -70,8 +68,7 @@ public partial class 刀轨编缉FORNX1953
             Loopcut loopcut = LoopCuts[num + 1];
             move = GetAreaFistMove(loopcut.areas[0]);
         }
-        EVENTLINE result = move;
-        return result;
+        return move;
     }
 
     /// <summary>
@@ -90,8 +87,7 @@ public partial class 刀轨编缉FORNX1953
                 break;
             }
         }
-        EVENTLINE result = move;
-        return result;
+        return move;
     }
 
     /// <summary>
@@ -112,8 +108,7 @@ public partial class 刀轨编缉FORNX1953
                 break;
             }
         }
-        EVENTLINE result = move;
-        return result;
+        return move;
     }
 
     /// <summary>
@@ -125,8 +120,7 @@ public partial class 刀轨编缉FORNX1953
         EVENTLINE firstMove = GetLeaFistMove(lea);
         EVENTLINE lastMove = GetLeaLastMove(lea);
         double num = (firstMove.linepoi.endpoint.Z > lastMove.linepoi.endpoint.Z) ? firstMove.linepoi.endpoint.Z : lastMove.linepoi.endpoint.Z;
-        double result = num;
-        return result;
+        return num;
     }
 
     /// <summary>
@@ -145,8 +139,7 @@ public partial class 刀轨编缉FORNX1953
             num2 = (num2 > lastMove.linepoi.endpoint.Z) ? num2 : lastMove.linepoi.endpoint.Z;
             num2 = (num2 > firstMove.linepoi.endpoint.Z) ? num2 : firstMove.linepoi.endpoint.Z;
         }
-        double result = num2;
-        return result;
+        return num2;
     }
 
     public EVENTLINE GetLeaFistMove(LoopLea lea)
@@ -161,8 +154,7 @@ public partial class 刀轨编缉FORNX1953
                 break;
             }
         }
-        EVENTLINE result = move;
-        return result;
+        return move;
     }
 
     public EVENTLINE GetLeaLastMove(LoopLea lea)
@@ -177,8 +169,7 @@ public partial class 刀轨编缉FORNX1953
                 break;
             }
         }
-        EVENTLINE result = move;
-        return result;
+        return move;
     }
 
     /// <summary>
