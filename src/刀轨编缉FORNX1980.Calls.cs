@@ -11,7 +11,7 @@ using NXOpen.UF;
 public partial class 刀轨编缉FORNX1980
 {
     /// <summary>The stop flag: the status button sets it, the path walks and drawings stop on it.</summary>
-    private bool zEpLttyMqI;
+    private bool stopRequested;
 
     // The constructor's module hooks, as the sibling versions' constructors run them.
     internal static void InitializeNxEnvironment() => Resources2.StringTable.tmZ7eFaeQH();

@@ -205,9 +205,9 @@ public void CreatelineParallel(Matrix4x4 mat4, List<EVENTLINE> evens, CamPathMot
                         // The label shows the zero-based index, so the last line reads one less
                         // than the total.
                         statusButton.Label = "-创建线条中：----" + indexline.ToString() + "--共有：" + evens.Count.ToString() + "线---";
-                        // When zEpLttyMqI is true the loop stops after the current line, which is
+                        // When stopRequested is true the loop stops after the current line, which is
                         // already created and styled. Lines still to come are never made.
-                        if (zEpLttyMqI) break;
+                        if (stopRequested) break;
                         indexline++;
                 }
         }

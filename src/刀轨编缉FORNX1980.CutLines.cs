@@ -135,7 +135,7 @@ public partial class 刀轨编缉FORNX1980
                 }
             // Cancel is checked once per move. When set, the moves gathered so far are still drawn
             // below.
-            if (zEpLttyMqI)
+            if (stopRequested)
                 break;
         }
         // Moves of other kinds are drawn with the Stop style, as rapid.
@@ -201,7 +201,7 @@ public partial class 刀轨编缉FORNX1980
                         else
                             ArcWorkNomal.Add(even);
                 }
-            if (zEpLttyMqI)
+            if (stopRequested)
                 break;
         }
         CreatelineQK(mcsMat, LineWorkNormalNoCalcoarc, CamPathMotionType.Normal_work, true);
@@ -553,7 +553,7 @@ public partial class 刀轨编缉FORNX1980
             statusButton.Label = tjj4Y2yFGHokskILVp.StringTable.cCl7oumwfb(3080) + i.ToString() + tjj4Y2yFGHokskILVp.StringTable.cCl7oumwfb(3346) + arcs.Count.ToString() + tjj4Y2yFGHokskILVp.StringTable.cCl7oumwfb(3352);
             // On cancel the method returns at once, so collected short-chord lines are never
             // drawn.
-            if (zEpLttyMqI)
+            if (stopRequested)
                 return;
             i = i + 1;
         }

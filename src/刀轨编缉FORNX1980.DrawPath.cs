@@ -13,7 +13,7 @@ public partial class 刀轨编缉FORNX1980
 {
     public void TranPathLin(NXOpen.CAM.OrientGeometry mcs, NXOpen.CAM.Path path)
     {
-        zEpLttyMqI = false;
+        stopRequested = false;
 
         // 检查传入的 path 是否有效
         if (path != null)

@@ -12,7 +12,7 @@ public partial class 刀轨编缉FORNX1980
 	/// </summary>
 	public void ShowPath(OrientGeometry mcs, Tool tool, Path path)
 	{
-		zEpLttyMqI = false;
+		stopRequested = false;
 		if (path == null)
 		{
 			return;

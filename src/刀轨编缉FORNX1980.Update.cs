@@ -697,7 +697,7 @@ public partial class 刀轨编缉FORNX1980
             }
             else if (block == statusButton)
             {
-                zEpLttyMqI = true;
+                stopRequested = true;
             }
         }
         catch (System.Exception ex)
