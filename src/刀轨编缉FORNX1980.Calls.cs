@@ -80,7 +80,6 @@ public partial class 刀轨编缉FORNX1980
     internal static double GetDoubleBlockValue(object block) => ((DoubleBlock)block).Value;
     internal static object GetBlockProperties5(object dialog, object blockId) => ((BlockDialog)dialog).GetBlockProperties((string)blockId);
     internal static void DeleteTreeNode(object tree, object node) => ((Tree)tree).DeleteNode((Node)node);
-    internal static void hrNi4pdA7w6nrmbe3yt(object node, int columnId, Node.Scroll scroll) => ((Node)node).ScrollTo(columnId, scroll);
     internal static object GetNodeData5(object node) => ((Node)node).GetNodeData();
     internal static object GetNodeDisplayIcon(object node) => ((Node)node).DisplayIcon;
     internal static int GetPropertyInteger(object data, object name) => ((DataContainer)data).GetInteger((string)name);

@@ -141,7 +141,7 @@ public partial class 刀轨编缉FORNX1980
                         if (loopAreaList.Count > 0)
                         {
                             SelectTreeNodes(operationTree, nodes.ToArray(), true, true);
-                            hrNi4pdA7w6nrmbe3yt(nodes[0], 0, NXOpen.BlockStyler.Node.Scroll.Center);
+                            ScrollNodeTo(nodes[0], 0, NXOpen.BlockStyler.Node.Scroll.Center);
                         }
                         foreach (AreaLea record in areaRecordList)
                         {
