@@ -6,10 +6,10 @@ public partial class 刀轨编缉FORNX1980
 {
     public void DivideNEW(CAMObject oper, Matrix4x4 mat4, double time, int chong)
     {
-        CAMObject[] arrayfor = new CAMObject[] { oper };
-        ObjectsFeedsBuilder direction_scale = (ObjectsFeedsBuilder)CreateFeedsBuilder5(workPart.CAMSetup, arrayfor);
-        double spindleSpeed = GetInheritableDoubleValue(GetSpindleRpmBuilder(GetObjectsFeedsBuilder(direction_scale)));
-        DestroyBuilder(direction_scale);
+        CAMObject[] objects = new CAMObject[] { oper };
+        ObjectsFeedsBuilder feedsBuilder = (ObjectsFeedsBuilder)CreateFeedsBuilder5(workPart.CAMSetup, objects);
+        double spindleSpeed = GetInheritableDoubleValue(GetSpindleRpmBuilder(GetObjectsFeedsBuilder(feedsBuilder)));
+        DestroyBuilder(feedsBuilder);
 
         double totaltime = GetPathTime(spindleSpeed, loopCuts);
         List<List<LoopLea>> loopcut_list = new List<List<LoopLea>>();
