@@ -29,13 +29,13 @@ public partial class 刀轨编缉FORNX1980
                 time += over_double / FloorValue(totaltime / time);
             }
 
-            double addace = 0;
-            int just = 0;
+            double partTime = 0;
+            int partIndex = 0;
             loopcut_list.Add(new List<LoopLea>());
-            List<double> x_y = new List<double>();
-            // x_y[n] holds the run time of part n, summed before any overlap is copied in. It is
+            List<double> partTimes = new List<double>();
+            // partTimes[n] holds the run time of part n, summed before any overlap is copied in. It is
             // later written to each new operation.
-            x_y.Add(addace);
+            partTimes.Add(partTime);
 
             foreach (Loopcut loopcut in loopCuts)
             {
@@ -46,22 +46,22 @@ public partial class 刀轨编缉FORNX1980
                         // The limit is checked before the current lea is added, so a part can run
                         // over the target time by up to one lea's time before the next part
                         // starts.
-                        if (addace > time)
+                        if (partTime > time)
                         {
                             List<LoopLea> lists2 = new List<LoopLea>();
                             lists2.Add(loopLea);
                             loopcut_list.Add(lists2);
-                            just++;
+                            partIndex++;
                             // The new part's running time starts with the time of the lea that
                             // opened it.
-                            addace = loopLea.time;
-                            x_y.Add(addace);
+                            partTime = loopLea.time;
+                            partTimes.Add(partTime);
                         }
                         else
                         {
-                            addace += loopLea.time;
-                            x_y[just] = addace;
-                            loopcut_list[just].Add(loopLea);
+                            partTime += loopLea.time;
+                            partTimes[partIndex] = partTime;
+                            loopcut_list[partIndex].Add(loopLea);
                         }
                     }
                 }
@@ -279,7 +279,7 @@ public partial class 刀轨编缉FORNX1980
                         }
                     }
 
-                    SetOperationToolpathTime(newOperation, x_y[index2]);
+                    SetOperationToolpathTime(newOperation, partTimes[index2]);
                     newly_obj_andAllways.Add(newOperation);
                 }
 
