@@ -98,7 +98,7 @@ public partial class 刀轨编缉FORNX1980
             // part's approach and retract.
             double safeHeight = GetLeaMoveHei(bounds);
 
-            List<CAMObject> newly_obj_andAllways = new List<CAMObject>();
+            List<CAMObject> newOperations = new List<CAMObject>();
             Path path = oper.GetPath(); // 原始刀轨
 
             // New operations are built only when the split gives at least two parts.
@@ -280,7 +280,7 @@ public partial class 刀轨编缉FORNX1980
                     }
 
                     SetOperationToolpathTime(newOperation, partTimes[index2]);
-                    newly_obj_andAllways.Add(newOperation);
+                    newOperations.Add(newOperation);
                 }
 
                 CAMObject[] slect = new CAMObject[] { operation };
@@ -288,7 +288,7 @@ public partial class 刀轨编缉FORNX1980
                 // The selected object is moved to follow the NC_PROGRAM group in program order.
                 workPart.CAMSetup.MoveObjects(CAMSetup.View.ProgramOrder, slect, nCGroup, CAMSetup.Paste.After);
                 // All new operations are approved together after they are all built.
-                ApproveCamObjects(workPart.CAMSetup, newly_obj_andAllways.ToArray());
+                ApproveCamObjects(workPart.CAMSetup, newOperations.ToArray());
                 UfSession.UiOnt.Refresh();
             }
         }
