@@ -164,28 +164,28 @@ public partial class 刀轨编缉FORNX1980
         Matrix4x4 cs = CoordinateSystemUtils.CysGetMat4McsToAbs(CartesianCoordinateSystem1);
         // Only the MCS matrix is needed from the builder, so it is destroyed at once.
         MillOrientGeomBuilder1.Destroy();
-        List<EVENTLINE> lineparxkphg = new List<EVENTLINE>();//平行快速线
-        List<EVENTLINE> lineparqgg = new List<EVENTLINE>();
-        List<EVENTLINE> lineparzx = new List<EVENTLINE>();
-        List<EVENTLINE> lineparzx1 = new List<EVENTLINE>();
-        List<EVENTLINE> lineparzcj = new List<EVENTLINE>();
-        List<EVENTLINE> lineparzcj1 = new List<EVENTLINE>();
-        List<EVENTLINE> lineparql = new List<EVENTLINE>();
-        List<EVENTLINE> linelinwz = new List<EVENTLINE>();
-        List<EVENTLINE> linemwz = new List<EVENTLINE>();
-        List<EVENTLINE> linethj = new List<EVENTLINE>();
-        List<EVENTLINE> lineshapxkphg = new List<EVENTLINE>();
-        List<EVENTLINE> linejdxkphg = new List<EVENTLINE>();
+        List<EVENTLINE> lineRapid = new List<EVENTLINE>();//平行快速线
+        List<EVENTLINE> lineTraversalFeed = new List<EVENTLINE>();
+        List<EVENTLINE> lineTraversal = new List<EVENTLINE>();
+        List<EVENTLINE> lineEngageFeed = new List<EVENTLINE>();
+        List<EVENTLINE> lineEngage = new List<EVENTLINE>();
+        List<EVENTLINE> lineRetractFeed = new List<EVENTLINE>();
+        List<EVENTLINE> lineRetract = new List<EVENTLINE>();
+        List<EVENTLINE> lineDeparture = new List<EVENTLINE>();
+        List<EVENTLINE> lineOther = new List<EVENTLINE>();
+        List<EVENTLINE> lineApproach = new List<EVENTLINE>();
+        List<EVENTLINE> arcAll = new List<EVENTLINE>();
+        List<EVENTLINE> arcRapid = new List<EVENTLINE>();
 
-        List<EVENTLINE> linejdzx = new List<EVENTLINE>();
-        List<EVENTLINE> linejdzx1 = new List<EVENTLINE>();
-        List<EVENTLINE> linejdqgg = new List<EVENTLINE>();
-        List<EVENTLINE> linejdqgg1 = new List<EVENTLINE>();
-        List<EVENTLINE> linejdzcj = new List<EVENTLINE>();
-        List<EVENTLINE> linejdql = new List<EVENTLINE>();
-        List<EVENTLINE> linejdlinwz = new List<EVENTLINE>();
-        List<EVENTLINE> linejdthj = new List<EVENTLINE>();
-        List<EVENTLINE> linejdthj1 = new List<EVENTLINE>();
+        List<EVENTLINE> arcTraversal = new List<EVENTLINE>();
+        List<EVENTLINE> arcEngageFeed = new List<EVENTLINE>();
+        List<EVENTLINE> arcTraversalFeed = new List<EVENTLINE>();
+        List<EVENTLINE> arcRetractFeed = new List<EVENTLINE>();
+        List<EVENTLINE> arcEngage = new List<EVENTLINE>();
+        List<EVENTLINE> arcRetract = new List<EVENTLINE>();
+        List<EVENTLINE> arcDeparture = new List<EVENTLINE>();
+        List<EVENTLINE> arcApproach = new List<EVENTLINE>();
+        List<EVENTLINE> arcOther = new List<EVENTLINE>();
         foreach (KeyValuePair<int, EVENTLINE> kv in evens)
         {
             EVENTLINE el = kv.Value;
@@ -198,37 +198,37 @@ public partial class 刀轨编缉FORNX1980
                     switch (el.linepoi.type)
                     {
                         case CamPathMotionType.Rapid:
-                            lineparxkphg.Add(el);
+                            lineRapid.Add(el);
                             break;
                         case CamPathMotionType.Traversal:
                             // For linear Traversal, Engage and Retract the feed flag picks between
                             // two lists, and each list is drawn with its own feed argument below.
                             if (el.linepoi.feed)
-                                lineparqgg.Add(el);
+                                lineTraversalFeed.Add(el);
                             else
-                                lineparzx.Add(el);
+                                lineTraversal.Add(el);
                             break;
                         case CamPathMotionType.Engage:
                             if (el.linepoi.feed)
-                                lineparzx1.Add(el);
+                                lineEngageFeed.Add(el);
                             else
-                                lineparzcj.Add(el);
+                                lineEngage.Add(el);
                             break;
                         case CamPathMotionType.Retract:
                             if (el.linepoi.feed)
-                                lineparzcj1.Add(el);
+                                lineRetractFeed.Add(el);
                             else
-                                lineparql.Add(el);
+                                lineRetract.Add(el);
                             break;
                         case CamPathMotionType.Departure:
-                            linelinwz.Add(el);
+                            lineDeparture.Add(el);
                             break;
                         case CamPathMotionType.Approach:
-                            linethj.Add(el);
+                            lineApproach.Add(el);
                             break;
                         default:
                             // Linear motions of other types are collected but never drawn.
-                            linemwz.Add(el);
+                            lineOther.Add(el);
                             break;
                     }
                 }
@@ -236,39 +236,39 @@ public partial class 刀轨编缉FORNX1980
                 {
                     // Every circular event goes into this list so arc data is computed once for
                     // all arcs before they are drawn by type.
-                    lineshapxkphg.Add(el);
+                    arcAll.Add(el);
                     switch (el.linepoi.type)
                     {
                         case CamPathMotionType.Rapid:
-                            linejdxkphg.Add(el);
+                            arcRapid.Add(el);
                             break;
                         case CamPathMotionType.Traversal:
                             if (el.linepoi.feed)
-                                linejdqgg.Add(el);
+                                arcTraversalFeed.Add(el);
                             else
-                                linejdzx.Add(el);
+                                arcTraversal.Add(el);
                             break;
                         case CamPathMotionType.Engage:
                             if (el.linepoi.feed)
-                                linejdzx1.Add(el);
+                                arcEngageFeed.Add(el);
                             else
-                                linejdzcj.Add(el);
+                                arcEngage.Add(el);
                             break;
                         case CamPathMotionType.Retract:
                             if (el.linepoi.feed)
-                                linejdqgg1.Add(el);
+                                arcRetractFeed.Add(el);
                             else
-                                linejdql.Add(el);
+                                arcRetract.Add(el);
                             break;
                         case CamPathMotionType.Departure:
-                            linejdlinwz.Add(el);
+                            arcDeparture.Add(el);
                             break;
                         case CamPathMotionType.Approach:
-                            linejdthj.Add(el);
+                            arcApproach.Add(el);
                             break;
                         default:
                             // Circular motions of other types are collected but never drawn.
-                            linejdthj1.Add(el);
+                            arcOther.Add(el);
                             break;
                     }
                 }
@@ -276,26 +276,26 @@ public partial class 刀轨编缉FORNX1980
         }
         // Lines are drawn in a fixed order by type and feed. Each call gets the MCS-to-absolute
         // matrix.
-        CreatelineParallel(cs, lineparxkphg, CamPathMotionType.Rapid, true);
-        CreatelineParallel(cs, lineparqgg, CamPathMotionType.Traversal, true);
-        CreatelineParallel(cs, lineparzx, CamPathMotionType.Traversal, false);
-        CreatelineParallel(cs, lineparzcj, CamPathMotionType.Engage, false);
-        CreatelineParallel(cs, lineparql, CamPathMotionType.Retract, false);
-        CreatelineParallel(cs, lineparzx1, CamPathMotionType.Engage, true);
-        CreatelineParallel(cs, lineparzcj1, CamPathMotionType.Retract, true);
-        CreatelineParallel(cs, linethj, CamPathMotionType.Approach, true);
-        CreatelineParallel(cs, linelinwz, CamPathMotionType.Departure, true);
+        CreatelineParallel(cs, lineRapid, CamPathMotionType.Rapid, true);
+        CreatelineParallel(cs, lineTraversalFeed, CamPathMotionType.Traversal, true);
+        CreatelineParallel(cs, lineTraversal, CamPathMotionType.Traversal, false);
+        CreatelineParallel(cs, lineEngage, CamPathMotionType.Engage, false);
+        CreatelineParallel(cs, lineRetract, CamPathMotionType.Retract, false);
+        CreatelineParallel(cs, lineEngageFeed, CamPathMotionType.Engage, true);
+        CreatelineParallel(cs, lineRetractFeed, CamPathMotionType.Retract, true);
+        CreatelineParallel(cs, lineApproach, CamPathMotionType.Approach, true);
+        CreatelineParallel(cs, lineDeparture, CamPathMotionType.Departure, true);
         // Must come before the CreateArcBydate calls, because those draw from arc data this call
         // computes on the shared event objects.
-        CalcoArcdate(cs, CartesianCoordinateSystem1, lineshapxkphg);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdxkphg, CamPathMotionType.Rapid, true);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdqgg, CamPathMotionType.Traversal, true);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdzx, CamPathMotionType.Traversal, false);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdzcj, CamPathMotionType.Engage, false);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdql, CamPathMotionType.Retract, false);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdzx1, CamPathMotionType.Engage, true);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdqgg1, CamPathMotionType.Retract, true);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdthj, CamPathMotionType.Approach, true);
-        CreateArcBydate(CartesianCoordinateSystem1, linejdlinwz, CamPathMotionType.Departure, true);
+        CalcoArcdate(cs, CartesianCoordinateSystem1, arcAll);
+        CreateArcBydate(CartesianCoordinateSystem1, arcRapid, CamPathMotionType.Rapid, true);
+        CreateArcBydate(CartesianCoordinateSystem1, arcTraversalFeed, CamPathMotionType.Traversal, true);
+        CreateArcBydate(CartesianCoordinateSystem1, arcTraversal, CamPathMotionType.Traversal, false);
+        CreateArcBydate(CartesianCoordinateSystem1, arcEngage, CamPathMotionType.Engage, false);
+        CreateArcBydate(CartesianCoordinateSystem1, arcRetract, CamPathMotionType.Retract, false);
+        CreateArcBydate(CartesianCoordinateSystem1, arcEngageFeed, CamPathMotionType.Engage, true);
+        CreateArcBydate(CartesianCoordinateSystem1, arcRetractFeed, CamPathMotionType.Retract, true);
+        CreateArcBydate(CartesianCoordinateSystem1, arcApproach, CamPathMotionType.Approach, true);
+        CreateArcBydate(CartesianCoordinateSystem1, arcDeparture, CamPathMotionType.Departure, true);
     }
 }
