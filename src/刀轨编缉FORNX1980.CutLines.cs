@@ -53,29 +53,29 @@ public partial class 刀轨编缉FORNX1980
                 {
                     switch (even.linepoi.type)
                     {
-                        case CamPathMotionType.Normal_work:
+                        case CamPathMotionType.Cut:
                             LineWorkNomal.Add(even);
                             break;
-                        case CamPathMotionType.Step_over:
+                        case CamPathMotionType.Stepover:
                             if (even.linepoi.feed)
                                 LineStepOverNomal.Add(even);
                             else
                                 LineStepOverRapid.Add(even);
 
                             break;
-                        case CamPathMotionType.Start:
+                        case CamPathMotionType.Approach:
                             if (even.linepoi.feed)
                                 LineStartNomal.Add(even);
                             else
                                 LineStartRapid.Add(even);
                             break;
-                        case CamPathMotionType.Deprate:
+                        case CamPathMotionType.Departure:
                             if (even.linepoi.feed)
                                 LineDeparNomal.Add(even);
                             else
                                 LineDeparRapid.Add(even);
                             break;
-                        case CamPathMotionType.Link:
+                        case CamPathMotionType.Traversal:
                             LineLinkWork.Add(even);
                             break;
                         case CamPathMotionType.Return:
@@ -90,14 +90,14 @@ public partial class 刀轨编缉FORNX1980
                 {
                     switch (even.linepoi.type)
                     {
-                        case CamPathMotionType.Normal_work:
+                        case CamPathMotionType.Cut:
                             // ArcWorkAll gathers arcs of every kind, so CalcoArcdate computes
                             // their geometry in one pass before the styled per-kind lists are
                             // drawn.
                             ArcWorkAll.Add(even);
                             ArcWorkNomal.Add(even);
                             break;
-                        case CamPathMotionType.Step_over:
+                        case CamPathMotionType.Stepover:
                             ArcWorkAll.Add(even);
                             if (even.linepoi.feed)
                                 ArcStepOverNomal.Add(even);
@@ -105,21 +105,21 @@ public partial class 刀轨编缉FORNX1980
                                 ArcStepOverRapid.Add(even);
 
                             break;
-                        case CamPathMotionType.Start:
+                        case CamPathMotionType.Approach:
                             ArcWorkAll.Add(even);
                             if (even.linepoi.feed)
                                 ArcStartNomal.Add(even);
                             else
                                 ArcStartRapid.Add(even);
                             break;
-                        case CamPathMotionType.Deprate:
+                        case CamPathMotionType.Departure:
                             ArcWorkAll.Add(even);
                             if (even.linepoi.feed)
                                 ArcDeparNomal.Add(even);
                             else
                                 ArcDeparRapid.Add(even);
                             break;
-                        case CamPathMotionType.Link:
+                        case CamPathMotionType.Traversal:
                             ArcWorkAll.Add(even);
                             ArcLinkWork.Add(even);
                             break;
@@ -138,32 +138,32 @@ public partial class 刀轨编缉FORNX1980
             if (stopRequested)
                 break;
         }
-        // Moves of other kinds are drawn with the Stop style, as rapid.
-        CreatelineParallel(mcsMat, LineWorkNomal, CamPathMotionType.Normal_work, true);
-        CreatelineParallel(mcsMat, LineStepOverNomal, CamPathMotionType.Step_over, true);
-        CreatelineParallel(mcsMat, LineStepOverRapid, CamPathMotionType.Step_over, false);
-        CreatelineParallel(mcsMat, LineStartRapid, CamPathMotionType.Start, false);
-        CreatelineParallel(mcsMat, LineDeparRapid, CamPathMotionType.Deprate, false);
-        CreatelineParallel(mcsMat, LineStartNomal, CamPathMotionType.Start, true);
-        CreatelineParallel(mcsMat, LineDeparNomal, CamPathMotionType.Deprate, true);
+        // Moves of other kinds are drawn with the Undefined style, as rapid.
+        CreatelineParallel(mcsMat, LineWorkNomal, CamPathMotionType.Cut, true);
+        CreatelineParallel(mcsMat, LineStepOverNomal, CamPathMotionType.Stepover, true);
+        CreatelineParallel(mcsMat, LineStepOverRapid, CamPathMotionType.Stepover, false);
+        CreatelineParallel(mcsMat, LineStartRapid, CamPathMotionType.Approach, false);
+        CreatelineParallel(mcsMat, LineDeparRapid, CamPathMotionType.Departure, false);
+        CreatelineParallel(mcsMat, LineStartNomal, CamPathMotionType.Approach, true);
+        CreatelineParallel(mcsMat, LineDeparNomal, CamPathMotionType.Departure, true);
         CreatelineParallel(mcsMat, LineReturnWork, CamPathMotionType.Return, true);
-        CreatelineParallel(mcsMat, LineLinkWork, CamPathMotionType.Link, true);
-        CreatelineParallel(mcsMat, LineOtherWork, CamPathMotionType.Stop, false);
+        CreatelineParallel(mcsMat, LineLinkWork, CamPathMotionType.Traversal, true);
+        CreatelineParallel(mcsMat, LineOtherWork, CamPathMotionType.Undefined, false);
         // This must run before any CreateArcBydate call, because those read the Arc.date it fills.
         CalcoArcdate(mcsMat, mmm, ArcWorkAll);
-        CreateArcBydate(mmm, ArcWorkNomal, CamPathMotionType.Normal_work, true);
-        CreateArcBydate(mmm, ArcStepOverNomal, CamPathMotionType.Step_over, true);
-        CreateArcBydate(mmm, ArcStepOverRapid, CamPathMotionType.Step_over, false);
-        CreateArcBydate(mmm, ArcStartRapid, CamPathMotionType.Start, false);
-        CreateArcBydate(mmm, ArcDeparRapid, CamPathMotionType.Deprate, false);
-        CreateArcBydate(mmm, ArcStartNomal, CamPathMotionType.Start, true);
-        CreateArcBydate(mmm, ArcDeparNomal, CamPathMotionType.Deprate, true);
+        CreateArcBydate(mmm, ArcWorkNomal, CamPathMotionType.Cut, true);
+        CreateArcBydate(mmm, ArcStepOverNomal, CamPathMotionType.Stepover, true);
+        CreateArcBydate(mmm, ArcStepOverRapid, CamPathMotionType.Stepover, false);
+        CreateArcBydate(mmm, ArcStartRapid, CamPathMotionType.Approach, false);
+        CreateArcBydate(mmm, ArcDeparRapid, CamPathMotionType.Departure, false);
+        CreateArcBydate(mmm, ArcStartNomal, CamPathMotionType.Approach, true);
+        CreateArcBydate(mmm, ArcDeparNomal, CamPathMotionType.Departure, true);
         CreateArcBydate(mmm, ArcReturnWork, CamPathMotionType.Return, true);
-        CreateArcBydate(mmm, ArcLinkWork, CamPathMotionType.Link, true);
-        CreateArcBydate(mmm, ArcOtherWork, CamPathMotionType.Stop, false);
+        CreateArcBydate(mmm, ArcLinkWork, CamPathMotionType.Traversal, true);
+        CreateArcBydate(mmm, ArcOtherWork, CamPathMotionType.Undefined, false);
     }
     /// <summary>
-    /// Quick mode draws only plain feed and rapid moves, leaving out Stop events, with one style
+    /// Quick mode draws only plain feed and rapid moves, leaving out Undefined events, with one style
     /// per group.
     /// </summary>
     public void CreateCutLineQK(OrientGeometry mcs, Dictionary<int, EVENTLINE> evens)
@@ -187,7 +187,7 @@ public partial class 刀轨编缉FORNX1980
                 {
                     // The list names look swapped: feed moves go to the NoCalcoarc lists and rapid
                     // moves to the others.
-                    if (even.linepoi.type != CamPathMotionType.Stop)
+                    if (even.linepoi.type != CamPathMotionType.Undefined)
                         if (even.linepoi.feed)
                             LineWorkNormalNoCalcoarc.Add(even);
                         else
@@ -195,7 +195,7 @@ public partial class 刀轨编缉FORNX1980
                 }
                 else if (even.linepoi.shap == CamPathMotionShapeType.Arc)
                 {
-                    if (even.linepoi.type != CamPathMotionType.Stop)
+                    if (even.linepoi.type != CamPathMotionType.Undefined)
                         if (even.linepoi.feed)
                             ArcWorkNomalNoCalcoarc.Add(even);
                         else
@@ -204,12 +204,12 @@ public partial class 刀轨编缉FORNX1980
             if (stopRequested)
                 break;
         }
-        CreatelineQK(mcsMat, LineWorkNormalNoCalcoarc, CamPathMotionType.Normal_work, true);
-        CreatelineQK(mcsMat, LineWorkNormal, CamPathMotionType.Normal_work, false);
+        CreatelineQK(mcsMat, LineWorkNormalNoCalcoarc, CamPathMotionType.Cut, true);
+        CreatelineQK(mcsMat, LineWorkNormal, CamPathMotionType.Cut, false);
         CalcoArcdate(mcsMat, mmm, ArcWorkNomal);
         CalcoArcdate(mcsMat, mmm, ArcWorkNomalNoCalcoarc);
-        CreateArcQK(ArcWorkNomalNoCalcoarc, CamPathMotionType.Normal_work, true);
-        CreateArcQK(ArcWorkNomal, CamPathMotionType.Normal_work, false);
+        CreateArcQK(ArcWorkNomalNoCalcoarc, CamPathMotionType.Cut, true);
+        CreateArcQK(ArcWorkNomal, CamPathMotionType.Cut, false);
     }
     /// <summary>
     /// Returns vec1 × vec2, built as a row vector times the skew matrix of vec2. For example,
@@ -366,12 +366,12 @@ public partial class 刀轨编缉FORNX1980
 
                 // Colour and font come from the move kind. Within a kind, feed moves are dashed
                 // and rapid moves are solid. Cut, link and return moves are always dashed.
-                if (type == CamPathMotionType.Normal_work)
+                if (type == CamPathMotionType.Cut)
                 {
                     colorindex = 186;
                     width = DisplayableObject.ObjectFont.Dashed;
                 }
-                else if (type == CamPathMotionType.Step_over)
+                else if (type == CamPathMotionType.Stepover)
                 {
                     colorindex = 211;
 
@@ -380,7 +380,7 @@ public partial class 刀轨编缉FORNX1980
                     else
                         width = DisplayableObject.ObjectFont.Solid;
                 }
-                else if (type == CamPathMotionType.Start)
+                else if (type == CamPathMotionType.Approach)
                 {
                     colorindex = 42;
                     if (feed)
@@ -388,7 +388,7 @@ public partial class 刀轨编缉FORNX1980
                     else
                         width = DisplayableObject.ObjectFont.Solid;
                 }
-                else if (type == CamPathMotionType.Deprate)
+                else if (type == CamPathMotionType.Departure)
                 {
                     colorindex = 37;
                     if (feed)
@@ -396,7 +396,7 @@ public partial class 刀轨编缉FORNX1980
                     else
                         width = DisplayableObject.ObjectFont.Solid;
                 }
-                else if (type == CamPathMotionType.Link)
+                else if (type == CamPathMotionType.Traversal)
                 {
                     colorindex = 211;
                     width = DisplayableObject.ObjectFont.Dashed;
@@ -490,12 +490,12 @@ public partial class 刀轨编缉FORNX1980
                 int colorindex;
                 DisplayableObject.ObjectFont width;
 
-                if (arc.type == CamPathMotionType.Normal_work)
+                if (arc.type == CamPathMotionType.Cut)
                 {
                     colorindex = 186;
                     width = DisplayableObject.ObjectFont.Dashed;
                 }
-                else if (arc.type == CamPathMotionType.Step_over)
+                else if (arc.type == CamPathMotionType.Stepover)
                 {
                     colorindex = 211;
 
@@ -504,7 +504,7 @@ public partial class 刀轨编缉FORNX1980
                     else
                         width = DisplayableObject.ObjectFont.Solid;
                 }
-                else if (arc.type == CamPathMotionType.Start)
+                else if (arc.type == CamPathMotionType.Approach)
                 {
                     colorindex = 42;
                     if (arc.feed)
@@ -512,7 +512,7 @@ public partial class 刀轨编缉FORNX1980
                     else
                         width = DisplayableObject.ObjectFont.Solid;
                 }
-                else if (arc.type == CamPathMotionType.Deprate)
+                else if (arc.type == CamPathMotionType.Departure)
                 {
                     colorindex = 37;
                     if (arc.feed)
@@ -520,7 +520,7 @@ public partial class 刀轨编缉FORNX1980
                     else
                         width = DisplayableObject.ObjectFont.Solid;
                 }
-                else if (arc.type == CamPathMotionType.Link)
+                else if (arc.type == CamPathMotionType.Traversal)
                 {
                     colorindex = 211;
                     width = DisplayableObject.ObjectFont.Dashed;

@@ -487,7 +487,7 @@ public partial class 刀轨编缉FORNX1980
 							currentLea.leaevens.Add(motionLine);
 							state = Leastate.approach;
 						}
-						else if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.Firstcut)
+						else if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.FirstCut)
 						{
 							currentLea.cuts.Add(motionLine);
 							currentLea.leaevens.Add(motionLine);
@@ -502,7 +502,7 @@ public partial class 刀轨编缉FORNX1980
 					{
 						// After an approach, a departure is also taken as part of the cut, so that
 						// a short approach-departure pair does not stop the load.
-						if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.Firstcut || motionType == CamPathMotionType.Departure)
+						if (motionType == CamPathMotionType.Engage || motionType == CamPathMotionType.Cut || motionType == CamPathMotionType.FirstCut || motionType == CamPathMotionType.Departure)
 						{
 							currentLea.cuts.Add(motionLine);
 							currentLea.leaevens.Add(motionLine);
