@@ -49,7 +49,7 @@ public partial class 刀轨编缉FORNX1980
             // Stores the dictionary key on the event, so curves can be named after it later.
             even.num = item.Key;
             if (even.linepoi != null)
-                if (even.linepoi.shap == CamPathMotionShapeType.Line)
+                if (even.linepoi.shap == CamPathMotionShapeType.Linear)
                 {
                     switch (even.linepoi.type)
                     {
@@ -86,7 +86,7 @@ public partial class 刀轨编缉FORNX1980
                             break;
                     }
                 }
-                else if (even.linepoi.shap == CamPathMotionShapeType.Arc)
+                else if (even.linepoi.shap == CamPathMotionShapeType.Circular)
                 {
                     switch (even.linepoi.type)
                     {
@@ -183,7 +183,7 @@ public partial class 刀轨编缉FORNX1980
             var even = item.Value;
             even.num = item.Key;
             if (even.linepoi != null)
-                if (even.linepoi.shap == CamPathMotionShapeType.Line)
+                if (even.linepoi.shap == CamPathMotionShapeType.Linear)
                 {
                     // The list names look swapped: feed moves go to the NoCalcoarc lists and rapid
                     // moves to the others.
@@ -193,7 +193,7 @@ public partial class 刀轨编缉FORNX1980
                         else
                             LineWorkNormal.Add(even);
                 }
-                else if (even.linepoi.shap == CamPathMotionShapeType.Arc)
+                else if (even.linepoi.shap == CamPathMotionShapeType.Circular)
                 {
                     if (even.linepoi.type != CamPathMotionType.Undefined)
                         if (even.linepoi.feed)
@@ -292,7 +292,7 @@ public partial class 刀轨编缉FORNX1980
             Point3d padpoi = BSPLINE.CoordinateSystemUtils.CysPoi3MultMat4(Arc.endpoint, mat41);
             // For clockwise arcs, start and end are swapped, so the arc always runs
             // counter-clockwise from stang to endang about ZVEC.
-            if (Arc.DIR == CamPathDir.Cw)
+            if (Arc.DIR == CamPathDir.Clockwise)
             {
                 stang = GetAngOnArc(mcsMat, Arc.CENT, stpoi);
                 endang = GetAngOnArc(mcsMat, Arc.CENT, padpoi);
@@ -461,7 +461,7 @@ public partial class 刀轨编缉FORNX1980
             {
                 double rad = arc.Radius;
                 double stang, endang;
-                if (arc.DIR == CamPathDir.Cw)
+                if (arc.DIR == CamPathDir.Clockwise)
                 {
                     stang = GetAngOnArc(mcsMat, arc.CENT, arc.starpoint);
                     endang = GetAngOnArc(mcsMat, arc.CENT, arc.endpoint);

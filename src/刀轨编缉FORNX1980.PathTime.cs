@@ -24,7 +24,7 @@ public partial class 刀轨编缉FORNX1980
             eVENTLINE.num = keyValuePair.Key;
             if (eVENTLINE.linepoi != null)
             {
-                if (eVENTLINE.linepoi.shap == CamPathMotionShapeType.Line)
+                if (eVENTLINE.linepoi.shap == CamPathMotionShapeType.Linear)
                 {
                     PathLinearMotion linearMotion = this.path.GetLinearMotion(eVENTLINE.pathevent);
                     double value;
@@ -33,22 +33,22 @@ public partial class 刀轨编缉FORNX1980
                     // A time feed is used as is. A per-revolution feed is multiplied by the
                     // spindle speed, e.g. 0.1 per rev at 3000 gives 300. Any other unit falls back
                     // to 8000.
-                    if (unitType == CamPathFeedUnitType.PathRateUnitTime)
+                    if (unitType == CamPathFeedUnitType.PerMinute)
                         eVENTLINE.feedvalue = value;
-                    else if (unitType == CamPathFeedUnitType.PathRateUnitLength)
+                    else if (unitType == CamPathFeedUnitType.PerRevolution)
                         eVENTLINE.feedvalue = value * speedvalue;
                     else eVENTLINE.feedvalue = 8000;
                     evenlines.Add(eVENTLINE);
                 }
-                else if (eVENTLINE.linepoi.shap == CamPathMotionShapeType.Arc)
+                else if (eVENTLINE.linepoi.shap == CamPathMotionShapeType.Circular)
                 {
                     PathCircularMotion circularMotion = this.path.GetCircularMotion(eVENTLINE.pathevent);
                     double value;
                     CamPathFeedUnitType unitType;
                     circularMotion.GetFeedrate(out value, out unitType);
-                    if (unitType == CamPathFeedUnitType.PathRateUnitTime)
+                    if (unitType == CamPathFeedUnitType.PerMinute)
                         eVENTLINE.feedvalue = value;
-                    else if (unitType == CamPathFeedUnitType.PathRateUnitLength)
+                    else if (unitType == CamPathFeedUnitType.PerRevolution)
                         eVENTLINE.feedvalue = value * speedvalue;
                     else eVENTLINE.feedvalue = 8000;
                     evenarcs.Add(eVENTLINE);
@@ -59,9 +59,9 @@ public partial class 刀轨编缉FORNX1980
                     double value;
                     CamPathFeedUnitType unitType;
                     helixMotion.GetFeedrate(out value, out unitType);
-                    if (unitType == CamPathFeedUnitType.PathRateUnitTime)
+                    if (unitType == CamPathFeedUnitType.PerMinute)
                         eVENTLINE.feedvalue = value;
-                    else if (unitType == CamPathFeedUnitType.PathRateUnitLength)
+                    else if (unitType == CamPathFeedUnitType.PerRevolution)
                         eVENTLINE.feedvalue = value * speedvalue;
                     else eVENTLINE.feedvalue = 8000;
                     evenhelixs.Add(eVENTLINE);
@@ -100,28 +100,28 @@ public partial class 刀轨编缉FORNX1980
                     {
                         if (leaeven.linepoi != null)
                         {
-                            if (leaeven.linepoi.shap == CamPathMotionShapeType.Line)
+                            if (leaeven.linepoi.shap == CamPathMotionShapeType.Linear)
                             {
                                 PathLinearMotion linearMotion = this.path.GetLinearMotion(leaeven.pathevent);
                                 double value;
                                 CamPathFeedUnitType unitType;
                                 linearMotion.GetFeedrate(out value, out unitType);
-                                if (unitType == CamPathFeedUnitType.PathRateUnitTime)
+                                if (unitType == CamPathFeedUnitType.PerMinute)
                                     leaeven.feedvalue = value;
-                                else if (unitType == CamPathFeedUnitType.PathRateUnitLength)
+                                else if (unitType == CamPathFeedUnitType.PerRevolution)
                                     leaeven.feedvalue = value * speedvalue;
                                 else leaeven.feedvalue = 8000;
                                 evenlines.Add(leaeven);
                             }
-                            else if (leaeven.linepoi.shap == CamPathMotionShapeType.Arc)
+                            else if (leaeven.linepoi.shap == CamPathMotionShapeType.Circular)
                             {
                                 PathCircularMotion circularMotion = this.path.GetCircularMotion(leaeven.pathevent);
                                 double value;
                                 CamPathFeedUnitType unitType;
                                 circularMotion.GetFeedrate(out value, out unitType);
-                                if (unitType == CamPathFeedUnitType.PathRateUnitTime)
+                                if (unitType == CamPathFeedUnitType.PerMinute)
                                     leaeven.feedvalue = value;
-                                else if (unitType == CamPathFeedUnitType.PathRateUnitLength)
+                                else if (unitType == CamPathFeedUnitType.PerRevolution)
                                     leaeven.feedvalue = value * speedvalue;
                                 else leaeven.feedvalue = 8000;
                                 evenarcs.Add(leaeven);
@@ -132,9 +132,9 @@ public partial class 刀轨编缉FORNX1980
                                 double value;
                                 CamPathFeedUnitType unitType;
                                 helixMotion.GetFeedrate(out value, out unitType);
-                                if (unitType == CamPathFeedUnitType.PathRateUnitTime)
+                                if (unitType == CamPathFeedUnitType.PerMinute)
                                     leaeven.feedvalue = value;
-                                else if (unitType == CamPathFeedUnitType.PathRateUnitLength)
+                                else if (unitType == CamPathFeedUnitType.PerRevolution)
                                     leaeven.feedvalue = value * speedvalue;
                                 else leaeven.feedvalue = 8000;
                                 evenhelixs.Add(leaeven);
