@@ -586,10 +586,10 @@ public partial class 刀轨编缉FORNX1980
                             {
                                 foreach (EVENTLINE line in lea.leaevens)
                                 {
-                                    // Only rapid events of the removed leas are deleted from the
-                                    // path; other motion types stay.
+                                    // Only motion events of the removed leas are deleted from the
+                                    // path; other events stay.
                                     NXOpen.CAM.CamPathToolpathEventType eventType = GetToolpathEventType5(this.path, line.pathevent);
-                                    if (eventType == NXOpen.CAM.CamPathToolpathEventType.Rapid)
+                                    if (eventType == NXOpen.CAM.CamPathToolpathEventType.Motion)
                                     {
                                         DeletePathEvent(this.path, line.pathevent);
                                         line.linepoi = null;
@@ -655,7 +655,7 @@ public partial class 刀轨编缉FORNX1980
                     foreach (var line in eventLinesById)
                     {
                         NXOpen.CAM.CamPathToolpathEventType eventType = GetToolpathEventType5(this.path, line.Value.pathevent);
-                        if (eventType == NXOpen.CAM.CamPathToolpathEventType.Rapid)
+                        if (eventType == NXOpen.CAM.CamPathToolpathEventType.Motion)
                         {
                             DeletePathEvent(this.path, line.Value.pathevent);
                             line.Value.linepoi = null;
