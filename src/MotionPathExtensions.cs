@@ -183,7 +183,7 @@ public static class MotionPathExtensions
 
                 // The new motion is inserted directly after the old event before the old one is
                 // deleted, because the old event is the anchor for the insert.
-                var path1event = path.AddLinearMotion(corl, CamPathToolpathEventLocation.AfterEvent, evenline.pathevent);
+                var path1event = path.AddLinearMotion(corl, CamPathToolpathEventLocation.After, evenline.pathevent);
                 DeleteEvent(path, evenline.pathevent);
                 // The deleted event must not be used again, so the record is pointed at the new
                 // event.
@@ -208,7 +208,7 @@ public static class MotionPathExtensions
                 }
                 SetMotionType(corl, CamPathMotionType.Departure);
 
-                var path1event = path.AddCircularMotion(corl, CamPathToolpathEventLocation.AfterEvent, evenline.pathevent);
+                var path1event = path.AddCircularMotion(corl, CamPathToolpathEventLocation.After, evenline.pathevent);
                 DeleteEvent(path, evenline.pathevent);
                 evenline.pathevent = path1event;
                 //从寄存点至pfpa
@@ -236,7 +236,7 @@ public static class MotionPathExtensions
                     SetDirection(corl, CamPathDir.Clockwise);
                 }
 
-                var path1event = path.AddHelixMotion(corl, CamPathToolpathEventLocation.AfterEvent, evenline.pathevent);
+                var path1event = path.AddHelixMotion(corl, CamPathToolpathEventLocation.After, evenline.pathevent);
                 DeleteEvent(path, evenline.pathevent);
                 evenline.pathevent = path1event;
                 //从寄存点至pfpa
@@ -272,7 +272,7 @@ public static class MotionPathExtensions
                 corl.EndPoint = evenline.linepoi.starpoint;
                 corl.MotionType = CamPathMotionType.Approach;
 
-                var path1event = (PathEvent)AddLinearMotion5(path, corl, CamPathToolpathEventLocation.AfterEvent, evenline.pathevent);
+                var path1event = (PathEvent)AddLinearMotion5(path, corl, CamPathToolpathEventLocation.After, evenline.pathevent);
                 DeleteEvent(path, evenline.pathevent);
                 evenline.pathevent = path1event;
 
@@ -295,7 +295,7 @@ public static class MotionPathExtensions
                 }
                 SetMotionType(corl, CamPathMotionType.Approach);
 
-                var pevent = (PathEvent)AddCircularMotion5(path, corl, CamPathToolpathEventLocation.AfterEvent, evenline.pathevent);
+                var pevent = (PathEvent)AddCircularMotion5(path, corl, CamPathToolpathEventLocation.After, evenline.pathevent);
                 DeleteEvent(path, evenline.pathevent);
                 evenline.pathevent = pevent;
 
@@ -319,7 +319,7 @@ public static class MotionPathExtensions
                     SetDirection(corl, CamPathDir.Clockwise);
                 }
                 SetMotionType(corl, CamPathMotionType.Approach);
-                var pevent= path.AddHelixMotion(corl, CamPathToolpathEventLocation.AfterEvent, evenline.pathevent);
+                var pevent= path.AddHelixMotion(corl, CamPathToolpathEventLocation.After, evenline.pathevent);
 
                 DeleteEvent(path, evenline.pathevent);
                 evenline.pathevent = pevent;
