@@ -73,7 +73,7 @@ public static class PathMotionExtensions
             endpoint = evenline.linepoi.endpoint;
             Point3d starpoint;
             starpoint = evenline.linepoi.starpoint;
-            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Straight)
+            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Linear)
             {
                 PathLinearMotion k;
                 k = path.GetLinearMotion(evenline.pathevent);
@@ -107,7 +107,7 @@ public static class PathMotionExtensions
                 evenline.linepoi.starpoint = endpoint;
                 evenline.linepoi.endpoint = starpoint;
             }
-            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Round)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Circular)
             {
                 PathCircularMotion k;
                 k = path.GetCircularMotion(evenline.pathevent);
@@ -116,9 +116,9 @@ public static class PathMotionExtensions
                 // other than clockwise or counterclockwise stays as it was.
                 if (k.Direction == CamPathDir.Clockwise)
                 {
-                    k.Direction = CamPathDir.Counterclockwise;
+                    k.Direction = CamPathDir.CounterClockwise;
                 }
-                else if (k.Direction == CamPathDir.Counterclockwise)
+                else if (k.Direction == CamPathDir.CounterClockwise)
                 {
                     k.Direction = CamPathDir.Clockwise;
                 }
@@ -140,7 +140,7 @@ public static class PathMotionExtensions
                 }
                 ModifyCircularMotion(path, k, ref evenline.pathevent);
                 Arcpoint arc;
-                // For a Round shape, linepoi must be an Arcpoint. If it is not, the cast throws
+                // For a Circular shape, linepoi must be an Arcpoint. If it is not, the cast throws
                 // after the path has already been edited.
                 arc = (Arcpoint)evenline.linepoi;
                 arc.DIR = k.Direction;
@@ -158,9 +158,9 @@ public static class PathMotionExtensions
                 x.EndPoint = CoordinateMath.CysPoi3MultMat4(evenline.linepoi.starpoint, mat4);
                 if (x.Direction == CamPathDir.Clockwise)
                 {
-                    x.Direction = CamPathDir.Counterclockwise;
+                    x.Direction = CamPathDir.CounterClockwise;
                 }
-                else if (x.Direction == CamPathDir.Counterclockwise)
+                else if (x.Direction == CamPathDir.CounterClockwise)
                 {
                     x.Direction = CamPathDir.Clockwise;
                 }
@@ -214,7 +214,7 @@ public static class PathMotionExtensions
         {
             Point3d endpoint;
             endpoint = evenline.linepoi.endpoint;
-            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Straight)
+            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Linear)
             {
                 PathLinearMotion x;
                 x = path.GetLinearMotion(evenline.pathevent);
@@ -233,7 +233,7 @@ public static class PathMotionExtensions
                 evenline.linepoi.starpoint = endpoint;
                 evenline.linepoi.endpoint = x.EndPoint;
             }
-            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Round)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Circular)
             {
                 PathCircularMotion k;
                 k = path.GetCircularMotion(evenline.pathevent);
@@ -242,9 +242,9 @@ public static class PathMotionExtensions
                 // while the motion type is forced to Departure whatever it was before.
                 if (k.Direction == CamPathDir.Clockwise)
                 {
-                    k.Direction = CamPathDir.Counterclockwise;
+                    k.Direction = CamPathDir.CounterClockwise;
                 }
-                else if (k.Direction == CamPathDir.Counterclockwise)
+                else if (k.Direction == CamPathDir.CounterClockwise)
                 {
                     k.Direction = CamPathDir.Clockwise;
                 }
@@ -271,9 +271,9 @@ public static class PathMotionExtensions
                 // type is forced to Departure.
                 if (x.Direction == CamPathDir.Clockwise)
                 {
-                    x.Direction = CamPathDir.Counterclockwise;
+                    x.Direction = CamPathDir.CounterClockwise;
                 }
-                else if (x.Direction == CamPathDir.Counterclockwise)
+                else if (x.Direction == CamPathDir.CounterClockwise)
                 {
                     x.Direction = CamPathDir.Clockwise;
                 }
@@ -310,7 +310,7 @@ public static class PathMotionExtensions
         {
             Point3d endpoint;
             endpoint = evenline.linepoi.endpoint;
-            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Straight)
+            if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Linear)
             {
                 PathLinearMotion k;
                 k = path.GetLinearMotion(evenline.pathevent);
@@ -327,7 +327,7 @@ public static class PathMotionExtensions
                 evenline.linepoi.starpoint = endpoint;
                 evenline.linepoi.endpoint = k.EndPoint;
             }
-            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Round)
+            else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Circular)
             {
                 PathCircularMotion c;
                 c = path.GetCircularMotion(evenline.pathevent);
@@ -335,9 +335,9 @@ public static class PathMotionExtensions
                 // The turning sense is flipped so that the arc is traced backwards.
                 if (c.Direction == CamPathDir.Clockwise)
                 {
-                    c.Direction = CamPathDir.Counterclockwise;
+                    c.Direction = CamPathDir.CounterClockwise;
                 }
-                else if (c.Direction == CamPathDir.Counterclockwise)
+                else if (c.Direction == CamPathDir.CounterClockwise)
                 {
                     c.Direction = CamPathDir.Clockwise;
                 }
@@ -363,9 +363,9 @@ public static class PathMotionExtensions
                 j.MotionType = CamPathMotionType.Approach;
                 if (j.Direction == CamPathDir.Clockwise)
                 {
-                    j.Direction = CamPathDir.Counterclockwise;
+                    j.Direction = CamPathDir.CounterClockwise;
                 }
-                else if (j.Direction == CamPathDir.Counterclockwise)
+                else if (j.Direction == CamPathDir.CounterClockwise)
                 {
                     j.Direction = CamPathDir.Clockwise;
                 }
