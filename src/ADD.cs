@@ -8,11 +8,11 @@ public static class ADD
     /// <summary>
     /// Replaces an event in place: the edited motion is inserted right after the old event, the old
     /// event is deleted, and the caller's reference is moved to the new event. Insertion comes
-    /// before deletion, so the old event is still there to anchor the AtNext position.
+    /// before deletion, so the old event is still there to anchor the After position.
     /// </summary>
     public static void ModifyLinearMotion(this Path path, PathLinearMotion linmo, ref PathEvent even)
     {
-        PathEvent pevent = path.AddLinearMotion(linmo, CamPathToolpathEventLocation.AtNext, even);
+        PathEvent pevent = path.AddLinearMotion(linmo, CamPathToolpathEventLocation.After, even);
         path.DeleteOneEvent(even);
         // The old event is gone by this point. Reassigning the ref keeps callers from holding a
         // handle to a deleted event.
@@ -20,13 +20,13 @@ public static class ADD
     }
     public static void ModifyCircularMotion(this Path path, PathCircularMotion linmo, ref PathEvent even)
     {
-        PathEvent pevent = path.AddCircularMotion(linmo, CamPathToolpathEventLocation.AtNext, even);
+        PathEvent pevent = path.AddCircularMotion(linmo, CamPathToolpathEventLocation.After, even);
         path.DeleteOneEvent(even);
         even = pevent;
     }
     public static void ModifyHelixMotion(this Path path, PathHelixMotion linmo, ref PathEvent even)
     {
-        PathEvent pevent = path.AddHelixMotion(linmo, CamPathToolpathEventLocation.AtNext, even);
+        PathEvent pevent = path.AddHelixMotion(linmo, CamPathToolpathEventLocation.After, even);
         path.DeleteOneEvent(even);
         even = pevent;
     }
@@ -40,7 +40,7 @@ public static class ADD
     {
         if (evenline.linepoi != null)
         {
-            if (evenline.linepoi.shap == CamPathMotionShapeType.Line)
+            if (evenline.linepoi.shap == CamPathMotionShapeType.Linear)
             {
                 // Both ends are captured before any edit, because the swap at the end of the
                 // branch needs the original values.
@@ -78,9 +78,9 @@ public static class ADD
                 evenline.linepoi.starpoint = endpoi;
                 evenline.linepoi.endpoint = starpoi;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Arc)
+            else if (evenline.linepoi.shap == CamPathMotionShapeType.Circular)
             {
-                // The cast assumes that a record whose shape is Arc was built as an Arcpoint. Any
+                // The cast assumes that a record whose shape is Circular was built as an Arcpoint. Any
                 // other record type with this shape throws InvalidCastException.
                 刀轨编缉FORNX11.Arcpoint arcpoint = (刀轨编缉FORNX11.Arcpoint)evenline.linepoi;
                 NXOpen.Point3d starpoi = arcpoint.starpoint;
@@ -119,9 +119,9 @@ public static class ADD
                 arcpoint.starpoint = endpoi;
                 arcpoint.endpoint = starpoi;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Spiral)
+            else if (evenline.linepoi.shap == CamPathMotionShapeType.Helical)
             {
-                // The cast assumes that a record whose shape is Spiral is a Helixpoint.
+                // The cast assumes that a record whose shape is Helical is a Helixpoint.
                 刀轨编缉FORNX11.Helixpoint helixpoint = (刀轨编缉FORNX11.Helixpoint)evenline.linepoi;
                 NXOpen.Point3d starpoi = helixpoint.starpoint;
                 NXOpen.Point3d endpoi = helixpoint.endpoint;
@@ -176,15 +176,15 @@ public static class ADD
     {
         if (evenline.linepoi != null)
         {
-            if (evenline.linepoi.shap == CamPathMotionShapeType.Line)
+            if (evenline.linepoi.shap == CamPathMotionShapeType.Linear)
             {
                 NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
                 PathLinearMotion lin = (PathLinearMotion)(path.GetLinearMotion(evenline.pathevent));
                 lin.EndPoint = evenline.linepoi.starpoint;
                 lin.MotionType = CamPathMotionType.Departure;
-                // Here the new event is inserted AtPrevious, so it takes the old event's slot from
+                // Here the new event is inserted Before, so it takes the old event's slot from
                 // the front side, before the old event is deleted.
-                PathEvent pevent = (path.AddLinearMotion(lin, CamPathToolpathEventLocation.AtPrevious, evenline.pathevent));
+                PathEvent pevent = (path.AddLinearMotion(lin, CamPathToolpathEventLocation.Before, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
                 // Only the record's start and end points are swapped in the line branch; its type
@@ -192,7 +192,7 @@ public static class ADD
                 evenline.linepoi.starpoint = endpoi;
                 evenline.linepoi.endpoint = lin.EndPoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Arc)
+            else if (evenline.linepoi.shap == CamPathMotionShapeType.Circular)
             {
                 // The original end point is saved here, because it becomes the record's new start
                 // point after the swap.
@@ -208,7 +208,7 @@ public static class ADD
                     pathcircularmotion.Direction = CamPathDir.Clockwise;
                 }
                 ((PathLinearMotion)pathcircularmotion).MotionType = CamPathMotionType.Departure;
-                PathEvent pevent = (path.AddCircularMotion(pathcircularmotion, CamPathToolpathEventLocation.AtPrevious, evenline.pathevent));
+                PathEvent pevent = (path.AddCircularMotion(pathcircularmotion, CamPathToolpathEventLocation.Before, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
                 刀轨编缉FORNX11.Arcpoint arcpoint = (刀轨编缉FORNX11.Arcpoint)evenline.linepoi;
@@ -217,7 +217,7 @@ public static class ADD
                 arcpoint.starpoint = endpoi;
                 arcpoint.endpoint = ((PathLinearMotion)pathcircularmotion).EndPoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Spiral)
+            else if (evenline.linepoi.shap == CamPathMotionShapeType.Helical)
             {
                 NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
                 var helix = path.GetHelixMotion(evenline.pathevent);
@@ -231,7 +231,7 @@ public static class ADD
                 {
                     helix.Direction = CamPathDir.Clockwise;
                 }
-                PathEvent pevent = (path.AddHelixMotion(helix, CamPathToolpathEventLocation.AtPrevious, evenline.pathevent));
+                PathEvent pevent = (path.AddHelixMotion(helix, CamPathToolpathEventLocation.Before, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
                 刀轨编缉FORNX11.Helixpoint helixpoint = (刀轨编缉FORNX11.Helixpoint)evenline.linepoi;
@@ -255,19 +255,19 @@ public static class ADD
     {
         if (evenline.linepoi != null)
         {
-            if (evenline.linepoi.shap == CamPathMotionShapeType.Line)
+            if (evenline.linepoi.shap == CamPathMotionShapeType.Linear)
             {
                 NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
                 PathLinearMotion lin = (PathLinearMotion)(path.GetLinearMotion(evenline.pathevent));
                 lin.EndPoint = evenline.linepoi.starpoint;
                 lin.MotionType = CamPathMotionType.Approach;
-                PathEvent pevent = (path.AddLinearMotion(lin, CamPathToolpathEventLocation.AtPrevious, evenline.pathevent));
+                PathEvent pevent = (path.AddLinearMotion(lin, CamPathToolpathEventLocation.Before, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
                 evenline.linepoi.starpoint = endpoi;
                 evenline.linepoi.endpoint = lin.EndPoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Arc)
+            else if (evenline.linepoi.shap == CamPathMotionShapeType.Circular)
             {
                 NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
                 PathCircularMotion pathcircularmotion = path.GetCircularMotion(evenline.pathevent);
@@ -281,7 +281,7 @@ public static class ADD
                     pathcircularmotion.Direction = CamPathDir.Clockwise;
                 }
                 ((PathLinearMotion)pathcircularmotion).MotionType = CamPathMotionType.Approach;
-                PathEvent pevent = (path.AddCircularMotion(pathcircularmotion, CamPathToolpathEventLocation.AtPrevious, evenline.pathevent));
+                PathEvent pevent = (path.AddCircularMotion(pathcircularmotion, CamPathToolpathEventLocation.Before, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
                 刀轨编缉FORNX11.Arcpoint arcpoint = (刀轨编缉FORNX11.Arcpoint)evenline.linepoi;
@@ -290,7 +290,7 @@ public static class ADD
                 arcpoint.starpoint = endpoi;
                 arcpoint.endpoint = ((PathLinearMotion)pathcircularmotion).EndPoint;
             }
-            else if (evenline.linepoi.shap == CamPathMotionShapeType.Spiral)
+            else if (evenline.linepoi.shap == CamPathMotionShapeType.Helical)
             {
                 NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
                 var helix = path.GetHelixMotion(evenline.pathevent);
@@ -304,7 +304,7 @@ public static class ADD
                 {
                     helix.Direction = CamPathDir.Clockwise;
                 }
-                PathEvent pevent = (path.AddHelixMotion(helix, CamPathToolpathEventLocation.AtPrevious, evenline.pathevent));
+                PathEvent pevent = (path.AddHelixMotion(helix, CamPathToolpathEventLocation.Before, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
                 刀轨编缉FORNX11.Helixpoint helixpoint = (刀轨编缉FORNX11.Helixpoint)evenline.linepoi;
