@@ -43,15 +43,14 @@ namespace NXOpen.CAM
         Undefined = 0, Rapid = 1, Engage = 2, Cut = 3, Retract = 4, FirstCut = 5, Approach = 6, Stepover = 7,
         Departure = 8, Return = 9, Traversal = 10,
         Traverse = Traversal, Firstcut = FirstCut,
-        RAPID = Rapid, CUT = Cut, RETRACT = Retract, APPROACH = Approach, DEPARTED = Departure, ONTRAVERSAL = Traversal,
-        Normal_work = Cut, Step_over = Stepover, Start = Approach, Deprate = Departure, Link = Traversal, Stop = Undefined
+        RAPID = Rapid, CUT = Cut, RETRACT = Retract, APPROACH = Approach, DEPARTED = Departure, ONTRAVERSAL = Traversal
     }
 
-    public enum CamPathMotionShapeType { Undefined = 0, Linear = 1, Circular = 2, Helix = 3, Helical = Helix, Line = Linear, Arc = Circular, Spiral = Helix, Straight = Linear, Round = Circular, CircularIJK = Circular }
-    public enum CamPathDir { Clockwise, CounterClockwise, FORWARD = CounterClockwise, Counterclockwise = CounterClockwise, Cw = Clockwise }
-    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System, Level = LevelMarker, Rapid = Motion }
-    public enum CamPathToolpathEventLocation { Before = 0, After = 1, AtPrevious = Before, AtNext = After, Startpoint = Before, Endpoint = After, AfterEvent = After }
-    public enum CamPathFeedUnitType { None = 0, PerMinute = 1, PerRevolution = 2, Inverse_Time = PerMinute, IPM = PerRevolution, PathRateUnitTime = PerMinute, PathRateUnitLength = PerRevolution, PerRev = PerRevolution }
+    public enum CamPathMotionShapeType { Undefined = 0, Linear = 1, Circular = 2, Helix = 3, Helical = Helix, Line = Linear, Arc = Circular, CircularIJK = Circular }
+    public enum CamPathDir { Clockwise, CounterClockwise, FORWARD = CounterClockwise, Counterclockwise = CounterClockwise }
+    public enum CamPathToolpathEventType { Motion, LevelMarker, Ude, Cycle, System, Level = LevelMarker }
+    public enum CamPathToolpathEventLocation { Before = 0, After = 1, Startpoint = Before, Endpoint = After }
+    public enum CamPathFeedUnitType { None = 0, PerMinute = 1, PerRevolution = 2, Inverse_Time = PerMinute, IPM = PerRevolution, PerRev = PerRevolution }
 
     /// <summary>One event of a path: a &lt;motion&gt; or &lt;event&gt; element of the operation's &lt;path&gt;.</summary>
     public partial class PathEvent : TransientObject
