@@ -106,8 +106,7 @@ public partial class 刀轨编缉FORNX1980
     public static double Get_multiply(Vector3d vec1, Vector3d vec2)//向量vec1与vec2的内积
     {
         double shiji = (vec1.X * vec2.X + vec1.Y * vec2.Y + vec1.Z * vec2.Z);
-        double jiaodu = shiji;
-        return jiaodu;
+        return shiji;
 
     }
 
@@ -247,8 +246,7 @@ public partial class 刀轨编缉FORNX1980
     public bool AskCrossCurve(Point3d strpoi, Point3d endpoi, Curve curve)
     {
         bool flag = false;
-        bool asfk = flag;
-        return asfk;
+        return flag;
     }
 
     /// <summary>
