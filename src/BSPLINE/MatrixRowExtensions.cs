@@ -11,13 +11,11 @@ namespace BSPLINE
         /// </summary>
         public static Vector3d Xvec(this Matrix3x3 mat3)
         {
-            Vector3d a = default, b = default, c = default;
+            Vector3d b = default;
             b.X = mat3.Xx;
             b.Y = mat3.Xy;
             b.Z = mat3.Xz;
-            a = b;
-            c = a;
-            return c;
+            return b;
         }
 
         /// <summary>
@@ -25,13 +23,11 @@ namespace BSPLINE
         /// </summary>
         public static Vector3d RowY(this Matrix3x3 mat3)
         {
-            Vector3d a = default, b = default, c = default;
+            Vector3d b = default;
             b.X = mat3.Yx;
             b.Y = mat3.Yy;
             b.Z = mat3.Yz;
-            a = b;
-            c = a;
-            return c;
+            return b;
         }
 
         /// <summary>
@@ -39,13 +35,11 @@ namespace BSPLINE
         /// </summary>
         public static Vector3d Zvec(this Matrix3x3 mat3)
         {
-            Vector3d a = default, b = default, c = default;
+            Vector3d b = default;
             b.X = mat3.Zx;
             b.Y = mat3.Zy;
             b.Z = mat3.Zz;
-            a = b;
-            c = a;
-            return c;
+            return b;
         }
     }
 }
