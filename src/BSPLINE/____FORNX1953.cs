@@ -53,39 +53,31 @@ namespace BSPLINE
         public static Vector3d Xvec(this Matrix3x3 mat3)
         {
             Vector3d vec = new Vector3d();
-            Vector3d v;
             // Reads the X axis from the matrix's Xx, Xy, Xz members, so the result is that row of
             // the matrix, not its first column.
             vec.X = mat3.Xx;
             vec.Y = mat3.Xy;
             vec.Z = mat3.Xz;
-            // Copying the filled vector into a second local before returning has no effect; the
-            // result is simply the X row.
-            v = vec;
-            return v;
+            return vec;
 
         }
 
         public static Vector3d YAxis(this Matrix3x3 mat3)
         {
             Vector3d vec = new Vector3d();
-            Vector3d v;
             vec.X = mat3.Yx;
             vec.Y = mat3.Yy;
             vec.Z = mat3.Yz;
-            v = vec;
-            return v;
+            return vec;
 
         }
         public static Vector3d Zvec(this Matrix3x3 mat3)
         {
             Vector3d vec = new Vector3d();
-            Vector3d v;
             vec.X = mat3.Zx;
             vec.Y = mat3.Zy;
             vec.Z = mat3.Zz;
-            v = vec;
-            return v;
+            return vec;
 
         }
     }
