@@ -118,7 +118,7 @@ public static class MotionPathExtensions
             }
             else if(evenline.linepoi.shap == CamPathMotionShapeType.Helical) 
             {
-                PathHelixMotion corl = (PathHelixMotion)(path.GetHelixMotion(evenline.pathevent));
+                PathHelixMotion corl = path.GetHelixMotion(evenline.pathevent);
                 corl.EndPoint = TransformPoint(evenline.linepoi.starpoint, mat4);
 
                 if (corl.Direction == CamPathDir.Clockwise)
@@ -307,9 +307,9 @@ public static class MotionPathExtensions
 
             } else if(evenline.linepoi.shap == CamPathMotionShapeType.Helical) 
             {
-                var corl = (PathHelixMotion)(path.GetHelixMotion(evenline.pathevent));
+                var corl = path.GetHelixMotion(evenline.pathevent);
                 corl.EndPoint = evenline.linepoi.starpoint;
-                ((PathHelixMotion)corl).MotionType = CamPathMotionType.Approach;
+                corl.MotionType = CamPathMotionType.Approach;
                 if (GetDirection(corl) == CamPathDir.Clockwise)
                 {
                     SetDirection(corl, CamPathDir.CounterClockwise);
