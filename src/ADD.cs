@@ -46,7 +46,7 @@ public static class ADD
                 // branch needs the original values.
                 NXOpen.Point3d starpoi = evenline.linepoi.starpoint;
                 NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
-                PathLinearMotion linmo = (PathLinearMotion)(path.GetLinearMotion(evenline.pathevent));
+                PathLinearMotion linmo = path.GetLinearMotion(evenline.pathevent);
                 // Reversing means the move now ends where it used to start. Only the end point is
                 // written, since a motion event carries its start implicitly from the previous
                 // event.
@@ -85,7 +85,7 @@ public static class ADD
                 刀轨编缉FORNX11.Arcpoint arcpoint = (刀轨编缉FORNX11.Arcpoint)evenline.linepoi;
                 NXOpen.Point3d starpoi = arcpoint.starpoint;
                 NXOpen.Point3d endpoi = arcpoint.endpoint;
-                PathCircularMotion circmo = (PathCircularMotion)(path.GetCircularMotion(evenline.pathevent));
+                PathCircularMotion circmo = path.GetCircularMotion(evenline.pathevent);
                 circmo.EndPoint = BSPLINE.CoordinateSystemMath.CysPoi3MultMat4(evenline.linepoi.starpoint, mat4);
                 // Travelling an arc backwards reverses its sense of rotation, so clockwise and
                 // counter-clockwise are swapped. Any other direction value is kept.
@@ -125,7 +125,7 @@ public static class ADD
                 刀轨编缉FORNX11.Helixpoint helixpoint = (刀轨编缉FORNX11.Helixpoint)evenline.linepoi;
                 NXOpen.Point3d starpoi = helixpoint.starpoint;
                 NXOpen.Point3d endpoi = helixpoint.endpoint;
-                PathHelixMotion pathhelixmotion = (PathHelixMotion)(path.GetHelixMotion(evenline.pathevent));
+                PathHelixMotion pathhelixmotion = path.GetHelixMotion(evenline.pathevent);
                 // A helix is handled like an arc: the end point becomes the mapped start, the
                 // rotation sense flips, and the lead roles swap.
                 pathhelixmotion.EndPoint = BSPLINE.CoordinateSystemMath.CysPoi3MultMat4(evenline.linepoi.starpoint, mat4);
@@ -179,7 +179,7 @@ public static class ADD
             if (evenline.linepoi.shap == CamPathMotionShapeType.Linear)
             {
                 NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
-                PathLinearMotion lin = (PathLinearMotion)(path.GetLinearMotion(evenline.pathevent));
+                PathLinearMotion lin = path.GetLinearMotion(evenline.pathevent);
                 lin.EndPoint = evenline.linepoi.starpoint;
                 lin.MotionType = CamPathMotionType.Departure;
                 // Here the new event is inserted Before, so it takes the old event's slot from
@@ -258,7 +258,7 @@ public static class ADD
             if (evenline.linepoi.shap == CamPathMotionShapeType.Linear)
             {
                 NXOpen.Point3d endpoi = evenline.linepoi.endpoint;
-                PathLinearMotion lin = (PathLinearMotion)(path.GetLinearMotion(evenline.pathevent));
+                PathLinearMotion lin = path.GetLinearMotion(evenline.pathevent);
                 lin.EndPoint = evenline.linepoi.starpoint;
                 lin.MotionType = CamPathMotionType.Approach;
                 PathEvent pevent = (path.AddLinearMotion(lin, CamPathToolpathEventLocation.Before, evenline.pathevent));
