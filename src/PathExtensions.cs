@@ -30,7 +30,7 @@ public static class PathExtensions
 			Point3d point3d2 = evenline.linepoi.starpoint;
 			if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Linear)
 			{
-				PathLinearMotion pathLinearMotion = (PathLinearMotion)path.GetLinearMotion(evenline.pathevent);
+				PathLinearMotion pathLinearMotion = path.GetLinearMotion(evenline.pathevent);
 				// The cached points are transformed by mat4 before being written, so the cache and
 				// the path may be in different coordinate systems. The cached points themselves
 				// are swapped without the transform.
@@ -60,7 +60,7 @@ public static class PathExtensions
 			}
 			else if (evenline.linepoi.ShapeType == CamPathMotionShapeType.Circular)
 			{
-				PathCircularMotion pathCircularMotion = (PathCircularMotion)path.GetCircularMotion(evenline.pathevent);
+				PathCircularMotion pathCircularMotion = path.GetCircularMotion(evenline.pathevent);
 				pathCircularMotion.EndPoint = CoordinateSystemMath2.CysPoi3MultMat4(evenline.linepoi.starpoint, mat4);
 				if (pathCircularMotion.Direction == CamPathDir.Clockwise)
 				{
@@ -103,7 +103,7 @@ public static class PathExtensions
 				{
 					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.ShapeType);
 				}
-				PathHelixMotion pathHelixMotion = (PathHelixMotion)path.GetHelixMotion(evenline.pathevent);
+				PathHelixMotion pathHelixMotion = path.GetHelixMotion(evenline.pathevent);
 				pathHelixMotion.EndPoint = CoordinateSystemMath2.CysPoi3MultMat4(evenline.linepoi.starpoint, mat4);
 				if (pathHelixMotion.Direction == CamPathDir.Clockwise)
 				{
@@ -158,7 +158,7 @@ public static class PathExtensions
 			bool flag3 = evenline.linepoi.ShapeType == CamPathMotionShapeType.Helix;
 			if (flag)
 			{
-				PathLinearMotion pathLinearMotion = (PathLinearMotion)path.GetLinearMotion(evenline.pathevent);
+				PathLinearMotion pathLinearMotion = path.GetLinearMotion(evenline.pathevent);
 				// In the linear branch the cached start and end are swapped as in the other
 				// branches.
 				pathLinearMotion.EndPoint = evenline.linepoi.starpoint;
@@ -175,7 +175,7 @@ public static class PathExtensions
 			}
 			else if (flag2)
 			{
-				PathCircularMotion pathCircularMotion = (PathCircularMotion)path.GetCircularMotion(evenline.pathevent);
+				PathCircularMotion pathCircularMotion = path.GetCircularMotion(evenline.pathevent);
 				pathCircularMotion.EndPoint = evenline.linepoi.starpoint;
 				if (pathCircularMotion.Direction == CamPathDir.Clockwise)
 				{
@@ -203,7 +203,7 @@ public static class PathExtensions
 				{
 					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.ShapeType);
 				}
-				PathHelixMotion pathHelixMotion = (PathHelixMotion)path.GetHelixMotion(evenline.pathevent);
+				PathHelixMotion pathHelixMotion = path.GetHelixMotion(evenline.pathevent);
 				pathHelixMotion.EndPoint = evenline.linepoi.starpoint;
 				pathHelixMotion.MotionType = CamPathMotionType.Departure;
 				if (pathHelixMotion.Direction == CamPathDir.Clockwise)
@@ -240,7 +240,7 @@ public static class PathExtensions
 			bool flag3 = evenline.linepoi.ShapeType == CamPathMotionShapeType.Helix;
 			if (flag)
 			{
-				PathLinearMotion pathLinearMotion = (PathLinearMotion)path.GetLinearMotion(evenline.pathevent);
+				PathLinearMotion pathLinearMotion = path.GetLinearMotion(evenline.pathevent);
 				pathLinearMotion.EndPoint = evenline.linepoi.starpoint;
 				pathLinearMotion.MotionType = CamPathMotionType.Approach;
 				PathEvent pathevent = path.AddLinearMotion(pathLinearMotion, CamPathToolpathEventLocation.Before, evenline.pathevent);
@@ -251,7 +251,7 @@ public static class PathExtensions
 			}
 			else if (flag2)
 			{
-				PathCircularMotion pathCircularMotion = (PathCircularMotion)path.GetCircularMotion(evenline.pathevent);
+				PathCircularMotion pathCircularMotion = path.GetCircularMotion(evenline.pathevent);
 				pathCircularMotion.EndPoint = evenline.linepoi.starpoint;
 				if (pathCircularMotion.Direction == CamPathDir.Clockwise)
 				{
@@ -277,7 +277,7 @@ public static class PathExtensions
 				{
 					throw new Exception("Wrong Shap Type in motion lineline.Reave error: Type: " + evenline.linepoi.ShapeType);
 				}
-				PathHelixMotion pathHelixMotion = (PathHelixMotion)path.GetHelixMotion(evenline.pathevent);
+				PathHelixMotion pathHelixMotion = path.GetHelixMotion(evenline.pathevent);
 				pathHelixMotion.EndPoint = evenline.linepoi.starpoint;
 				pathHelixMotion.MotionType = CamPathMotionType.Approach;
 				if (pathHelixMotion.Direction == CamPathDir.Clockwise)
