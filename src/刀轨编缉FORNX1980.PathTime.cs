@@ -233,22 +233,22 @@ public partial class 刀轨编缉FORNX1980
             // so there is no intersection.
             if (GeometryMath2.VecMultVec(StandardizeVector(D5), normal) < 0)
                 return 0;
-            // LinePoiTyp1 is the crossing's distance along dir0 divided by the length of D3, so 0
+            // param1 is the crossing's distance along dir0 divided by the length of D3, so 0
             // is P0 and 1 is the far end of the first segment.
-            double LinePoiTyp1 = GetVectorMagnitude(D5) / k1;
-            LinePoiTyp1 /= k2;
-            if (LinePoiTyp1 > 1)
+            double param1 = GetVectorMagnitude(D5) / k1;
+            param1 /= k2;
+            if (param1 > 1)
                 return 0;
             NXOpen.Vector3d D6 = CrossProduct(D2, dir0);
             if (DotProduct(GetVec_standard(D6), normal) < 0)
                 return 0;
-            double LinePoiTyp2 = GetVectorMagnitude(D6) / k1;
-            LinePoiTyp2 /= GetVectorMagnitude(D4);
-            if (LinePoiTyp2 > 1)
+            double param2 = GetVectorMagnitude(D6) / k1;
+            param2 /= GetVectorMagnitude(D4);
+            if (param2 > 1)
                 return 0;
             // The point is placed on the first segment by its parameter; this is always written to
             // slot 0.
-            InterPoi[0] = AddVectorToPoint(P0, ScaleVector(D3, LinePoiTyp1));
+            InterPoi[0] = AddVectorToPoint(P0, ScaleVector(D3, param1));
             return 1;
         }
         else
@@ -263,10 +263,10 @@ public partial class 刀轨编缉FORNX1980
             // segment runs.
             double u = DotProduct(dir0, D2) / k2;
             double v = u + DotProduct(dir0, D4) / k2;
-            double LinePoiTypMin = u < v ? u : v;
-            double LinePoiTypMax = u > v ? u : v;
+            double paramMin = u < v ? u : v;
+            double paramMax = u > v ? u : v;
             double[] x0;
-            int intnum = FindIntersection(0, 1, LinePoiTypMin, LinePoiTypMax, out x0);
+            int intnum = FindIntersection(0, 1, paramMin, paramMax, out x0);
             for (int i = 0; i < intnum; i++)
             {
                 InterPoi[i] = AddVectorToPoint(P0, ScaleVector(D3, x0[i]));
