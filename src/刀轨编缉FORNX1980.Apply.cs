@@ -33,12 +33,12 @@ public partial class 刀轨编缉FORNX1980
             if (GetGougeCheckStatus(operation))
             {
                 GougeCheckResults gougeCheckResults = (GougeCheckResults)GetGougeCheckResults(operation);
-                bool sww = GetGougeCount(gougeCheckResults) > 0;
+                bool hasGouges = GetGougeCount(gougeCheckResults) > 0;
 
 
                 // The gouge count is only reported here. The transform below still runs when the
                 // toggle is on.
-                if (sww)
+                if (hasGouges)
                 {
                     UserInterface.NXMessageBox.Show(
                             "提示", NXMessageBox.DialogType.Error,

@@ -161,16 +161,16 @@ public partial class 刀轨编缉FORNX1980
     public void FindCycleMcs(CAMObject oper, out OrientGeometry mcs)
     {
         mcs = null;
-        int value;
-        int value2;
-        ((UFObj)GetUfSessionObj(UfSession)).AskTypeAndSubtype(GetTaggedObjectTag(oper), out value, out value2);
-        bool flag = value2 == 30;
+        int type;
+        int subtype;
+        ((UFObj)GetUfSessionObj(UfSession)).AskTypeAndSubtype(GetTaggedObjectTag(oper), out type, out subtype);
+        bool flag = subtype == 30;
         if (flag)
         {
             mcs = (OrientGeometry)oper;
             return;
         }
-        bool flag2 = value2 == 10;
+        bool flag2 = subtype == 10;
         if (flag2)
         {
             NCGroup ncGroup = (NCGroup)oper;
@@ -184,7 +184,7 @@ public partial class 刀轨编缉FORNX1980
             return;
         }
         // An operation climbs through its geometry-view parent.
-        bool flag4 = value == 100;
+        bool flag4 = type == 100;
         if (flag4)
         {
             Operation operation = (Operation)oper;

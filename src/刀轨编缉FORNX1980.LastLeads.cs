@@ -13,9 +13,9 @@ public partial class 刀轨编缉FORNX1980
 
         if (path != null)
         {
-            MillOrientGeomBuilder wgb = camSetup.CAMGroupCollection.CreateMillOrientGeomBuilder(mcs);
-            CoordinateSystem msc = (CoordinateSystem)GetMcs(wgb);
-            Matrix4x4 mat = GetMatrixAbsToMcs(msc);
+            MillOrientGeomBuilder orientBuilder = camSetup.CAMGroupCollection.CreateMillOrientGeomBuilder(mcs);
+            CoordinateSystem mcsCsys = (CoordinateSystem)GetMcs(orientBuilder);
+            Matrix4x4 mat = GetMatrixAbsToMcs(mcsCsys);
             // loopCuts and loopAreas are shared members and are cleared on every call. Results
             // from an earlier call do not survive.
             loopCuts.Clear();

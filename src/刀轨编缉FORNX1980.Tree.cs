@@ -231,16 +231,16 @@ public partial class 刀轨编缉FORNX1980
     /// </summary>
     public bool AskCross(Point3d strpoi, Point3d endpoi, List<EVENTLINE> evens)
     {
-        bool kds = false;
+        bool crossed = false;
         foreach (EVENTLINE even1 in evens)
         {
             if (AskCrossCurve(strpoi, endpoi, even1.curve))
             {
-                kds = true;
+                crossed = true;
                 break;
             }
         }
-        return kds;
+        return crossed;
     }
 
     public bool AskCrossCurve(Point3d strpoi, Point3d endpoi, Curve curve)
