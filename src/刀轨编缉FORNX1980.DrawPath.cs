@@ -22,13 +22,13 @@ public partial class 刀轨编缉FORNX1980
             NXOpen.CAM.MillOrientGeomBuilder mcsbulid = camSetup.CAMGroupCollection.CreateMillOrientGeomBuilder(mcs);
 
             // 获取加工坐标系
-            NXOpen.CoordinateSystem ccc = mcsbulid.Mcs;
+            NXOpen.CoordinateSystem mcsCsys = mcsbulid.Mcs;
 
             // 绝对坐标系到加工坐标系的变换矩阵
-            Matrix4x4 XXCS = BSPLINE.CoordinateSystemUtils.GetMat4AbsToMcs(ccc);
+            Matrix4x4 XXCS = BSPLINE.CoordinateSystemUtils.GetMat4AbsToMcs(mcsCsys);
 
             // 加工坐标系到绝对坐标系的变换矩阵
-            Matrix4x4 mcsToAbs = GetMcsToAbsMatrix(ccc);
+            Matrix4x4 mcsToAbs = GetMcsToAbsMatrix(mcsCsys);
 
             // 获取刀路的第一个事件
             NXOpen.CAM.PathEvent pathevent = path.GetFirstEvent();
@@ -159,7 +159,7 @@ public partial class 刀轨编缉FORNX1980
                         throw new Exception((string)ResolveTag(3010) + eventtypeshape.ToString());
                     }
 
-                    EVENTLINE EEE = new EVENTLINE()
+                    EVENTLINE eventLine = new EVENTLINE()
                     {
                         pathevent = pathevent,
                         linepoi = linepoints,
@@ -175,7 +175,7 @@ public partial class 刀轨编缉FORNX1980
                             switch (linepoints.type)
                             {
                                 case NXOpen.CAM.CamPathMotionType.Rapid:
-                                    lineRapid.Add(EEE);
+                                    lineRapid.Add(eventLine);
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.Engage:
@@ -184,48 +184,48 @@ public partial class 刀轨编缉FORNX1980
                                     // split and take moves of either feed.
                                     if (linepoints.feed)
                                     {
-                                        lineEngageFeed.Add(EEE);
+                                        lineEngageFeed.Add(eventLine);
                                     }
                                     else
                                     {
-                                        lineEngage.Add(EEE);
+                                        lineEngage.Add(eventLine);
                                     }
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.Stepover:
                                     if (linepoints.feed)
                                     {
-                                        lineStepoverFeed.Add(EEE);
+                                        lineStepoverFeed.Add(eventLine);
                                     }
                                     else
                                     {
-                                        lineStepover.Add(EEE);
+                                        lineStepover.Add(eventLine);
                                     }
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.FirstCut:
-                                    lineFirstCut.Add(EEE);
+                                    lineFirstCut.Add(eventLine);
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.Departure:
-                                    lineDeparture.Add(EEE);
+                                    lineDeparture.Add(eventLine);
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.Traversal:
                                     if (linepoints.feed)
                                     {
-                                        lineTraversalFeed.Add(EEE);
+                                        lineTraversalFeed.Add(eventLine);
                                     }
                                     else
                                     {
-                                        lineTraversal.Add(EEE);
+                                        lineTraversal.Add(eventLine);
                                     }
                                     break;
 
                                 // Any motion type not listed here falls into the "other" group.
                                 // That group is built as Cut without feed.
                                 default:
-                                    lineOther.Add(EEE);
+                                    lineOther.Add(eventLine);
                                     break;
                             }
                         }
@@ -233,57 +233,57 @@ public partial class 刀轨编缉FORNX1980
                         {
                             // Every circular move goes here whatever its motion type. It is also
                             // added to exactly one typed list below.
-                            Arccenterlist.Add(EEE);
+                            Arccenterlist.Add(eventLine);
 
                             switch (linepoints.type)
                             {
                                 case NXOpen.CAM.CamPathMotionType.Rapid:
-                                    arcRapid.Add(EEE);
+                                    arcRapid.Add(eventLine);
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.Engage:
                                     if (linepoints.feed)
                                     {
-                                        arcEngageFeed.Add(EEE);
+                                        arcEngageFeed.Add(eventLine);
                                     }
                                     else
                                     {
-                                        arcEngage.Add(EEE);
+                                        arcEngage.Add(eventLine);
                                     }
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.Stepover:
                                     if (linepoints.feed)
                                     {
-                                        arcStepoverFeed.Add(EEE);
+                                        arcStepoverFeed.Add(eventLine);
                                     }
                                     else
                                     {
-                                        arcStepover.Add(EEE);
+                                        arcStepover.Add(eventLine);
                                     }
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.FirstCut:
-                                    arcFirstCut.Add(EEE);
+                                    arcFirstCut.Add(eventLine);
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.Departure:
-                                    arcDeparture.Add(EEE);
+                                    arcDeparture.Add(eventLine);
                                     break;
 
                                 case NXOpen.CAM.CamPathMotionType.Traversal:
                                     if (linepoints.feed)
                                     {
-                                        arcTraversalFeed.Add(EEE);
+                                        arcTraversalFeed.Add(eventLine);
                                     }
                                     else
                                     {
-                                        arcTraversal.Add(EEE);
+                                        arcTraversal.Add(eventLine);
                                     }
                                     break;
 
                                 default:
-                                    arcOther.Add(EEE);
+                                    arcOther.Add(eventLine);
                                     break;
                             }
                         }
@@ -291,7 +291,7 @@ public partial class 刀轨编缉FORNX1980
                         {
                             // Helical moves are not split by motion type or feed. Their feed flag
                             // is never read, so all of them go to CreateHeix together.
-                            Helixlist.Add(EEE);
+                            Helixlist.Add(eventLine);
                         }
                     }
 
@@ -330,20 +330,20 @@ public partial class 刀轨编缉FORNX1980
             CreatelineParallel(mcsToAbs, lineOther, NXOpen.CAM.CamPathMotionType.Cut, false);
 
             // 生成圆弧
-            CalcoArcdate(mcsToAbs, ccc, Arccenterlist);
-            CreateArcBydate(ccc, arcRapid, NXOpen.CAM.CamPathMotionType.Rapid, true);
-            CreateArcBydate(ccc, arcTraversalFeed, NXOpen.CAM.CamPathMotionType.Traversal, true);
-            CreateArcBydate(ccc, arcTraversal, NXOpen.CAM.CamPathMotionType.Traversal, false);
-            CreateArcBydate(ccc, arcEngage, NXOpen.CAM.CamPathMotionType.Engage, false);
-            CreateArcBydate(ccc, arcStepover, NXOpen.CAM.CamPathMotionType.Stepover, false);
-            CreateArcBydate(ccc, arcEngageFeed, NXOpen.CAM.CamPathMotionType.Engage, true);
-            CreateArcBydate(ccc, arcStepoverFeed, NXOpen.CAM.CamPathMotionType.Stepover, true);
-            CreateArcBydate(ccc, arcFirstCut, NXOpen.CAM.CamPathMotionType.FirstCut, true);
-            CreateArcBydate(ccc, arcDeparture, NXOpen.CAM.CamPathMotionType.Departure, true);
-            CreateArcBydate(ccc, arcOther, NXOpen.CAM.CamPathMotionType.Cut, false);
+            CalcoArcdate(mcsToAbs, mcsCsys, Arccenterlist);
+            CreateArcBydate(mcsCsys, arcRapid, NXOpen.CAM.CamPathMotionType.Rapid, true);
+            CreateArcBydate(mcsCsys, arcTraversalFeed, NXOpen.CAM.CamPathMotionType.Traversal, true);
+            CreateArcBydate(mcsCsys, arcTraversal, NXOpen.CAM.CamPathMotionType.Traversal, false);
+            CreateArcBydate(mcsCsys, arcEngage, NXOpen.CAM.CamPathMotionType.Engage, false);
+            CreateArcBydate(mcsCsys, arcStepover, NXOpen.CAM.CamPathMotionType.Stepover, false);
+            CreateArcBydate(mcsCsys, arcEngageFeed, NXOpen.CAM.CamPathMotionType.Engage, true);
+            CreateArcBydate(mcsCsys, arcStepoverFeed, NXOpen.CAM.CamPathMotionType.Stepover, true);
+            CreateArcBydate(mcsCsys, arcFirstCut, NXOpen.CAM.CamPathMotionType.FirstCut, true);
+            CreateArcBydate(mcsCsys, arcDeparture, NXOpen.CAM.CamPathMotionType.Departure, true);
+            CreateArcBydate(mcsCsys, arcOther, NXOpen.CAM.CamPathMotionType.Cut, false);
 
             // 生成螺旋线
-            CreateHeix(ccc, Helixlist);
+            CreateHeix(mcsCsys, Helixlist);
         }
     }
 }
