@@ -19,8 +19,8 @@ public partial class 刀轨编缉FORNX1980
         // The builder is only used to read the MCS and its matrix to absolute coordinates, and is
         // destroyed right after.
         MillOrientGeomBuilder Builder = camSetup.CAMGroupCollection.CreateMillOrientGeomBuilder(mcs);
-        CartesianCoordinateSystem mmm = Builder.Mcs;
-        Matrix4x4 mcsMat = BSPLINE.CoordinateSystemUtils.CysGetMat4McsToAbs(mmm);
+        CartesianCoordinateSystem mcsCsys = Builder.Mcs;
+        Matrix4x4 mcsMat = BSPLINE.CoordinateSystemUtils.CysGetMat4McsToAbs(mcsCsys);
         Builder.Destroy();
         List<EVENTLINE> ArcWorkAll = new List<EVENTLINE>();
         List<EVENTLINE> LineWorkNomal = new List<EVENTLINE>();
@@ -150,17 +150,17 @@ public partial class 刀轨编缉FORNX1980
         CreatelineParallel(mcsMat, LineLinkWork, CamPathMotionType.Traversal, true);
         CreatelineParallel(mcsMat, LineOtherWork, CamPathMotionType.Undefined, false);
         // This must run before any CreateArcBydate call, because those read the Arc.date it fills.
-        CalcoArcdate(mcsMat, mmm, ArcWorkAll);
-        CreateArcBydate(mmm, ArcWorkNomal, CamPathMotionType.Cut, true);
-        CreateArcBydate(mmm, ArcStepOverNomal, CamPathMotionType.Stepover, true);
-        CreateArcBydate(mmm, ArcStepOverRapid, CamPathMotionType.Stepover, false);
-        CreateArcBydate(mmm, ArcStartRapid, CamPathMotionType.Approach, false);
-        CreateArcBydate(mmm, ArcDeparRapid, CamPathMotionType.Departure, false);
-        CreateArcBydate(mmm, ArcStartNomal, CamPathMotionType.Approach, true);
-        CreateArcBydate(mmm, ArcDeparNomal, CamPathMotionType.Departure, true);
-        CreateArcBydate(mmm, ArcReturnWork, CamPathMotionType.Return, true);
-        CreateArcBydate(mmm, ArcLinkWork, CamPathMotionType.Traversal, true);
-        CreateArcBydate(mmm, ArcOtherWork, CamPathMotionType.Undefined, false);
+        CalcoArcdate(mcsMat, mcsCsys, ArcWorkAll);
+        CreateArcBydate(mcsCsys, ArcWorkNomal, CamPathMotionType.Cut, true);
+        CreateArcBydate(mcsCsys, ArcStepOverNomal, CamPathMotionType.Stepover, true);
+        CreateArcBydate(mcsCsys, ArcStepOverRapid, CamPathMotionType.Stepover, false);
+        CreateArcBydate(mcsCsys, ArcStartRapid, CamPathMotionType.Approach, false);
+        CreateArcBydate(mcsCsys, ArcDeparRapid, CamPathMotionType.Departure, false);
+        CreateArcBydate(mcsCsys, ArcStartNomal, CamPathMotionType.Approach, true);
+        CreateArcBydate(mcsCsys, ArcDeparNomal, CamPathMotionType.Departure, true);
+        CreateArcBydate(mcsCsys, ArcReturnWork, CamPathMotionType.Return, true);
+        CreateArcBydate(mcsCsys, ArcLinkWork, CamPathMotionType.Traversal, true);
+        CreateArcBydate(mcsCsys, ArcOtherWork, CamPathMotionType.Undefined, false);
     }
     /// <summary>
     /// Quick mode draws only plain feed and rapid moves, leaving out Undefined events, with one style
@@ -170,8 +170,8 @@ public partial class 刀轨编缉FORNX1980
     {
         statusButton.Label = tjj4Y2yFGHokskILVp.StringTable.cCl7oumwfb(3080);
         MillOrientGeomBuilder Builder = camSetup.CAMGroupCollection.CreateMillOrientGeomBuilder((NXOpen.CAM.CAMObject)mcs);
-        CartesianCoordinateSystem mmm = Builder.Mcs;
-        Matrix4x4 mcsMat = BSPLINE.CoordinateSystemUtils.CysGetMat4McsToAbs(mmm);
+        CartesianCoordinateSystem mcsCsys = Builder.Mcs;
+        Matrix4x4 mcsMat = BSPLINE.CoordinateSystemUtils.CysGetMat4McsToAbs(mcsCsys);
         Builder.Destroy();
         List<EVENTLINE> LineWorkNormal = new List<EVENTLINE>();
         List<EVENTLINE> ArcWorkNomal = new List<EVENTLINE>();
@@ -206,8 +206,8 @@ public partial class 刀轨编缉FORNX1980
         }
         CreatelineQK(mcsMat, LineWorkNormalNoCalcoarc, CamPathMotionType.Cut, true);
         CreatelineQK(mcsMat, LineWorkNormal, CamPathMotionType.Cut, false);
-        CalcoArcdate(mcsMat, mmm, ArcWorkNomal);
-        CalcoArcdate(mcsMat, mmm, ArcWorkNomalNoCalcoarc);
+        CalcoArcdate(mcsMat, mcsCsys, ArcWorkNomal);
+        CalcoArcdate(mcsMat, mcsCsys, ArcWorkNomalNoCalcoarc);
         CreateArcQK(ArcWorkNomalNoCalcoarc, CamPathMotionType.Cut, true);
         CreateArcQK(ArcWorkNomal, CamPathMotionType.Cut, false);
     }
