@@ -3,10 +3,10 @@ public static class IntArrayExtensions2
     /// <summary>
     /// Joins the numbers in array order; an empty array gives an empty string, a null array throws.
     /// </summary>
-    public static string ToString1(this int[] str)
+    public static string ToString1(this int[] numbers)
     {
-        string hexStr = "";
-        var arr = str;
+        string text = "";
+        var arr = numbers;
         var counter = 0;
 
         for (int i = 0; i < arr.Length; i++)
@@ -15,11 +15,11 @@ public static class IntArrayExtensions2
             // Separator goes only between numbers: {1,2,3} gives "1", sep, "2", sep, "3".
             if (counter > 0)
             {
-                hexStr = hexStr + Resources2.StringTable.cCl7oumwfb(1780);
+                text = text + Resources2.StringTable.cCl7oumwfb(1780);
             }
-            hexStr += num.ToString();
+            text += num.ToString();
             counter++;
         }
-        return hexStr;
+        return text;
     }
 }
