@@ -610,29 +610,9 @@ public class 程序组FORNX11
                         // freed any old name that matched it.
                         firstgroup.SetName(子程序.Value);
 
-                        if (排列样式.ValueAsString == GetString(1996))
+                        for (int i = 0; i < songroups.Length; i++)
                         {
-                            for (int i = 0; i < songroups.Length; i++)
-                            {
-                                string newname = 子程序.Value + 前缀.Value + string.Format(GetString(2004), i + 1);
-                                songroups[i].SetName(newname);
-                            }
-                        }
-                        else
-                        {
-                            for (int i = 0; i < songroups.Length; i++)
-                            {
-                                int kk = (int)Math.Floor(i / 26d);
-                                string letters = "";
-                                while (kk > 0)
-                                {
-                                    letters = letters + GetString(2042);
-                                    kk--;
-                                }
-                                letters = letters + Convert.ToChar(65 + i % 26).ToString();
-                                string newname = 子程序.Value + 前缀.Value + letters;
-                                songroups[i].SetName(newname);
-                            }
+                            songroups[i].SetName(SequenceName(i));
                         }
                     }
                     else
@@ -672,40 +652,9 @@ public class 程序组FORNX11
                             item.SetName(GetString(2262) + tempno.ToString());
                         }
 
-                        if (排列样式.ValueAsString == GetString(1996))
+                        for (int i = 0; i < selectedgroups.Length; i++)
                         {
-                            for (int i = 0; i < selectedgroups.Length; i++)
-                            {
-                                string newname = 子程序.Value + 前缀.Value + string.Format(GetString(2004), i + 1);
-                                // This check repeats the one made before the temporary renames.
-                                if (othernames.Contains(newname))
-                                {
-                                    theUI.NXMessageBox.Show("Message", NXMessageBox.DialogType.Error, newname + GetString(2020));
-                                    return 1;
-                                }
-                                selectedgroups[i].SetName(newname);
-                            }
-                        }
-                        else
-                        {
-                            for (int i = 0; i < selectedgroups.Length; i++)
-                            {
-                                int kk = (int)Math.Floor(i / 26d);
-                                string letters = "";
-                                while (kk > 0)
-                                {
-                                    letters = letters + GetString(2042);
-                                    kk--;
-                                }
-                                letters = letters + Convert.ToChar(65 + i % 26).ToString();
-                                string newname = 子程序.Value + 前缀.Value + letters;
-                                if (othernames.Contains(newname))
-                                {
-                                    theUI.NXMessageBox.Show("Message", NXMessageBox.DialogType.Error, newname + GetString(2020));
-                                    return 1;
-                                }
-                                selectedgroups[i].SetName(newname);
-                            }
+                            selectedgroups[i].SetName(SequenceName(i));
                         }
                     }
                 }

@@ -463,9 +463,10 @@ public class 程序组FORNX1926
                         }
 
                         // This pre-check tests the suffixes of the naming style chosen below.
+                        bool sfsz = ncjlname_enmuration.ValueAsString == Resources2.StringTable.cCl7oumwfb(1996);
                         for (int i = 0; i < sonGroups.Length; i++)
                         {
-                            string sonName = name.Value + separator.Value + (ncjlname_enmuration.ValueAsString == Resources2.StringTable.cCl7oumwfb(1996) ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i));
+                            string sonName = name.Value + separator.Value + (sfsz ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i));
                             if (grp1.Contains(sonName))
                             {
                                 theUI.NXMessageBox.Show("Block Styler", NXMessageBox.DialogType.Error, sonName + Resources2.StringTable.cCl7oumwfb(2020));
@@ -484,7 +485,6 @@ public class 程序组FORNX1926
 
                         selectgroup.SetName(name.Value);
 
-                        bool sfsz = ncjlname_enmuration.ValueAsString == Resources2.StringTable.cCl7oumwfb(1996);
                         for (int i = 0; i < sonGroups.Length; i++)
                         {
                             string suffix = sfsz ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i);
@@ -512,9 +512,10 @@ public class 程序组FORNX1926
                         // goes to the topmost selected group.
                         groups3 = Paixu(allGroups, groups3);
 
+                        bool sfsz = ncjlname_enmuration.ValueAsString == Resources2.StringTable.cCl7oumwfb(1996);
                         for (int i = 0; i < groups3.Length; i++)
                         {
-                            string name3 = name.Value + separator.Value + (ncjlname_enmuration.ValueAsString == Resources2.StringTable.cCl7oumwfb(1996) ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i));
+                            string name3 = name.Value + separator.Value + (sfsz ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i));
                             if (grp1.Contains(name3))
                             {
                                 theUI.NXMessageBox.Show("Block Styler", NXMessageBox.DialogType.Error, name3 + Resources2.StringTable.cCl7oumwfb(2020));
@@ -530,19 +531,10 @@ public class 程序组FORNX1926
                             grp.SetName(Resources2.StringTable.cCl7oumwfb(2262) + tempNo.ToString());
                         }
 
-                        bool sfsz = ncjlname_enmuration.ValueAsString == Resources2.StringTable.cCl7oumwfb(1996);
                         for (int i = 0; i < groups3.Length; i++)
                         {
                             string suffix = sfsz ? string.Format(Resources2.StringTable.cCl7oumwfb(2004), i + 1) : GetLetterSuffix(i);
                             string name3 = name.Value + separator.Value + suffix;
-
-                            // Checked again during renaming; the check before the temporary
-                            // names already stops on a conflict.
-                            if (grp1.Contains(name3))
-                            {
-                                theUI.NXMessageBox.Show("Block Styler", NXMessageBox.DialogType.Error, name3 + Resources2.StringTable.cCl7oumwfb(2020));
-                                return 1;
-                            }
 
                             groups3[i].SetName(name3);
                         }
