@@ -126,17 +126,19 @@ namespace NXOpen
         public enum AttributeType { Integer = 3, String = 5 }
 
         /// <summary>A user attribute from an &lt;attribute title value/&gt; child; NX fails on a missing one.</summary>
+        XElement UserAttribute(string title)
+        {
+            return Element == null ? null : Element.Elements("attribute").FirstOrDefault(x => (string)x.Attribute("title") == title);
+        }
+
         public string GetUserAttributeAsString(string title, AttributeType type, int index)
         {
-            XElement a = Element == null ? null : Element.Elements("attribute").FirstOrDefault(x => (string)x.Attribute("title") == title);
+            XElement a = UserAttribute(title);
             if (a == null) throw new NXException(512008, "Attribute not found: " + title);
             return (string)a.Attribute("value") ?? "";
         }
 
-        public bool HasUserAttribute(string title, AttributeType type, int index)
-        {
-            return Element != null && Element.Elements("attribute").Any(x => (string)x.Attribute("title") == title);
-        }
+        public bool HasUserAttribute(string title, AttributeType type, int index) { return UserAttribute(title) != null; }
     }
 
     /// <summary>A class, as in NX (so "using NXOpen.SmartObject;" does not stand: "using static NXOpen.SmartObject;" does).</summary>
