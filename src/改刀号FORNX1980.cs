@@ -911,18 +911,17 @@ public class 改刀号FORNX1980
             return;
         }
         StreamReader reader = new StreamReader(file, Encoding.Default);
-        // This pattern defines no "value" group, so value stays an empty string even on a match.
-        Regex reg = new Regex(@"[^\x00-\xff]{2}\x20\[(?<name>Mach_Mill_Tool[a-zA-Z]+)\]");
+        Regex reg = new Regex(GetString(1222));
         string line = reader.ReadLine();
-        // The plan is expected to start with "#PathProcessorFile". If the first line does not
+        // The plan is expected to start with a header line. If the first line does not
         // match as ANSI, it is re-read as UTF-16 and then UTF-8, and with UTF-8 the search starts
         // even when the header still does not match.
-        if (line != @"#PathProcessorFile")
+        if (line != GetString(1600))
         {
             reader.Close();
             reader = new StreamReader(file, Encoding.Unicode);
             line = reader.ReadLine();
-            if (line != @"#PathProcessorFile")
+            if (line != GetString(1600))
             {
                 reader.Close();
                 reader = new StreamReader(file, Encoding.UTF8);
@@ -933,9 +932,9 @@ public class 改刀号FORNX1980
         while (line != null)
         {
             match = reg.Match(line);
-            if (match.Success && match.Groups["name"].Value == setname)
+            if (match.Success && match.Groups[GetString(1626)].Value == setname)
             {
-                value = match.Groups["value"].Value;
+                value = match.Groups[GetString(1638)].Value;
                 have = true;
                 break;
             }
@@ -956,16 +955,14 @@ public class 改刀号FORNX1980
             return;
         }
         StreamReader reader = new StreamReader(file, Encoding.Default);
-        // This pattern has no named groups, so the "name" check never succeeds, have stays false
-        // and the lists stay empty.
-        Regex reg = new Regex(@"(?<=\[)[^\]]+");
+        Regex reg = new Regex(GetString(4494));
         string line = reader.ReadLine();
-        if (line != @"#PathProcessorFile")
+        if (line != GetString(1600))
         {
             reader.Close();
             reader = new StreamReader(file, Encoding.Unicode);
             line = reader.ReadLine();
-            if (line != @"#PathProcessorFile")
+            if (line != GetString(1600))
             {
                 reader.Close();
                 reader = new StreamReader(file, Encoding.UTF8);
@@ -976,9 +973,9 @@ public class 改刀号FORNX1980
         while (line != null)
         {
             match = reg.Match(line);
-            if (match.Success && match.Groups["name"].Value == toolname)
+            if (match.Success && match.Groups[GetString(1626)].Value == toolname)
             {
-                values.Add(match.Groups["value"].Value);
+                values.Add(match.Groups[GetString(1638)].Value);
                 have = true;
             }
             line = reader.ReadLine();
