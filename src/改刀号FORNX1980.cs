@@ -994,14 +994,14 @@ public class 改刀号FORNX1980
             return;
         }
         StreamReader reader = new StreamReader(file, Encoding.Default);
-        Regex reg = new Regex(@"(?<=\[)[^\]]+");
+        Regex reg = new Regex(GetString(4494));
         string line = reader.ReadLine();
-        if (line != @"#PathProcessorFile")
+        if (line != GetString(1600))
         {
             reader.Close();
             reader = new StreamReader(file, Encoding.Unicode);
             line = reader.ReadLine();
-            if (line != @"#PathProcessorFile")
+            if (line != GetString(1600))
             {
                 reader.Close();
                 reader = new StreamReader(file, Encoding.UTF8);
@@ -1012,9 +1012,9 @@ public class 改刀号FORNX1980
         while (line != null)
         {
             match = reg.Match(line);
-            if (match.Success && match.Groups["name"].Value == toolname)
+            if (match.Success && match.Groups[GetString(1626)].Value == toolname)
             {
-                values.Add(match.Groups["value"].Value);
+                values.Add(match.Groups[GetString(1638)].Value);
                 have = true;
             }
             line = reader.ReadLine();
@@ -1023,7 +1023,7 @@ public class 改刀号FORNX1980
 
         if (have)
         {
-            Regex regex = new Regex(@"(?<=\[)[^\]]+");
+            Regex regex = new Regex(GetString(4908));
             foreach (string value in values)
             {
                 MatchCollection mcs = regex.Matches(value);
@@ -1033,7 +1033,7 @@ public class 改刀号FORNX1980
                     {
                         if (mc.Groups[GetString(5286)].Value == filt)
                         {
-                            filtvalues.Add(mc.Groups["value"].Value);
+                            filtvalues.Add(mc.Groups[GetString(1638)].Value);
                         }
                     }
                 }
