@@ -740,7 +740,7 @@ public partial class 后处理程式单FORNX1980
             }
             // topPlace and frontPlace stack the two views on viewBaseline; showSpindle swaps which
             // one is on top.
-            AddviewTopFront(mcs.Origin, xDirection, zDirection, viewScale, topPlace, frontPlace, showSpindle, head["on"] == "浅底图", head[StringTable.Get(6852)] == "浅底图", out View topView, out View frontView);
+            AddviewTopFront(mcs.Origin, xDirection, zDirection, viewScale, topPlace, frontPlace, showSpindle, head[StringTable.Get(6366)] == "浅底图", head[StringTable.Get(6852)] == "浅底图", out View topView, out View frontView);
             double[] topBorder = new double[4] { viewLeft, viewBottom, viewRight + 20, viewTop };
             double[] frontBorder = new double[4] { viewLeft, viewBottom, viewRight + 20, viewTop };
             SetBord(topView, topBorder);
