@@ -345,14 +345,12 @@ public partial class 后处理程式单FORNX11
                     else
                     {
                         FaceMillingBuilder faceBuilder = builder as FaceMillingBuilder;
-                        // faceBuilder is used here before its null test below, so a builder of
-                        // another type fails at this call.
-                        if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(faceBuilder)) != 0)
-                        {
-                            cutcom = true;
-                        }
                         if (faceBuilder != null)
                         {
+                            if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(faceBuilder)) != 0)
+                            {
+                                cutcom = true;
+                            }
                             ps = GetInheritableDoubleValue(GetPartStock(GetMillCutParameters(faceBuilder)));
                             fs = ((InheritableDoubleBuilder)GetMillFloorStock(GetMillCutParameters(faceBuilder))).Value;
                             cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, ps, cujin);
@@ -365,20 +363,18 @@ public partial class 后处理程式单FORNX11
                 else if (operSubtype == 263)
                 {
                     ZLevelMillingBuilder zLevelBuilder = builder as ZLevelMillingBuilder;
-                    // Stock and cutter compensation are read before the null test below, so the
-                    // null branch is reached only if these calls accept a null builder.
+                    if (zLevelBuilder == null)
+                    {
+                        ShowMessageBox(GetMessageBox(nxUi), LookupString(4882), NXMessageBox.DialogType.Error, ConcatStrings(LookupString(8690), operation.Name));
+                        DestroyBuilder(builder);
+                        return false;
+                    }
                     ps = ((InheritableDoubleBuilder)GetPartStock(GetMillCutParameters(zLevelBuilder))).Value;
                     fs = GetInheritableDoubleValue(GetMillFloorStock(GetMillCutParameters(zLevelBuilder)));
                     cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, ps, cujin);
                     if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(zLevelBuilder)) != 0)
                     {
                         cutcom = true;
-                    }
-                    if (zLevelBuilder == null)
-                    {
-                        ShowMessageBox(GetMessageBox(nxUi), LookupString(4882), NXMessageBox.DialogType.Error, ConcatStrings(LookupString(8690), operation.Name));
-                        DestroyBuilder(builder);
-                        return false;
                     }
                     feedvalue = GetInheritableFeedValue(GetFeedCutBuilder(zLevelBuilder.FeedsBuilder));
                     speedvalue = GetInheritableDoubleValue(zLevelBuilder.FeedsBuilder.SpindleRpmBuilder);
@@ -387,18 +383,18 @@ public partial class 后处理程式单FORNX11
                 else if (operSubtype == 260)
                 {
                     CavityMillingBuilder cavityBuilder = builder as CavityMillingBuilder;
+                    if (cavityBuilder == null)
+                    {
+                        ShowMessageBox(GetMessageBox(nxUi), LookupString(4882), NXMessageBox.DialogType.Error, ConcatStrings(LookupString(8690), GetObjectName(operation)));
+                        DestroyBuilder(builder);
+                        return false;
+                    }
                     ps = ((InheritableDoubleBuilder)GetPartStock(cavityBuilder.CutParameters)).Value;
                     fs = GetInheritableDoubleValue(GetMillFloorStock(GetMillCutParameters(cavityBuilder)));
                     cujin = ResolveCutStock(camObject, matchNames, operationNames, cutStocks, operSubtype, ps, cujin);
                     if ((int)((NcmPlanarBuilder)GetPlanarNonCuttingBuilder(cavityBuilder)).CutcomType != 0)
                     {
                         cutcom = true;
-                    }
-                    if (cavityBuilder == null)
-                    {
-                        ShowMessageBox(GetMessageBox(nxUi), LookupString(4882), NXMessageBox.DialogType.Error, ConcatStrings(LookupString(8690), GetObjectName(operation)));
-                        DestroyBuilder(builder);
-                        return false;
                     }
                     feedvalue = GetInheritableFeedValue(GetFeedCutBuilder(GetMillFeedsBuilder(cavityBuilder)));
                     speedvalue = GetInheritableDoubleValue(((FeedsBuilder)GetMillFeedsBuilder(cavityBuilder)).SpindleRpmBuilder);

@@ -317,10 +317,10 @@ public partial class 后处理程式单FORNX12
                     else
                     {
                         FaceMillingBuilder faceBuilder = operBuilder as FaceMillingBuilder;
-                        if (faceBuilder.NonCuttingBuilder.CutcomType != 0)
-                            cutcom = true;
                         if (faceBuilder != null)
                         {
+                            if (faceBuilder.NonCuttingBuilder.CutcomType != 0)
+                                cutcom = true;
                             ps = faceBuilder.CutParameters.PartStock.Value;
                             fs = faceBuilder.CutParameters.FloorStock.Value;
                             cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
@@ -333,17 +333,17 @@ public partial class 后处理程式单FORNX12
                 else if (operType == 263)
                 {
                     ZLevelMillingBuilder zlevelBuilder = operBuilder as ZLevelMillingBuilder;
-                    ps = zlevelBuilder.CutParameters.PartStock.Value;
-                    fs = zlevelBuilder.CutParameters.FloorStock.Value;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
-                    if (zlevelBuilder.NonCuttingBuilder.CutcomType != 0)
-                        cutcom = true;
                     if (zlevelBuilder == null)
                     {
                         UI.GetUI().NXMessageBox.Show(StringTable.Get(4882), NXMessageBox.DialogType.Error, StringTable.Get(8690) + oper.Name);
                         operBuilder.Destroy();
                         return false;
                     }
+                    ps = zlevelBuilder.CutParameters.PartStock.Value;
+                    fs = zlevelBuilder.CutParameters.FloorStock.Value;
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
+                    if (zlevelBuilder.NonCuttingBuilder.CutcomType != 0)
+                        cutcom = true;
                     feedvalue = zlevelBuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = zlevelBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     zlevelBuilder.Destroy();
@@ -351,17 +351,17 @@ public partial class 后处理程式单FORNX12
                 else if (operType == 260)
                 {
                     CavityMillingBuilder cavityBuilder = operBuilder as CavityMillingBuilder;
-                    ps = cavityBuilder.CutParameters.PartStock.Value;
-                    fs = cavityBuilder.CutParameters.FloorStock.Value;
-                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
-                    if (cavityBuilder.NonCuttingBuilder.CutcomType != 0)
-                        cutcom = true;
                     if (cavityBuilder == null)
                     {
                         UI.GetUI().NXMessageBox.Show(StringTable.Get(4882), NXMessageBox.DialogType.Error, StringTable.Get(8690) + oper.Name);
                         operBuilder.Destroy();
                         return false;
                     }
+                    ps = cavityBuilder.CutParameters.PartStock.Value;
+                    fs = cavityBuilder.CutParameters.FloorStock.Value;
+                    cujin = GetRoughFinish(oper.Name, operType, ps, useNameList, nameFragments, nameClasses);
+                    if (cavityBuilder.NonCuttingBuilder.CutcomType != 0)
+                        cutcom = true;
                     feedvalue = cavityBuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = cavityBuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     cavityBuilder.Destroy();

@@ -326,9 +326,9 @@ public partial class 后处理程式单FORNX1926
                     else
                     {
                         NXOpen.CAM.FaceMillingBuilder _FaceMillingbuilder = operBuilder as NXOpen.CAM.FaceMillingBuilder;
-                        if (_FaceMillingbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
                         if (_FaceMillingbuilder != null)
                         {
+                            if (_FaceMillingbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
                             ps = _FaceMillingbuilder.CutParameters.PartStock.Value;
                             fs = _FaceMillingbuilder.CutParameters.FloorStock.Value;
 
@@ -343,18 +343,18 @@ public partial class 后处理程式单FORNX1926
                 else if (subtype == 263)
                 {
                     NXOpen.CAM.ZLevelMillingBuilder _ZMillingbuilder = operBuilder as NXOpen.CAM.ZLevelMillingBuilder;
-                    ps = _ZMillingbuilder.CutParameters.PartStock.Value;
-                    fs = _ZMillingbuilder.CutParameters.FloorStock.Value;
-
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
-
-                    if (_ZMillingbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
                     if (_ZMillingbuilder == null)
                     {
                         UserInterface.NXMessageBox.Show(LookupString(4882), NXMessageBox.DialogType.Error, LookupString(8690) + operation.Name);
                         operBuilder.Destroy();
                         return false;
                     }
+                    ps = _ZMillingbuilder.CutParameters.PartStock.Value;
+                    fs = _ZMillingbuilder.CutParameters.FloorStock.Value;
+
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
+
+                    if (_ZMillingbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
                     feedvalue = _ZMillingbuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = _ZMillingbuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     _ZMillingbuilder.Destroy();
@@ -362,18 +362,18 @@ public partial class 后处理程式单FORNX1926
                 else if (subtype == 260)
                 {
                     NXOpen.CAM.CavityMillingBuilder _CavityMillingbuilder = operBuilder as NXOpen.CAM.CavityMillingBuilder;
-                    ps = _CavityMillingbuilder.CutParameters.PartStock.Value;
-                    fs = _CavityMillingbuilder.CutParameters.FloorStock.Value;
-
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
-
-                    if (_CavityMillingbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
                     if (_CavityMillingbuilder == null)
                     {
                         UserInterface.NXMessageBox.Show(LookupString(4882), NXMessageBox.DialogType.Error, LookupString(8690) + operation.Name);
                         operBuilder.Destroy();
                         return false;
                     }
+                    ps = _CavityMillingbuilder.CutParameters.PartStock.Value;
+                    fs = _CavityMillingbuilder.CutParameters.FloorStock.Value;
+
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
+
+                    if (_CavityMillingbuilder.NonCuttingBuilder.CutcomType != 0) cutcom = true;
                     feedvalue = _CavityMillingbuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = _CavityMillingbuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     _CavityMillingbuilder.Destroy();
@@ -381,17 +381,17 @@ public partial class 后处理程式单FORNX1926
                 else
                 {
                     NXOpen.CAM.MillOperationBuilder _MillOperationbuilder = operBuilder as NXOpen.CAM.MillOperationBuilder;
-                    ps = _MillOperationbuilder.CutParameters.PartStock.Value;
-                    fs = _MillOperationbuilder.CutParameters.FloorStock.Value;
-
-                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
-
                     if (_MillOperationbuilder == null)
                     {
                         UserInterface.NXMessageBox.Show(LookupString(4882), NXMessageBox.DialogType.Error, LookupString(8690) + operation.Name);
                         operBuilder.Destroy();
                         return false;
                     }
+                    ps = _MillOperationbuilder.CutParameters.PartStock.Value;
+                    fs = _MillOperationbuilder.CutParameters.FloorStock.Value;
+
+                    cujin = GetCutClass(selected.Name, subtype, ps, useNameRules, nameKeys, nameClasses);
+
                     feedvalue = _MillOperationbuilder.FeedsBuilder.FeedCutBuilder.Value;
                     speedvalue = _MillOperationbuilder.FeedsBuilder.SpindleRpmBuilder.Value;
                     _MillOperationbuilder.Destroy();

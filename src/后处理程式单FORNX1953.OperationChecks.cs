@@ -369,15 +369,14 @@ public partial class 后处理程式单FORNX1953
                     }
                     else
                     {
-                        // Cutter compensation is read before the null check below.
                         NXOpen.CAM.FaceMillingBuilder faceBuilder = builder as NXOpen.CAM.FaceMillingBuilder;
-                        if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(faceBuilder)) != 0)
-                        {
-                            cutcom = true;
-                        }
-
                         if (faceBuilder != null)
                         {
+                            if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(faceBuilder)) != 0)
+                            {
+                                cutcom = true;
+                            }
+
                             ps = GetInheritableDoubleValue(GetPartStock(GetMillCutParameters(faceBuilder)));
                             fs = GetInheritableDoubleValue(GetFloorStock(GetMillCutParameters(faceBuilder)));
                             if (!useNameRules || !MatchCutTypeByName(out cujin))
@@ -394,6 +393,13 @@ public partial class 后处理程式单FORNX1953
                 else if (operationType == 263)
                 {
                     NXOpen.CAM.ZLevelMillingBuilder zlevelBuilder = builder as NXOpen.CAM.ZLevelMillingBuilder;
+                    if (zlevelBuilder == null)
+                    {
+                        ShowMessageBox(GetNXMessageBox(nxUi), GetString(4882), NXMessageBox.DialogType.Error, ConcatStrings(GetString(8690), GetName(operation)));
+                        DestroyBuilder(builder);
+                        return false;
+                    }
+
                     ps = GetInheritableDoubleValue(GetPartStock(GetMillCutParameters(zlevelBuilder)));
                     fs = GetInheritableDoubleValue(GetFloorStock(GetMillCutParameters(zlevelBuilder)));
                     if (!useNameRules || !MatchCutTypeByName(out cujin))
@@ -401,18 +407,9 @@ public partial class 后处理程式单FORNX1953
                         cujin = GetStockCategory(operationType, ps);
                     }
 
-                    // Stock and cutter compensation are read before the null check, so the null
-                    // branch below is reached only if those reads did not throw first.
                     if (((NXOpen.CAM.PlanarOperationBuilder)zlevelBuilder).NonCuttingBuilder.CutcomType != 0)
                     {
                         cutcom = true;
-                    }
-
-                    if (zlevelBuilder == null)
-                    {
-                        ShowMessageBox(GetNXMessageBox(nxUi), GetString(4882), NXMessageBox.DialogType.Error, ConcatStrings(GetString(8690), GetName(operation)));
-                        DestroyBuilder(builder);
-                        return false;
                     }
 
                     feedvalue = GetInheritableFeedValue(((NXOpen.CAM.FeedsBuilder)GetMillFeedsBuilder(zlevelBuilder)).FeedCutBuilder);
@@ -422,6 +419,13 @@ public partial class 后处理程式单FORNX1953
                 else if (operationType == 260)
                 {
                     NXOpen.CAM.CavityMillingBuilder cavityBuilder = builder as NXOpen.CAM.CavityMillingBuilder;
+                    if (cavityBuilder == null)
+                    {
+                        ShowMessageBox(GetNXMessageBox(nxUi), GetString(4882), NXMessageBox.DialogType.Error, ConcatStrings(GetString(8690), GetName(operation)));
+                        DestroyBuilder(builder);
+                        return false;
+                    }
+
                     ps = GetInheritableDoubleValue(GetPartStock(GetMillCutParameters(cavityBuilder)));
                     fs = GetInheritableDoubleValue(GetFloorStock(GetMillCutParameters(cavityBuilder)));
                     if (!useNameRules || !MatchCutTypeByName(out cujin))
@@ -432,13 +436,6 @@ public partial class 后处理程式单FORNX1953
                     if (((NXOpen.CAM.NcmPlanarBuilder)GetPlanarNonCuttingBuilder(cavityBuilder)).CutcomType != 0)
                     {
                         cutcom = true;
-                    }
-
-                    if (cavityBuilder == null)
-                    {
-                        ShowMessageBox(GetNXMessageBox(nxUi), GetString(4882), NXMessageBox.DialogType.Error, ConcatStrings(GetString(8690), GetName(operation)));
-                        DestroyBuilder(builder);
-                        return false;
                     }
 
                     feedvalue = GetInheritableFeedValue(GetFeedCutBuilder(GetMillFeedsBuilder(cavityBuilder)));

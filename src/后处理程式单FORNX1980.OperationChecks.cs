@@ -286,10 +286,10 @@ public partial class 后处理程式单FORNX1980 {
 						DestroyBuilder(volumeBuilder);
 					} else {
 						FaceMillingBuilder faceBuilder = builder as FaceMillingBuilder;
-						if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(faceBuilder)) != 0) {
-							cutcom = true;
-						}
 						if (faceBuilder != null) {
+							if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(faceBuilder)) != 0) {
+								cutcom = true;
+							}
 							ps = GetInheritableDoubleValue(GetCutPartStock(GetMillCutParameters(faceBuilder)));
 							fs = GetInheritableDoubleValue(GetMillFloorStock(GetMillCutParameters(faceBuilder)));
 							cujin = ResolveCujin(y.Name, operType, ps);
@@ -300,46 +300,46 @@ public partial class 后处理程式单FORNX1980 {
 					}
 				} else if (operType == 263) {
 					ZLevelMillingBuilder zlevelBuilder = builder as ZLevelMillingBuilder;
+					if (zlevelBuilder == null) {
+						userInterface.NXMessageBox.Show(title, NXMessageBox.DialogType.Error, (string)DecodeString(8690) + oper.Name);
+						DestroyBuilder(builder);
+						return false;
+					}
 					ps = GetInheritableDoubleValue(GetCutPartStock(GetMillCutParameters(zlevelBuilder)));
 					fs = GetInheritableDoubleValue(GetMillFloorStock(GetMillCutParameters(zlevelBuilder)));
 					cujin = ResolveCujin(y.Name, operType, ps);
 					if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(zlevelBuilder)) != 0) {
 						cutcom = true;
 					}
-					if (zlevelBuilder == null) {
-						userInterface.NXMessageBox.Show(title, NXMessageBox.DialogType.Error, (string)DecodeString(8690) + oper.Name);
-						DestroyBuilder(builder);
-						return false;
-					}
 					feedvalue = GetInheritableFeedValue(((FeedsBuilder)GetMillFeedsBuilder(zlevelBuilder)).FeedCutBuilder);
 					speedvalue = GetInheritableDoubleValue(GetSpindleRpmBuilder(GetMillFeedsBuilder(zlevelBuilder)));
 					DestroyBuilder(zlevelBuilder);
 				} else if (operType == 260) {
 					CavityMillingBuilder cavityBuilder = builder as CavityMillingBuilder;
+					if (cavityBuilder == null) {
+						userInterface.NXMessageBox.Show(title, NXMessageBox.DialogType.Error, (string)DecodeString(8690) + oper.Name);
+						builder.Destroy();
+						return false;
+					}
 					ps = GetInheritableDoubleValue(GetCutPartStock(GetMillCutParameters(cavityBuilder)));
 					fs = GetInheritableDoubleValue(GetMillFloorStock(GetMillCutParameters(cavityBuilder)));
 					cujin = ResolveCujin(y.Name, operType, ps);
 					if ((int)GetPlanarCutcomType(GetPlanarNonCuttingBuilder(cavityBuilder)) != 0) {
 						cutcom = true;
 					}
-					if (cavityBuilder == null) {
-						userInterface.NXMessageBox.Show(title, NXMessageBox.DialogType.Error, (string)DecodeString(8690) + oper.Name);
-						builder.Destroy();
-						return false;
-					}
 					feedvalue = GetInheritableFeedValue(GetFeedCutBuilder(cavityBuilder.FeedsBuilder));
 					speedvalue = GetInheritableDoubleValue(GetSpindleRpmBuilder(cavityBuilder.FeedsBuilder));
 					cavityBuilder.Destroy();
 				} else {
 					MillOperationBuilder millBuilder = builder as MillOperationBuilder;
-					ps = GetInheritableDoubleValue(GetCutPartStock(GetMillCutParameters(millBuilder)));
-					fs = GetInheritableDoubleValue(((MillCutParameters)GetMillCutParameters(millBuilder)).FloorStock);
-					cujin = ResolveCujin(y.Name, operType, ps);
 					if (millBuilder == null) {
 						userInterface.NXMessageBox.Show(title, NXMessageBox.DialogType.Error, (string)DecodeString(8690) + oper.Name);
 						DestroyBuilder(builder);
 						return false;
 					}
+					ps = GetInheritableDoubleValue(GetCutPartStock(GetMillCutParameters(millBuilder)));
+					fs = GetInheritableDoubleValue(((MillCutParameters)GetMillCutParameters(millBuilder)).FloorStock);
+					cujin = ResolveCujin(y.Name, operType, ps);
 					feedvalue = GetInheritableFeedValue(((FeedsBuilder)GetMillFeedsBuilder(millBuilder)).FeedCutBuilder);
 					speedvalue = GetInheritableDoubleValue(((FeedsBuilder)GetMillFeedsBuilder(millBuilder)).SpindleRpmBuilder);
 					millBuilder.Destroy();

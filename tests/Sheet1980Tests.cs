@@ -46,6 +46,16 @@ public class Sheet1980Tests
     }
 
     [Fact]
+    public void Checks_RefuseASubtype220OperationWhoseBuilderIsNoMillBuilder()
+    {
+        XDocument doc = XDocument.Load(part);
+        doc.Descendants("operation").Single(o => (string)o.Attribute("name") == "FIN1").SetAttributeValue("subtype", "220");
+        doc.Save(part);
+        Assert.Contains("[Error] 4882: 8690FIN1", Run("--nodes", "P1", "toggle16=1", "ok"));
+        Assert.Empty(NcFiles());
+    }
+
+    [Fact]
     public void Repeat_EndsWhereNoNcLineMatchesTheHiddenOffsetPattern()
     {
         string shown = Run("--nodes", "P1", "toggle23=1", "stringBlock2=T1 M06", "stringBlock=M05", "integerBlock_指令输出格式=3", "ok");
