@@ -187,8 +187,8 @@ public static class ADD
                 PathEvent pevent = (path.AddLinearMotion(lin, CamPathToolpathEventLocation.Before, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
-                // Only the record's start and end points are swapped in the line branch; its type
-                // keeps its old value. The arc and helix branches also set type and direction.
+                // The arc and helix branches also set the direction.
+                evenline.linepoi.type = lin.MotionType;
                 evenline.linepoi.starpoint = endpoi;
                 evenline.linepoi.endpoint = lin.EndPoint;
             }

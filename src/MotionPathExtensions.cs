@@ -189,6 +189,7 @@ public static class MotionPathExtensions
                 // event.
                 evenline.pathevent = path1event;
                 //从寄存点至pfpa
+                evenline.linepoi.type = corl.MotionType;
                 evenline.linepoi.starpoint = endpoi;
                 evenline.linepoi.endpoint = corl.EndPoint;
 

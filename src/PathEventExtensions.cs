@@ -173,6 +173,7 @@ public static class PathEventExtensions
                         evenline.pathevent = added;
                         // The cached end point is read back from the motion object, which now
                         // holds the old start.
+                        evenline.linepoi.type = GetLinearMotionType(lin);
                         evenline.linepoi.starpoint = oldEnd;
                         evenline.linepoi.endpoint = GetLinearEndPoint(lin);
                         break;

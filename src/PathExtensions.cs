@@ -170,6 +170,7 @@ public static class PathExtensions
 				// The old event handle is no longer valid after deletion, so the line must point
 				// at the replacement event.
 				evenline.pathevent = pathevent;
+				evenline.linepoi.MotionType = pathLinearMotion.MotionType;
 				evenline.linepoi.starpoint = endpoint;
 				evenline.linepoi.endpoint = pathLinearMotion.EndPoint;
 			}

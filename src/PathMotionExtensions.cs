@@ -230,6 +230,7 @@ public static class PathMotionExtensions
                 // The EVENTLINE is made to point at the inserted event, because the old one no
                 // longer exists on the path.
                 evenline.pathevent = addeven;
+                evenline.linepoi.MotionType = x.MotionType;
                 evenline.linepoi.starpoint = endpoint;
                 evenline.linepoi.endpoint = x.EndPoint;
             }

@@ -137,6 +137,21 @@ public class PathEdit1872Tests
     }
 
     [Fact]
+    public void ALineTurnedIntoADepartureIsRecordedAsADeparture()
+    {
+        NXOpen.CAM.Path path = OpenPath();
+        var line = new 刀轨编缉FORNX1872.EVENTLINE
+        {
+            pathevent = Event(path, 1),
+            linepoi = new 刀轨编缉FORNX1872.Linepoint { starpoint = new Point3d(0, 0, 50), endpoint = new Point3d(0, 0, 2), MotionType = CamPathMotionType.Approach, ShapeType = CamPathMotionShapeType.Linear },
+        };
+        line.ReaveToDeparture(path);
+
+        Assert.Equal(CamPathMotionType.Departure, path.GetLinearMotion(line.pathevent).MotionType);
+        Assert.Equal(CamPathMotionType.Departure, line.linepoi.MotionType);
+    }
+
+    [Fact]
     public void TurningAnArcIntoAnApproachReversesItsDirectionAndSwapsItsEnds()
     {
         NXOpen.CAM.Path path = OpenPath();
