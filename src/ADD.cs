@@ -248,8 +248,7 @@ public static class ADD
         return evenline;
     }
     /// <summary>
-    /// This mirrors ReaveToDeparture, but it sets the motion type to Approach. For lines it also
-    /// updates the record's start point and leaves its type as it was.
+    /// This mirrors ReaveToDeparture, but it sets the motion type to Approach.
     /// </summary>
     public static 刀轨编缉FORNX11.EVENTLINE ReaveToAppro(this 刀轨编缉FORNX11.EVENTLINE evenline, Path path)
     {
@@ -264,6 +263,7 @@ public static class ADD
                 PathEvent pevent = (path.AddLinearMotion(lin, CamPathToolpathEventLocation.Before, evenline.pathevent));
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = pevent;
+                evenline.linepoi.type = lin.MotionType;
                 evenline.linepoi.starpoint = endpoi;
                 evenline.linepoi.endpoint = lin.EndPoint;
             }

@@ -276,6 +276,7 @@ public static class MotionPathExtensions
                 var path1event = (PathEvent)AddLinearMotion5(path, corl, CamPathToolpathEventLocation.After, evenline.pathevent);
                 DeleteEvent(path, evenline.pathevent);
                 evenline.pathevent = path1event;
+                evenline.linepoi.type = corl.MotionType;
 
                 // The old end point becomes the start; the end is the record's previous start
                 // point set above.

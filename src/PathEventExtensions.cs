@@ -255,6 +255,7 @@ public static class PathEventExtensions
                         PathEvent added = (PathEvent)AddLinearMotion4(path, lin, CamPathToolpathEventLocation.Before, evenline.pathevent);
                         DeletePathEvent(path, evenline.pathevent);
                         evenline.pathevent = added;
+                        evenline.linepoi.type = GetLinearMotionType(lin);
                         evenline.linepoi.starpoint = oldEnd;
                         evenline.linepoi.endpoint = GetLinearEndPoint(lin);
                         break;

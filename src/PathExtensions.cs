@@ -247,6 +247,7 @@ public static class PathExtensions
 				PathEvent pathevent = path.AddLinearMotion(pathLinearMotion, CamPathToolpathEventLocation.Before, evenline.pathevent);
 				path.DeleteOneEvent(evenline.pathevent);
 				evenline.pathevent = pathevent;
+				evenline.linepoi.MotionType = pathLinearMotion.MotionType;
 				evenline.linepoi.starpoint = endpoint;
 				evenline.linepoi.endpoint = pathLinearMotion.EndPoint;
 			}

@@ -323,6 +323,7 @@ public static class PathMotionExtensions
                 so = (PathEvent)path.AddLinearMotion(k, CamPathToolpathEventLocation.Before, evenline.pathevent);
                 path.DeleteOneEvent(evenline.pathevent);
                 evenline.pathevent = so;
+                evenline.linepoi.MotionType = k.MotionType;
                 // The cached start and end swap, so the start becomes the old end and the end
                 // becomes the old start.
                 evenline.linepoi.starpoint = endpoint;

@@ -152,6 +152,21 @@ public class PathEdit1872Tests
     }
 
     [Fact]
+    public void ALineTurnedIntoAnApproachIsRecordedAsAnApproach()
+    {
+        NXOpen.CAM.Path path = OpenPath();
+        var line = new 刀轨编缉FORNX1872.EVENTLINE
+        {
+            pathevent = Event(path, 6),
+            linepoi = new 刀轨编缉FORNX1872.Linepoint { starpoint = new Point3d(40, 0, 2), endpoint = new Point3d(40, 0, 50), MotionType = CamPathMotionType.Departure, ShapeType = CamPathMotionShapeType.Linear },
+        };
+        line.ReaveToAppro(path);
+
+        Assert.Equal(CamPathMotionType.Approach, path.GetLinearMotion(line.pathevent).MotionType);
+        Assert.Equal(CamPathMotionType.Approach, line.linepoi.MotionType);
+    }
+
+    [Fact]
     public void TurningAnArcIntoAnApproachReversesItsDirectionAndSwapsItsEnds()
     {
         NXOpen.CAM.Path path = OpenPath();
