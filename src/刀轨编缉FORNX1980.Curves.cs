@@ -291,8 +291,8 @@ public double GetAngOnArc(Matrix4x4 mat4,Point3d cent,Point3d poi)
         }
 /// <summary>
 /// Creates styled arcs in the plane whose X axis is the first direction of cyc and whose normal is
-/// each arc's ZVEC. The arcs are not named, tagged or stored. Near-zero chords are collected and
-/// drawn as lines afterwards.
+/// each arc's ZVEC. The arcs are not named, tagged or stored. Near-zero chords, other than full
+/// circles in the arc's date from CalcoArcdate, are collected and drawn as lines afterwards.
 /// </summary>
 public void CreateArc(CoordinateSystem cyc, List<Arcpoint> arcs)
         {
@@ -306,7 +306,7 @@ public void CreateArc(CoordinateSystem cyc, List<Arcpoint> arcs)
                 // angles from GetAngOnArc are measured in.
                 Vector3d v3 = GetVec_CrossProduct(arc.ZVEC ,v1);
                 Matrix4x4 mat4 = BSPLINE.CoordinateSystemUtils.CysGetMat4ByXZ(cyc, v1, arc.ZVEC);
-                if (Math.Abs(GetLen_PoiToPoi(arc.starpoint, arc.endpoint)) < 0.01)
+                if (Math.Abs(GetLen_PoiToPoi(arc.starpoint, arc.endpoint)) < 0.01 && Math.Abs(arc.date.endang - arc.date.strang - 2 * Math.PI) > 0.000000001)
                 {
                         Linepoint l = new Linepoint();
                         l.starpoint = arc.starpoint;

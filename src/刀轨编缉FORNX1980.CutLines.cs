@@ -433,8 +433,8 @@ public partial class 刀轨编缉FORNX1980
     }
     /// <summary>
     /// Draws arcs one at a time straight from the move data, and updates the status line with
-    /// progress as it goes. Short-chord moves are gathered and drawn together as lines once the
-    /// loop ends.
+    /// progress as it goes. Short-chord moves, other than full circles in the arc's date from
+    /// CalcoArcdate, are gathered and drawn together as lines once the loop ends.
     /// </summary>
     public void CreateArc(CoordinateSystem cyc, List<EVENTLINE> arcs)
     {
@@ -450,7 +450,7 @@ public partial class 刀轨编缉FORNX1980
             Vector3d XX = GetVec_CrossProduct(arc.ZVEC, X);
 
             Matrix4x4 mcsMat = BSPLINE.CoordinateSystemUtils.CysGetMat4ByXZ(cyc, X, arc.ZVEC);
-            if (Math.Abs(GetLen_PoiToPoi(arc.starpoint, arc.endpoint)) < 0.01)
+            if (Math.Abs(GetLen_PoiToPoi(arc.starpoint, arc.endpoint)) < 0.01 && Math.Abs(arc.date.endang - arc.date.strang - 2 * Math.PI) > 0.000000001)
             {
                 Linepoint Line = new Linepoint();
                 Line.starpoint = arc.starpoint;
