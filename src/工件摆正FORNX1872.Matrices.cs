@@ -12,7 +12,7 @@ public partial class 工件摆正FORNX1872
 {
     /// <summary>
     /// Applies a 4x4 transform from Tan_MAT_To_ABS or Tan_MAT_ABS_To to one point; the matrix must
-    /// hold 16 values or Mtx4.Multiply reads past it.
+    /// hold 16 values or Mtx4.Vec3Multiply reads past it.
     /// </summary>
     public NXOpen.Point3d XFpoint(NXOpen.Point3d input, double[] transform)
     {
