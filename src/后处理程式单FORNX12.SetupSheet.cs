@@ -1298,7 +1298,7 @@ public partial class 后处理程式单FORNX12
                 if (iof.jinjiagong == StringTable.Get(7196))
                     AddNote(StringTable.Get(7148), new Point3d(177, 248.5, 0), setQipin_data);
                 else if (iof.jinjiagong == StringTable.Get(7204))
-                    AddNote(StringTable.Get(7148), new Point3d(142, 263.5, 0), setQipin_data);
+                    AddNote(StringTable.Get(7148), new Point3d(177, 241.5, 0), setQipin_data);
                 if (iof.cuojiagong == StringTable.Get(7214))
                     AddNote(StringTable.Get(7148), new Point3d(177, 233.5, 0), setQipin_data);
                 else if (iof.cuojiagong == StringTable.Get(7222))

@@ -1436,7 +1436,7 @@ public partial class 后处理程式单FORNX1953
                 }
                 else if (iof.jinjiagong == StringTable.GetString(7204))
                 {
-                    Point3d p13lz = new Point3d(142, 263.5, 0);
+                    Point3d p13lz = new Point3d(177, 241.5, 0);
                     AddNote(StringTable.GetString(7148), p13lz, normalparamdic);
                 }
 

@@ -1240,7 +1240,7 @@ public partial class 后处理程式单FORNX1980
                 else if (iof.zhengchang == "超差") { Point3d p38 = new Point3d(142, 263.5, 0); AddNote("☑", p38, clrTuXing); }
                 else if (iof.zhengchang == "报废") { Point3d p38 = new Point3d(159, 263.5, 0); AddNote("☑", p38, clrTuXing); }
                 if (iof.jinjiagong == "精加工") { Point3d p39 = new Point3d(177, 248.5, 0); AddNote("☑", p39, clrTuXing); }
-                else if (iof.jinjiagong == "半精加工") { Point3d p39 = new Point3d(142, 263.5, 0); AddNote("☑", p39, clrTuXing); }
+                else if (iof.jinjiagong == "半精加工") { Point3d p39 = new Point3d(177, 241.5, 0); AddNote("☑", p39, clrTuXing); }
                 if (iof.cuojiagong == "未出错") { Point3d p40 = new Point3d(177, 233.5, 0); AddNote("☑", p40, clrTuXing); }
                 else if (iof.cuojiagong == "已出错") { Point3d p40 = new Point3d(177, 226.5, 0); AddNote("☑", p40, clrTuXing); }
                 if (iof.huqian) { Point3d p41 = new Point3d(92, 255.5, 0); AddNote("☑", p41, clrTuXing); }
