@@ -1463,7 +1463,7 @@ public partial class 后处理程式单FORNX1926
                 }
                 else if (iof.jinjiagong == "L")
                 {
-                    Point3d isKp13 = new Point3d(142, 263.5, 0);
+                    Point3d isKp13 = new Point3d(177, 241.5, 0);
                     AddNote(Resources2.StringTable.cCl7oumwfb(7148), isKp13, BorderBlock_303_dic);
                 }
 
