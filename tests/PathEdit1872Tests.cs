@@ -130,25 +130,11 @@ public class PathEdit1872Tests
         Assert.Same(Event(path, 1), approach.pathevent);
         PathLinearMotion m = path.GetLinearMotion(approach.pathevent);
         Assert.Equal(CamPathMotionType.Departure, m.MotionType);
+        Assert.Equal(CamPathMotionType.Departure, approach.linepoi.MotionType);
         Assert.Equal(50, m.EndPoint.Z);
         Assert.Equal(50, approach.linepoi.endpoint.Z);
         Assert.Equal(2, approach.linepoi.starpoint.Z);
         Assert.Equal(31, path.NumberOfToolpathEvents);
-    }
-
-    [Fact]
-    public void ALineTurnedIntoADepartureIsRecordedAsADeparture()
-    {
-        NXOpen.CAM.Path path = OpenPath();
-        var line = new 刀轨编缉FORNX1872.EVENTLINE
-        {
-            pathevent = Event(path, 1),
-            linepoi = new 刀轨编缉FORNX1872.Linepoint { starpoint = new Point3d(0, 0, 50), endpoint = new Point3d(0, 0, 2), MotionType = CamPathMotionType.Approach, ShapeType = CamPathMotionShapeType.Linear },
-        };
-        line.ReaveToDeparture(path);
-
-        Assert.Equal(CamPathMotionType.Departure, path.GetLinearMotion(line.pathevent).MotionType);
-        Assert.Equal(CamPathMotionType.Departure, line.linepoi.MotionType);
     }
 
     [Fact]
